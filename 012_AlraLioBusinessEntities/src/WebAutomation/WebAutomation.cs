@@ -1,0 +1,10 @@
+namespace AlraLio.Business.Entities.WebAutomation
+{
+    /// <summary>
+    /// Shared base for browser test suites.
+    /// </summary>
+    public class WebAutomation
+        : ActivityEntityBase
+    {
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace AlraLio.Core.Domain.Validation
+{
+    /// <summary>
+    /// Validations given as types, resolved later, or as ready instances. Both collections must be
+    /// assigned before use, since nothing here creates them.
+    /// </summary>
+    public class ValidationCollection<T>
+    {
+        public ICollection<Type> Types { get; set; }
+
+        public ICollection<IValidation<T>> Instances { get; set; }
+
+        public void AddType<TValidation>() {
+            AddType(typeof(TValidation));
+        }
+
+        public void AddType(Type t) {
+            // Rejects types that are not IValidation<T> at add time rather than at run time.
+            CheckTypeImplementations(new[] { t });
+            Types.Add(t);
+        }
+
+        public void AddInstance(IValidation<T> instance) {
+            if (instance == null) {
+                throw new ArgumentNullException(nameof(instance));
+            }
+
+            Instances.Add(instance);
+        }
+
+        /// <summary>
+        /// Instances come first, then the type-based validations, in their insertion order.
+        /// </summary>
+        public ICollection<IValidation<T>> GetValidations(IServiceProvider services) {
+            CheckTypeImplementations(Types);
+            var validations = Instances.ToList();
+
+            if (!Types.IsNullOrEmpty()) {
+                foreach (var t in Types) {
+                    // Uses the registered service when there is one, otherwise constructs the type
+                    // with injected dependencies.
+                    var validation = ActivatorUtilities.GetServiceOrCreateInstance(services, t) as IValidation<T>;
+                    if (validation == null) {
+                        throw new InvalidOperationException("Could not found in ServiceProvider required validation " + t.FullName);
+                    }
+
+                    validations.Add(validation);
+                }
+            }
+
+            return validations;
+        }
+
+        private static void CheckTypeImplementations(ICollection<Type> types) {
+            foreach (var t in types) {
+                if (!typeof(IValidation<T>).IsAssignableFrom(t)) {
+                    throw new InvalidOperationException(t.FullName + " doesn't implements IValidation<" + typeof(T).FullName + ">");
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using AlraLio.Dtos.Identity;
+
+namespace AlraLio.Dtos.Credentials
+{
+    public class CredentialUserGroupPermissionsDto : EntityUserGroupPermissionsDto
+    {
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using AlraLio.Common.Contracts;
+using AlraLio.Core.Common.Exceptions;
+using AlraLio.WinForms.Actions;
+using AlraLio.WinForms.Extensions;
+using AlraLio.WinForms.Monitors;
+
+namespace AlraLio.App.Lib
+{
+    public static class AlraLioActionDelegate
+    {
+        public static WinFormActionResultBaseData DelegateAction(WinFormActionParams winFormAction, FormMonitor formMonitor)
+        {
+            WinFormActionResultBaseData response;
+
+            switch (winFormAction.Action.WinFormAction)
+            {
+                case WinFormActionEnum.Click:
+                case WinFormActionEnum.DoubleClick:
+                    AlraLioClick alraLioClick = new AlraLioClick();
+                    var winFormClickAction = winFormAction.Action as WinFormActionData;
+
+                    try
+                    {
+                        FormManager formManager = formMonitor.GetForm(winFormClickAction.WinFormControlBase.OnFormName);
+
+                        formManager.Form.SafeInvoke(form => form.Activate());
+
+                        WinFormActionResultBaseData clickResult = alraLioClick.Click(winFormAction, formManager.Form);
+
+                        response = clickResult;
+                    }
+                    catch (NotFoundException ex)
+                    {
+                        response = new WinFormActionResultBaseData
+                        {
+                            WinFormActionResult = WinFormActionResultEnum.BoundingRectangleNotFound,
+                            Log = ex.Message
+                        };
+                    }
+                    catch (Exception ex)
+                    {
+                        response = new WinFormActionResultBaseData()
+                        {
+                            WinFormActionResult = winFormAction.Action.WinFormAction == WinFormActionEnum.Click ?
+                                WinFormActionResultEnum.ClickException :
+                                WinFormActionResultEnum.DoubleClickException,
+                            Log = ex.Message
+                        };
+                    }
+                    break;
+                case WinFormActionEnum.TypeText:
+                    var winFormTypeTextAction = winFormAction.Action as WinFormTypeTextActionData;
+
+                    try
+                    {
+                        FormManager formManager = formMonitor.GetForm(winFormTypeTextAction.WinFormControlBase.OnFormName);
+
+                        formManager.Form.SafeInvoke(form => form.Activate());
+
+                        var typeTextResult = AlraLioTypeText.TypeText(winFormAction, winFormTypeTextAction, formManager.Form);
+
+                        response = typeTextResult;
+                    }
+                    catch (NotFoundException ex)
+                    {
+                        response = new WinFormActionResultBaseData
+                        {
+                            WinFormActionResult = WinFormActionResultEnum.BoundingRectangleNotFound,
+                            Log = ex.Message
+                        };
+                    }
+                    catch (Exception ex)
+                    {
+                        response = new WinFormActionResultBaseData()
+                        {
+                            WinFormActionResult = WinFormActionResultEnum.TypeTextException,
+                            Log = ex.Message
+                        };
+                    }
+                    break;
+                case WinFormActionEnum.MsgBoxAuto:
+                case WinFormActionEnum.MsgBoxIgnore:
+                case WinFormActionEnum.MsgBoxNo:
+                case WinFormActionEnum.MsgBoxYes:
+                    var messageBoxAction = winFormAction.Action as MessageBoxActionData;
+
+                    var lastFormOop = formMonitor.GetLast();
+
+                    response = lastFormOop.Form.SafeInvokeAsync(f =>
+                    {
+                        SynchronizationContext syncContext = SynchronizationContext.Current;
+
+                        WinFormActionResultBaseData msgBoxResult = null;
+
+                        var msgBoxspd = new SendOrPostCallback(
+                        (Object arg) =>
+                        {
+                            var result = MessageBoxExtensions.ExecuteMessageBox(messageBoxAction.DialogBoxData, out string text);
+
+                            if (result)
+                                msgBoxResult = new WinFormActionResultBaseData(WinFormActionResultEnum.MessageBoxSuccess);
+                            else
+                                msgBoxResult = new WinFormActionResultBaseData(WinFormActionResultEnum.MessageBoxError, text);
+                        });
+
+                        syncContext.Send(msgBoxspd, null);
+
+                        return msgBoxResult;
+                    });
+                    break;
+                default:
+                    response = GetActionNotFound();
+                    break;
+            }
+
+            return response;
+        }
+
+        private static WinFormActionResultBaseData GetActionNotFound()
+        {
+            return new WinFormActionResultBaseData()
+            {
+                WinFormActionResult = WinFormActionResultEnum.ActionNotFound,
+                Log = "Nenhuma ação foi encontrada."
+            };
+        }
+    }
+}

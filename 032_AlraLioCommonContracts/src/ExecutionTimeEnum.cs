@@ -1,0 +1,13 @@
+using System.Runtime.Serialization;
+
+namespace AlraLio.Common.Contracts
+{
+    [DataContract(Name = "ExecutionTimeEnum")]
+    public enum ExecutionTimeEnum
+    {
+        [EnumMember]
+        Beginning,
+        [EnumMember]
+        End
+    }
+}

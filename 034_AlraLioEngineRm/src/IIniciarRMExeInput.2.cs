@@ -1,0 +1,12 @@
+namespace AlraLio.Engine.Rm
+{
+    /// <summary>
+    /// Start input for the desktop program, with login and alias.
+    /// </summary>
+    public interface IIniciarRMExeInput : IIniciarRMInput
+    {
+        string Usuario { get; set; }
+        string Senha { get; set; }
+        string Alias { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace AlraLio.Engine.Rm
+{
+    /// <summary>
+    /// Start input for the host program, with extra process arguments.
+    /// </summary>
+    public interface IIniciarRMHostInput : IIniciarRMInput
+    {
+        string ProcessArguments { get; set; }
+    }
+}

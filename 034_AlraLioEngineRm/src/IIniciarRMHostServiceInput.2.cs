@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace AlraLio.Engine.Rm
+{
+    /// <summary>
+    /// Host start as a service, optionally closing running apps and setting custom services first.
+    /// </summary>
+    public interface IIniciarRMHostServiceInput : IIniciarRMHostInput
+    {
+        bool CloseCurrentApps { get; set; }
+        List<ICustomServiceInput> CustomServices { get; set; }
+    }
+}

@@ -1,0 +1,41 @@
+using AlraLio.Providers.GraphQL;
+using GraphQL;
+using GraphQL.DataLoader;
+using GraphQL.Types;
+using AlraLio.Core.UoW;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System;
+using Microsoft.AspNetCore.Mvc;
+using AlraLio.Providers.GraphQL.Middlewares;
+
+namespace AlraLio.Agent.Services;
+
+[Route("graphql")]
+public class ApiController : GraphQLController
+{
+    private readonly IUnitOfWork _unitOfWork;
+
+    public ApiController(
+        ISchema schema,
+        IDocumentExecuter documentExecuter,
+        DataLoaderDocumentListener dataLoader,
+        IUnitOfWork unitOfWork,
+        IGraphQLMiddlewareCollection middlewareCollection
+    ) : base(schema, documentExecuter, dataLoader, middlewareCollection)
+    {
+        _unitOfWork = unitOfWork;
+    }
+    
+    /// <summary>
+    /// Only the request is forwarded, so the base handler runs with its own default middlewares and
+    /// success callbacks.
+    /// </summary>
+    protected override async Task<IActionResult> HandleAsync(
+        GraphQLRequest request,
+        IEnumerable<Type> middlewares = default,
+        IEnumerable<Func<Task>> onSuccess = default)
+    {
+        return await base.HandleAsync(request);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+using AlraLio.Dtos.RM.Inputs;
+using AlraLio.Dtos.RM.Outputs;
+
+namespace AlraLio.Agent.Services.RM.Services
+{
+    public interface IBrokerDataReaderService
+    {
+        Task<RmBrokerData> GetBrokerDataAsync(AgentGetBrokerDataInput input);
+    }
+}

@@ -1,0 +1,1916 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Metadata;
+
+namespace AlraLio.Providers.EfCore.SqlServer.Migrations
+{
+    /// <summary>
+    /// The attribute keeps this class out of coverage figures, because it holds schema descriptions
+    /// rather than logic.
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    [DbContext(typeof(Context.SqlServerAlraLioDbContext))]
+    [Migration("20191009125136_ActivityHeaderMaxLength128")]
+    public class ActivityHeaderMaxLength128 : Migration
+    {
+        /// <summary>
+        /// Widening only: every existing value of at most 64 characters still fits in 128, so this
+        /// step never truncates data and needs no data copy.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // The old* arguments describe the column as it was before this step (non-null, 64
+            // characters). The provider needs them to rebuild the column definition, so they must
+            // match the previous snapshot exactly.
+            migrationBuilder.AlterColumn<string>(
+                name: "DisplayName",
+                table: "Activities_Headers",
+                maxLength: 128,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 64,
+                oldNullable: false);
+        }
+
+        /// <summary>
+        /// Narrowing back to 64 characters fails in SQL Server while any stored DisplayName is
+        /// longer than 64, so rows written after Up may have to be shortened before this can run.
+        /// </summary>
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            // This mirrors Up with the old and new lengths swapped. Nullability stays false on
+            // both sides, so only the length changes.
+            migrationBuilder.AlterColumn<string>(
+                name: "DisplayName",
+                table: "Activities_Headers",
+                maxLength: 64,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 128,
+                oldNullable: false);
+        }
+
+        /// <summary>
+        /// This is a snapshot of the whole model after Up has run. The next migration is diffed
+        /// against it, so it must match the DbContext mapping exactly. Edits here that the context
+        /// does not also have will show up as spurious changes later.
+        /// </summary>
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            // IdentityColumn makes every long Id below that has no other value strategy an
+            // IDENTITY column. 128 is the SQL Server limit for identifier names, so table, column
+            // and index names are checked against it.
+            modelBuilder
+                .HasAnnotation("ProductVersion", "2.2.4-servicing-10062")
+                .HasAnnotation("Relational:MaxIdentifierLength", 128)
+                .HasAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+            {
+                // The Activity hierarchy uses one table (Activities_Activities) for all subtypes,
+                // told apart by Discriminator. Every subtype column therefore has to be nullable
+                // in the database, whatever its CLR type.
+                b.Property<long>("Id");
+
+                b.Property<long>("ActivityHeaderId")
+                    .HasColumnName("ActivityHeaderId");
+
+                b.Property<string>("CustomParameters")
+                    .HasColumnName("CustomParametersJson");
+
+                b.Property<DateTime?>("DeletedAt");
+
+                b.Property<string>("Description")
+                    .IsRequired()
+                    .HasColumnName("Description")
+                    .HasMaxLength(2048);
+
+                // 24 characters must hold every discriminator value of this hierarchy. For
+                // example, "Grouping.Collection" is 19 characters. A new subtype with a longer
+                // value needs this length raised first.
+                b.Property<string>("Discriminator")
+                    .IsRequired()
+                    .HasMaxLength(24);
+
+                // IsUnicode(false) maps Version to varchar(16), one byte per character. Values are
+                // limited to the column's code page.
+                b.Property<string>("Version")
+                    .IsRequired()
+                    .HasColumnName("Version")
+                    .HasMaxLength(16)
+                    .IsUnicode(false);
+
+                b.HasKey("Id");
+
+                b.HasIndex("DeletedAt");
+
+                // Version is unique within a header only together with DeletedAt, and the filter
+                // limits the index to rows where DeletedAt is set.
+                b.HasIndex("ActivityHeaderId", "Version", "DeletedAt")
+                    .IsUnique()
+                    .HasFilter("[DeletedAt] IS NOT NULL");
+
+                b.ToTable("Activities_Activities");
+
+                // Rows whose class is the base Activity itself store "Activity" here. The subtypes
+                // further down store their own values.
+                b.HasDiscriminator<string>("Discriminator").HasValue("Activity");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHeader", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<DateTime?>("DeletedAt");
+
+                // This is the column Up and Down change. The snapshot records the post-Up length
+                // of 128.
+                b.Property<string>("DisplayName")
+                    .IsRequired()
+                    .HasColumnName("DisplayName")
+                    .HasMaxLength(128);
+
+                b.HasKey("Id");
+
+                // Indexed because DeletedAt marks soft deletion, and lookups filter on it.
+                b.HasIndex("DeletedAt");
+
+                b.ToTable("Activities_Headers");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("ActivityHeaderId")
+                    .HasColumnName("ActivityHeaderId");
+
+                b.Property<long?>("ActivityId")
+                    .HasColumnName("ActivityId");
+
+                b.Property<long>("AuthorId")
+                    .HasColumnName("AuthorId");
+
+                b.Property<string>("Detail")
+                    .HasColumnName("Detail");
+
+                b.Property<DateTime>("Timestamp")
+                    .HasColumnName("Timestamp");
+
+                // Type is stored as a single byte (tinyint), so the enum behind it can take at
+                // most 256 values.
+                b.Property<byte>("Type")
+                    .HasColumnName("Type");
+
+                b.HasKey("Id");
+
+                b.HasIndex("ActivityHeaderId");
+
+                b.HasIndex("ActivityId");
+
+                b.HasIndex("AuthorId");
+
+                b.ToTable("Activities_History");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("ActivityHeaderId")
+                    .HasColumnName("ActivityHeaderId");
+
+                b.Property<short>("RatingValue")
+                    .HasColumnName("RatingValue");
+
+                b.HasKey("Id");
+
+                b.HasIndex("ActivityHeaderId");
+
+                b.ToTable("Activities_Ratings");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long?>("ActivityHeaderId")
+                    .HasColumnName("ActivityHeaderId");
+
+                b.Property<string>("Description")
+                    .HasColumnName("Description")
+                    .HasMaxLength(2048)
+                    .IsUnicode(true);
+
+                b.Property<string>("DisplayName")
+                    .IsRequired()
+                    .HasColumnName("DisplayName")
+                    .HasMaxLength(128)
+                    .IsUnicode(true);
+
+                b.Property<string>("Members")
+                    .HasColumnName("MembersJson");
+
+                b.Property<string>("Name")
+                    .IsRequired()
+                    .HasColumnName("Name")
+                    .HasMaxLength(128)
+                    .IsUnicode(false);
+
+                b.HasKey("Id");
+
+                b.HasIndex("ActivityHeaderId");
+
+                // Name is unique per header. The filter leaves out resources with no header
+                // (ActivityHeaderId null), so any number of those may share a name.
+                b.HasIndex("Name", "ActivityHeaderId")
+                    .IsUnique()
+                    .HasFilter("[ActivityHeaderId] IS NOT NULL");
+
+                b.ToTable("Activities_Resources");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("ActivityId");
+
+                b.Property<long>("ActivityResourceId");
+
+                b.Property<string>("Discriminator")
+                    .IsRequired()
+                    .HasMaxLength(24);
+
+                b.Property<string>("Meta")
+                    .HasColumnName("MetaJson");
+
+                b.HasKey("Id");
+
+                b.HasIndex("ActivityId");
+
+                b.HasIndex("ActivityResourceId");
+
+                b.ToTable("Activities_CustomResources");
+
+                b.HasDiscriminator<string>("Discriminator").HasValue("ActivityResourceRelationship");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("ActivityHeaderId")
+                    .HasColumnName("ActivityHeaderId");
+
+                b.Property<long>("TagId")
+                    .HasColumnName("TagId");
+
+                b.HasKey("Id");
+
+                b.HasIndex("TagId");
+
+                // A tag can be attached to a header only once. The composite index also serves
+                // lookups by header, so no separate ActivityHeaderId index is declared.
+                b.HasIndex("ActivityHeaderId", "TagId")
+                    .IsUnique();
+
+                b.ToTable("Activities_Tags");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("ActivityId")
+                    .HasColumnName("ActivityId");
+
+                b.Property<long>("CollectionId")
+                    .HasColumnName("CollectionId");
+
+                b.Property<int>("Index")
+                    .HasColumnName("Index");
+
+                b.HasKey("Id");
+
+                b.HasIndex("ActivityId");
+
+                // Each position (Index) within a collection is taken by at most one item.
+                // Reordering items must not give two rows the same Index at the same moment, or
+                // the update is rejected.
+                b.HasIndex("CollectionId", "Index")
+                    .IsUnique();
+
+                b.ToTable("Activities_Grouping_CollectionItems");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("ActivityId")
+                    .HasColumnName("ActivityId");
+
+                b.Property<string>("Alias")
+                    .HasMaxLength(64);
+
+                b.Property<string>("Authorization")
+                    .HasColumnName("AuthorizationJson");
+
+                b.Property<string>("Cookies")
+                    .HasColumnName("CookiesJson");
+
+                b.Property<int?>("ExpectedResponseStatusCode")
+                    .HasColumnName("ExpectedResponseStatusCode");
+
+                b.Property<string>("Headers")
+                    .HasColumnName("HeadersJson");
+
+                b.Property<int>("Method")
+                    .HasColumnName("Method");
+
+                b.Property<string>("Query")
+                    .HasColumnName("QueryJson");
+
+                b.Property<int>("Timeout")
+                    .HasColumnName("Timeout");
+
+                b.Property<string>("Url")
+                    .IsRequired()
+                    .HasColumnName("Url")
+                    .HasMaxLength(1024);
+
+                b.HasKey("Id");
+
+                b.HasIndex("ActivityId");
+
+                b.ToTable("Activities_Http_HttpRequestMessages");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+            {
+                // Graph entities are keyed by a Guid Uid that can be assigned on add. The edges
+                // and resources below refer to nodes by this Uid, not by Id.
+                b.Property<Guid>("Uid")
+                    .ValueGeneratedOnAdd()
+                    .HasColumnName("Uid");
+
+                b.Property<int>("Condition")
+                    .HasColumnName("Condition");
+
+                b.Property<int?>("Delay")
+                    .HasColumnName("Delay");
+
+                b.Property<long>("Id");
+
+                b.Property<string>("InterruptionCode")
+                    .HasColumnName("InteruptionCodeJson");
+
+                b.Property<long>("ProjectId");
+
+                b.Property<Guid>("SourceNodeUid")
+                    .HasColumnName("SourceNodeUid");
+
+                b.Property<Guid>("TargetNodeUid")
+                    .HasColumnName("TargetNodeUid");
+
+                b.HasKey("Uid");
+
+                // Id is kept as an alternate key, so it stays unique and non-null and can still be
+                // the target of a relationship.
+                b.HasAlternateKey("Id");
+
+                b.HasIndex("ProjectId");
+
+                b.HasIndex("SourceNodeUid");
+
+                b.HasIndex("TargetNodeUid");
+
+                b.ToTable("Activities_GraphProjects_Edges");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+            {
+                b.Property<Guid>("Uid")
+                    .ValueGeneratedOnAdd()
+                    .HasColumnName("Uid");
+
+                b.Property<long>("ActivityId")
+                    .HasColumnName("ActivityId");
+
+                b.Property<string>("ActivityParametersJson")
+                    .HasColumnName("ActivityParametersJson");
+
+                b.Property<long>("Id");
+
+                // With ValueGeneratedOnAdd and a database default, EF leaves the column out of the
+                // INSERT when the property holds the CLR default. The database then supplies the
+                // value. Here both the CLR default and the database default are false.
+                b.Property<bool>("IgnoreResult")
+                    .ValueGeneratedOnAdd()
+                    .HasColumnName("IgnoreResult")
+                    .HasDefaultValue(false);
+
+                b.Property<long>("ProjectId")
+                    .HasColumnName("ProjectId");
+
+                b.Property<string>("UiParameters")
+                    .HasColumnName("UiParametersJson");
+
+                b.HasKey("Uid");
+
+                b.HasAlternateKey("Id");
+
+                b.HasIndex("ActivityId");
+
+                b.HasIndex("ProjectId");
+
+                b.ToTable("Activities_GraphProjects_Nodes");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+            {
+                b.Property<Guid>("Uid")
+                    .ValueGeneratedOnAdd()
+                    .HasColumnName("Uid");
+
+                b.Property<Guid>("ConsumerNodeUid")
+                    .HasColumnName("ConsumerNodeUid");
+
+                b.Property<long>("Id");
+
+                b.Property<long>("ProjectId");
+
+                b.Property<Guid>("ProviderNodeUid")
+                    .HasColumnName("ProviderNodeUid");
+
+                b.HasKey("Uid");
+
+                b.HasAlternateKey("Id");
+
+                b.HasIndex("ConsumerNodeUid");
+
+                b.HasIndex("ProjectId");
+
+                b.HasIndex("ProviderNodeUid");
+
+                b.ToTable("Activities_GraphProjects_Resources");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<string>("Code")
+                    .HasColumnName("CodeJson");
+
+                b.Property<string>("Discriminator")
+                    .IsRequired()
+                    .HasMaxLength(24);
+
+                b.Property<int>("SortKey")
+                    .HasColumnName("SortKey");
+
+                b.Property<long>("WinFormsScriptActivityId");
+
+                b.HasKey("Id");
+
+                // The alternate key makes SortKey unique within one script, so two actions of a
+                // script cannot share a position. Swapping two positions in one statement batch
+                // can collide on this key.
+                b.HasAlternateKey("WinFormsScriptActivityId", "SortKey");
+
+                b.ToTable("Activities_WinForms_Actions");
+
+                b.HasDiscriminator<string>("Discriminator").HasValue("WinFormsAction");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Agents.Entities.AgentInstance", b =>
+            {
+                b.Property<long>("Id");
+
+                // Both tokens are required and limited to 2048 characters. Longer tokens are
+                // rejected on save.
+                b.Property<string>("AgentToHostToken")
+                    .IsRequired()
+                    .HasColumnName("AgentToHostToken")
+                    .HasMaxLength(2048);
+
+                b.Property<string>("Endpoints")
+                    .HasColumnName("EndpointsJson")
+                    .HasMaxLength(2048);
+
+                b.Property<string>("HostToAgentToken")
+                    .IsRequired()
+                    .HasColumnName("HostToAgentToken")
+                    .HasMaxLength(2048);
+
+                b.Property<DateTime>("PublishDate")
+                    .HasColumnName("PublishDate");
+
+                b.Property<string>("ServerName")
+                    .IsRequired()
+                    .HasColumnName("ServerName")
+                    .HasMaxLength(64);
+
+                b.Property<string>("Version")
+                    .IsRequired()
+                    .HasMaxLength(16);
+
+                b.HasKey("Id");
+
+                b.ToTable("Agents_Instances");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Permission", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<string>("Label")
+                    .HasColumnName("Label")
+                    .HasMaxLength(128);
+
+                // Permission names are varchar(64), so Unicode characters outside the code page
+                // cannot be stored.
+                b.Property<string>("Name")
+                    .IsRequired()
+                    .HasColumnName("Name")
+                    .HasMaxLength(64)
+                    .IsUnicode(false);
+
+                b.HasKey("Id");
+
+                b.ToTable("Authorization_Permissions");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Role", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<string>("DisplayName")
+                    .IsRequired()
+                    .HasColumnName("DisplayName")
+                    .HasMaxLength(128);
+
+                b.Property<string>("Permissions")
+                    .HasColumnName("PermissionsJson");
+
+                b.HasKey("Id");
+
+                b.ToTable("Authorization_Roles");
+
+                // Seed rows are compared by key between snapshots. Changing Id 1 or its values
+                // here makes the next migration emit an update or delete for the seeded row.
+                b.HasData(
+                    new
+                    {
+                        Id = 1L,
+                        DisplayName = "Acesso Root",
+                        Permissions = "[]"
+                    });
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("RoleId")
+                    .HasColumnName("RoleId");
+
+                b.Property<long>("UserId")
+                    .HasColumnName("UserId");
+
+                b.HasKey("Id");
+
+                b.HasIndex("RoleId");
+
+                b.HasIndex("UserId");
+
+                b.ToTable("Authorization_UserRoles");
+
+                // Seed link between seeded user 1 and seeded role 1. It relies on both of those
+                // rows being seeded with the same ids.
+                b.HasData(
+                    new
+                    {
+                        Id = 1002L,
+                        RoleId = 1L,
+                        UserId = 1L
+                    });
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentSettings", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<string>("Custom")
+                    .HasColumnName("CustomJson");
+
+                b.Property<string>("DisplayName")
+                    .IsRequired()
+                    .HasColumnName("DisplayName")
+                    .HasMaxLength(64);
+
+                // The CLR property ServerName is stored in a column named MachineName. Raw SQL has
+                // to use the column name.
+                b.Property<string>("ServerName")
+                    .IsRequired()
+                    .HasColumnName("MachineName")
+                    .HasMaxLength(64);
+
+                b.Property<string>("WorkDirectory")
+                    .IsRequired()
+                    .HasColumnName("WorkDirectory")
+                    .HasMaxLength(512);
+
+                b.HasKey("Id");
+
+                b.ToTable("Environments_Environments");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<bool>("CanDelete")
+                    .HasColumnName("CanDelete");
+
+                b.Property<bool>("CanManagePermissions")
+                    .HasColumnName("CanManagePermissions");
+
+                b.Property<bool>("CanModify")
+                    .HasColumnName("CanModify");
+
+                b.Property<string>("Discriminator")
+                    .IsRequired()
+                    .HasMaxLength(24);
+
+                b.Property<long>("UserGroupId")
+                    .HasColumnName("UserGroupId");
+
+                b.HasKey("Id");
+
+                b.HasIndex("UserGroupId");
+
+                b.ToTable("Identity_UserGroupPermissions");
+
+                b.HasDiscriminator<string>("Discriminator").HasValue("EntityUserGroupPermissions");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.User", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<string>("DisplayName")
+                    .IsRequired()
+                    .HasColumnName("DisplayName")
+                    .HasMaxLength(64);
+
+                b.Property<string>("Email")
+                    .IsRequired()
+                    .HasColumnName("Email")
+                    .HasMaxLength(128);
+
+                b.HasKey("Id");
+
+                // Email is an alternate key, so each address belongs to one user only and cannot
+                // be null. Changing a user's email means changing a key value.
+                b.HasAlternateKey("Email");
+
+                b.ToTable("Identity_Users");
+
+                // Seeded user 1 is the one the seeded role link above and the seeded group
+                // membership below refer to.
+                b.HasData(
+                    new
+                    {
+                        Id = 1L,
+                        DisplayName = "Root (Administrador geral)",
+                        Email = "root@company.example"
+                    });
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<DateTime?>("DeletedAt");
+
+                b.Property<string>("Description")
+                    .IsRequired()
+                    .HasColumnName("Description")
+                    .HasMaxLength(256);
+
+                b.Property<string>("DisplayName")
+                    .IsRequired()
+                    .HasColumnName("DisplayName")
+                    .HasMaxLength(64);
+
+                // Hid is required binary data of at most 128 bytes.
+                b.Property<byte[]>("Hid")
+                    .IsRequired()
+                    .HasColumnName("Hid")
+                    .HasMaxLength(128);
+
+                b.Property<string>("MailsAddresses")
+                    .HasColumnName("MailAddressesJson")
+                    .HasMaxLength(2048)
+                    .IsUnicode(false);
+
+                b.Property<long?>("ParentId")
+                    .HasColumnName("ParentId");
+
+                // RootBranchId has no explicit column name. It is a shadow or convention column,
+                // mapped by its property name.
+                b.Property<long?>("RootBranchId");
+
+                b.Property<long>("RootId")
+                    .HasColumnName("RootId");
+
+                b.HasKey("Id");
+
+                b.HasIndex("DeletedAt");
+
+                b.HasIndex("ParentId");
+
+                b.HasIndex("RootBranchId");
+
+                b.HasIndex("RootId");
+
+                b.ToTable("Identity_Groups");
+
+                // Seeded group 1 sets RootId to its own Id, so the root group refers to itself.
+                // This is why the Root relation below cannot cascade.
+                b.HasData(
+                    new
+                    {
+                        Id = 1L,
+                        Description = "Grupo geral do sistema, tudo vinculado a este grupo é público",
+                        DisplayName = "Todos (público)",
+                        Hid = new byte[] { 1, 0, 0, 0, 0, 0, 0, 0 },
+                        MailsAddresses = "[]",
+                        RootId = 1L
+                    });
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<int>("Roles")
+                    .HasColumnName("Roles");
+
+                b.Property<long>("UserGroupId")
+                    .HasColumnName("UserGroupId");
+
+                b.Property<long>("UserId")
+                    .HasColumnName("UserId");
+
+                b.HasKey("Id");
+
+                b.HasIndex("UserId");
+
+                // A user is a member of a given group at most once. This index also serves lookups
+                // by group.
+                b.HasIndex("UserGroupId", "UserId")
+                    .IsUnique();
+
+                b.ToTable("Identity_UserGroupMember");
+
+                // Seeded membership of user 1 in group 1. Its id (1001) and the role link's id
+                // (1002) are set explicitly, because HasData needs a key for each row.
+                b.HasData(
+                    new
+                    {
+                        Id = 1001L,
+                        Roles = 1,
+                        UserGroupId = 1L,
+                        UserId = 1L
+                    });
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+            {
+                b.Property<long>("Id");
+
+                // ActivitySerial is varchar(max): required, with no declared length.
+                b.Property<string>("ActivitySerial")
+                    .IsRequired()
+                    .HasColumnName("ActivitySerial")
+                    .IsUnicode(false);
+
+                b.Property<string>("BackgroundJobId");
+
+                b.Property<string>("Environment")
+                    .HasColumnName("EnvironmentJson");
+
+                b.Property<string>("Parameters")
+                    .HasColumnName("ParametersJson");
+
+                b.Property<string>("ServerName")
+                    .IsRequired()
+                    .HasColumnName("ServerName")
+                    .HasMaxLength(128)
+                    .IsUnicode(false);
+
+                b.Property<int>("Status")
+                    .HasColumnName("Status");
+
+                b.Property<long?>("UserId")
+                    .HasColumnName("UserId");
+
+                b.HasKey("Id");
+
+                b.HasIndex("UserId");
+
+                b.ToTable("Playback_ExecutionRequests");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("ActivityId")
+                    .HasColumnName("ActivityId");
+
+                b.Property<string>("Environment")
+                    .HasColumnName("EnvironmentJson");
+
+                b.Property<long?>("ExecutionRequestId")
+                    .HasColumnName("ExecutionRequestId");
+
+                b.Property<byte[]>("Hid")
+                    .IsRequired()
+                    .HasColumnName("Hid")
+                    .HasMaxLength(128);
+
+                b.Property<string>("Parameters")
+                    .HasColumnName("ParametersJson");
+
+                b.Property<long?>("ParentId")
+                    .HasColumnName("ParentId");
+
+                b.Property<long>("RootId")
+                    .HasColumnName("RootId");
+
+                b.HasKey("Id");
+
+                b.HasIndex("ActivityId");
+
+                b.HasIndex("ExecutionRequestId");
+
+                b.HasIndex("ParentId");
+
+                b.HasIndex("RootId");
+
+                b.ToTable("Playback_Logs");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.Schedule", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<int>("ExecutionMode")
+                    .HasColumnName("ExecutionMode");
+
+                b.Property<bool>("IsEnabled")
+                    .HasColumnName("IsEnabled");
+
+                b.Property<int>("NotificationCondition")
+                    .HasColumnName("NotificationCondition");
+
+                b.HasKey("Id");
+
+                b.ToTable("Schedules_Schedules");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("ActivityId")
+                    .HasColumnName("ActivityId");
+
+                b.Property<long>("ScheduleId")
+                    .HasColumnName("ScheduleId");
+
+                b.Property<int>("SortKey")
+                    .HasColumnName("SortKey");
+
+                b.HasKey("Id");
+
+                // One activity may appear more than once in a schedule, provided each occurrence
+                // has a different SortKey.
+                b.HasAlternateKey("ScheduleId", "ActivityId", "SortKey");
+
+                b.HasIndex("ActivityId");
+
+                b.ToTable("Schedules_Activities");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleEnvironment", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("EnvironmentId")
+                    .HasColumnName("EnvironmentId");
+
+                b.Property<long>("ScheduleId")
+                    .HasColumnName("ScheduleId");
+
+                b.HasKey("Id");
+
+                // An environment is linked to a schedule at most once.
+                b.HasAlternateKey("ScheduleId", "EnvironmentId");
+
+                b.HasIndex("EnvironmentId");
+
+                b.ToTable("Schedules_Environments");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<string>("Discriminator")
+                    .IsRequired()
+                    .HasMaxLength(24);
+
+                b.Property<long>("ScheduleId")
+                    .HasColumnName("ScheduleId");
+
+                b.HasKey("Id");
+
+                b.HasIndex("ScheduleId");
+
+                b.ToTable("Schedules_Notifications");
+
+                b.HasDiscriminator<string>("Discriminator").HasValue("ScheduleNotification");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Tags.Entities.Tag", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<string>("Name")
+                    .IsRequired()
+                    .HasColumnName("Name")
+                    .HasMaxLength(64);
+
+                b.HasKey("Id");
+
+                b.ToTable("Tags_Tags");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.Template", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<string>("Data")
+                    .HasColumnName("DataJson");
+
+                b.Property<string>("DisplayName")
+                    .IsRequired()
+                    .HasColumnName("DisplayName")
+                    .HasMaxLength(64);
+
+                // TypeHash is limited to 32 characters.
+                b.Property<string>("TypeHash")
+                    .IsRequired()
+                    .HasColumnName("TypeHash")
+                    .HasMaxLength(32);
+
+                b.HasKey("Id");
+
+                b.ToTable("Templates_Templates");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+            {
+                b.Property<long>("Id");
+
+                b.Property<long>("TagId")
+                    .HasColumnName("TagId");
+
+                b.Property<long>("TemplateId")
+                    .HasColumnName("TemplateId");
+
+                b.HasKey("Id");
+
+                b.HasIndex("TagId");
+
+                b.HasIndex("TemplateId");
+
+                b.ToTable("Templates_Tags");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Code.Entities.CodeActivity", b =>
+            {
+                // The subtypes below add their columns to Activities_Activities. Their prefixes
+                // (Http_, IO_, Rdb_ and so on) keep names from clashing unless sharing is meant.
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                b.HasDiscriminator().HasValue("CodeActivity");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                b.HasDiscriminator().HasValue("Grouping.Collection");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                b.HasDiscriminator().HasValue("Grouping.Filter");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                // Because of ValueGeneratedOnAdd with a database default of 1, an insert with the
+                // CLR default 0 omits the column, and the row gets 1. A value of 0 set on purpose
+                // is therefore not stored on insert, though it is stored on update.
+                b.Property<int>("OnRequestFail")
+                    .ValueGeneratedOnAdd()
+                    .HasColumnName("Http_HttpRequestsActivity_OnRequestFail")
+                    .HasDefaultValue(1);
+
+                b.HasDiscriminator().HasValue("Http.Requests");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.DirectoryCompareActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                // 260 characters for the path columns matches the classic Windows MAX_PATH.
+                b.Property<string>("FileSearchPattern")
+                    .HasColumnName("IO_DirectoryCompare_FileSearchPattern")
+                    .HasMaxLength(32);
+
+                // DirectoryCompareActivity and FileCompareActivity share the columns IO_Path1 and
+                // IO_Path2. Both map them with the same length and required flag, which sharing a
+                // column needs. Changing one without the other breaks the mapping.
+                b.Property<string>("LeftDirectoryPath")
+                    .IsRequired()
+                    .HasColumnName("IO_Path1")
+                    .HasMaxLength(260);
+
+                b.Property<string>("RightDirectoryPath")
+                    .IsRequired()
+                    .HasColumnName("IO_Path2")
+                    .HasMaxLength(260);
+
+                b.Property<bool>("WithSubDirectories")
+                    .ValueGeneratedOnAdd()
+                    .HasColumnName("IO_DirectoryCompare_WithSubDirectories")
+                    .HasDefaultValue(false);
+
+                b.HasDiscriminator().HasValue("IO.DirectoryCompare");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.FileCompareActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                b.Property<string>("LeftFilePath")
+                    .IsRequired()
+                    .HasColumnName("IO_Path1")
+                    .HasMaxLength(260);
+
+                b.Property<string>("RightFilePath")
+                    .IsRequired()
+                    .HasColumnName("IO_Path2")
+                    .HasMaxLength(260);
+
+                b.HasDiscriminator().HasValue("IO.FileCompare");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                b.Property<bool>("FinalizeResourcesOnFinish")
+                    .HasColumnName("Project_Graph_FinalizeResourcesOnFinish");
+
+                b.Property<Guid>("RootNodeUid")
+                    .HasColumnName("Project_Graph_RootNodeUid");
+
+                b.HasDiscriminator().HasValue("Project.Graph");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                b.Property<string>("ConnectionString")
+                    .HasColumnName("Rdb_ConnectionString")
+                    .HasMaxLength(2048)
+                    .IsUnicode(false);
+
+                b.Property<int>("Provider")
+                    .HasColumnName("Rdb_DbType");
+
+                b.HasDiscriminator().HasValue("RdbActivity");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbCompareActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                b.Property<string>("FieldsToIgnore")
+                    .HasColumnName("Rdb_Compare_FieldsToIgnoreJson");
+
+                // FillLeftUsingContext has no explicit column name, so it uses the property name
+                // in the shared table.
+                b.Property<bool>("FillLeftUsingContext");
+
+                b.Property<string>("Left")
+                    .HasColumnName("Rdb_Compare_LeftJson");
+
+                b.Property<string>("Right")
+                    .HasColumnName("Rdb_Compare_RightJson");
+
+                b.HasDiscriminator().HasValue("Rdb.Compare");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Soap.Entities.SoapRequestsActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                b.Property<int>("OnRequestFail")
+                    .ValueGeneratedOnAdd()
+                    .HasColumnName("Soap_SoapRequestsActivity_OnRequestFail")
+                    .HasDefaultValue(1);
+
+                b.Property<string>("Requests")
+                    .HasColumnName("Soap_Requests_RequestsJson");
+
+                b.HasDiscriminator().HasValue("Soap.Requests");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                b.Property<string>("ActionsTimeoutTimer")
+                    .HasColumnName("WinForms_WindowsTimeoutTimerJson");
+
+                b.Property<string>("CpuUsageModifier")
+                    .HasColumnName("WinForms_CpuUsageModifierJson");
+
+                b.Property<string>("MemoryUsageModifier")
+                    .HasColumnName("WinForms_MemoryUsageMidifierJson");
+
+                b.Property<string>("TimeBetweenActionsTimeoutTimer")
+                    .HasColumnName("WinForms_ActionsTimeoutTimerJson");
+
+                b.HasDiscriminator().HasValue("Winforms.Script");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceDependency", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                b.Property<bool>("Required")
+                    .HasColumnName("Required");
+
+                b.HasDiscriminator().HasValue("Dependency");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceProvider", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                b.Property<string>("Alias")
+                    .HasColumnName("Alias")
+                    .HasMaxLength(64);
+
+                b.HasDiscriminator().HasValue("Provider");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                b.Property<string>("Control")
+                    .HasColumnName("Control_ControlJson");
+
+                b.HasDiscriminator().HasValue("WinFormsControlAction");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsFormAction", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                // Behavior is one shared column used by the Form, MessageBox and LeftClicks
+                // actions. Each maps it as a byte, and each subtype gives the value its own
+                // meaning.
+                b.Property<byte>("Behavior")
+                    .HasColumnName("Behavior");
+
+                b.Property<string>("TargetName")
+                    .IsRequired()
+                    .HasColumnName("Form_TargetName")
+                    .HasMaxLength(256);
+
+                b.HasDiscriminator().HasValue("Form");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsMessageBoxAction", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                b.Property<byte>("Behavior")
+                    .HasColumnName("Behavior");
+
+                b.Property<string>("MessageBox")
+                    .HasColumnName("MessageBox_MessageBoxJson");
+
+                b.HasDiscriminator().HasValue("MessageBox");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+            {
+                // The permission subtypes for activities, environments and schedules share
+                // Identity_UserGroupPermissions, distinguished by the values "Activity",
+                // "Environment" and "Schedule".
+                b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                b.Property<long>("ActivityHeaderId")
+                    .HasColumnName("ActivityHeaderId");
+
+                b.Property<bool>("CanClone")
+                    .HasColumnName("CanClone");
+
+                b.HasIndex("ActivityHeaderId");
+
+                b.HasDiscriminator().HasValue("Activity");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                b.Property<long>("EnvironmentId")
+                    .HasColumnName("EnvironmentId");
+
+                b.HasIndex("EnvironmentId");
+
+                b.HasDiscriminator().HasValue("Environment");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                b.Property<long>("ScheduleId")
+                    .HasColumnName("ScheduleId");
+
+                b.HasIndex("ScheduleId");
+
+                b.HasDiscriminator().HasValue("Schedule");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                b.Property<long>("TemplateId")
+                    .HasColumnName("TemplateId");
+
+                b.HasIndex("TemplateId");
+
+                // Unlike its sibling subtypes, this one maps to its own table name.
+                b.ToTable("Templates_UserGroupPermissions");
+
+                b.HasDiscriminator().HasValue("Template");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleMailAddressNotification", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                b.Property<string>("MailAddress")
+                    .HasColumnName("MailAddress");
+
+                b.HasDiscriminator().HasValue("MailAddress");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                b.Property<long>("UserGroupId")
+                    .HasColumnName("UserGroupId");
+
+                b.HasIndex("UserGroupId");
+
+                b.HasDiscriminator().HasValue("UserGroup");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                b.Property<long>("UserId")
+                    .HasColumnName("UserId");
+
+                b.HasIndex("UserId");
+
+                b.HasDiscriminator().HasValue("User");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.CSharpCode.Entities.CSharpCodeActivity", b =>
+            {
+                // This is a third level of the hierarchy (Activity, then CodeActivity, then this).
+                // Rows still live in Activities_Activities, and the discriminator is "Code.C#".
+                b.HasBaseType("AlraLio.Domain.Activities.Code.Entities.CodeActivity");
+
+                b.Property<string>("Script")
+                    .HasColumnName("CSharpCode_ScriptJson");
+
+                b.HasDiscriminator().HasValue("Code.C#");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbRestoreActivity", b =>
+            {
+                // RdbRestoreActivity and RdbScriptActivity inherit ConnectionString and Provider
+                // from RdbActivity, and add their own columns.
+                b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                b.Property<string>("BackupFilePath")
+                    .IsRequired()
+                    .HasColumnName("Rdb_Restore_BackupFilePath")
+                    .HasMaxLength(260)
+                    .IsUnicode(false);
+
+                b.Property<string>("DatabaseName")
+                    .HasColumnName("Rdb_Restore_DatabaseName")
+                    .HasMaxLength(64)
+                    .IsUnicode(false);
+
+                b.HasDiscriminator().HasValue("Rdb.Restore");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbScriptActivity", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                b.Property<int>("OnZeroOrLessAffectedRowsBehavior")
+                    .HasColumnName("Rdb_Script_OnZeroOrLessAffectedRowsBehavior");
+
+                b.Property<string>("Script")
+                    .IsRequired()
+                    .HasColumnName("Rdb_Script_Script");
+
+                b.Property<bool>("UseContextConnection")
+                    .HasColumnName("Rdb_Script_UseContextConnection");
+
+                b.HasDiscriminator().HasValue("Rdb.Script");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsLeftClicksAction", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                b.Property<byte>("Behavior")
+                    .HasColumnName("Behavior");
+
+                b.HasDiscriminator().HasValue("LeftClicks");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsSetTextAction", b =>
+            {
+                b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                b.Property<string>("Text")
+                    .HasColumnName("SetText_Text")
+                    .HasMaxLength(2048);
+
+                b.HasDiscriminator().HasValue("SetText");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+            {
+                // Restrict stops a header from being deleted while any version still points to it.
+                // The versions must be removed first.
+                b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                    .WithMany("Versions")
+                    .HasForeignKey("ActivityHeaderId")
+                    .OnDelete(DeleteBehavior.Restrict);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+            {
+                // ActivityHistory cascades from both the header and the activity. SQL Server
+                // accepts a foreign key only if no row can be reached by two cascade paths, so
+                // these settings have to pass that check when the schema is created.
+                b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                    .WithMany()
+                    .HasForeignKey("ActivityHeaderId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                    .WithMany()
+                    .HasForeignKey("ActivityId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Identity.Entities.User", "Author")
+                    .WithMany()
+                    .HasForeignKey("AuthorId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+            {
+                b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                    .WithMany("Ratings")
+                    .HasForeignKey("ActivityHeaderId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+            {
+                // No OnDelete is given. For this optional (nullable) relation, the EF Core
+                // convention applies instead of a database cascade.
+                b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                    .WithMany("Resources")
+                    .HasForeignKey("ActivityHeaderId");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+            {
+                b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                    .WithMany("CustomResources")
+                    .HasForeignKey("ActivityId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Activities.Entities.ActivityResource", "ActivityResource")
+                    .WithMany()
+                    .HasForeignKey("ActivityResourceId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+            {
+                b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                    .WithMany("Tags")
+                    .HasForeignKey("ActivityHeaderId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                    .WithMany()
+                    .HasForeignKey("TagId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+            {
+                b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                    .WithMany()
+                    .HasForeignKey("ActivityId")
+                    .OnDelete(DeleteBehavior.Restrict);
+
+                // Deleting a collection removes its items. Deleting an activity that is still an
+                // item elsewhere is blocked by the Restrict above.
+                b.HasOne("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", "Collection")
+                    .WithMany("Items")
+                    .HasForeignKey("CollectionId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+            {
+                b.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", "Activity")
+                    .WithMany("Requests")
+                    .HasForeignKey("ActivityId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                // The owned Body is stored in the message's own table (table splitting) and keyed
+                // by the owner's Id. Its columns carry the Body_ prefix.
+                b.OwnsOne("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "Body", b1 =>
+                {
+                    b1.Property<long>("HttpRequestMessageId");
+
+                    b1.Property<string>("Content")
+                        .HasColumnName("Body_Content");
+
+                    b1.Property<string>("MediaType")
+                        .HasColumnName("Body_MediaType")
+                        .HasMaxLength(64);
+
+                    b1.HasKey("HttpRequestMessageId");
+
+                    b1.ToTable("Activities_Http_HttpRequestMessages");
+
+                    b1.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage")
+                        .WithOne("Body")
+                        .HasForeignKey("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "HttpRequestMessageId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+            {
+                b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                    .WithMany("Edges")
+                    .HasForeignKey("ProjectId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                // The node foreign keys use Restrict because the project already cascades to both
+                // nodes and edges. Cascading from nodes as well would give SQL Server two cascade
+                // paths to each edge, which it rejects. A node still used by an edge therefore
+                // cannot be deleted on its own.
+                b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "SourceNode")
+                    .WithMany("TargetEdges")
+                    .HasForeignKey("SourceNodeUid")
+                    .OnDelete(DeleteBehavior.Restrict);
+
+                b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "TargetNode")
+                    .WithMany("SourceEdges")
+                    .HasForeignKey("TargetNodeUid")
+                    .OnDelete(DeleteBehavior.Restrict);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+            {
+                // An activity used by any graph node cannot be deleted until the node is gone.
+                b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                    .WithMany()
+                    .HasForeignKey("ActivityId")
+                    .OnDelete(DeleteBehavior.Restrict);
+
+                b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                    .WithMany("Nodes")
+                    .HasForeignKey("ProjectId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+            {
+                // Same rule as for edges: the project cascades, and the node links are Restrict,
+                // to avoid multiple cascade paths.
+                b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ConsumerNode")
+                    .WithMany("ConsumeResources")
+                    .HasForeignKey("ConsumerNodeUid")
+                    .OnDelete(DeleteBehavior.Restrict);
+
+                b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                    .WithMany("Resources")
+                    .HasForeignKey("ProjectId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ProviderNode")
+                    .WithMany("ProvideResources")
+                    .HasForeignKey("ProviderNodeUid")
+                    .OnDelete(DeleteBehavior.Restrict);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+            {
+                b.HasOne("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", "WinFormsScriptActivity")
+                    .WithMany("Actions")
+                    .HasForeignKey("WinFormsScriptActivityId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+            {
+                b.HasOne("AlraLio.Domain.Auth.Entities.Role", "Role")
+                    .WithMany()
+                    .HasForeignKey("RoleId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                    .WithMany("Roles")
+                    .HasForeignKey("UserId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+            {
+                b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                    .WithMany()
+                    .HasForeignKey("UserGroupId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+            {
+                // The self-references (Parent, RootBranch, Root) are Restrict because SQL Server
+                // rejects cascading foreign keys that form a cycle on the same table. Children
+                // must be deleted or moved before their parent.
+                b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Parent")
+                    .WithMany("Children")
+                    .HasForeignKey("ParentId")
+                    .OnDelete(DeleteBehavior.Restrict);
+
+                b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "RootBranch")
+                    .WithMany()
+                    .HasForeignKey("RootBranchId")
+                    .OnDelete(DeleteBehavior.Restrict);
+
+                b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Root")
+                    .WithMany()
+                    .HasForeignKey("RootId")
+                    .OnDelete(DeleteBehavior.Restrict);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+            {
+                b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                    .WithMany("Members")
+                    .HasForeignKey("UserGroupId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                    .WithMany("UserGroupMembership")
+                    .HasForeignKey("UserId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+            {
+                // ExecutionRequest.UserId is nullable, and no OnDelete is given, so the convention
+                // for optional relations applies.
+                b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                    .WithMany()
+                    .HasForeignKey("UserId");
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+            {
+                b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                    .WithMany()
+                    .HasForeignKey("ActivityId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Playback.Entities.ExecutionRequest", "ExecutionRequest")
+                    .WithMany()
+                    .HasForeignKey("ExecutionRequestId");
+
+                // Log trees refer to themselves. As with user groups, only Restrict is allowed, so
+                // child logs go before their parent or root.
+                b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Parent")
+                    .WithMany("Children")
+                    .HasForeignKey("ParentId")
+                    .OnDelete(DeleteBehavior.Restrict);
+
+                b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Root")
+                    .WithMany()
+                    .HasForeignKey("RootId")
+                    .OnDelete(DeleteBehavior.Restrict);
+
+                // Status and Tests are owned types stored in Playback_Logs itself, keyed by the
+                // log's Id. Their columns use the Status_ and Tests_ prefixes.
+                b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "Status", b1 =>
+                {
+                    b1.Property<long>("PlaybackLogId");
+
+                    b1.Property<string>("Alerts")
+                        .HasColumnName("Status_AlertsJson");
+
+                    b1.Property<int>("CurrentStatus")
+                        .HasColumnName("Status_CurrentStatus");
+
+                    b1.Property<int>("CurrentStep")
+                        .HasColumnName("Status_CurrentStep");
+
+                    b1.Property<string>("Stages")
+                        .HasColumnName("Status_StagesJson");
+
+                    b1.Property<int>("TotalSteps")
+                        .HasColumnName("Status_TotalSteps");
+
+                    b1.HasKey("PlaybackLogId");
+
+                    b1.ToTable("Playback_Logs");
+
+                    b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                        .WithOne("Status")
+                        .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "PlaybackLogId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+                b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "Tests", b1 =>
+                {
+                    b1.Property<long>("PlaybackLogId");
+
+                    b1.Property<string>("Items")
+                        .HasColumnName("Tests_ItemsJson");
+
+                    b1.HasKey("PlaybackLogId");
+
+                    b1.ToTable("Playback_Logs");
+
+                    b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                        .WithOne("Tests")
+                        .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "PlaybackLogId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.Schedule", b =>
+            {
+                // ActivePeriod and Frequence are stored in Schedules_Schedules. StartTime is
+                // required, while the end values and the dates may be null, which leaves a period
+                // open.
+                b.OwnsOne("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ActivePeriod", b1 =>
+                {
+                    b1.Property<long>("ScheduleId");
+
+                    b1.Property<DateTime?>("EndDate")
+                        .HasColumnName("ActivePeriod_EndDate");
+
+                    // TimeSpan maps to SQL Server time, which only holds values under 24 hours.
+                    b1.Property<TimeSpan?>("EndTime")
+                        .HasColumnName("ActivePeriod_EndTime");
+
+                    b1.Property<DateTime?>("StartDate")
+                        .HasColumnName("ActivePeriod_StartDate");
+
+                    b1.Property<TimeSpan>("StartTime")
+                        .HasColumnName("ActivePeriod_StartTime");
+
+                    b1.HasKey("ScheduleId");
+
+                    b1.ToTable("Schedules_Schedules");
+
+                    b1.HasOne("AlraLio.Domain.Schedules.Entities.Schedule")
+                        .WithOne("ActivePeriod")
+                        .HasForeignKey("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+                b.OwnsOne("AlraLio.Domain.Schedules.ValueObjects.ScheduleFrequence", "Frequence", b1 =>
+                {
+                    b1.Property<long>("ScheduleId");
+
+                    b1.Property<int>("Interval")
+                        .HasColumnName("Frequence_Interval");
+
+                    b1.Property<int>("RecurrenceFactor")
+                        .HasColumnName("Frequence_RecurrenceFactor");
+
+                    b1.Property<int>("SubdayInterval")
+                        .HasColumnName("Frequence_SubdayInterval");
+
+                    b1.Property<int>("SubdayType")
+                        .HasColumnName("Frequence_SubdayType");
+
+                    b1.Property<int>("Type")
+                        .HasColumnName("Frequence_Type");
+
+                    b1.HasKey("ScheduleId");
+
+                    b1.ToTable("Schedules_Schedules");
+
+                    b1.HasOne("AlraLio.Domain.Schedules.Entities.Schedule")
+                        .WithOne("Frequence")
+                        .HasForeignKey("AlraLio.Domain.Schedules.ValueObjects.ScheduleFrequence", "ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+            {
+                b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                    .WithMany()
+                    .HasForeignKey("ActivityId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                    .WithMany("Activities")
+                    .HasForeignKey("ScheduleId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleEnvironment", b =>
+            {
+                b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                    .WithMany()
+                    .HasForeignKey("EnvironmentId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                    .WithMany("Environments")
+                    .HasForeignKey("ScheduleId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+            {
+                b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                    .WithMany("NotificationTargets")
+                    .HasForeignKey("ScheduleId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+            {
+                b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                    .WithMany()
+                    .HasForeignKey("TagId")
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                    .WithMany("Tags")
+                    .HasForeignKey("TemplateId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+            {
+                // FilterParameters is owned by a subtype, so its columns also go into
+                // Activities_Activities, under the Grouping_Filter_ prefix.
+                b.OwnsOne("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "Parameters", b1 =>
+                {
+                    b1.Property<long>("FilterActivityId");
+
+                    b1.Property<string>("DisplayNameIn")
+                        .HasColumnName("Grouping_Filter_DisplayNameInJson");
+
+                    b1.Property<string>("IdIn")
+                        .HasColumnName("Grouping_Filter_IdInJson");
+
+                    b1.Property<string>("IdNotIn")
+                        .HasColumnName("Grouping_Filter_IdNotInJson");
+
+                    b1.Property<string>("TagIdIn")
+                        .HasColumnName("Grouping_Filter_TagIdInJson");
+
+                    b1.Property<string>("TypeIn")
+                        .HasColumnName("Grouping_Filter_TypeInJson");
+
+                    b1.HasKey("FilterActivityId");
+
+                    b1.ToTable("Activities_Activities");
+
+                    b1.HasOne("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity")
+                        .WithOne("Parameters")
+                        .HasForeignKey("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "FilterActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+            {
+                // Deleting a header removes its permission rows, while the Restrict from the
+                // Activity side still blocks deletion while versions exist.
+                b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                    .WithMany("UserGroupPermissions")
+                    .HasForeignKey("ActivityHeaderId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+            {
+                b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                    .WithMany("UserGroupPermissions")
+                    .HasForeignKey("EnvironmentId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+            {
+                b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                    .WithMany("UserGroupPermissions")
+                    .HasForeignKey("ScheduleId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+            {
+                b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                    .WithMany("UserGroupPermissions")
+                    .HasForeignKey("TemplateId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+            {
+                // Deleting a user group removes the schedule notifications that target it.
+                b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                    .WithMany()
+                    .HasForeignKey("UserGroupId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+            {
+                b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                    .WithMany()
+                    .HasForeignKey("UserId")
+                    .OnDelete(DeleteBehavior.Cascade);
+            });
+#pragma warning restore 612, 618
+        }
+    }
+}

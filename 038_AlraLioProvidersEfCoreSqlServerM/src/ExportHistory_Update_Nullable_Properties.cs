@@ -1,0 +1,2828 @@
+using System;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace AlraLio.Providers.EfCore.SqlServer.Migrations
+{
+    /// <summary>
+    /// Binds this step to the SQL Server context. Migration discovery only picks up steps whose
+    /// context attribute names the context being migrated.
+    /// </summary>
+    [DbContext(typeof(AlraLio.Providers.EfCore.SqlServer.Context.SqlServerAlraLioDbContext))]
+    [Migration("20250818182610_ExportHistory_Update_Nullable_Properties")]
+    public class ExportHistory_Update_Nullable_Properties : Migration
+    {
+        /// <summary>
+        /// Widens four columns of Exports_ExportHistories to accept NULL, so an export record can
+        /// be written before its message, file name, export time and version are known. Only
+        /// nullability changes: FileName keeps 256 characters and Version keeps 16, so no stored
+        /// value is cut or converted.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // Message is declared with no length here and none in the snapshot, so it stays an
+            // unbounded string column. Adding a maxLength would make Up change the column type as
+            // well as its nullability.
+            migrationBuilder.AlterColumn<string>(
+                name: "Message",
+                table: "Exports_ExportHistories",
+                nullable: true,
+                oldClrType: typeof(string),
+                oldNullable: false);
+
+            // oldNullable is left out, so it takes its default of false, which matches a
+            // previously required column. maxLength and oldMaxLength are both 256 so that only
+            // nullability changes; if they differed, the provider would also resize the column,
+            // and shrinking it could fail on longer stored names.
+            migrationBuilder.AlterColumn<string>(
+                name: "FileName",
+                table: "Exports_ExportHistories",
+                maxLength: 256,
+                nullable: true,
+                oldClrType: typeof(string),
+                oldMaxLength: 256);
+
+            // A non-nullable DateTime becomes nullable here, which pairs with the DateTime?
+            // ExportedAt in the snapshot. Code that reads this column as a plain DateTime must now
+            // handle NULL, or materializing a row with no export time will fail.
+            migrationBuilder.AlterColumn<DateTime>(
+                name: "ExportedAt",
+                table: "Exports_ExportHistories",
+                nullable: true,
+                oldClrType: typeof(DateTime));
+
+            // The database column is named Version, but the snapshot maps it to the ExportVersion
+            // property through HasColumnName. Renaming the column in a later step must keep that
+            // mapping in line. Both lengths stay at 16, so only nullability changes.
+            migrationBuilder.AlterColumn<string>(
+                name: "Version",
+                table: "Exports_ExportHistories",
+                maxLength: 16,
+                nullable: true,
+                oldClrType: typeof(string),
+                oldMaxLength: 16);
+        }
+
+        /// <summary>
+        /// Reverses Up by making the four columns NOT NULL again. Precondition: no row may hold
+        /// NULL in Message, FileName, ExportedAt or Version when this runs, because SQL Server
+        /// refuses to add a NOT NULL constraint over existing NULLs and the whole step then fails.
+        /// Fill or remove such rows before rolling back.
+        /// </summary>
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            // Turning Message back to NOT NULL fails while any row still has a NULL message.
+            migrationBuilder.AlterColumn<string>(
+                name: "Message",
+                table: "Exports_ExportHistories",
+                nullable: false,
+                oldClrType: typeof(string),
+                oldNullable: true);
+
+            // oldNullable true records the state Up left behind. The 256 length is kept so the
+            // rollback only touches nullability.
+            migrationBuilder.AlterColumn<string>(
+                name: "FileName",
+                table: "Exports_ExportHistories",
+                maxLength: 256,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 256,
+                oldNullable: true);
+
+            // ExportedAt goes back to a required datetime. Rows written with no export time block
+            // this step until they get a value.
+            migrationBuilder.AlterColumn<DateTime>(
+                name: "ExportedAt",
+                table: "Exports_ExportHistories",
+                nullable: false,
+                oldClrType: typeof(DateTime),
+                oldNullable: true);
+
+            // Version goes back to required at length 16. A NULL in any row stops the rollback.
+            migrationBuilder.AlterColumn<string>(
+                name: "Version",
+                table: "Exports_ExportHistories",
+                maxLength: 16,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 16,
+                oldNullable: true);
+        }
+
+        /// <summary>
+        /// Snapshot of the whole model as it stands after Up. Later steps are diffed against it, so
+        /// it must match the model classes exactly; any drift shows up as spurious changes in the
+        /// next generated step.
+        /// </summary>
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            // MaxIdentifierLength 128 is the SQL Server identifier limit, so generated index and
+            // key names longer than this are shortened. IdentityColumn makes long keys that are
+            // not configured otherwise IDENTITY columns by default.
+            modelBuilder
+                .HasAnnotation("ProductVersion", "2.2.4-servicing-10062")
+                .HasAnnotation("Relational:MaxIdentifierLength", 128)
+                .HasAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<string>("CustomParameters")
+                        .HasColumnName("CustomParametersJson");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(4096);
+
+                    // 48 characters limits the longest discriminator. Values such as
+                    // "FixedActivity.DatabaseScriptUpdateApplier" come close to it.
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<string>("Version")
+                        .IsRequired()
+                        .HasColumnName("Version")
+                        .HasMaxLength(16)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    // The index on DeletedAt supports filtering out soft-deleted rows, which are
+                    // the rows where DeletedAt is set.
+                    b.HasIndex("DeletedAt");
+
+                    // The unique index covers ActivityHeaderId, Version and DeletedAt, and its
+                    // filter keeps only rows where DeletedAt IS NOT NULL. Rows with a NULL
+                    // DeletedAt are outside the index, so they are not checked by it for duplicate
+                    // header and version pairs.
+                    b.HasIndex("ActivityHeaderId", "Version", "DeletedAt")
+                        .IsUnique()
+                        .HasFilter("[DeletedAt] IS NOT NULL");
+
+                    b.ToTable("Activities_Activities");
+
+                    // Single-table inheritance. All activity subtypes share Activities_Activities,
+                    // and the Discriminator string, up to 48 characters, picks the CLR type.
+                    // Stored discriminator values must not be renamed without updating existing
+                    // rows.
+                    b.HasDiscriminator<string>("Discriminator").HasValue("Activity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHeader", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(512);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    b.ToTable("Activities_Headers");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<long?>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<long>("AuthorId")
+                        .HasColumnName("AuthorId");
+
+                    b.Property<string>("Detail")
+                        .HasColumnName("Detail");
+
+                    b.Property<DateTime>("Timestamp")
+                        .HasColumnName("Timestamp");
+
+                    b.Property<byte>("Type")
+                        .HasColumnName("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("AuthorId");
+
+                    b.ToTable("Activities_History");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<short>("RatingValue")
+                        .HasColumnName("RatingValue");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    b.ToTable("Activities_Ratings");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long?>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<string>("Description")
+                        .HasColumnName("Description")
+                        .HasMaxLength(2048)
+                        .IsUnicode(true);
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(128)
+                        .IsUnicode(true);
+
+                    b.Property<string>("Members")
+                        .HasColumnName("MembersJson");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    // Filtered on a non-null ActivityHeaderId. Resources tied to a header must
+                    // have a unique Name within that header. Resources with no header are outside
+                    // the index, so names may repeat among them.
+                    b.HasIndex("Name", "ActivityHeaderId")
+                        .IsUnique()
+                        .HasFilter("[ActivityHeaderId] IS NOT NULL");
+
+                    b.ToTable("Activities_Resources");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId");
+
+                    b.Property<long>("ActivityResourceId");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<string>("Meta")
+                        .HasColumnName("MetaJson");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ActivityResourceId");
+
+                    b.ToTable("Activities_CustomResources");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("ActivityResourceRelationship");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<long>("TagId")
+                        .HasColumnName("TagId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TagId");
+
+                    // Unique (ActivityHeaderId, TagId): a tag can be attached to a header only
+                    // once.
+                    b.HasIndex("ActivityHeaderId", "TagId")
+                        .IsUnique();
+
+                    b.ToTable("Activities_Tags");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<long>("CollectionId")
+                        .HasColumnName("CollectionId");
+
+                    b.Property<int>("Index")
+                        .HasColumnName("Index");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    // The unique pair (CollectionId, Index) gives each collection at most one item
+                    // per position. Reordering items has to avoid two rows briefly holding the
+                    // same index.
+                    b.HasIndex("CollectionId", "Index")
+                        .IsUnique();
+
+                    b.ToTable("Activities_Grouping_CollectionItems");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<string>("Alias")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("Authorization")
+                        .HasColumnName("AuthorizationJson");
+
+                    b.Property<string>("Cookies")
+                        .HasColumnName("CookiesJson");
+
+                    b.Property<string>("Description")
+                        .HasColumnName("Description")
+                        .HasMaxLength(1024);
+
+                    b.Property<int?>("ExpectedResponseStatusCode")
+                        .HasColumnName("ExpectedResponseStatusCode");
+
+                    b.Property<string>("Headers")
+                        .HasColumnName("HeadersJson");
+
+                    b.Property<int>("Method")
+                        .HasColumnName("Method");
+
+                    b.Property<string>("Query")
+                        .HasColumnName("QueryJson");
+
+                    b.Property<int>("Timeout")
+                        .HasColumnName("Timeout");
+
+                    b.Property<string>("Url")
+                        .IsRequired()
+                        .HasColumnName("Url")
+                        .HasMaxLength(1024);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.ToTable("Activities_Http_HttpRequestMessages");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+                {
+                    // Uid is the primary key and is generated on add. Id is kept as an alternate
+                    // key so other code can still address edges by number.
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<int>("Condition")
+                        .HasColumnName("Condition");
+
+                    b.Property<int?>("Delay")
+                        .HasColumnName("Delay");
+
+                    b.Property<long>("Id");
+
+                    b.Property<string>("InterruptionCode")
+                        .HasColumnName("InteruptionCodeJson");
+
+                    b.Property<long>("ProjectId");
+
+                    b.Property<Guid>("SourceNodeUid")
+                        .HasColumnName("SourceNodeUid");
+
+                    b.Property<Guid>("TargetNodeUid")
+                        .HasColumnName("TargetNodeUid");
+
+                    // The key is the Guid Uid, not Id, so node and edge links below point at Uid
+                    // columns.
+                    b.HasKey("Uid");
+
+                    // An alternate key on Id makes it unique and non-null, and allows it to be the
+                    // target of a foreign key.
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ProjectId");
+
+                    b.HasIndex("SourceNodeUid");
+
+                    b.HasIndex("TargetNodeUid");
+
+                    b.ToTable("Activities_GraphProjects_Edges");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectGarbageCollectorResource", b =>
+                {
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<bool>("CanDispose")
+                        .HasColumnName("CanDispose");
+
+                    b.Property<long>("Id");
+
+                    b.Property<bool>("IgnoreResult")
+                        .HasColumnName("IgnoreResult");
+
+                    b.Property<long>("ProjectId")
+                        .HasColumnName("ProjectId");
+
+                    b.Property<Guid>("ProjectResourceUid")
+                        .HasColumnName("ProjectResourceUid");
+
+                    b.HasKey("Uid");
+
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ProjectId");
+
+                    b.ToTable("Activities_GraphProjects_GarbageCollectorResources");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+                {
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<string>("ActivityParametersJson")
+                        .HasColumnName("ActivityParametersJson");
+
+                    b.Property<long>("Id");
+
+                    // HasDefaultValue(false) sets the column default for IgnoreResult on nodes.
+                    // Without ValueGeneratedOnAdd here, the value set on the entity is always
+                    // written.
+                    b.Property<bool>("IgnoreResult")
+                        .HasColumnName("IgnoreResult")
+                        .HasDefaultValue(false);
+
+                    b.Property<long>("ProjectId")
+                        .HasColumnName("ProjectId");
+
+                    b.Property<string>("UiParametersJson")
+                        .HasColumnName("UiParametersJson");
+
+                    b.HasKey("Uid");
+
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ProjectId");
+
+                    b.ToTable("Activities_GraphProjects_Nodes");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+                {
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<Guid>("ConsumerNodeUid")
+                        .HasColumnName("ConsumerNodeUid");
+
+                    b.Property<Guid?>("GarbageCollectorResourceUid");
+
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ProjectId");
+
+                    b.Property<Guid>("ProviderNodeUid")
+                        .HasColumnName("ProviderNodeUid");
+
+                    b.HasKey("Uid");
+
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ConsumerNodeUid");
+
+                    // The filter lets many resources have no garbage-collector resource, while any
+                    // resource that has one must not share it. This backs the one-to-one defined
+                    // further down.
+                    b.HasIndex("GarbageCollectorResourceUid")
+                        .IsUnique()
+                        .HasFilter("[GarbageCollectorResourceUid] IS NOT NULL");
+
+                    b.HasIndex("ProjectId");
+
+                    b.HasIndex("ProviderNodeUid");
+
+                    b.ToTable("Activities_GraphProjects_Resources");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Code")
+                        .HasColumnName("CodeJson");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<int>("SortKey")
+                        .HasColumnName("SortKey");
+
+                    b.Property<long>("WinFormsScriptActivityId");
+
+                    b.HasKey("Id");
+
+                    // Unique (WinFormsScriptActivityId, SortKey): there is one action per sort
+                    // position in each script. Swapping two positions cannot be done with a direct
+                    // exchange of values in one statement.
+                    b.HasIndex("WinFormsScriptActivityId", "SortKey")
+                        .IsUnique();
+
+                    b.ToTable("Activities_WinForms_Actions");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("WinFormsAction");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Agents.Entities.AgentInstance", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("AgentToHostToken")
+                        .IsRequired()
+                        .HasColumnName("AgentToHostToken")
+                        .HasMaxLength(2048);
+
+                    b.Property<string>("Endpoints")
+                        .HasColumnName("EndpointsJson");
+
+                    b.Property<string>("HostToAgentToken")
+                        .IsRequired()
+                        .HasColumnName("HostToAgentToken")
+                        .HasMaxLength(2048);
+
+                    b.Property<string>("IpAddress")
+                        .IsRequired()
+                        .HasMaxLength(64);
+
+                    b.Property<DateTime>("PublishDate")
+                        .HasColumnName("PublishDate");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("Version")
+                        .IsRequired()
+                        .HasMaxLength(16);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Agents_Instances");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Permission", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Label")
+                        .HasColumnName("Label")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(64)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Authorization_Permissions");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Role", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Permissions")
+                        .HasColumnName("PermissionsJson");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Authorization_Roles");
+
+                    // Seed rows are compared by key across steps. Changing Id 1 or its values
+                    // makes the next diff emit an update or delete for the seed row.
+                    b.HasData(
+                        new
+                        {
+                            Id = 1L,
+                            DisplayName = "Acesso Root",
+                            Permissions = "[]"
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("RoleId")
+                        .HasColumnName("RoleId");
+
+                    b.Property<long>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("RoleId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Authorization_UserRoles");
+
+                    // Seed row links user 1 to role 1. Its Id of 1002 must not clash with rows the
+                    // application inserts.
+                    b.HasData(
+                        new
+                        {
+                            Id = 1002L,
+                            RoleId = 1L,
+                            UserId = 1L
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.DatabaseProviderCredential", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("DatabaseCredentialId");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<string>("Server")
+                        .IsRequired()
+                        .HasColumnName("Server")
+                        .HasMaxLength(255);
+
+                    b.HasKey("Id");
+
+                    // Unique DatabaseCredentialId: each database credential has exactly one
+                    // provider credential, stored in a single table by provider discriminator.
+                    b.HasIndex("DatabaseCredentialId")
+                        .IsUnique();
+
+                    b.ToTable("Credentials_DatabaseProviderCredentials");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("DatabaseProviderCredential");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Credentials.Entities.Credential", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasMaxLength(64);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    // Id is already the primary key, so this unique filtered index over Id and
+                    // DeletedAt can never find a duplicate. Like the activity index, it only
+                    // covers rows where DeletedAt is set.
+                    b.HasIndex("Id", "DeletedAt")
+                        .IsUnique()
+                        .HasFilter("[DeletedAt] IS NOT NULL");
+
+                    b.ToTable("Credentials_Credentials");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("Credential");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentSettings", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Custom")
+                        .HasColumnName("CustomJson");
+
+                    b.Property<long?>("DatabaseCredentialId");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("WorkDirectory")
+                        .IsRequired()
+                        .HasColumnName("WorkDirectory")
+                        .HasMaxLength(512);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DatabaseCredentialId");
+
+                    b.ToTable("Environments_Environments");
+                });
+
+            // This block must agree with Up: ExportedAt is DateTime?, and FileName, ExportVersion
+            // and Message have no IsRequired. If any of these were required here while the column
+            // is nullable, the next diff would try to undo this step.
+            modelBuilder.Entity("AlraLio.Domain.Export.Entities.ExportHistory", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<bool>("AlreadyDownloaded")
+                        .HasColumnName("AlreadyDownloaded");
+
+                    b.Property<string>("ExportVersion")
+                        .HasColumnName("Version")
+                        .HasMaxLength(16);
+
+                    b.Property<DateTime?>("ExportedAt")
+                        .HasColumnName("ExportedAt");
+
+                    b.Property<string>("FileName")
+                        .HasColumnName("FileName")
+                        .HasMaxLength(256);
+
+                    b.Property<bool>("MaskMock")
+                        .HasColumnName("MaskMock");
+
+                    b.Property<bool>("MaskRequest")
+                        .HasColumnName("MaskRequest");
+
+                    b.Property<bool>("MaskUserAndPassword")
+                        .HasColumnName("MaskUserAndPassword");
+
+                    b.Property<string>("Message")
+                        .HasColumnName("Message");
+
+                    b.Property<int>("Status")
+                        .HasColumnName("Status");
+
+                    b.Property<bool>("WithTestCase")
+                        .HasColumnName("WithTestCase");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Exports_ExportHistories");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<bool>("CanDelete")
+                        .HasColumnName("CanDelete");
+
+                    b.Property<bool>("CanManagePermissions")
+                        .HasColumnName("CanManagePermissions");
+
+                    b.Property<bool>("CanModify")
+                        .HasColumnName("CanModify");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<long>("UserGroupId")
+                        .HasColumnName("UserGroupId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserGroupId");
+
+                    b.ToTable("Identity_UserGroupPermissions");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("EntityUserGroupPermissions");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.User", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("Email")
+                        .IsRequired()
+                        .HasColumnName("Email")
+                        .HasMaxLength(128);
+
+                    b.HasKey("Id");
+
+                    // An alternate key on Email gives it a unique constraint, and a foreign key
+                    // may target it.
+                    b.HasAlternateKey("Email");
+
+                    b.ToTable("Identity_Users");
+
+                    // Seed user 1. Email is an alternate key, so every user's email must be unique
+                    // and may not change freely.
+                    b.HasData(
+                        new
+                        {
+                            Id = 1L,
+                            DisplayName = "Root (Administrador geral)",
+                            Email = "admin@admin.com"
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    // Hid is a required byte array of up to 128 bytes, stored as varbinary.
+                    b.Property<byte[]>("Hid")
+                        .IsRequired()
+                        .HasColumnName("Hid")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("MailsAddresses")
+                        .HasColumnName("MailAddressesJson")
+                        .HasMaxLength(2048)
+                        .IsUnicode(false);
+
+                    b.Property<long?>("ParentId")
+                        .HasColumnName("ParentId");
+
+                    b.Property<long?>("RootBranchId");
+
+                    b.Property<long>("RootId")
+                        .HasColumnName("RootId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    b.HasIndex("ParentId");
+
+                    b.HasIndex("RootBranchId");
+
+                    b.HasIndex("RootId");
+
+                    b.ToTable("Identity_Groups");
+
+                    // Seed group 1 is its own root (RootId = 1). The self-referencing Restrict key
+                    // at 2254 means it cannot be deleted while other groups refer to it as their
+                    // root.
+                    b.HasData(
+                        new
+                        {
+                            Id = 1L,
+                            Description = "Grupo geral do sistema, tudo vinculado a este grupo é público",
+                            DisplayName = "Todos (público)",
+                            Hid = new byte[] { 1, 0, 0, 0, 0, 0, 0, 0 },
+                            MailsAddresses = "[]",
+                            RootId = 1L
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<int>("Roles")
+                        .HasColumnName("Roles");
+
+                    b.Property<long>("UserGroupId")
+                        .HasColumnName("UserGroupId");
+
+                    b.Property<long>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserId");
+
+                    // Unique (UserGroupId, UserId): a user can be a member of a group only once.
+                    b.HasIndex("UserGroupId", "UserId")
+                        .IsUnique();
+
+                    b.ToTable("Identity_UserGroupMember");
+
+                    // Seed membership with Id 1001 links user 1 to group 1 with Roles = 1.
+                    b.HasData(
+                        new
+                        {
+                            Id = 1001L,
+                            Roles = 1,
+                            UserGroupId = 1L,
+                            UserId = 1L
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Import.Entities.ImportHistories", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ExternalActivityId")
+                        .HasColumnName("ExternalActivityId");
+
+                    b.Property<long>("GeneratedActivityId")
+                        .HasColumnName("GeneratedActivityId");
+
+                    b.Property<DateTime>("ImportFinishedAt")
+                        .HasColumnName("ImportFinishedAt");
+
+                    b.Property<DateTime>("ImportStartedAt")
+                        .HasColumnName("ImportStartedAt");
+
+                    b.Property<string>("Message")
+                        .HasColumnName("Message")
+                        .HasMaxLength(500)
+                        .IsUnicode(false);
+
+                    b.Property<int>("Status")
+                        .HasColumnName("Status");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Import_ImportHistories");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+                {
+                    b.Property<long>("Id");
+
+                    // ActivitySerial has no maximum length and IsUnicode(false), so it becomes
+                    // varchar(max).
+                    b.Property<string>("ActivitySerial")
+                        .IsRequired()
+                        .HasColumnName("ActivitySerial")
+                        .IsUnicode(false);
+
+                    b.Property<string>("BackgroundJobId");
+
+                    b.Property<string>("Environment")
+                        .HasColumnName("EnvironmentJson");
+
+                    b.Property<string>("Parameters")
+                        .HasColumnName("ParametersJson");
+
+                    b.Property<long?>("ScheduleRequestId");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.Property<int>("Status")
+                        .HasColumnName("Status");
+
+                    b.Property<long?>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleRequestId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Playback_ExecutionRequests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<string>("Environment")
+                        .HasColumnName("EnvironmentJson");
+
+                    b.Property<long?>("ExecutionRequestId")
+                        .HasColumnName("ExecutionRequestId");
+
+                    b.Property<byte[]>("Hid")
+                        .IsRequired()
+                        .HasColumnName("Hid")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Parameters")
+                        .HasColumnName("ParametersJson");
+
+                    b.Property<long?>("ParentId")
+                        .HasColumnName("ParentId");
+
+                    b.Property<string>("Result")
+                        .IsRequired()
+                        .HasColumnName("Result");
+
+                    b.Property<long>("RootId")
+                        .HasColumnName("RootId");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ExecutionRequestId");
+
+                    b.HasIndex("ParentId");
+
+                    b.HasIndex("RootId");
+
+                    b.ToTable("Playback_Logs");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", b =>
+                {
+                    b.Property<long>("Id");
+
+                    // FinishedAt is a non-nullable DateTime. A run that is still going must store
+                    // some value here, since NULL is not allowed.
+                    b.Property<DateTime>("FinishedAt");
+
+                    b.Property<string>("Result")
+                        .IsRequired()
+                        .HasColumnName("Result")
+                        .HasMaxLength(30);
+
+                    b.Property<long>("ScheduleId");
+
+                    b.Property<long>("ScheduleRequestId");
+
+                    b.Property<DateTime>("StartedAt");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleId");
+
+                    // Unique ScheduleRequestId: each request has at most one schedule log, which
+                    // backs the one-to-one at 2363.
+                    b.HasIndex("ScheduleRequestId")
+                        .IsUnique();
+
+                    b.ToTable("Playback_ScheduleLogs");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ScheduleRequest", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ScheduleId");
+
+                    b.Property<long?>("SchedulePlaybackLogId");
+
+                    b.Property<string>("Status")
+                        .IsRequired()
+                        .HasColumnName("Status")
+                        .HasMaxLength(30);
+
+                    b.Property<string>("UnavailableServers")
+                        .HasColumnName("UnavailableServers");
+
+                    b.Property<long>("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Playback_ScheduleRequests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Reports.Entities.ReportLog", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<DateTime>("CreatedAt")
+                        .HasColumnName("CreatedAt");
+
+                    b.Property<string>("ErrorMessage")
+                        .HasColumnName("ErrorMessage");
+
+                    // FinishedAt is required here as well. An unfinished report log must be given
+                    // a value before it is saved.
+                    b.Property<DateTime>("FinishedAt");
+
+                    b.Property<long>("ReportRequestId");
+
+                    b.Property<int>("Status")
+                        .HasColumnName("Status");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Reports_ReportsLogs");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Reports.Entities.ReportRequest", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("AuthToken")
+                        .IsRequired();
+
+                    b.Property<DateTime>("CreatedAt");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<DateTime>("FinishedAt");
+
+                    b.Property<string>("PermissionedUserGroupsIds");
+
+                    b.Property<long?>("ReportLogId");
+
+                    b.Property<string>("RequestedByUserDisplayName")
+                        .IsRequired()
+                        .HasMaxLength(256);
+
+                    b.Property<string>("SendTo");
+
+                    b.Property<int>("Status");
+
+                    b.HasKey("Id");
+
+                    // Filtered unique index: at most one request per report log, and any number of
+                    // requests with no log yet.
+                    b.HasIndex("ReportLogId")
+                        .IsUnique()
+                        .HasFilter("[ReportLogId] IS NOT NULL");
+
+                    b.ToTable("Reports_ReportsRequests");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("ReportRequest");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.Schedule", b =>
+                {
+                    b.Property<long>("Id");
+
+                    // IsUnicode(false) has no effect on a datetime column.
+                    b.Property<DateTime?>("DeletedAt")
+                        .HasColumnName("DeletedAt")
+                        .IsUnicode(false);
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(512)
+                        .IsUnicode(false);
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.Property<int>("ExecutionMode")
+                        .HasColumnName("ExecutionMode");
+
+                    b.Property<bool>("IsEnabled")
+                        .HasColumnName("IsEnabled");
+
+                    b.Property<int>("NotificationCondition")
+                        .HasColumnName("NotificationCondition");
+
+                    b.Property<string>("Version")
+                        .IsRequired()
+                        .HasColumnName("Version")
+                        .HasMaxLength(16)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    b.ToTable("Schedules_Schedules");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.Property<int>("SortKey")
+                        .HasColumnName("SortKey");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.ToTable("Schedules_Activities");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleExecutionEnvironment", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("EnvironmentId")
+                        .HasColumnName("EnvironmentId");
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("EnvironmentId");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.ToTable("Schedules_Execution_Environments");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.ToTable("Schedules_Notifications");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("ScheduleNotification");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleTrigger", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("BackgroundJobId")
+                        .HasColumnName("BackgroundJobId")
+                        .IsUnicode(false);
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.ToTable("Schedules_Triggers");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("ScheduleTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Servers.Entities.Server", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Description")
+                        .HasColumnName("Description")
+                        .HasMaxLength(512);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(64);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Servers_Servers");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Tags.Entities.Tag", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(64);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Tags_Tags");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.Template", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Data")
+                        .HasColumnName("DataJson");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("TypeHash")
+                        .IsRequired()
+                        .HasColumnName("TypeHash")
+                        .HasMaxLength(32);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Templates_Templates");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("TagId")
+                        .HasColumnName("TagId");
+
+                    b.Property<long>("TemplateId")
+                        .HasColumnName("TemplateId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TagId");
+
+                    b.HasIndex("TemplateId");
+
+                    b.ToTable("Templates_Tags");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCase", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long?>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<string>("Criticality")
+                        .IsRequired()
+                        .HasColumnName("Criticality")
+                        .HasMaxLength(32);
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(512);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("PreConditions")
+                        .IsRequired()
+                        .HasColumnName("PreConditions")
+                        .HasMaxLength(1024);
+
+                    b.Property<string>("Result")
+                        .IsRequired()
+                        .HasColumnName("Result")
+                        .HasMaxLength(1024);
+
+                    b.HasKey("Id");
+
+                    // Filtered unique index backing the one-to-one between test case and activity
+                    // header. A test case may have no header, but a header can hold at most one
+                    // test case.
+                    b.HasIndex("ActivityHeaderId")
+                        .IsUnique()
+                        .HasFilter("[ActivityHeaderId] IS NOT NULL");
+
+                    b.ToTable("TestCases_TestCases");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseStep", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(1024);
+
+                    b.Property<int>("Order")
+                        .HasColumnName("Order");
+
+                    b.Property<long>("TestCaseId")
+                        .HasColumnName("TestCaseId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TestCaseId");
+
+                    b.ToTable("TestCases_TestCaseSteps");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Code.Entities.CodeActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("CodeActivity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.FixedActivities.Entities.CreateRmAliasFixedActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    // The stored discriminator value. Renaming it leaves existing rows pointing at
+                    // a type that no longer matches.
+                    b.HasDiscriminator().HasValue("FixedActivity.CreateRmAlias");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.FixedActivities.Entities.DatabaseScriptUpdateApplierFixedActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("FixedActivity.DatabaseScriptUpdateApplier");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.FixedActivities.Entities.StartRmExeFixedActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("FixedActivity.StartRmExe");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.FixedActivities.Entities.StartRmHostFixedActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("FixedActivity.StartRmHost");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("Grouping.Collection");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("Grouping.Filter");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    // The Http and Soap OnRequestFail properties get prefixed columns, so each
+                    // keeps its own default of 1. ValueGeneratedOnAdd means that on insert a CLR
+                    // default of 0 is not sent and the database default of 1 is used, so 0 cannot
+                    // be stored by leaving it unset.
+                    b.Property<int>("OnRequestFail")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Http_HttpRequestsActivity_OnRequestFail")
+                        .HasDefaultValue(1);
+
+                    b.HasDiscriminator().HasValue("Http.Requests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.DirectoryCompareActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("FileSearchPattern")
+                        .HasColumnName("IO_DirectoryCompare_FileSearchPattern")
+                        .HasMaxLength(32);
+
+                    // LeftDirectoryPath and LeftFilePath share the column IO_Path1, and the right
+                    // paths share IO_Path2, which works because both types sit in the
+                    // Activities_Activities hierarchy. Changing the length or nullability of one
+                    // type's property must be matched on the other, or the shared column ends up
+                    // configured two ways.
+                    b.Property<string>("LeftDirectoryPath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path1")
+                        .HasMaxLength(260);
+
+                    b.Property<string>("RightDirectoryPath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path2")
+                        .HasMaxLength(260);
+
+                    // With a database default of false plus ValueGeneratedOnAdd, an insert that
+                    // leaves false is filled in by the default, which has the same value.
+                    b.Property<bool>("WithSubDirectories")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("IO_DirectoryCompare_WithSubDirectories")
+                        .HasDefaultValue(false);
+
+                    b.HasDiscriminator().HasValue("IO.DirectoryCompare");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.FileCompareActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    // Shares IO_Path1 and IO_Path2 with DirectoryCompareActivity. 260 characters
+                    // is the classic Windows path limit.
+                    b.Property<string>("LeftFilePath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path1")
+                        .HasMaxLength(260);
+
+                    b.Property<string>("RightFilePath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path2")
+                        .HasMaxLength(260);
+
+                    b.HasDiscriminator().HasValue("IO.FileCompare");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<bool>("FinalizeResourcesOnFinish")
+                        .HasColumnName("Project_Graph_FinalizeResourcesOnFinish");
+
+                    b.Property<bool>("IgnoreResultOnResourcesFinish")
+                        .HasColumnName("Project_Graph_IgnoreResultOnResourcesFinish");
+
+                    b.Property<Guid>("RootNodeUid")
+                        .HasColumnName("Project_Graph_RootNodeUid");
+
+                    b.HasDiscriminator().HasValue("Project.Graph");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("ConnectionString")
+                        .HasColumnName("Rdb_ConnectionString")
+                        .HasMaxLength(2048)
+                        .IsUnicode(false);
+
+                    b.Property<long?>("DatabaseCredentialId");
+
+                    b.Property<int>("Provider")
+                        .HasColumnName("Rdb_DbType");
+
+                    b.HasIndex("DatabaseCredentialId");
+
+                    // RdbActivity is an intermediate base for the compare, restore and script
+                    // activities. Its Rdb_* columns and DatabaseCredentialId are shared by all
+                    // three.
+                    b.HasDiscriminator().HasValue("RdbActivity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Soap.Entities.SoapRequestsActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    // Same rule as the Http variant: inserting 0 falls back to the column default
+                    // of 1.
+                    b.Property<int>("OnRequestFail")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Soap_SoapRequestsActivity_OnRequestFail")
+                        .HasDefaultValue(1);
+
+                    b.Property<string>("Requests")
+                        .HasColumnName("Soap_Requests_RequestsJson");
+
+                    b.HasDiscriminator().HasValue("Soap.Requests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("CpuUsageModifier")
+                        .HasColumnName("WinForms_CpuUsageModifierJson");
+
+                    b.Property<string>("MemoryUsageModifier")
+                        .HasColumnName("WinForms_MemoryUsageMidifierJson");
+
+                    b.Property<string>("TimeBetweenActionsTimeoutTimer")
+                        .HasColumnName("WinForms_ActionsTimeoutTimerJson");
+
+                    b.Property<string>("TimeBetweenWindowsTimeoutTimer")
+                        .HasColumnName("WinForms_WindowsTimeoutTimerJson");
+
+                    b.HasDiscriminator().HasValue("Winforms.Script");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceDependency", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                    b.Property<bool>("Required")
+                        .HasColumnName("Required");
+
+                    b.HasDiscriminator().HasValue("Dependency");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceProvider", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                    b.Property<string>("Alias")
+                        .HasColumnName("Alias")
+                        .HasMaxLength(64);
+
+                    b.HasDiscriminator().HasValue("Provider");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    b.Property<string>("Control")
+                        .HasColumnName("Control_ControlJson");
+
+                    b.HasDiscriminator().HasValue("WinFormsControlAction");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsFormAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    // Behavior is mapped to the same Behavior column by the form, message box and
+                    // left-click actions, all stored in Activities_WinForms_Actions. All three
+                    // must keep the byte type.
+                    b.Property<byte>("Behavior")
+                        .HasColumnName("Behavior");
+
+                    b.Property<string>("TargetName")
+                        .IsRequired()
+                        .HasColumnName("Form_TargetName")
+                        .HasMaxLength(256);
+
+                    b.HasDiscriminator().HasValue("Form");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsMessageBoxAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    b.Property<byte>("Behavior")
+                        .HasColumnName("Behavior");
+
+                    b.Property<string>("MessageBox")
+                        .HasColumnName("MessageBox_MessageBoxJson");
+
+                    b.HasDiscriminator().HasValue("MessageBox");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsTimeoutAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    // Uses the column name Timeout. HttpRequestMessage also has a Timeout column,
+                    // but that one sits in a different table, so the two do not clash.
+                    b.Property<int>("Timeout")
+                        .HasColumnName("Timeout");
+
+                    b.HasDiscriminator().HasValue("Timeout");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.OracleProviderCredential", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.DatabaseProviderCredential");
+
+                    b.Property<string>("PluggableName")
+                        .HasColumnName("Oracle_PluggableName")
+                        .HasMaxLength(32);
+
+                    // The Oracle passwords are capped at 30 characters, the usernames at 80, and
+                    // the pluggable name at 32.
+                    b.Property<string>("PluggableUserPassword")
+                        .IsRequired()
+                        .HasColumnName("Oracle_PluggableUserPassword")
+                        .HasMaxLength(30);
+
+                    b.Property<string>("PluggableUsername")
+                        .IsRequired()
+                        .HasColumnName("Oracle_PluggableUsername")
+                        .HasMaxLength(80);
+
+                    b.Property<string>("ServiceName")
+                        .IsRequired()
+                        .HasColumnName("Oracle_ServiceName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("SysdbaPassword")
+                        .IsRequired()
+                        .HasColumnName("Oracle_SysdbaPassword")
+                        .HasMaxLength(30);
+
+                    b.Property<string>("SysdbaUsername")
+                        .IsRequired()
+                        .HasColumnName("Oracle_SysdbaUsername")
+                        .HasMaxLength(80);
+
+                    b.HasDiscriminator().HasValue("Oracle");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.SqlServerProviderCredential", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.DatabaseProviderCredential");
+
+                    b.Property<string>("DatabaseName")
+                        .HasColumnName("SqlServer_DatabaseName")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Password")
+                        .IsRequired()
+                        .HasColumnName("SqlServer_Password")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Username")
+                        .IsRequired()
+                        .HasColumnName("SqlServer_Username")
+                        .HasMaxLength(128);
+
+                    b.HasDiscriminator().HasValue("SqlServer");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.DatabaseCredential", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Credentials.Entities.Credential");
+
+                    // The Database_DbType prefix keeps this column apart from Rdb_DbType on
+                    // activities, which is in a different table, and from other Credential
+                    // subtypes.
+                    b.Property<int>("Provider")
+                        .HasColumnName("Database_DbType");
+
+                    b.Property<long>("ProviderCredentialId");
+
+                    b.HasDiscriminator().HasValue("Database");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<bool>("CanClone")
+                        .HasColumnName("CanClone");
+
+                    b.Property<bool>("CanDuplicate")
+                        .HasColumnName("CanDuplicate");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    // Discriminator values for the permission hierarchy.
+                    // "ReportLogUserGroupPermissions" uses the full type name, while the others
+                    // use short names.
+                    b.HasDiscriminator().HasValue("Activity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Credentials.Entities.CredentialUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("CredentialId")
+                        .HasColumnName("CredentialId");
+
+                    b.HasIndex("CredentialId");
+
+                    b.HasDiscriminator().HasValue("Credential");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("EnvironmentId")
+                        .HasColumnName("EnvironmentId");
+
+                    b.HasIndex("EnvironmentId");
+
+                    b.HasDiscriminator().HasValue("Environment");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLogUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("PlaybackLogId")
+                        .HasColumnName("PlaybackLogId");
+
+                    b.HasIndex("PlaybackLogId");
+
+                    b.HasDiscriminator().HasValue("PlaybackLog");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLogUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("SchedulePlaybackLogId")
+                        .HasColumnName("SchedulePlaybackLogId");
+
+                    b.HasIndex("SchedulePlaybackLogId");
+
+                    b.HasDiscriminator().HasValue("SchedulePlaybackLog");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Reports.Entities.ReportLogUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("ReportLogId")
+                        .HasColumnName("ReportLogId");
+
+                    b.HasIndex("ReportLogId");
+
+                    // The discriminator is the full type name, unlike the shorter values used by
+                    // sibling permission types.
+                    b.HasDiscriminator().HasValue("ReportLogUserGroupPermissions");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.HasDiscriminator().HasValue("Schedule");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Servers.Entities.ServerUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("ServerId")
+                        .HasColumnName("ServerId");
+
+                    b.HasIndex("ServerId");
+
+                    b.HasDiscriminator().HasValue("Server");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("TemplateId")
+                        .HasColumnName("TemplateId");
+
+                    b.HasIndex("TemplateId");
+
+                    // A derived type naming its own table, while the other permission subtypes
+                    // stay in Identity_UserGroupPermissions. The exact mapping comes from the
+                    // model classes; the snapshot only records it.
+                    b.ToTable("Templates_UserGroupPermissions");
+
+                    b.HasDiscriminator().HasValue("Template");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("TestCaseId")
+                        .HasColumnName("TestCaseId");
+
+                    b.HasIndex("TestCaseId");
+
+                    b.HasDiscriminator().HasValue("TestCase");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Reports.Entities.ReportByVersionAndUserGroupsRequest", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Reports.Entities.ReportRequest");
+
+                    b.Property<string>("UserGroupsIds")
+                        .IsRequired();
+
+                    // This Version column lives in Reports_ReportsRequests. It is required only
+                    // for this derived request type, but the database column has to allow NULL for
+                    // sibling types that do not set it.
+                    b.Property<string>("Version")
+                        .IsRequired()
+                        .HasMaxLength(16);
+
+                    b.HasDiscriminator().HasValue("ReportByVersionAndUserGroupsRequest");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleMailAddressNotification", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                    b.Property<string>("MailAddress")
+                        .HasColumnName("MailAddress");
+
+                    b.HasDiscriminator().HasValue("MailAddress");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                    b.Property<long>("UserGroupId")
+                        .HasColumnName("UserGroupId");
+
+                    b.HasIndex("UserGroupId");
+
+                    b.HasDiscriminator().HasValue("UserGroup");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                    b.Property<long>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasIndex("UserId");
+
+                    b.HasDiscriminator().HasValue("User");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleOnceTrigger", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleTrigger");
+
+                    // Renamed column, so the DateTime here does not share a column with the
+                    // TimeSpan When used by the daily trigger.
+                    b.Property<DateTime>("When")
+                        .HasColumnName("ScheduleOnceTrigger_When");
+
+                    b.HasDiscriminator().HasValue("ScheduleOnceTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleRecurringTrigger", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleTrigger");
+
+                    b.HasDiscriminator().HasValue("ScheduleRecurringTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.CSharpCode.Entities.CSharpCodeActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Code.Entities.CodeActivity");
+
+                    b.Property<string>("Script")
+                        .HasColumnName("CSharpCode_ScriptJson");
+
+                    // CSharpCodeActivity derives from CodeActivity, which derives from Activity,
+                    // so all three levels share one table.
+                    b.HasDiscriminator().HasValue("Code.C#");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbCompareActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                    b.Property<string>("FieldsToIgnore")
+                        .HasColumnName("Rdb_Compare_FieldsToIgnoreJson");
+
+                    b.Property<string>("MockValue")
+                        .HasColumnName("Rdb_Compare_MockValue");
+
+                    b.Property<string>("Query")
+                        .HasColumnName("Rdb_Compare_Query");
+
+                    b.Property<bool>("UseContext")
+                        .HasColumnName("Rdb_Compare_UseContext");
+
+                    b.HasDiscriminator().HasValue("Rdb.Compare");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbRestoreActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                    b.Property<string>("BackupFilePath")
+                        .HasColumnName("Rdb_Restore_BackupFilePath")
+                        .HasMaxLength(260)
+                        .IsUnicode(false);
+
+                    b.Property<string>("DatabaseName")
+                        .HasColumnName("Rdb_Restore_DatabaseName")
+                        .HasMaxLength(64)
+                        .IsUnicode(false);
+
+                    b.Property<string>("SourcePdbName")
+                        .HasColumnName("Rdb_Restore_SourcePdbName")
+                        .HasMaxLength(30)
+                        .IsUnicode(false);
+
+                    b.Property<bool>("UseFixedDatabaseName")
+                        .HasColumnName("Rdb_Restore_UseFixedDatabaseName");
+
+                    b.HasDiscriminator().HasValue("Rdb.Restore");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbScriptActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                    b.Property<string>("EnvironmentVariableName")
+                        .HasColumnName("Rdb_Script_EnvironmentVariableName")
+                        .HasMaxLength(64);
+
+                    b.Property<int>("OnZeroOrLessAffectedRowsBehavior")
+                        .HasColumnName("Rdb_Script_OnZeroOrLessAffectedRowsBehavior");
+
+                    b.Property<string>("Script")
+                        .IsRequired()
+                        .HasColumnName("Rdb_Script_Script");
+
+                    b.Property<bool>("UseContextConnection")
+                        .HasColumnName("Rdb_Script_UseContextConnection");
+
+                    b.Property<bool>("UseEnvironmentVariable")
+                        .HasColumnName("Rdb_Script_UseEnvironmentVariable");
+
+                    b.HasDiscriminator().HasValue("Rdb.Script");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsLeftClicksAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                    b.Property<byte>("Behavior")
+                        .HasColumnName("Behavior");
+
+                    b.HasDiscriminator().HasValue("LeftClicks");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsSetTextAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                    b.Property<string>("Text")
+                        .HasColumnName("SetText_Text")
+                        .HasMaxLength(2048);
+
+                    b.HasDiscriminator().HasValue("SetText");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleRecurringTrigger");
+
+                    b.HasDiscriminator().HasValue("ScheduleActivePeriodTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleDailyTrigger", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger");
+
+                    b.Property<int>("Interval");
+
+                    // No column name is given, so this uses the property name When. The weekly
+                    // trigger's When is renamed to ScheduleWeeklyTrigger_When so the two TimeSpan
+                    // columns in Schedules_Triggers stay apart, and the once trigger's DateTime
+                    // When is renamed to ScheduleOnceTrigger_When.
+                    b.Property<TimeSpan>("When");
+
+                    b.HasDiscriminator().HasValue("ScheduleDailyTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleWeeklyTrigger", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger");
+
+                    b.Property<string>("DaysOfWeek")
+                        .IsRequired();
+
+                    // Renamed so it does not collide with the daily trigger's When column in the
+                    // same table.
+                    b.Property<TimeSpan>("When")
+                        .HasColumnName("ScheduleWeeklyTrigger_When");
+
+                    b.HasDiscriminator().HasValue("ScheduleWeeklyTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+                {
+                    // Restrict: an activity header with versions cannot be deleted until its
+                    // versions are gone.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Versions")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+                {
+                    // History cascades from both the header and the activity, which gives two
+                    // paths from the header. Only the snapshot is shown here; this relationship is
+                    // recorded as it was configured.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany()
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "Author")
+                        .WithMany()
+                        .HasForeignKey("AuthorId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Ratings")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+                {
+                    // Optional header with the default delete behavior. Resources are not cascaded
+                    // away with the header at database level.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Resources")
+                        .HasForeignKey("ActivityHeaderId");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany("CustomResources")
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityResource", "ActivityResource")
+                        .WithMany()
+                        .HasForeignKey("ActivityResourceId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Tags")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                        .WithMany()
+                        .HasForeignKey("TagId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+                {
+                    // Restrict means an activity used as a collection item cannot be deleted.
+                    // Deleting the collection instead cascades to its items.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", "Collection")
+                        .WithMany("Items")
+                        .HasForeignKey("CollectionId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", "Activity")
+                        .WithMany("Requests")
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Owned types mapped with ToTable to the owner's table are stored as prefixed
+                    // columns of the owner's row, here Body_Content and Body_MediaType. The key
+                    // HttpRequestMessageId is the owner's Id.
+                    b.OwnsOne("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "Body", b1 =>
+                        {
+                            b1.Property<long>("HttpRequestMessageId");
+
+                            b1.Property<string>("Content")
+                                .HasColumnName("Body_Content");
+
+                            b1.Property<string>("MediaType")
+                                .HasColumnName("Body_MediaType")
+                                .HasMaxLength(64);
+
+                            b1.HasKey("HttpRequestMessageId");
+
+                            b1.ToTable("Activities_Http_HttpRequestMessages");
+
+                            b1.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage")
+                                .WithOne("Body")
+                                .HasForeignKey("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "HttpRequestMessageId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("Edges")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Restrict on both node links: a node that an edge still references cannot be
+                    // deleted. Cascading here as well as from the project would give SQL Server
+                    // more than one cascade path to the edges table, which it rejects.
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "SourceNode")
+                        .WithMany("TargetEdges")
+                        .HasForeignKey("SourceNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    // Restrict for the same reason as SourceNode. Note the inverse naming:
+                    // SourceNode's inverse is TargetEdges, and TargetNode's inverse is
+                    // SourceEdges.
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "TargetNode")
+                        .WithMany("SourceEdges")
+                        .HasForeignKey("TargetNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectGarbageCollectorResource", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("GarbageCollectorResources")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+                {
+                    // Restrict keeps an activity from being deleted while a graph node still uses
+                    // it.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("Nodes")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+                {
+                    // Consumer and provider links use Restrict, and only the project link
+                    // cascades. That gives each resource row a single cascade path.
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ConsumerNode")
+                        .WithMany("ConsumeResources")
+                        .HasForeignKey("ConsumerNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    // A one-to-one through the nullable GarbageCollectorResourceUid. Restrict
+                    // stops deleting a garbage-collector resource while a resource still points at
+                    // it.
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectGarbageCollectorResource", "GarbageCollectorResource")
+                        .WithOne("ProjectResource")
+                        .HasForeignKey("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", "GarbageCollectorResourceUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("Resources")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ProviderNode")
+                        .WithMany("ProvideResources")
+                        .HasForeignKey("ProviderNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", "WinFormsScriptActivity")
+                        .WithMany("Actions")
+                        .HasForeignKey("WinFormsScriptActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Auth.Entities.Role", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany("Roles")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.DatabaseProviderCredential", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.DatabaseCredential", "DatabaseCredential")
+                        .WithOne("ProviderCredential")
+                        .HasForeignKey("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.DatabaseProviderCredential", "DatabaseCredentialId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentSettings", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.DatabaseCredential", "DatabaseCredential")
+                        .WithMany()
+                        .HasForeignKey("DatabaseCredentialId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                        .WithMany()
+                        .HasForeignKey("UserGroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+                {
+                    // Parent, RootBranch and Root are all self-references with Restrict, because
+                    // SQL Server does not allow cascading on a self-referencing key. Child groups
+                    // must be removed or moved before their parent.
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Parent")
+                        .WithMany("Children")
+                        .HasForeignKey("ParentId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "RootBranch")
+                        .WithMany()
+                        .HasForeignKey("RootBranchId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Root")
+                        .WithMany()
+                        .HasForeignKey("RootId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                        .WithMany("Members")
+                        .HasForeignKey("UserGroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany("UserGroupMembership")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleRequest")
+                        .WithMany("ExecutionRequests")
+                        .HasForeignKey("ScheduleRequestId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Optional user with the default delete behavior, so removing a user is not
+                    // cascaded to execution requests by the database.
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // No OnDelete here, so the optional ExecutionRequestId relationship falls back
+                    // to the default for optional relationships, ClientSetNull.
+                    b.HasOne("AlraLio.Domain.Playback.Entities.ExecutionRequest", "ExecutionRequest")
+                        .WithMany("PlaybackLogs")
+                        .HasForeignKey("ExecutionRequestId");
+
+                    // Self-references use Restrict. Child and root logs block deleting a log that
+                    // they reference.
+                    b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Parent")
+                        .WithMany("Children")
+                        .HasForeignKey("ParentId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Root")
+                        .WithMany()
+                        .HasForeignKey("RootId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    // PlaybackLogStatus and PlaybackLogTests are stored in Playback_Logs itself,
+                    // with Status_ and Tests_ prefixes.
+                    b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "Status", b1 =>
+                        {
+                            b1.Property<long>("PlaybackLogId");
+
+                            b1.Property<string>("Alerts")
+                                .HasColumnName("Status_AlertsJson");
+
+                            b1.Property<int>("CurrentStatus")
+                                .HasColumnName("Status_CurrentStatus");
+
+                            b1.Property<int>("CurrentStep")
+                                .HasColumnName("Status_CurrentStep");
+
+                            b1.Property<string>("Stages")
+                                .HasColumnName("Status_StagesJson");
+
+                            b1.Property<int>("TotalSteps")
+                                .HasColumnName("Status_TotalSteps");
+
+                            b1.HasKey("PlaybackLogId");
+
+                            b1.ToTable("Playback_Logs");
+
+                            b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                                .WithOne("Status")
+                                .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "PlaybackLogId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+
+                    b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "Tests", b1 =>
+                        {
+                            b1.Property<long>("PlaybackLogId");
+
+                            b1.Property<string>("Items")
+                                .HasColumnName("Tests_ItemsJson");
+
+                            b1.Property<string>("Result")
+                                .HasColumnName("Tests_Result");
+
+                            b1.HasKey("PlaybackLogId");
+
+                            b1.ToTable("Playback_Logs");
+
+                            b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                                .WithOne("Tests")
+                                .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "PlaybackLogId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany()
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Restrict keeps a schedule request while its single log exists. The log also
+                    // cascades from its schedule.
+                    b.HasOne("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleRequest")
+                        .WithOne("SchedulePlaybackLog")
+                        .HasForeignKey("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", "ScheduleRequestId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ScheduleRequest", b =>
+                {
+                    // WithOne declares the Schedule link as one-to-one, even though the ScheduleId
+                    // index at 1056 is not unique. This is recorded as configured.
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithOne()
+                        .HasForeignKey("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithOne()
+                        .HasForeignKey("AlraLio.Domain.Playback.Entities.ScheduleRequest", "UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Reports.Entities.ReportRequest", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Reports.Entities.ReportLog", "ReportLog")
+                        .WithOne("ReportRequest")
+                        .HasForeignKey("AlraLio.Domain.Reports.Entities.ReportRequest", "ReportLogId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("Activities")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleExecutionEnvironment", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                        .WithMany()
+                        .HasForeignKey("EnvironmentId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("ExecutionEnvironments")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("NotificationTargets")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleTrigger", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("Triggers")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                        .WithMany()
+                        .HasForeignKey("TagId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                        .WithMany("Tags")
+                        .HasForeignKey("TemplateId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCase", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithOne("TestCase")
+                        .HasForeignKey("AlraLio.Domain.TestCases.Entities.TestCase", "ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseStep", b =>
+                {
+                    b.HasOne("AlraLio.Domain.TestCases.Entities.TestCase", "TestCase")
+                        .WithMany("Steps")
+                        .HasForeignKey("TestCaseId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+                {
+                    // FilterParameters is stored in Activities_Activities as Grouping_Filter_*
+                    // JSON columns, so these columns stay NULL for other activity types.
+                    b.OwnsOne("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "Parameters", b1 =>
+                        {
+                            b1.Property<long>("FilterActivityId");
+
+                            b1.Property<string>("DisplayNameIn")
+                                .HasColumnName("Grouping_Filter_DisplayNameInJson");
+
+                            b1.Property<string>("IdIn")
+                                .HasColumnName("Grouping_Filter_IdInJson");
+
+                            b1.Property<string>("IdNotIn")
+                                .HasColumnName("Grouping_Filter_IdNotInJson");
+
+                            b1.Property<string>("TagIdIn")
+                                .HasColumnName("Grouping_Filter_TagIdInJson");
+
+                            b1.Property<string>("TypeIn")
+                                .HasColumnName("Grouping_Filter_TypeInJson");
+
+                            b1.HasKey("FilterActivityId");
+
+                            b1.ToTable("Activities_Activities");
+
+                            b1.HasOne("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity")
+                                .WithOne("Parameters")
+                                .HasForeignKey("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "FilterActivityId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Credentials.DatabaseCredentials.Entities.DatabaseCredential", "DatabaseCredential")
+                        .WithMany()
+                        .HasForeignKey("DatabaseCredentialId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Credentials.Entities.CredentialUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Credentials.Entities.Credential", "Credential")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("CredentialId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("EnvironmentId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLogUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "PlaybackLog")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("PlaybackLogId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLogUserGroupPermissions", b =>
+                {
+                    // Restrict, unlike the other permission links, which all cascade. A schedule
+                    // playback log with permission rows cannot be deleted until those rows are
+                    // removed.
+                    b.HasOne("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", "SchedulePlaybackLog")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("SchedulePlaybackLogId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Reports.Entities.ReportLogUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Reports.Entities.ReportLog", "ReportLog")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("ReportLogId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Servers.Entities.ServerUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Servers.Entities.Server", "Server")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("ServerId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("TemplateId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.TestCases.Entities.TestCase", "TestCase")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("TestCaseId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                        .WithMany()
+                        .HasForeignKey("UserGroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger", b =>
+                {
+                    // ActivePeriod is stored in Schedules_Triggers. No column names are given, so
+                    // they follow the default naming for owned properties.
+                    b.OwnsOne("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ActivePeriod", b1 =>
+                        {
+                            b1.Property<long>("ScheduleActivePeriodTriggerId");
+
+                            b1.Property<DateTime?>("EndAt");
+
+                            b1.Property<DateTime>("StartAt");
+
+                            b1.HasKey("ScheduleActivePeriodTriggerId");
+
+                            b1.ToTable("Schedules_Triggers");
+
+                            b1.HasOne("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger")
+                                .WithOne("ActivePeriod")
+                                .HasForeignKey("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ScheduleActivePeriodTriggerId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+#pragma warning restore 612, 618
+        }
+    }
+}

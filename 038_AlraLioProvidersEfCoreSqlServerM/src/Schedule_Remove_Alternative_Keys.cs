@@ -1,0 +1,2272 @@
+using System;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using AlraLio.Providers.EfCore.SqlServer.Context;
+
+namespace AlraLio.Providers.EfCore.SqlServer.Migrations
+{
+    [DbContext(typeof(SqlServerAlraLioDbContext))]
+    [Migration("20230328145213_Schedule_Remove_Alternative_Keys")]
+    public class Schedule_Remove_Alternative_Keys : Migration
+    {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // Dropping the unique constraints lets a schedule hold the same environment more than
+            // once and the same activity at the same SortKey more than once. Each constraint began
+            // with ScheduleId, so its backing index also served lookups and the foreign key on
+            // ScheduleId. The plain indexes created below take over that role.
+            migrationBuilder.DropUniqueConstraint(
+                name: "AK_Schedules_Execution_Environments_ScheduleId_EnvironmentId",
+                table: "Schedules_Execution_Environments");
+
+            // This drops the second constraint. Once it is gone, the database no longer rejects a
+            // repeated (ScheduleId, ActivityId, SortKey) triple in Schedules_Activities.
+            migrationBuilder.DropUniqueConstraint(
+                name: "AK_Schedules_Activities_ScheduleId_ActivityId_SortKey",
+                table: "Schedules_Activities");
+
+            // These indexes are created only after the constraints are dropped. While an alternate
+            // key leads with ScheduleId, EF's convention covers the ScheduleId foreign key with
+            // that key. Once the key is dropped, the model needs an index of its own on that
+            // column.
+            migrationBuilder.CreateIndex(
+                name: "IX_Schedules_Execution_Environments_ScheduleId",
+                table: "Schedules_Execution_Environments",
+                column: "ScheduleId");
+
+            // This index covers the Schedule to Activities relationship on ScheduleId, replacing
+            // the coverage the dropped alternate key gave.
+            migrationBuilder.CreateIndex(
+                name: "IX_Schedules_Activities_ScheduleId",
+                table: "Schedules_Activities",
+                column: "ScheduleId");
+        }
+
+        /// <summary>
+        /// Down runs the steps of Up in reverse. The ScheduleId indexes are dropped first, then the
+        /// unique constraints are added back.
+        /// </summary>
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            // This index is dropped before the constraint is restored. Once the composite
+            // constraint exists, its own index again covers the ScheduleId foreign key.
+            migrationBuilder.DropIndex(
+                name: "IX_Schedules_Execution_Environments_ScheduleId",
+                table: "Schedules_Execution_Environments");
+
+            migrationBuilder.DropIndex(
+                name: "IX_Schedules_Activities_ScheduleId",
+                table: "Schedules_Activities");
+
+            // Adding this constraint fails if Schedules_Execution_Environments contains duplicate
+            // (ScheduleId, EnvironmentId) rows. Such rows can exist once Up has allowed them, so
+            // they must be removed before rolling back.
+            migrationBuilder.AddUniqueConstraint(
+                name: "AK_Schedules_Execution_Environments_ScheduleId_EnvironmentId",
+                table: "Schedules_Execution_Environments",
+                columns: new[] { "ScheduleId", "EnvironmentId" });
+
+            // Adding this constraint likewise fails if any (ScheduleId, ActivityId, SortKey)
+            // triple appears more than once in Schedules_Activities.
+            migrationBuilder.AddUniqueConstraint(
+                name: "AK_Schedules_Activities_ScheduleId_ActivityId_SortKey",
+                table: "Schedules_Activities",
+                columns: new[] { "ScheduleId", "ActivityId", "SortKey" });
+        }
+
+        /// <summary>
+        /// This is the full model as it stands once Up has run. The next migration is diffed
+        /// against it, so it must agree with the schema Up produces. For example, ScheduleActivity
+        /// and ScheduleExecutionEnvironment declare a plain index on ScheduleId and no alternate
+        /// key.
+        /// </summary>
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            // Under IdentityColumn, key properties of type long that have no other setting become
+            // SQL Server identity columns. 128 is SQL Server's identifier limit, and EF shortens
+            // generated constraint and index names that would exceed it.
+            modelBuilder
+                .HasAnnotation("ProductVersion", "2.2.4-servicing-10062")
+                .HasAnnotation("Relational:MaxIdentifierLength", 128)
+                .HasAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
+
+            // Every Activity subtype shares this one table, and the Discriminator column holds the
+            // value that tells the rows apart.
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ActivityHeaderId")
+                      .HasColumnName("ActivityHeaderId");
+
+                   b.Property<string>("CustomParameters")
+                      .HasColumnName("CustomParametersJson");
+
+                   b.Property<DateTime?>("DeletedAt");
+
+                   b.Property<string>("Description")
+                      .IsRequired()
+                      .HasColumnName("Description")
+                      .HasMaxLength(4096);
+
+                   // The discriminator column is limited to 24 characters, and every HasValue
+                   // string of this hierarchy is written into it.
+                   b.Property<string>("Discriminator")
+                      .IsRequired()
+                      .HasMaxLength(24);
+
+                   b.Property<string>("Version")
+                      .IsRequired()
+                      .HasColumnName("Version")
+                      .HasMaxLength(16)
+                      .IsUnicode(false);
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("DeletedAt");
+
+                   // This unique index applies only to rows where DeletedAt is not null. Rows
+                   // whose DeletedAt is null are left out of the index, so this index places no
+                   // limit on them.
+                   b.HasIndex("ActivityHeaderId", "Version", "DeletedAt")
+                      .IsUnique()
+                      .HasFilter("[DeletedAt] IS NOT NULL");
+
+                   b.ToTable("Activities_Activities");
+
+                   b.HasDiscriminator<string>("Discriminator").HasValue("Activity");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHeader", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<DateTime?>("DeletedAt");
+
+                   b.Property<string>("DisplayName")
+                      .IsRequired()
+                      .HasColumnName("DisplayName")
+                      .HasMaxLength(512);
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("DeletedAt");
+
+                   b.ToTable("Activities_Headers");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ActivityHeaderId")
+                      .HasColumnName("ActivityHeaderId");
+
+                   b.Property<long?>("ActivityId")
+                      .HasColumnName("ActivityId");
+
+                   b.Property<long>("AuthorId")
+                      .HasColumnName("AuthorId");
+
+                   b.Property<string>("Detail")
+                      .HasColumnName("Detail");
+
+                   b.Property<DateTime>("Timestamp")
+                      .HasColumnName("Timestamp");
+
+                   b.Property<byte>("Type")
+                      .HasColumnName("Type");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ActivityHeaderId");
+
+                   b.HasIndex("ActivityId");
+
+                   b.HasIndex("AuthorId");
+
+                   b.ToTable("Activities_History");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ActivityHeaderId")
+                      .HasColumnName("ActivityHeaderId");
+
+                   b.Property<short>("RatingValue")
+                      .HasColumnName("RatingValue");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ActivityHeaderId");
+
+                   b.ToTable("Activities_Ratings");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long?>("ActivityHeaderId")
+                      .HasColumnName("ActivityHeaderId");
+
+                   b.Property<string>("Description")
+                      .HasColumnName("Description")
+                      .HasMaxLength(2048)
+                      .IsUnicode(true);
+
+                   b.Property<string>("DisplayName")
+                      .IsRequired()
+                      .HasColumnName("DisplayName")
+                      .HasMaxLength(128)
+                      .IsUnicode(true);
+
+                   b.Property<string>("Members")
+                      .HasColumnName("MembersJson");
+
+                   b.Property<string>("Name")
+                      .IsRequired()
+                      .HasColumnName("Name")
+                      .HasMaxLength(128)
+                      .IsUnicode(false);
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ActivityHeaderId");
+
+                   // The filter skips rows with a null header. Without it, SQL Server would treat
+                   // those nulls as equal and allow only one resource per Name with no header.
+                   // With it, a Name must be unique within a header, while resources without a
+                   // header can repeat it.
+                   b.HasIndex("Name", "ActivityHeaderId")
+                      .IsUnique()
+                      .HasFilter("[ActivityHeaderId] IS NOT NULL");
+
+                   b.ToTable("Activities_Resources");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ActivityId");
+
+                   b.Property<long>("ActivityResourceId");
+
+                   b.Property<string>("Discriminator")
+                      .IsRequired()
+                      .HasMaxLength(24);
+
+                   b.Property<string>("Meta")
+                      .HasColumnName("MetaJson");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ActivityId");
+
+                   b.HasIndex("ActivityResourceId");
+
+                   b.ToTable("Activities_CustomResources");
+
+                   b.HasDiscriminator<string>("Discriminator").HasValue("ActivityResourceRelationship");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ActivityHeaderId")
+                      .HasColumnName("ActivityHeaderId");
+
+                   b.Property<long>("TagId")
+                      .HasColumnName("TagId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("TagId");
+
+                   // A tag can be attached to a header at most once.
+                   b.HasIndex("ActivityHeaderId", "TagId")
+                      .IsUnique();
+
+                   b.ToTable("Activities_Tags");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ActivityId")
+                      .HasColumnName("ActivityId");
+
+                   b.Property<long>("CollectionId")
+                      .HasColumnName("CollectionId");
+
+                   b.Property<int>("Index")
+                      .HasColumnName("Index");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ActivityId");
+
+                   // Each position in a collection holds one item. For example, inserting a second
+                   // item at Index 2 in the same collection is rejected, so any reordering must
+                   // avoid a collision partway through.
+                   b.HasIndex("CollectionId", "Index")
+                      .IsUnique();
+
+                   b.ToTable("Activities_Grouping_CollectionItems");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ActivityId")
+                      .HasColumnName("ActivityId");
+
+                   b.Property<string>("Alias")
+                      .HasMaxLength(64);
+
+                   b.Property<string>("Authorization")
+                      .HasColumnName("AuthorizationJson");
+
+                   b.Property<string>("Cookies")
+                      .HasColumnName("CookiesJson");
+
+                   b.Property<string>("Description")
+                      .HasColumnName("Description")
+                      .HasMaxLength(1024);
+
+                   b.Property<int?>("ExpectedResponseStatusCode")
+                      .HasColumnName("ExpectedResponseStatusCode");
+
+                   b.Property<string>("Headers")
+                      .HasColumnName("HeadersJson");
+
+                   b.Property<int>("Method")
+                      .HasColumnName("Method");
+
+                   b.Property<string>("Query")
+                      .HasColumnName("QueryJson");
+
+                   b.Property<int>("Timeout")
+                      .HasColumnName("Timeout");
+
+                   b.Property<string>("Url")
+                      .IsRequired()
+                      .HasColumnName("Url")
+                      .HasMaxLength(1024);
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ActivityId");
+
+                   b.ToTable("Activities_Http_HttpRequestMessages");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+               {
+                   // Graph project rows are keyed by the Uid. Edges and resources refer to nodes
+                   // through that Uid.
+                   b.Property<Guid>("Uid")
+                      .ValueGeneratedOnAdd()
+                      .HasColumnName("Uid");
+
+                   b.Property<int>("Condition")
+                      .HasColumnName("Condition");
+
+                   b.Property<int?>("Delay")
+                      .HasColumnName("Delay");
+
+                   b.Property<long>("Id");
+
+                   b.Property<string>("InterruptionCode")
+                      .HasColumnName("InteruptionCodeJson");
+
+                   b.Property<long>("ProjectId");
+
+                   b.Property<Guid>("SourceNodeUid")
+                      .HasColumnName("SourceNodeUid");
+
+                   b.Property<Guid>("TargetNodeUid")
+                      .HasColumnName("TargetNodeUid");
+
+                   b.HasKey("Uid");
+
+                   // Id is kept as an alternate key, so it must also be unique and non-null across
+                   // the table, even though the primary key is Uid.
+                   b.HasAlternateKey("Id");
+
+                   b.HasIndex("ProjectId");
+
+                   b.HasIndex("SourceNodeUid");
+
+                   b.HasIndex("TargetNodeUid");
+
+                   b.ToTable("Activities_GraphProjects_Edges");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+               {
+                   b.Property<Guid>("Uid")
+                      .ValueGeneratedOnAdd()
+                      .HasColumnName("Uid");
+
+                   b.Property<long>("ActivityId")
+                      .HasColumnName("ActivityId");
+
+                   b.Property<string>("ActivityParametersJson")
+                      .HasColumnName("ActivityParametersJson");
+
+                   b.Property<long>("Id");
+
+                   // Because the default equals the CLR default, a node saved without IgnoreResult
+                   // set is stored as false either way.
+                   b.Property<bool>("IgnoreResult")
+                      .ValueGeneratedOnAdd()
+                      .HasDefaultValue(false)
+                      .HasColumnName("IgnoreResult");
+
+                   b.Property<long>("ProjectId")
+                      .HasColumnName("ProjectId");
+
+                   b.Property<string>("UiParametersJson")
+                      .HasColumnName("UiParametersJson");
+
+                   b.HasKey("Uid");
+
+                   b.HasAlternateKey("Id");
+
+                   b.HasIndex("ActivityId");
+
+                   b.HasIndex("ProjectId");
+
+                   b.ToTable("Activities_GraphProjects_Nodes");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+               {
+                   b.Property<Guid>("Uid")
+                      .ValueGeneratedOnAdd()
+                      .HasColumnName("Uid");
+
+                   b.Property<Guid>("ConsumerNodeUid")
+                      .HasColumnName("ConsumerNodeUid");
+
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ProjectId");
+
+                   b.Property<Guid>("ProviderNodeUid")
+                      .HasColumnName("ProviderNodeUid");
+
+                   b.HasKey("Uid");
+
+                   b.HasAlternateKey("Id");
+
+                   b.HasIndex("ConsumerNodeUid");
+
+                   b.HasIndex("ProjectId");
+
+                   b.HasIndex("ProviderNodeUid");
+
+                   b.ToTable("Activities_GraphProjects_Resources");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("Code")
+                      .HasColumnName("CodeJson");
+
+                   b.Property<string>("Discriminator")
+                      .IsRequired()
+                      .HasMaxLength(24);
+
+                   b.Property<int>("SortKey")
+                      .HasColumnName("SortKey");
+
+                   b.Property<long>("WinFormsScriptActivityId");
+
+                   b.HasKey("Id");
+
+                   // SortKey orders the actions within one script, and no two actions of a script
+                   // may share a SortKey.
+                   b.HasIndex("WinFormsScriptActivityId", "SortKey")
+                      .IsUnique();
+
+                   b.ToTable("Activities_WinForms_Actions");
+
+                   b.HasDiscriminator<string>("Discriminator").HasValue("WinFormsAction");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Agents.Entities.AgentInstance", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("AgentToHostToken")
+                      .IsRequired()
+                      .HasColumnName("AgentToHostToken")
+                      .HasMaxLength(2048);
+
+                   b.Property<string>("Endpoints")
+                      .HasColumnName("EndpointsJson");
+
+                   b.Property<string>("HostToAgentToken")
+                      .IsRequired()
+                      .HasColumnName("HostToAgentToken")
+                      .HasMaxLength(2048);
+
+                   b.Property<string>("IpAddress")
+                      .IsRequired()
+                      .HasMaxLength(64);
+
+                   b.Property<DateTime>("PublishDate")
+                      .HasColumnName("PublishDate");
+
+                   b.Property<string>("ServerName")
+                      .IsRequired()
+                      .HasColumnName("ServerName")
+                      .HasMaxLength(64);
+
+                   b.Property<string>("Version")
+                      .IsRequired()
+                      .HasMaxLength(16);
+
+                   b.HasKey("Id");
+
+                   b.ToTable("Agents_Instances");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Permission", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("Label")
+                      .HasColumnName("Label")
+                      .HasMaxLength(128);
+
+                   b.Property<string>("Name")
+                      .IsRequired()
+                      .HasColumnName("Name")
+                      .HasMaxLength(64)
+                      .IsUnicode(false);
+
+                   b.HasKey("Id");
+
+                   b.ToTable("Authorization_Permissions");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Role", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("DisplayName")
+                      .IsRequired()
+                      .HasColumnName("DisplayName")
+                      .HasMaxLength(128);
+
+                   b.Property<string>("Permissions")
+                      .HasColumnName("PermissionsJson");
+
+                   b.HasKey("Id");
+
+                   b.ToTable("Authorization_Roles");
+
+                   // This seed row is part of the model. Changing its values or Id makes the next
+                   // migration emit data updates for it.
+                   b.HasData(new
+                   {
+                       Id = 1L,
+                       DisplayName = "Acesso Root",
+                       Permissions = "[]"
+                   });
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("RoleId")
+                      .HasColumnName("RoleId");
+
+                   b.Property<long>("UserId")
+                      .HasColumnName("UserId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("RoleId");
+
+                   b.HasIndex("UserId");
+
+                   b.ToTable("Authorization_UserRoles");
+
+                   // This seed links user 1 to role 1. Its Id of 1002 and the foreign key values
+                   // must match the seeded Role and User rows.
+                   b.HasData(new
+                   {
+                       Id = 1002L,
+                       RoleId = 1L,
+                       UserId = 1L
+                   });
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentSettings", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("Custom")
+                      .HasColumnName("CustomJson");
+
+                   b.Property<string>("DisplayName")
+                      .IsRequired()
+                      .HasColumnName("DisplayName")
+                      .HasMaxLength(64);
+
+                   b.Property<string>("WorkDirectory")
+                      .IsRequired()
+                      .HasColumnName("WorkDirectory")
+                      .HasMaxLength(512);
+
+                   b.HasKey("Id");
+
+                   b.ToTable("Environments_Environments");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<bool>("CanDelete")
+                      .HasColumnName("CanDelete");
+
+                   b.Property<bool>("CanManagePermissions")
+                      .HasColumnName("CanManagePermissions");
+
+                   b.Property<bool>("CanModify")
+                      .HasColumnName("CanModify");
+
+                   b.Property<string>("Discriminator")
+                      .IsRequired()
+                      .HasMaxLength(24);
+
+                   b.Property<long>("UserGroupId")
+                      .HasColumnName("UserGroupId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("UserGroupId");
+
+                   b.ToTable("Identity_UserGroupPermissions");
+
+                   b.HasDiscriminator<string>("Discriminator").HasValue("EntityUserGroupPermissions");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.User", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("DisplayName")
+                      .IsRequired()
+                      .HasColumnName("DisplayName")
+                      .HasMaxLength(64);
+
+                   b.Property<string>("Email")
+                      .IsRequired()
+                      .HasColumnName("Email")
+                      .HasMaxLength(128);
+
+                   b.HasKey("Id");
+
+                   // Email is an alternate key, so every user needs a distinct, non-null address.
+                   b.HasAlternateKey("Email");
+
+                   b.ToTable("Identity_Users");
+
+                   b.HasData(new
+                   {
+                       Id = 1L,
+                       DisplayName = "Root (Administrador geral)",
+                       Email = "root@company.example"
+                   });
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<DateTime?>("DeletedAt");
+
+                   b.Property<string>("Description")
+                      .IsRequired()
+                      .HasColumnName("Description")
+                      .HasMaxLength(256);
+
+                   b.Property<string>("DisplayName")
+                      .IsRequired()
+                      .HasColumnName("DisplayName")
+                      .HasMaxLength(64);
+
+                   b.Property<byte[]>("Hid")
+                      .IsRequired()
+                      .HasColumnName("Hid")
+                      .HasMaxLength(128);
+
+                   b.Property<string>("MailsAddresses")
+                      .HasColumnName("MailAddressesJson")
+                      .HasMaxLength(2048)
+                      .IsUnicode(false);
+
+                   b.Property<long?>("ParentId")
+                      .HasColumnName("ParentId");
+
+                   b.Property<long?>("RootBranchId");
+
+                   b.Property<long>("RootId")
+                      .HasColumnName("RootId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("DeletedAt");
+
+                   b.HasIndex("ParentId");
+
+                   b.HasIndex("RootBranchId");
+
+                   b.HasIndex("RootId");
+
+                   b.ToTable("Identity_Groups");
+
+                   // This seeded group is its own root, with RootId 1 pointing back at Id 1. The
+                   // group-membership seed below refers to it.
+                   b.HasData(new
+                   {
+                       Id = 1L,
+                       Description = "Grupo geral do sistema, tudo vinculado a este grupo é público",
+                       DisplayName = "Todos (público)",
+                       Hid = new byte[]
+                       {
+                           1,
+                           0,
+                           0,
+                           0,
+                           0,
+                           0,
+                           0,
+                           0
+                       },
+                       MailsAddresses = "[]",
+                       RootId = 1L
+                   });
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<int>("Roles")
+                      .HasColumnName("Roles");
+
+                   b.Property<long>("UserGroupId")
+                      .HasColumnName("UserGroupId");
+
+                   b.Property<long>("UserId")
+                      .HasColumnName("UserId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("UserId");
+
+                   b.HasIndex("UserGroupId", "UserId")
+                      .IsUnique();
+
+                   b.ToTable("Identity_UserGroupMember");
+
+                   // This seed makes user 1 a member of group 1. With the unique (UserGroupId,
+                   // UserId) index, a second row for the same pair is rejected.
+                   b.HasData(new
+                   {
+                       Id = 1001L,
+                       Roles = 1,
+                       UserGroupId = 1L,
+                       UserId = 1L
+                   });
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("ActivitySerial")
+                      .IsRequired()
+                      .HasColumnName("ActivitySerial")
+                      .IsUnicode(false);
+
+                   b.Property<string>("BackgroundJobId");
+
+                   b.Property<string>("Environment")
+                      .HasColumnName("EnvironmentJson");
+
+                   b.Property<string>("Parameters")
+                      .HasColumnName("ParametersJson");
+
+                   b.Property<long?>("ScheduleRequestId");
+
+                   b.Property<string>("ServerName")
+                      .IsRequired()
+                      .HasColumnName("ServerName")
+                      .HasMaxLength(128)
+                      .IsUnicode(false);
+
+                   b.Property<int>("Status")
+                      .HasColumnName("Status");
+
+                   b.Property<long?>("UserId")
+                      .HasColumnName("UserId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ScheduleRequestId");
+
+                   b.HasIndex("UserId");
+
+                   b.ToTable("Playback_ExecutionRequests");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ActivityId")
+                      .HasColumnName("ActivityId");
+
+                   b.Property<string>("Environment")
+                      .HasColumnName("EnvironmentJson");
+
+                   b.Property<long?>("ExecutionRequestId")
+                      .HasColumnName("ExecutionRequestId");
+
+                   b.Property<byte[]>("Hid")
+                      .IsRequired()
+                      .HasColumnName("Hid")
+                      .HasMaxLength(128);
+
+                   b.Property<string>("Parameters")
+                      .HasColumnName("ParametersJson");
+
+                   b.Property<long?>("ParentId")
+                      .HasColumnName("ParentId");
+
+                   b.Property<string>("Result")
+                      .IsRequired()
+                      .HasColumnName("Result");
+
+                   b.Property<long>("RootId")
+                      .HasColumnName("RootId");
+
+                   b.Property<string>("ServerName")
+                      .IsRequired()
+                      .HasColumnName("ServerName");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ActivityId");
+
+                   b.HasIndex("ExecutionRequestId");
+
+                   b.HasIndex("ParentId");
+
+                   b.HasIndex("RootId");
+
+                   b.ToTable("Playback_Logs");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<DateTime>("FinishedAt");
+
+                   b.Property<string>("Result")
+                      .IsRequired()
+                      .HasColumnName("Result")
+                      .HasMaxLength(30);
+
+                   b.Property<long>("ScheduleId");
+
+                   b.Property<long>("ScheduleRequestId");
+
+                   b.Property<DateTime>("StartedAt");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ScheduleId");
+
+                   // The unique ScheduleRequestId makes the link from a schedule log to its
+                   // request one-to-one.
+                   b.HasIndex("ScheduleRequestId")
+                      .IsUnique();
+
+                   b.ToTable("Playback_ScheduleLogs");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ScheduleRequest", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ScheduleId");
+
+                   b.Property<long?>("SchedulePlaybackLogId");
+
+                   b.Property<string>("Status")
+                      .IsRequired()
+                      .HasColumnName("Status")
+                      .HasMaxLength(30);
+
+                   b.Property<string>("UnavailableServers")
+                      .HasColumnName("UnavailableServers");
+
+                   b.HasKey("Id");
+
+                   // Because this index on ScheduleId is unique, each schedule can have at most
+                   // one ScheduleRequest row at any time.
+                   b.HasIndex("ScheduleId")
+                      .IsUnique();
+
+                   b.ToTable("Playback_ScheduleRequests");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.Schedule", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<DateTime?>("DeletedAt")
+                      .HasColumnName("DeletedAt")
+                      .IsUnicode(false);
+
+                   b.Property<string>("Description")
+                      .IsRequired()
+                      .HasColumnName("Description")
+                      .HasMaxLength(4096)
+                      .IsUnicode(false);
+
+                   b.Property<string>("DisplayName")
+                      .IsRequired()
+                      .HasColumnName("DisplayName")
+                      .HasMaxLength(512)
+                      .IsUnicode(false);
+
+                   b.Property<int>("ExecutionMode")
+                      .HasColumnName("ExecutionMode");
+
+                   b.Property<bool>("IsEnabled")
+                      .HasColumnName("IsEnabled");
+
+                   b.Property<int>("NotificationCondition")
+                      .HasColumnName("NotificationCondition");
+
+                   b.Property<string>("Version")
+                      .IsRequired()
+                      .HasColumnName("Version")
+                      .HasMaxLength(16)
+                      .IsUnicode(false);
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("DeletedAt");
+
+                   b.ToTable("Schedules_Schedules");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("ActivityId")
+                      .HasColumnName("ActivityId");
+
+                   b.Property<long>("ScheduleId")
+                      .HasColumnName("ScheduleId");
+
+                   b.Property<int>("SortKey")
+                      .HasColumnName("SortKey");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ActivityId");
+
+                   // This is the plain index that Up creates. Without it, nothing stops the same
+                   // activity from being repeated within a schedule.
+                   b.HasIndex("ScheduleId");
+
+                   b.ToTable("Schedules_Activities");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleExecutionEnvironment", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("EnvironmentId")
+                      .HasColumnName("EnvironmentId");
+
+                   b.Property<long>("ScheduleId")
+                      .HasColumnName("ScheduleId");
+
+                   b.Property<string>("ServerName")
+                      .IsRequired()
+                      .HasColumnName("ServerName")
+                      .HasMaxLength(128)
+                      .IsUnicode(false);
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("EnvironmentId");
+
+                   // This plain index on ScheduleId replaces the dropped composite unique key. The
+                   // same environment may now appear more than once for a schedule.
+                   b.HasIndex("ScheduleId");
+
+                   b.ToTable("Schedules_Execution_Environments");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("Discriminator")
+                      .IsRequired()
+                      .HasMaxLength(24);
+
+                   b.Property<long>("ScheduleId")
+                      .HasColumnName("ScheduleId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ScheduleId");
+
+                   b.ToTable("Schedules_Notifications");
+
+                   b.HasDiscriminator<string>("Discriminator").HasValue("ScheduleNotification");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleTrigger", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("BackgroundJobId")
+                      .HasColumnName("BackgroundJobId")
+                      .IsUnicode(false);
+
+                   b.Property<string>("Discriminator")
+                      .IsRequired()
+                      .HasMaxLength(24);
+
+                   b.Property<long>("ScheduleId")
+                      .HasColumnName("ScheduleId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("ScheduleId");
+
+                   b.ToTable("Schedules_Triggers");
+
+                   b.HasDiscriminator<string>("Discriminator").HasValue("ScheduleTrigger");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Servers.Entities.Server", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("Description")
+                      .HasColumnName("Description")
+                      .HasMaxLength(512);
+
+                   b.Property<string>("Name")
+                      .IsRequired()
+                      .HasColumnName("Name")
+                      .HasMaxLength(64);
+
+                   b.HasKey("Id");
+
+                   b.ToTable("Servers_Servers");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Tags.Entities.Tag", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("Name")
+                      .IsRequired()
+                      .HasColumnName("Name")
+                      .HasMaxLength(64);
+
+                   b.HasKey("Id");
+
+                   b.ToTable("Tags_Tags");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.Template", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("Data")
+                      .HasColumnName("DataJson");
+
+                   b.Property<string>("DisplayName")
+                      .IsRequired()
+                      .HasColumnName("DisplayName")
+                      .HasMaxLength(64);
+
+                   b.Property<string>("TypeHash")
+                      .IsRequired()
+                      .HasColumnName("TypeHash")
+                      .HasMaxLength(32);
+
+                   b.HasKey("Id");
+
+                   b.ToTable("Templates_Templates");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long>("TagId")
+                      .HasColumnName("TagId");
+
+                   b.Property<long>("TemplateId")
+                      .HasColumnName("TemplateId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("TagId");
+
+                   b.HasIndex("TemplateId");
+
+                   b.ToTable("Templates_Tags");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCase", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<long?>("ActivityHeaderId")
+                      .HasColumnName("ActivityHeaderId");
+
+                   b.Property<string>("Criticality")
+                      .IsRequired()
+                      .HasColumnName("Criticality")
+                      .HasMaxLength(32);
+
+                   b.Property<string>("Description")
+                      .IsRequired()
+                      .HasColumnName("Description")
+                      .HasMaxLength(512);
+
+                   b.Property<string>("Name")
+                      .IsRequired()
+                      .HasColumnName("Name")
+                      .HasMaxLength(256);
+
+                   b.Property<string>("PreConditions")
+                      .IsRequired()
+                      .HasColumnName("PreConditions")
+                      .HasMaxLength(1024);
+
+                   b.Property<string>("Result")
+                      .IsRequired()
+                      .HasColumnName("Result")
+                      .HasMaxLength(1024);
+
+                   b.HasKey("Id");
+
+                   // The filter lets any number of test cases have no header. A header that is set
+                   // can belong to only one test case.
+                   b.HasIndex("ActivityHeaderId")
+                      .IsUnique()
+                      .HasFilter("[ActivityHeaderId] IS NOT NULL");
+
+                   b.ToTable("TestCases_TestCases");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseStep", b =>
+               {
+                   b.Property<long>("Id");
+
+                   b.Property<string>("Description")
+                      .IsRequired()
+                      .HasColumnName("Description")
+                      .HasMaxLength(1024);
+
+                   b.Property<int>("Order")
+                      .HasColumnName("Order");
+
+                   b.Property<long>("TestCaseId")
+                      .HasColumnName("TestCaseId");
+
+                   b.HasKey("Id");
+
+                   b.HasIndex("TestCaseId");
+
+                   b.ToTable("TestCases_TestCaseSteps");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Code.Entities.CodeActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   b.HasDiscriminator().HasValue("CodeActivity");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   b.HasDiscriminator().HasValue("Grouping.Collection");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   b.HasDiscriminator().HasValue("Grouping.Filter");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   // ValueGeneratedOnAdd with a default of 1 means that an entity saved with
+                   // OnRequestFail = 0, the CLR default, leaves the column out of the INSERT. The
+                   // row is then stored with 1, so 0 cannot be saved on insert this way.
+                   b.Property<int>("OnRequestFail")
+                      .ValueGeneratedOnAdd()
+                      .HasDefaultValue(1)
+                      .HasColumnName("Http_HttpRequestsActivity_OnRequestFail");
+
+                   b.HasDiscriminator().HasValue("Http.Requests");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.DirectoryCompareActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   b.Property<string>("FileSearchPattern")
+                      .HasColumnName("IO_DirectoryCompare_FileSearchPattern")
+                      .HasMaxLength(32);
+
+                   // DirectoryCompareActivity and FileCompareActivity both map to the IO_Path1 and
+                   // IO_Path2 columns. The discriminator decides which property reads them, so
+                   // their lengths must stay identical.
+                   b.Property<string>("LeftDirectoryPath")
+                      .IsRequired()
+                      .HasColumnName("IO_Path1")
+                      .HasMaxLength(260);
+
+                   b.Property<string>("RightDirectoryPath")
+                      .IsRequired()
+                      .HasColumnName("IO_Path2")
+                      .HasMaxLength(260);
+
+                   // A false value equals the CLR default, so it is stored through the column
+                   // default rather than sent explicitly.
+                   b.Property<bool>("WithSubDirectories")
+                      .ValueGeneratedOnAdd()
+                      .HasDefaultValue(false)
+                      .HasColumnName("IO_DirectoryCompare_WithSubDirectories");
+
+                   b.HasDiscriminator().HasValue("IO.DirectoryCompare");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.FileCompareActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   b.Property<string>("LeftFilePath")
+                      .IsRequired()
+                      .HasColumnName("IO_Path1")
+                      .HasMaxLength(260);
+
+                   b.Property<string>("RightFilePath")
+                      .IsRequired()
+                      .HasColumnName("IO_Path2")
+                      .HasMaxLength(260);
+
+                   b.HasDiscriminator().HasValue("IO.FileCompare");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   b.Property<bool>("FinalizeResourcesOnFinish")
+                      .HasColumnName("Project_Graph_FinalizeResourcesOnFinish");
+
+                   b.Property<Guid>("RootNodeUid")
+                      .HasColumnName("Project_Graph_RootNodeUid");
+
+                   b.HasDiscriminator().HasValue("Project.Graph");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   b.Property<string>("ConnectionString")
+                      .HasColumnName("Rdb_ConnectionString")
+                      .HasMaxLength(2048)
+                      .IsUnicode(false);
+
+                   b.Property<int>("Provider")
+                      .HasColumnName("Rdb_DbType");
+
+                   b.HasDiscriminator().HasValue("RdbActivity");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbCompareActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   b.Property<string>("FieldsToIgnore")
+                      .HasColumnName("Rdb_Compare_FieldsToIgnoreJson");
+
+                   b.Property<bool>("FillLeftUsingContext");
+
+                   b.Property<string>("Left")
+                      .HasColumnName("Rdb_Compare_LeftJson");
+
+                   b.Property<string>("Right")
+                      .HasColumnName("Rdb_Compare_RightJson");
+
+                   b.HasDiscriminator().HasValue("Rdb.Compare");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Soap.Entities.SoapRequestsActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   // This follows the same rule as the HTTP variant: a value of 0 on insert is
+                   // replaced by the column default of 1.
+                   b.Property<int>("OnRequestFail")
+                      .ValueGeneratedOnAdd()
+                      .HasDefaultValue(1)
+                      .HasColumnName("Soap_SoapRequestsActivity_OnRequestFail");
+
+                   b.Property<string>("Requests")
+                      .HasColumnName("Soap_Requests_RequestsJson");
+
+                   b.HasDiscriminator().HasValue("Soap.Requests");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                   b.Property<string>("CpuUsageModifier")
+                      .HasColumnName("WinForms_CpuUsageModifierJson");
+
+                   b.Property<string>("MemoryUsageModifier")
+                      .HasColumnName("WinForms_MemoryUsageMidifierJson");
+
+                   b.Property<string>("TimeBetweenActionsTimeoutTimer")
+                      .HasColumnName("WinForms_ActionsTimeoutTimerJson");
+
+                   b.Property<string>("TimeBetweenWindowsTimeoutTimer")
+                      .HasColumnName("WinForms_WindowsTimeoutTimerJson");
+
+                   b.HasDiscriminator().HasValue("Winforms.Script");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceDependency", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                   b.Property<bool>("Required")
+                      .HasColumnName("Required");
+
+                   b.HasDiscriminator().HasValue("Dependency");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceProvider", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                   b.Property<string>("Alias")
+                      .HasColumnName("Alias")
+                      .HasMaxLength(64);
+
+                   b.HasDiscriminator().HasValue("Provider");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                   b.Property<string>("Control")
+                      .HasColumnName("Control_ControlJson");
+
+                   b.HasDiscriminator().HasValue("WinFormsControlAction");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsFormAction", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                   // Form, MessageBox and LeftClicks actions all share the Behavior column. Their
+                   // byte values are read according to the discriminator.
+                   b.Property<byte>("Behavior")
+                      .HasColumnName("Behavior");
+
+                   b.Property<string>("TargetName")
+                      .IsRequired()
+                      .HasColumnName("Form_TargetName")
+                      .HasMaxLength(256);
+
+                   b.HasDiscriminator().HasValue("Form");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsMessageBoxAction", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                   b.Property<byte>("Behavior")
+                      .HasColumnName("Behavior");
+
+                   b.Property<string>("MessageBox")
+                      .HasColumnName("MessageBox_MessageBoxJson");
+
+                   b.HasDiscriminator().HasValue("MessageBox");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsTimeoutAction", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                   // The Timeout column is shared with HttpRequestMessage only by name. Each of
+                   // them sits in a different table.
+                   b.Property<int>("Timeout")
+                      .HasColumnName("Timeout");
+
+                   b.HasDiscriminator().HasValue("Timeout");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                   b.Property<long>("ActivityHeaderId")
+                      .HasColumnName("ActivityHeaderId");
+
+                   b.Property<bool>("CanClone")
+                      .HasColumnName("CanClone");
+
+                   b.HasIndex("ActivityHeaderId");
+
+                   b.HasDiscriminator().HasValue("Activity");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                   b.Property<long>("EnvironmentId")
+                      .HasColumnName("EnvironmentId");
+
+                   b.HasIndex("EnvironmentId");
+
+                   b.HasDiscriminator().HasValue("Environment");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLogUserGroupPermissions", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                   b.Property<long>("PlaybackLogId")
+                      .HasColumnName("PlaybackLogId");
+
+                   b.HasIndex("PlaybackLogId");
+
+                   b.HasDiscriminator().HasValue("PlaybackLog");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLogUserGroupPermissions", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                   b.Property<long>("SchedulePlaybackLogId")
+                      .HasColumnName("SchedulePlaybackLogId");
+
+                   b.HasIndex("SchedulePlaybackLogId");
+
+                   b.HasDiscriminator().HasValue("SchedulePlaybackLogUserGroupPermissions");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                   b.Property<long>("ScheduleId")
+                      .HasColumnName("ScheduleId");
+
+                   b.HasIndex("ScheduleId");
+
+                   b.HasDiscriminator().HasValue("Schedule");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Servers.Entities.ServerUserGroupPermissions", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                   b.Property<long>("ServerId")
+                      .HasColumnName("ServerId");
+
+                   b.HasIndex("ServerId");
+
+                   b.HasDiscriminator().HasValue("Server");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                   b.Property<long>("TemplateId")
+                      .HasColumnName("TemplateId");
+
+                   b.HasIndex("TemplateId");
+
+                   b.ToTable("Templates_UserGroupPermissions");
+
+                   b.HasDiscriminator().HasValue("Template");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseUserGroupPermissions", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                   b.Property<long>("TestCaseId")
+                      .HasColumnName("TestCaseId");
+
+                   b.HasIndex("TestCaseId");
+
+                   b.HasDiscriminator().HasValue("TestCase");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleMailAddressNotification", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                   b.Property<string>("MailAddress")
+                      .HasColumnName("MailAddress");
+
+                   b.HasDiscriminator().HasValue("MailAddress");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                   b.Property<long>("UserGroupId")
+                      .HasColumnName("UserGroupId");
+
+                   b.HasIndex("UserGroupId");
+
+                   b.HasDiscriminator().HasValue("UserGroup");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                   b.Property<long>("UserId")
+                      .HasColumnName("UserId");
+
+                   b.HasIndex("UserId");
+
+                   b.HasDiscriminator().HasValue("User");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleTrigger");
+
+                   b.HasDiscriminator().HasValue("ScheduleActivePeriodTrigger");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleOnceTrigger", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleTrigger");
+
+                   // When has an explicit column name because the daily and weekly triggers also
+                   // have a When property of another type, TimeSpan, in the same table. The daily
+                   // trigger keeps the column name "When", and the weekly one uses
+                   // ScheduleWeeklyTrigger_When.
+                   b.Property<DateTime>("When")
+                      .HasColumnName("ScheduleOnceTrigger_When");
+
+                   b.HasDiscriminator().HasValue("ScheduleOnceTrigger");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.CSharpCode.Entities.CSharpCodeActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Code.Entities.CodeActivity");
+
+                   b.Property<string>("Script")
+                      .HasColumnName("CSharpCode_ScriptJson");
+
+                   b.HasDiscriminator().HasValue("Code.C#");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbRestoreActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                   b.Property<string>("BackupFilePath")
+                      .IsRequired()
+                      .HasColumnName("Rdb_Restore_BackupFilePath")
+                      .HasMaxLength(260)
+                      .IsUnicode(false);
+
+                   b.Property<string>("DatabaseName")
+                      .HasColumnName("Rdb_Restore_DatabaseName")
+                      .HasMaxLength(64)
+                      .IsUnicode(false);
+
+                   b.HasDiscriminator().HasValue("Rdb.Restore");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbScriptActivity", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                   b.Property<int>("OnZeroOrLessAffectedRowsBehavior")
+                      .HasColumnName("Rdb_Script_OnZeroOrLessAffectedRowsBehavior");
+
+                   b.Property<string>("Script")
+                      .IsRequired()
+                      .HasColumnName("Rdb_Script_Script");
+
+                   b.Property<bool>("UseContextConnection")
+                      .HasColumnName("Rdb_Script_UseContextConnection");
+
+                   b.HasDiscriminator().HasValue("Rdb.Script");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsLeftClicksAction", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                   b.Property<byte>("Behavior")
+                      .HasColumnName("Behavior");
+
+                   b.HasDiscriminator().HasValue("LeftClicks");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsSetTextAction", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                   b.Property<string>("Text")
+                      .HasColumnName("SetText_Text")
+                      .HasMaxLength(2048);
+
+                   b.HasDiscriminator().HasValue("SetText");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleDailyTrigger", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger");
+
+                   b.Property<int>("Interval");
+
+                   // This TimeSpan maps to the column "When", which is separate from
+                   // ScheduleOnceTrigger_When, a DateTime.
+                   b.Property<TimeSpan>("When");
+
+                   b.HasDiscriminator().HasValue("ScheduleDailyTrigger");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleWeeklyTrigger", b =>
+               {
+                   b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger");
+
+                   b.Property<string>("DaysOfWeek")
+                      .IsRequired();
+
+                   b.Property<TimeSpan>("When")
+                      .HasColumnName("ScheduleWeeklyTrigger_When");
+
+                   b.HasDiscriminator().HasValue("ScheduleWeeklyTrigger");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+               {
+                   // Restrict prevents a header from being deleted while any Activity version
+                   // still points at it.
+                   b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                      .WithMany("Versions")
+                      .HasForeignKey("ActivityHeaderId")
+                      .OnDelete(DeleteBehavior.Restrict);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                      .WithMany()
+                      .HasForeignKey("ActivityHeaderId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                      .WithMany()
+                      .HasForeignKey("ActivityId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Identity.Entities.User", "Author")
+                      .WithMany()
+                      .HasForeignKey("AuthorId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                      .WithMany("Ratings")
+                      .HasForeignKey("ActivityHeaderId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+               {
+                   // This relationship is optional and has no OnDelete, so there is no database
+                   // cascade. Deleting a header that still has resources fails at the database
+                   // unless those resources are detached in the context first.
+                   b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                      .WithMany("Resources")
+                      .HasForeignKey("ActivityHeaderId");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                      .WithMany("CustomResources")
+                      .HasForeignKey("ActivityId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Activities.Entities.ActivityResource", "ActivityResource")
+                      .WithMany()
+                      .HasForeignKey("ActivityResourceId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                      .WithMany("Tags")
+                      .HasForeignKey("ActivityHeaderId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                      .WithMany()
+                      .HasForeignKey("TagId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+               {
+                   // An activity referenced by a collection item cannot be deleted until the item
+                   // is removed. Deleting the collection itself cascades to its items.
+                   b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                      .WithMany()
+                      .HasForeignKey("ActivityId")
+                      .OnDelete(DeleteBehavior.Restrict);
+
+                   b.HasOne("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", "Collection")
+                      .WithMany("Items")
+                      .HasForeignKey("CollectionId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", "Activity")
+                      .WithMany("Requests")
+                      .HasForeignKey("ActivityId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   // HttpRequestBody is stored in the same table as its message, through the Body_
+                   // columns. Its key is the message Id, and it has no rows of its own.
+                   b.OwnsOne("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "Body", b1 =>
+                       {
+                           b1.Property<long>("HttpRequestMessageId");
+
+                           b1.Property<string>("Content")
+                              .HasColumnName("Body_Content");
+
+                           b1.Property<string>("MediaType")
+                              .HasColumnName("Body_MediaType")
+                              .HasMaxLength(64);
+
+                           b1.HasKey("HttpRequestMessageId");
+
+                           b1.ToTable("Activities_Http_HttpRequestMessages");
+
+                           b1.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage")
+                              .WithOne("Body")
+                              .HasForeignKey("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "HttpRequestMessageId")
+                              .OnDelete(DeleteBehavior.Cascade);
+                       });
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+               {
+                   // Deleting the project cascades to its edges. Both node links use Restrict
+                   // because SQL Server rejects a table reachable by more than one cascade path,
+                   // and edges already cascade through the project.
+                   b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                      .WithMany("Edges")
+                      .HasForeignKey("ProjectId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "SourceNode")
+                      .WithMany("TargetEdges")
+                      .HasForeignKey("SourceNodeUid")
+                      .OnDelete(DeleteBehavior.Restrict);
+
+                   b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "TargetNode")
+                      .WithMany("SourceEdges")
+                      .HasForeignKey("TargetNodeUid")
+                      .OnDelete(DeleteBehavior.Restrict);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+               {
+                   // A node cannot outlive its Activity: an activity used by any node cannot be
+                   // deleted.
+                   b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                      .WithMany()
+                      .HasForeignKey("ActivityId")
+                      .OnDelete(DeleteBehavior.Restrict);
+
+                   b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                      .WithMany("Nodes")
+                      .HasForeignKey("ProjectId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+               {
+                   // Resource-to-node links use Restrict for the same multiple-cascade-path
+                   // reason. Cleanup runs through the cascade from the project.
+                   b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ConsumerNode")
+                      .WithMany("ConsumeResources")
+                      .HasForeignKey("ConsumerNodeUid")
+                      .OnDelete(DeleteBehavior.Restrict);
+
+                   b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                      .WithMany("Resources")
+                      .HasForeignKey("ProjectId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ProviderNode")
+                      .WithMany("ProvideResources")
+                      .HasForeignKey("ProviderNodeUid")
+                      .OnDelete(DeleteBehavior.Restrict);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", "WinFormsScriptActivity")
+                      .WithMany("Actions")
+                      .HasForeignKey("WinFormsScriptActivityId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Auth.Entities.Role", "Role")
+                      .WithMany()
+                      .HasForeignKey("RoleId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                      .WithMany("Roles")
+                      .HasForeignKey("UserId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                      .WithMany()
+                      .HasForeignKey("UserGroupId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+               {
+                   // All three self-references use Restrict, since SQL Server does not allow
+                   // cascading self-references. Children and descendants must be removed or
+                   // re-pointed before a group can be deleted.
+                   b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Parent")
+                      .WithMany("Children")
+                      .HasForeignKey("ParentId")
+                      .OnDelete(DeleteBehavior.Restrict);
+
+                   b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "RootBranch")
+                      .WithMany()
+                      .HasForeignKey("RootBranchId")
+                      .OnDelete(DeleteBehavior.Restrict);
+
+                   b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Root")
+                      .WithMany()
+                      .HasForeignKey("RootId")
+                      .OnDelete(DeleteBehavior.Restrict);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                      .WithMany("Members")
+                      .HasForeignKey("UserGroupId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                      .WithMany("UserGroupMembership")
+                      .HasForeignKey("UserId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleRequest")
+                      .WithMany("ExecutionRequests")
+                      .HasForeignKey("ScheduleRequestId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   // This foreign key is optional with no database cascade. Deleting a user who
+                   // still has execution requests fails until UserId is cleared on those requests.
+                   b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                      .WithMany()
+                      .HasForeignKey("UserId");
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                      .WithMany()
+                      .HasForeignKey("ActivityId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Playback.Entities.ExecutionRequest", "ExecutionRequest")
+                      .WithMany("PlaybackLogs")
+                      .HasForeignKey("ExecutionRequestId");
+
+                   // Parent and Root point back into the same table, so they use Restrict. A log
+                   // tree has to be deleted from the leaves upward.
+                   b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Parent")
+                      .WithMany("Children")
+                      .HasForeignKey("ParentId")
+                      .OnDelete(DeleteBehavior.Restrict);
+
+                   b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Root")
+                      .WithMany()
+                      .HasForeignKey("RootId")
+                      .OnDelete(DeleteBehavior.Restrict);
+
+                   // The Status and Tests value objects are split into columns of Playback_Logs.
+                   // They share the log's Id and are deleted along with it.
+                   b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "Status", b1 =>
+                       {
+                           b1.Property<long>("PlaybackLogId");
+
+                           b1.Property<string>("Alerts")
+                              .HasColumnName("Status_AlertsJson");
+
+                           b1.Property<int>("CurrentStatus")
+                              .HasColumnName("Status_CurrentStatus");
+
+                           b1.Property<int>("CurrentStep")
+                              .HasColumnName("Status_CurrentStep");
+
+                           b1.Property<string>("Stages")
+                              .HasColumnName("Status_StagesJson");
+
+                           b1.Property<int>("TotalSteps")
+                              .HasColumnName("Status_TotalSteps");
+
+                           b1.HasKey("PlaybackLogId");
+
+                           b1.ToTable("Playback_Logs");
+
+                           b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                              .WithOne("Status")
+                              .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "PlaybackLogId")
+                              .OnDelete(DeleteBehavior.Cascade);
+                       });
+
+                   b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "Tests", b1 =>
+                       {
+                           b1.Property<long>("PlaybackLogId");
+
+                           b1.Property<string>("Items")
+                              .HasColumnName("Tests_ItemsJson");
+
+                           b1.Property<string>("Result")
+                              .HasColumnName("Tests_Result");
+
+                           b1.HasKey("PlaybackLogId");
+
+                           b1.ToTable("Playback_Logs");
+
+                           b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                              .WithOne("Tests")
+                              .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "PlaybackLogId")
+                              .OnDelete(DeleteBehavior.Cascade);
+                       });
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                      .WithMany()
+                      .HasForeignKey("ScheduleId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   // Restrict here avoids a second cascade path to SchedulePlaybackLog, since
+                   // Schedule already cascades to it directly.
+                   b.HasOne("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleRequest")
+                      .WithOne("SchedulePlaybackLog")
+                      .HasForeignKey("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", "ScheduleRequestId")
+                      .OnDelete(DeleteBehavior.Restrict);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ScheduleRequest", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                      .WithOne()
+                      .HasForeignKey("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                      .WithMany()
+                      .HasForeignKey("ActivityId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                      .WithMany("Activities")
+                      .HasForeignKey("ScheduleId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleExecutionEnvironment", b =>
+               {
+                   // Restrict on both sides means a schedule or environment cannot be deleted
+                   // while a Schedules_Execution_Environments row still refers to it. Unlike the
+                   // schedule's other children, these rows must be removed explicitly first.
+                   b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                      .WithMany()
+                      .HasForeignKey("EnvironmentId")
+                      .OnDelete(DeleteBehavior.Restrict);
+
+                   b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                      .WithMany("ExecutionEnvironments")
+                      .HasForeignKey("ScheduleId")
+                      .OnDelete(DeleteBehavior.Restrict);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                      .WithMany("NotificationTargets")
+                      .HasForeignKey("ScheduleId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleTrigger", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                      .WithMany("Triggers")
+                      .HasForeignKey("ScheduleId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                      .WithMany()
+                      .HasForeignKey("TagId")
+                      .OnDelete(DeleteBehavior.Cascade);
+
+                   b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                      .WithMany("Tags")
+                      .HasForeignKey("TemplateId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCase", b =>
+               {
+                   // Restrict prevents a header from being deleted while a test case is attached
+                   // to it.
+                   b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                      .WithOne("TestCase")
+                      .HasForeignKey("AlraLio.Domain.TestCases.Entities.TestCase", "ActivityHeaderId")
+                      .OnDelete(DeleteBehavior.Restrict);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseStep", b =>
+               {
+                   b.HasOne("AlraLio.Domain.TestCases.Entities.TestCase", "TestCase")
+                      .WithMany("Steps")
+                      .HasForeignKey("TestCaseId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+               {
+                   // FilterParameters is stored as Grouping_Filter_ columns on the activities
+                   // table. Only FilterActivity rows fill them.
+                   b.OwnsOne("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "Parameters", b1 =>
+                       {
+                           b1.Property<long>("FilterActivityId");
+
+                           b1.Property<string>("DisplayNameIn")
+                              .HasColumnName("Grouping_Filter_DisplayNameInJson");
+
+                           b1.Property<string>("IdIn")
+                              .HasColumnName("Grouping_Filter_IdInJson");
+
+                           b1.Property<string>("IdNotIn")
+                              .HasColumnName("Grouping_Filter_IdNotInJson");
+
+                           b1.Property<string>("TagIdIn")
+                              .HasColumnName("Grouping_Filter_TagIdInJson");
+
+                           b1.Property<string>("TypeIn")
+                              .HasColumnName("Grouping_Filter_TypeInJson");
+
+                           b1.HasKey("FilterActivityId");
+
+                           b1.ToTable("Activities_Activities");
+
+                           b1.HasOne("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity")
+                              .WithOne("Parameters")
+                              .HasForeignKey("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "FilterActivityId")
+                              .OnDelete(DeleteBehavior.Cascade);
+                       });
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                      .WithMany("UserGroupPermissions")
+                      .HasForeignKey("ActivityHeaderId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                      .WithMany("UserGroupPermissions")
+                      .HasForeignKey("EnvironmentId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLogUserGroupPermissions", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "PlaybackLog")
+                      .WithMany("UserGroupPermissions")
+                      .HasForeignKey("PlaybackLogId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLogUserGroupPermissions", b =>
+               {
+                   // Restrict keeps a schedule log from being deleted while permission rows still
+                   // refer to it.
+                   b.HasOne("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", "SchedulePlaybackLog")
+                      .WithMany("UserGroupPermissions")
+                      .HasForeignKey("SchedulePlaybackLogId")
+                      .OnDelete(DeleteBehavior.Restrict);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                      .WithMany("UserGroupPermissions")
+                      .HasForeignKey("ScheduleId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Servers.Entities.ServerUserGroupPermissions", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Servers.Entities.Server", "Server")
+                      .WithMany("UserGroupPermissions")
+                      .HasForeignKey("ServerId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                      .WithMany("UserGroupPermissions")
+                      .HasForeignKey("TemplateId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseUserGroupPermissions", b =>
+               {
+                   b.HasOne("AlraLio.Domain.TestCases.Entities.TestCase", "TestCase")
+                      .WithMany("UserGroupPermissions")
+                      .HasForeignKey("TestCaseId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                      .WithMany()
+                      .HasForeignKey("UserGroupId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+               {
+                   b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                      .WithMany()
+                      .HasForeignKey("UserId")
+                      .OnDelete(DeleteBehavior.Cascade);
+               });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger", b =>
+               {
+                   // StartAt and EndAt are stored as columns on Schedules_Triggers. A null EndAt
+                   // leaves the active period without an end.
+                   b.OwnsOne("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ActivePeriod", b1 =>
+                       {
+                           b1.Property<long>("ScheduleActivePeriodTriggerId");
+
+                           b1.Property<DateTime?>("EndAt");
+
+                           b1.Property<DateTime>("StartAt");
+
+                           b1.HasKey("ScheduleActivePeriodTriggerId");
+
+                           b1.ToTable("Schedules_Triggers");
+
+                           b1.HasOne("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger")
+                              .WithOne("ActivePeriod")
+                              .HasForeignKey("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ScheduleActivePeriodTriggerId")
+                              .OnDelete(DeleteBehavior.Cascade);
+                       });
+               });
+        }
+    }
+}

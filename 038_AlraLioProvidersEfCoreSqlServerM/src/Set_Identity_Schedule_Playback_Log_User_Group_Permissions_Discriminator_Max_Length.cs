@@ -1,0 +1,2367 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using System;
+using AlraLio.Providers.EfCore.SqlServer.Context;
+
+namespace AlraLio.Providers.EfCore.SqlServer.Migrations
+{
+    [DbContext(typeof(SqlServerAlraLioDbContext))]
+    [Migration("20230410195227_Set_Identity_Schedule_Playback_Log_User_Group_Permissions_Discriminator_Max_Length")]
+    public class Set_Identity_Schedule_Playback_Log_User_Group_Permissions_Discriminator_Max_Length : Migration
+    {
+        /// <summary>
+        /// This widens the type-marker column in every table that holds an inheritance hierarchy.
+        /// The 24-character limit cannot hold markers such as "ActivityResourceRelationship" (28),
+        /// "EntityUserGroupPermissions" (26) or "ScheduleActivePeriodTrigger" (27). Each column
+        /// stays NOT NULL because every row must name its concrete type.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // The six statements touch different tables and do not depend on each other, so their
+            // order does not matter. Widening an nvarchar column keeps every existing value.
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Schedules_Triggers",
+                maxLength: 48,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 24);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Schedules_Notifications",
+                maxLength: 48,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 24);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Identity_UserGroupPermissions",
+                maxLength: 48,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 24);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Activities_WinForms_Actions",
+                maxLength: 48,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 24);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Activities_CustomResources",
+                maxLength: 48,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 24);
+
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Activities_Activities",
+                maxLength: 48,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 24);
+        }
+
+        /// <summary>
+        /// Narrowing back to 24 fails on SQL Server if any row already holds a longer marker.
+        /// Several base-type markers in this model are longer than 24 characters, so a rollback
+        /// only works on tables whose stored rows all use short markers.
+        /// </summary>
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            // "ScheduleActivePeriodTrigger", "ScheduleOnceTrigger", "ScheduleDailyTrigger" and
+            // "ScheduleWeeklyTrigger" share this column. The first is 27 characters (8 + 6 + 6 +
+            // 7), so a row of that type blocks the narrowing.
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Schedules_Triggers",
+                maxLength: 24,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 48);
+
+            // The base marker "ScheduleNotification" is 20 characters and the derived markers are
+            // shorter, so this table narrows as long as the data uses only those values.
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Schedules_Notifications",
+                maxLength: 24,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 48);
+
+            // The base marker "EntityUserGroupPermissions" is 26 characters (6 + 4 + 5 + 11), so
+            // any stored row of the base type blocks the narrowing to 24.
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Identity_UserGroupPermissions",
+                maxLength: 24,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 48);
+
+            // The longest marker declared for this table is "WinFormsControlAction", at 21
+            // characters.
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Activities_WinForms_Actions",
+                maxLength: 24,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 48);
+
+            // The base marker "ActivityResourceRelationship" is 28 characters (8 + 8 + 12), so any
+            // stored row of the base type blocks the narrowing to 24.
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Activities_CustomResources",
+                maxLength: 24,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 48);
+
+            // The longest activity marker declared in this model is 15 characters, so this table
+            // narrows as long as the data uses only the declared values.
+            migrationBuilder.AlterColumn<string>(
+                name: "Discriminator",
+                table: "Activities_Activities",
+                maxLength: 24,
+                nullable: false,
+                oldClrType: typeof(string),
+                oldMaxLength: 48);
+        }
+
+        /// <summary>
+        /// This is the snapshot of the whole model as it stands after this change. The tooling
+        /// compares the next model against it to work out the following change, so it must match
+        /// the entity configuration exactly. Editing it by hand changes what the next generated
+        /// change will contain.
+        /// </summary>
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            // 128 is the SQL Server limit on identifier length. Keys that are not configured
+            // otherwise use IDENTITY columns, so the database assigns the long Id values on
+            // insert.
+            modelBuilder
+                .HasAnnotation("ProductVersion", "2.2.4-servicing-10062")
+                .HasAnnotation("Relational:MaxIdentifierLength", 128)
+                .HasAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<string>("CustomParameters")
+                        .HasColumnName("CustomParametersJson");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(4096);
+
+                    // This length must equal the width that Up sets on the table. If the two
+                    // differ, the next generated change will try to alter the column again.
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<string>("Version")
+                        .IsRequired()
+                        .HasColumnName("Version")
+                        .HasMaxLength(16)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    // The same DeletedAt index is used on several tables so that queries filtering
+                    // on the deletion time can use an index.
+                    b.HasIndex("DeletedAt");
+
+                    // The filter limits uniqueness to rows whose DeletedAt is set, so rows with a
+                    // null DeletedAt are left out of this constraint. Here the triple must be
+                    // unique only among those rows.
+                    b.HasIndex("ActivityHeaderId", "Version", "DeletedAt")
+                        .IsUnique()
+                        .HasFilter("[DeletedAt] IS NOT NULL");
+
+                    b.ToTable("Activities_Activities");
+
+                    // Every activity subtype declared further down stores its own marker in this
+                    // column. A marker is the key used to load a row back into its type, so
+                    // renaming one leaves existing rows unreadable as that type.
+                    b.HasDiscriminator<string>("Discriminator").HasValue("Activity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHeader", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(512);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    b.ToTable("Activities_Headers");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<long?>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<long>("AuthorId")
+                        .HasColumnName("AuthorId");
+
+                    b.Property<string>("Detail")
+                        .HasColumnName("Detail");
+
+                    b.Property<DateTime>("Timestamp")
+                        .HasColumnName("Timestamp");
+
+                    b.Property<byte>("Type")
+                        .HasColumnName("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("AuthorId");
+
+                    b.ToTable("Activities_History");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<short>("RatingValue")
+                        .HasColumnName("RatingValue");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    b.ToTable("Activities_Ratings");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long?>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<string>("Description")
+                        .HasColumnName("Description")
+                        .HasMaxLength(2048)
+                        .IsUnicode(true);
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(128)
+                        .IsUnicode(true);
+
+                    b.Property<string>("Members")
+                        .HasColumnName("MembersJson");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    // Resource names must be unique within one activity header. Rows with no
+                    // header are left out by the filter. Without the filter, SQL Server would
+                    // treat all NULL headers as one value and allow only a single header-less row
+                    // per name.
+                    b.HasIndex("Name", "ActivityHeaderId")
+                        .IsUnique()
+                        .HasFilter("[ActivityHeaderId] IS NOT NULL");
+
+                    b.ToTable("Activities_Resources");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId");
+
+                    b.Property<long>("ActivityResourceId");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<string>("Meta")
+                        .HasColumnName("MetaJson");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ActivityResourceId");
+
+                    b.ToTable("Activities_CustomResources");
+
+                    // The derived types "Dependency" and "Provider" share this table and column
+                    // with the base marker.
+                    b.HasDiscriminator<string>("Discriminator").HasValue("ActivityResourceRelationship");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<long>("TagId")
+                        .HasColumnName("TagId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TagId");
+
+                    // This keeps any tag from being attached twice to the same activity header.
+                    b.HasIndex("ActivityHeaderId", "TagId")
+                        .IsUnique();
+
+                    b.ToTable("Activities_Tags");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<long>("CollectionId")
+                        .HasColumnName("CollectionId");
+
+                    b.Property<int>("Index")
+                        .HasColumnName("Index");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    // The position is unique inside one collection, so reordering items has to
+                    // avoid two rows holding the same Index at once, for example by moving one row
+                    // through a free value.
+                    b.HasIndex("CollectionId", "Index")
+                        .IsUnique();
+
+                    b.ToTable("Activities_Grouping_CollectionItems");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<string>("Alias")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("Authorization")
+                        .HasColumnName("AuthorizationJson");
+
+                    b.Property<string>("Cookies")
+                        .HasColumnName("CookiesJson");
+
+                    b.Property<string>("Description")
+                        .HasColumnName("Description")
+                        .HasMaxLength(1024);
+
+                    b.Property<int?>("ExpectedResponseStatusCode")
+                        .HasColumnName("ExpectedResponseStatusCode");
+
+                    b.Property<string>("Headers")
+                        .HasColumnName("HeadersJson");
+
+                    b.Property<int>("Method")
+                        .HasColumnName("Method");
+
+                    b.Property<string>("Query")
+                        .HasColumnName("QueryJson");
+
+                    b.Property<int>("Timeout")
+                        .HasColumnName("Timeout");
+
+                    b.Property<string>("Url")
+                        .IsRequired()
+                        .HasColumnName("Url")
+                        .HasMaxLength(1024);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.ToTable("Activities_Http_HttpRequestMessages");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+                {
+                    // Graph parts use a GUID as the primary key, and the edges and resources point
+                    // at nodes by this Uid.
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<int>("Condition")
+                        .HasColumnName("Condition");
+
+                    b.Property<int?>("Delay")
+                        .HasColumnName("Delay");
+
+                    b.Property<long>("Id");
+
+                    // The column name is spelled as given here, and queries and mappings must use
+                    // this exact spelling.
+                    b.Property<string>("InterruptionCode")
+                        .HasColumnName("InteruptionCodeJson");
+
+                    b.Property<long>("ProjectId");
+
+                    b.Property<Guid>("SourceNodeUid")
+                        .HasColumnName("SourceNodeUid");
+
+                    b.Property<Guid>("TargetNodeUid")
+                        .HasColumnName("TargetNodeUid");
+
+                    b.HasKey("Uid");
+
+                    // The alternate key makes Id unique and required as well. Once an entity is
+                    // tracked, EF Core does not allow its alternate key value to change.
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ProjectId");
+
+                    b.HasIndex("SourceNodeUid");
+
+                    b.HasIndex("TargetNodeUid");
+
+                    b.ToTable("Activities_GraphProjects_Edges");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+                {
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<string>("ActivityParametersJson")
+                        .HasColumnName("ActivityParametersJson");
+
+                    b.Property<long>("Id");
+
+                    // With a database default and ValueGeneratedOnAdd, EF leaves the column out of
+                    // the insert when the value is the CLR default. Because that default is false
+                    // here too, the stored result is the same either way.
+                    b.Property<bool>("IgnoreResult")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("IgnoreResult")
+                        .HasDefaultValue(false);
+
+                    b.Property<long>("ProjectId")
+                        .HasColumnName("ProjectId");
+
+                    b.Property<string>("UiParametersJson")
+                        .HasColumnName("UiParametersJson");
+
+                    b.HasKey("Uid");
+
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ProjectId");
+
+                    b.ToTable("Activities_GraphProjects_Nodes");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+                {
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<Guid>("ConsumerNodeUid")
+                        .HasColumnName("ConsumerNodeUid");
+
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ProjectId");
+
+                    b.Property<Guid>("ProviderNodeUid")
+                        .HasColumnName("ProviderNodeUid");
+
+                    b.HasKey("Uid");
+
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ConsumerNodeUid");
+
+                    b.HasIndex("ProjectId");
+
+                    b.HasIndex("ProviderNodeUid");
+
+                    b.ToTable("Activities_GraphProjects_Resources");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Code")
+                        .HasColumnName("CodeJson");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<int>("SortKey")
+                        .HasColumnName("SortKey");
+
+                    b.Property<long>("WinFormsScriptActivityId");
+
+                    b.HasKey("Id");
+
+                    // The sort key is unique within one script activity. Actions are ordered by
+                    // it, and swapping two actions cannot pass through a moment where both hold
+                    // the same key.
+                    b.HasIndex("WinFormsScriptActivityId", "SortKey")
+                        .IsUnique();
+
+                    b.ToTable("Activities_WinForms_Actions");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("WinFormsAction");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Agents.Entities.AgentInstance", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("AgentToHostToken")
+                        .IsRequired()
+                        .HasColumnName("AgentToHostToken")
+                        .HasMaxLength(2048);
+
+                    b.Property<string>("Endpoints")
+                        .HasColumnName("EndpointsJson");
+
+                    b.Property<string>("HostToAgentToken")
+                        .IsRequired()
+                        .HasColumnName("HostToAgentToken")
+                        .HasMaxLength(2048);
+
+                    b.Property<string>("IpAddress")
+                        .IsRequired()
+                        .HasMaxLength(64);
+
+                    b.Property<DateTime>("PublishDate")
+                        .HasColumnName("PublishDate");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("Version")
+                        .IsRequired()
+                        .HasMaxLength(16);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Agents_Instances");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Permission", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Label")
+                        .HasColumnName("Label")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(64)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Authorization_Permissions");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Role", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Permissions")
+                        .HasColumnName("PermissionsJson");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Authorization_Roles");
+
+                    // Seed rows are part of the model. Changing or removing them here makes the
+                    // next generated change update or delete these rows in every database.
+                    b.HasData(
+                        new
+                        {
+                            Id = 1L,
+                            DisplayName = "Acesso Root",
+                            Permissions = "[]"
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("RoleId")
+                        .HasColumnName("RoleId");
+
+                    b.Property<long>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("RoleId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Authorization_UserRoles");
+
+                    // This row links seed user 1 to seed role 1. The Id is set by hand so that it
+                    // stays fixed across databases.
+                    b.HasData(
+                        new
+                        {
+                            Id = 1002L,
+                            RoleId = 1L,
+                            UserId = 1L
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentSettings", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Custom")
+                        .HasColumnName("CustomJson");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("WorkDirectory")
+                        .IsRequired()
+                        .HasColumnName("WorkDirectory")
+                        .HasMaxLength(512);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Environments_Environments");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<bool>("CanDelete")
+                        .HasColumnName("CanDelete");
+
+                    b.Property<bool>("CanManagePermissions")
+                        .HasColumnName("CanManagePermissions");
+
+                    b.Property<bool>("CanModify")
+                        .HasColumnName("CanModify");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<long>("UserGroupId")
+                        .HasColumnName("UserGroupId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserGroupId");
+
+                    b.ToTable("Identity_UserGroupPermissions");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("EntityUserGroupPermissions");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.User", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("Email")
+                        .IsRequired()
+                        .HasColumnName("Email")
+                        .HasMaxLength(128);
+
+                    b.HasKey("Id");
+
+                    // Email is an alternate key, so it must be unique and non-null, and EF Core
+                    // will not change it on a tracked user.
+                    b.HasAlternateKey("Email");
+
+                    b.ToTable("Identity_Users");
+
+                    b.HasData(
+                        new
+                        {
+                            Id = 1L,
+                            DisplayName = "Root (Administrador geral)",
+                            Email = "root@alralio.example"
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    // The value given in the seed row below is stored as is and is matched by the
+                    // mapping only byte for byte.
+                    b.Property<byte[]>("Hid")
+                        .IsRequired()
+                        .HasColumnName("Hid")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("MailsAddresses")
+                        .HasColumnName("MailAddressesJson")
+                        .HasMaxLength(2048)
+                        .IsUnicode(false);
+
+                    b.Property<long?>("ParentId")
+                        .HasColumnName("ParentId");
+
+                    // This column gets its default name because no column name is set for it.
+                    b.Property<long?>("RootBranchId");
+
+                    b.Property<long>("RootId")
+                        .HasColumnName("RootId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    b.HasIndex("ParentId");
+
+                    b.HasIndex("RootBranchId");
+
+                    b.HasIndex("RootId");
+
+                    b.ToTable("Identity_Groups");
+
+                    // This seed group is its own root (RootId 1), so the required self-reference
+                    // is satisfied without a second row.
+                    b.HasData(
+                        new
+                        {
+                            Id = 1L,
+                            Description = "Grupo geral do sistema, tudo vinculado a este grupo é público",
+                            DisplayName = "Todos (público)",
+                            Hid = new byte[] { 1, 0, 0, 0, 0, 0, 0, 0 },
+                            MailsAddresses = "[]",
+                            RootId = 1L
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<int>("Roles")
+                        .HasColumnName("Roles");
+
+                    b.Property<long>("UserGroupId")
+                        .HasColumnName("UserGroupId");
+
+                    b.Property<long>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserId");
+
+                    // A user can appear only once in each group.
+                    b.HasIndex("UserGroupId", "UserId")
+                        .IsUnique();
+
+                    b.ToTable("Identity_UserGroupMember");
+
+                    // This row adds seed user 1 to seed group 1. Roles is an int column, and its
+                    // meaning is defined by the domain type rather than here.
+                    b.HasData(
+                        new
+                        {
+                            Id = 1001L,
+                            Roles = 1,
+                            UserGroupId = 1L,
+                            UserId = 1L
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("ActivitySerial")
+                        .IsRequired()
+                        .HasColumnName("ActivitySerial")
+                        .IsUnicode(false);
+
+                    b.Property<string>("BackgroundJobId");
+
+                    b.Property<string>("Environment")
+                        .HasColumnName("EnvironmentJson");
+
+                    b.Property<string>("Parameters")
+                        .HasColumnName("ParametersJson");
+
+                    b.Property<long?>("ScheduleRequestId");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.Property<int>("Status")
+                        .HasColumnName("Status");
+
+                    b.Property<long?>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleRequestId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Playback_ExecutionRequests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<string>("Environment")
+                        .HasColumnName("EnvironmentJson");
+
+                    b.Property<long?>("ExecutionRequestId")
+                        .HasColumnName("ExecutionRequestId");
+
+                    b.Property<byte[]>("Hid")
+                        .IsRequired()
+                        .HasColumnName("Hid")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Parameters")
+                        .HasColumnName("ParametersJson");
+
+                    b.Property<long?>("ParentId")
+                        .HasColumnName("ParentId");
+
+                    b.Property<string>("Result")
+                        .IsRequired()
+                        .HasColumnName("Result");
+
+                    b.Property<long>("RootId")
+                        .HasColumnName("RootId");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ExecutionRequestId");
+
+                    b.HasIndex("ParentId");
+
+                    b.HasIndex("RootId");
+
+                    b.ToTable("Playback_Logs");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<DateTime>("FinishedAt");
+
+                    b.Property<string>("Result")
+                        .IsRequired()
+                        .HasColumnName("Result")
+                        .HasMaxLength(30);
+
+                    b.Property<long>("ScheduleId");
+
+                    b.Property<long>("ScheduleRequestId");
+
+                    b.Property<DateTime>("StartedAt");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleId");
+
+                    // At most one schedule log row can exist per schedule request, which matches
+                    // the one-to-one link declared further down.
+                    b.HasIndex("ScheduleRequestId")
+                        .IsUnique();
+
+                    b.ToTable("Playback_ScheduleLogs");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ScheduleRequest", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ScheduleId");
+
+                    b.Property<long?>("SchedulePlaybackLogId");
+
+                    b.Property<string>("Status")
+                        .IsRequired()
+                        .HasColumnName("Status")
+                        .HasMaxLength(30);
+
+                    b.Property<string>("UnavailableServers")
+                        .HasColumnName("UnavailableServers");
+
+                    b.Property<long>("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Playback_ScheduleRequests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.Schedule", b =>
+                {
+                    b.Property<long>("Id");
+
+                    // DeletedAt is a datetime, so the unicode setting has no effect on its column
+                    // type.
+                    b.Property<DateTime?>("DeletedAt")
+                        .HasColumnName("DeletedAt")
+                        .IsUnicode(false);
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(512)
+                        .IsUnicode(false);
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.Property<int>("ExecutionMode")
+                        .HasColumnName("ExecutionMode");
+
+                    b.Property<bool>("IsEnabled")
+                        .HasColumnName("IsEnabled");
+
+                    b.Property<int>("NotificationCondition")
+                        .HasColumnName("NotificationCondition");
+
+                    b.Property<string>("Version")
+                        .IsRequired()
+                        .HasColumnName("Version")
+                        .HasMaxLength(16)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    b.ToTable("Schedules_Schedules");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.Property<int>("SortKey")
+                        .HasColumnName("SortKey");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.ToTable("Schedules_Activities");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleExecutionEnvironment", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("EnvironmentId")
+                        .HasColumnName("EnvironmentId");
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("EnvironmentId");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.ToTable("Schedules_Execution_Environments");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.ToTable("Schedules_Notifications");
+
+                    // The mail address, user group and user notification subtypes share this
+                    // table, and each adds its own column.
+                    b.HasDiscriminator<string>("Discriminator").HasValue("ScheduleNotification");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleTrigger", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("BackgroundJobId")
+                        .HasColumnName("BackgroundJobId")
+                        .IsUnicode(false);
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(48);
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.ToTable("Schedules_Triggers");
+
+                    // Every trigger subtype shares this table. The active-period fields are also
+                    // stored here through the owned type declared at the end.
+                    b.HasDiscriminator<string>("Discriminator").HasValue("ScheduleTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Servers.Entities.Server", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Description")
+                        .HasColumnName("Description")
+                        .HasMaxLength(512);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(64);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Servers_Servers");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Tags.Entities.Tag", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(64);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Tags_Tags");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.Template", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Data")
+                        .HasColumnName("DataJson");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("TypeHash")
+                        .IsRequired()
+                        .HasColumnName("TypeHash")
+                        .HasMaxLength(32);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Templates_Templates");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("TagId")
+                        .HasColumnName("TagId");
+
+                    b.Property<long>("TemplateId")
+                        .HasColumnName("TemplateId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TagId");
+
+                    b.HasIndex("TemplateId");
+
+                    b.ToTable("Templates_Tags");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCase", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long?>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<string>("Criticality")
+                        .IsRequired()
+                        .HasColumnName("Criticality")
+                        .HasMaxLength(32);
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(512);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("PreConditions")
+                        .IsRequired()
+                        .HasColumnName("PreConditions")
+                        .HasMaxLength(1024);
+
+                    b.Property<string>("Result")
+                        .IsRequired()
+                        .HasColumnName("Result")
+                        .HasMaxLength(1024);
+
+                    b.HasKey("Id");
+
+                    // Each activity header can have at most one test case. The filter lets any
+                    // number of test cases have no header; without it, SQL Server would allow only
+                    // one NULL row.
+                    b.HasIndex("ActivityHeaderId")
+                        .IsUnique()
+                        .HasFilter("[ActivityHeaderId] IS NOT NULL");
+
+                    b.ToTable("TestCases_TestCases");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseStep", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(1024);
+
+                    b.Property<int>("Order")
+                        .HasColumnName("Order");
+
+                    b.Property<long>("TestCaseId")
+                        .HasColumnName("TestCaseId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TestCaseId");
+
+                    b.ToTable("TestCases_TestCaseSteps");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Code.Entities.CodeActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("CodeActivity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    // Subtype markers may contain dots and other symbols. They only have to be
+                    // unique within the hierarchy and fit the 48-character column.
+                    b.HasDiscriminator().HasValue("Grouping.Collection");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("Grouping.Filter");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    // A database default of 1 with ValueGeneratedOnAdd means EF leaves this column
+                    // out of the insert when the value is 0. So an activity saved with 0 is stored
+                    // as 1.
+                    b.Property<int>("OnRequestFail")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Http_HttpRequestsActivity_OnRequestFail")
+                        .HasDefaultValue(1);
+
+                    b.HasDiscriminator().HasValue("Http.Requests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.DirectoryCompareActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("FileSearchPattern")
+                        .HasColumnName("IO_DirectoryCompare_FileSearchPattern")
+                        .HasMaxLength(32);
+
+                    // Directory compare and file compare both map their paths to IO_Path1 and
+                    // IO_Path2. The subtypes share the same columns, and the marker tells which
+                    // meaning applies. 260 matches the classic Windows path length.
+                    b.Property<string>("LeftDirectoryPath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path1")
+                        .HasMaxLength(260);
+
+                    b.Property<string>("RightDirectoryPath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path2")
+                        .HasMaxLength(260);
+
+                    // The column is only set for directory compare rows, and the default fills it
+                    // when the value is omitted.
+                    b.Property<bool>("WithSubDirectories")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("IO_DirectoryCompare_WithSubDirectories")
+                        .HasDefaultValue(false);
+
+                    b.HasDiscriminator().HasValue("IO.DirectoryCompare");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.FileCompareActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("LeftFilePath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path1")
+                        .HasMaxLength(260);
+
+                    b.Property<string>("RightFilePath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path2")
+                        .HasMaxLength(260);
+
+                    b.HasDiscriminator().HasValue("IO.FileCompare");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<bool>("FinalizeResourcesOnFinish")
+                        .HasColumnName("Project_Graph_FinalizeResourcesOnFinish");
+
+                    b.Property<Guid>("RootNodeUid")
+                        .HasColumnName("Project_Graph_RootNodeUid");
+
+                    b.HasDiscriminator().HasValue("Project.Graph");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("ConnectionString")
+                        .HasColumnName("Rdb_ConnectionString")
+                        .HasMaxLength(2048)
+                        .IsUnicode(false);
+
+                    b.Property<int>("Provider")
+                        .HasColumnName("Rdb_DbType");
+
+                    b.HasDiscriminator().HasValue("RdbActivity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbCompareActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("FieldsToIgnore")
+                        .HasColumnName("Rdb_Compare_FieldsToIgnoreJson");
+
+                    // This column gets its default name because no column name is set for it.
+                    b.Property<bool>("FillLeftUsingContext");
+
+                    b.Property<string>("Left")
+                        .HasColumnName("Rdb_Compare_LeftJson");
+
+                    b.Property<string>("Right")
+                        .HasColumnName("Rdb_Compare_RightJson");
+
+                    b.HasDiscriminator().HasValue("Rdb.Compare");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Soap.Entities.SoapRequestsActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    // As with the HTTP variant, a value of 0 is left out of the insert and becomes
+                    // 1 through the database default. The column has its own prefixed name, so the
+                    // two subtypes do not share it.
+                    b.Property<int>("OnRequestFail")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Soap_SoapRequestsActivity_OnRequestFail")
+                        .HasDefaultValue(1);
+
+                    b.Property<string>("Requests")
+                        .HasColumnName("Soap_Requests_RequestsJson");
+
+                    b.HasDiscriminator().HasValue("Soap.Requests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("CpuUsageModifier")
+                        .HasColumnName("WinForms_CpuUsageModifierJson");
+
+                    // The column name is spelled as given here, and any mapping must use this
+                    // exact spelling.
+                    b.Property<string>("MemoryUsageModifier")
+                        .HasColumnName("WinForms_MemoryUsageMidifierJson");
+
+                    b.Property<string>("TimeBetweenActionsTimeoutTimer")
+                        .HasColumnName("WinForms_ActionsTimeoutTimerJson");
+
+                    b.Property<string>("TimeBetweenWindowsTimeoutTimer")
+                        .HasColumnName("WinForms_WindowsTimeoutTimerJson");
+
+                    b.HasDiscriminator().HasValue("Winforms.Script");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceDependency", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                    b.Property<bool>("Required")
+                        .HasColumnName("Required");
+
+                    b.HasDiscriminator().HasValue("Dependency");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceProvider", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                    b.Property<string>("Alias")
+                        .HasColumnName("Alias")
+                        .HasMaxLength(64);
+
+                    b.HasDiscriminator().HasValue("Provider");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    b.Property<string>("Control")
+                        .HasColumnName("Control_ControlJson");
+
+                    b.HasDiscriminator().HasValue("WinFormsControlAction");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsFormAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    // The form, message box and left-click actions all map to the one Behavior
+                    // column, so its meaning depends on the row's marker.
+                    b.Property<byte>("Behavior")
+                        .HasColumnName("Behavior");
+
+                    b.Property<string>("TargetName")
+                        .IsRequired()
+                        .HasColumnName("Form_TargetName")
+                        .HasMaxLength(256);
+
+                    b.HasDiscriminator().HasValue("Form");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsMessageBoxAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    b.Property<byte>("Behavior")
+                        .HasColumnName("Behavior");
+
+                    b.Property<string>("MessageBox")
+                        .HasColumnName("MessageBox_MessageBoxJson");
+
+                    b.HasDiscriminator().HasValue("MessageBox");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsTimeoutAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    // This Timeout column belongs to the actions table and is separate from the
+                    // column of the same name in the HTTP request table.
+                    b.Property<int>("Timeout")
+                        .HasColumnName("Timeout");
+
+                    b.HasDiscriminator().HasValue("Timeout");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<bool>("CanClone")
+                        .HasColumnName("CanClone");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    // Markers in this table, such as "Activity" and "Schedule", are short names
+                    // for the entity that each permission row protects. They must stay unique
+                    // across all permission subtypes.
+                    b.HasDiscriminator().HasValue("Activity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("EnvironmentId")
+                        .HasColumnName("EnvironmentId");
+
+                    b.HasIndex("EnvironmentId");
+
+                    b.HasDiscriminator().HasValue("Environment");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLogUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("PlaybackLogId")
+                        .HasColumnName("PlaybackLogId");
+
+                    b.HasIndex("PlaybackLogId");
+
+                    b.HasDiscriminator().HasValue("PlaybackLog");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLogUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("SchedulePlaybackLogId")
+                        .HasColumnName("SchedulePlaybackLogId");
+
+                    b.HasIndex("SchedulePlaybackLogId");
+
+                    b.HasDiscriminator().HasValue("SchedulePlaybackLog");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.HasDiscriminator().HasValue("Schedule");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Servers.Entities.ServerUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("ServerId")
+                        .HasColumnName("ServerId");
+
+                    b.HasIndex("ServerId");
+
+                    b.HasDiscriminator().HasValue("Server");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("TemplateId")
+                        .HasColumnName("TemplateId");
+
+                    b.HasIndex("TemplateId");
+
+                    // This subtype names its own table, unlike the other permission subtypes,
+                    // which map to the base type's table.
+                    b.ToTable("Templates_UserGroupPermissions");
+
+                    b.HasDiscriminator().HasValue("Template");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("TestCaseId")
+                        .HasColumnName("TestCaseId");
+
+                    b.HasIndex("TestCaseId");
+
+                    b.HasDiscriminator().HasValue("TestCase");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleMailAddressNotification", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                    b.Property<string>("MailAddress")
+                        .HasColumnName("MailAddress");
+
+                    b.HasDiscriminator().HasValue("MailAddress");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                    b.Property<long>("UserGroupId")
+                        .HasColumnName("UserGroupId");
+
+                    b.HasIndex("UserGroupId");
+
+                    b.HasDiscriminator().HasValue("UserGroup");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                    b.Property<long>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasIndex("UserId");
+
+                    b.HasDiscriminator().HasValue("User");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleTrigger");
+
+                    b.HasDiscriminator().HasValue("ScheduleActivePeriodTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleOnceTrigger", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleTrigger");
+
+                    // Each trigger subtype uses a differently named "When" column. The once
+                    // trigger holds a DateTime while the daily and weekly triggers hold a
+                    // TimeSpan, so they cannot share one column.
+                    b.Property<DateTime>("When")
+                        .HasColumnName("ScheduleOnceTrigger_When");
+
+                    b.HasDiscriminator().HasValue("ScheduleOnceTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.CSharpCode.Entities.CSharpCodeActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Code.Entities.CodeActivity");
+
+                    b.Property<string>("Script")
+                        .HasColumnName("CSharpCode_ScriptJson");
+
+                    // This activity derives from CodeActivity, so it is a second-level subtype in
+                    // the same activity table, and its marker still has to fit the shared column.
+                    b.HasDiscriminator().HasValue("Code.C#");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbRestoreActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                    b.Property<string>("BackupFilePath")
+                        .IsRequired()
+                        .HasColumnName("Rdb_Restore_BackupFilePath")
+                        .HasMaxLength(260)
+                        .IsUnicode(false);
+
+                    b.Property<string>("DatabaseName")
+                        .HasColumnName("Rdb_Restore_DatabaseName")
+                        .HasMaxLength(64)
+                        .IsUnicode(false);
+
+                    b.HasDiscriminator().HasValue("Rdb.Restore");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbScriptActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                    b.Property<int>("OnZeroOrLessAffectedRowsBehavior")
+                        .HasColumnName("Rdb_Script_OnZeroOrLessAffectedRowsBehavior");
+
+                    b.Property<string>("Script")
+                        .IsRequired()
+                        .HasColumnName("Rdb_Script_Script");
+
+                    b.Property<bool>("UseContextConnection")
+                        .HasColumnName("Rdb_Script_UseContextConnection");
+
+                    b.HasDiscriminator().HasValue("Rdb.Script");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsLeftClicksAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                    b.Property<byte>("Behavior")
+                        .HasColumnName("Behavior");
+
+                    b.HasDiscriminator().HasValue("LeftClicks");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsSetTextAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                    b.Property<string>("Text")
+                        .HasColumnName("SetText_Text")
+                        .HasMaxLength(2048);
+
+                    b.HasDiscriminator().HasValue("SetText");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleDailyTrigger", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger");
+
+                    // Interval and When get the default column names "Interval" and "When". The
+                    // weekly trigger renames its When column so it does not collide with this one.
+                    b.Property<int>("Interval");
+
+                    b.Property<TimeSpan>("When");
+
+                    b.HasDiscriminator().HasValue("ScheduleDailyTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleWeeklyTrigger", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger");
+
+                    // The days are stored as a required string of unbounded length.
+                    b.Property<string>("DaysOfWeek")
+                        .IsRequired();
+
+                    b.Property<TimeSpan>("When")
+                        .HasColumnName("ScheduleWeeklyTrigger_When");
+
+                    b.HasDiscriminator().HasValue("ScheduleWeeklyTrigger");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+                {
+                    // Restrict means an activity header cannot be deleted while any version still
+                    // points at it. Its versions have to be removed first.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Versions")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+                {
+                    // A history entry is removed together with its header, its activity version or
+                    // its author.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany()
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "Author")
+                        .WithMany()
+                        .HasForeignKey("AuthorId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Ratings")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+                {
+                    // No delete behavior is set for this optional link, so EF applies its default
+                    // for optional relationships.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Resources")
+                        .HasForeignKey("ActivityHeaderId");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany("CustomResources")
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityResource", "ActivityResource")
+                        .WithMany()
+                        .HasForeignKey("ActivityResourceId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Tags")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                        .WithMany()
+                        .HasForeignKey("TagId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+                {
+                    // A collection item refers to another activity, and that activity cannot be
+                    // deleted while it is in a collection. Deleting the collection itself removes
+                    // its items.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", "Collection")
+                        .WithMany("Items")
+                        .HasForeignKey("CollectionId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", "Activity")
+                        .WithMany("Requests")
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // The request body is stored as Body_ columns in the request table, keyed by
+                    // the request's own Id. It is not stored in a separate table.
+                    b.OwnsOne("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "Body", b1 =>
+                        {
+                            b1.Property<long>("HttpRequestMessageId");
+
+                            b1.Property<string>("Content")
+                                .HasColumnName("Body_Content");
+
+                            b1.Property<string>("MediaType")
+                                .HasColumnName("Body_MediaType")
+                                .HasMaxLength(64);
+
+                            b1.HasKey("HttpRequestMessageId");
+
+                            b1.ToTable("Activities_Http_HttpRequestMessages");
+
+                            b1.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage")
+                                .WithOne("Body")
+                                .HasForeignKey("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "HttpRequestMessageId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("Edges")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Edges restrict their nodes, and nodes cascade from the project. Deleting a
+                    // single node fails while edges still touch it, but deleting the project
+                    // removes the nodes and edges together.
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "SourceNode")
+                        .WithMany("TargetEdges")
+                        .HasForeignKey("SourceNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "TargetNode")
+                        .WithMany("SourceEdges")
+                        .HasForeignKey("TargetNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("Nodes")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+                {
+                    // Both node links restrict deletes. A node that provides or consumes a
+                    // resource cannot be deleted on its own.
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ConsumerNode")
+                        .WithMany("ConsumeResources")
+                        .HasForeignKey("ConsumerNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("Resources")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ProviderNode")
+                        .WithMany("ProvideResources")
+                        .HasForeignKey("ProviderNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+                {
+                    // Deleting a script activity removes its actions.
+                    b.HasOne("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", "WinFormsScriptActivity")
+                        .WithMany("Actions")
+                        .HasForeignKey("WinFormsScriptActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Auth.Entities.Role", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany("Roles")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                        .WithMany()
+                        .HasForeignKey("UserGroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+                {
+                    // All three self-references restrict deletes. SQL Server does not allow
+                    // cascade paths that loop back to the same table, and a group that still has
+                    // children or is used as a root or branch cannot be deleted.
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Parent")
+                        .WithMany("Children")
+                        .HasForeignKey("ParentId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "RootBranch")
+                        .WithMany()
+                        .HasForeignKey("RootBranchId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Root")
+                        .WithMany()
+                        .HasForeignKey("RootId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                        .WithMany("Members")
+                        .HasForeignKey("UserGroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany("UserGroupMembership")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+                {
+                    // Deleting a schedule request also deletes its execution requests.
+                    b.HasOne("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleRequest")
+                        .WithMany("ExecutionRequests")
+                        .HasForeignKey("ScheduleRequestId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // No delete behavior is set for this optional user link, so EF applies its
+                    // default for optional relationships.
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Playback.Entities.ExecutionRequest", "ExecutionRequest")
+                        .WithMany("PlaybackLogs")
+                        .HasForeignKey("ExecutionRequestId");
+
+                    // Parent and root links restrict deletes for the same reason as the group
+                    // tree. Child logs must be deleted before their parent or root.
+                    b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Parent")
+                        .WithMany("Children")
+                        .HasForeignKey("ParentId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Root")
+                        .WithMany()
+                        .HasForeignKey("RootId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    // The status and test results are stored as columns of the log table, keyed by
+                    // the log's Id.
+                    b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "Status", b1 =>
+                        {
+                            b1.Property<long>("PlaybackLogId");
+
+                            b1.Property<string>("Alerts")
+                                .HasColumnName("Status_AlertsJson");
+
+                            b1.Property<int>("CurrentStatus")
+                                .HasColumnName("Status_CurrentStatus");
+
+                            b1.Property<int>("CurrentStep")
+                                .HasColumnName("Status_CurrentStep");
+
+                            b1.Property<string>("Stages")
+                                .HasColumnName("Status_StagesJson");
+
+                            b1.Property<int>("TotalSteps")
+                                .HasColumnName("Status_TotalSteps");
+
+                            b1.HasKey("PlaybackLogId");
+
+                            b1.ToTable("Playback_Logs");
+
+                            b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                                .WithOne("Status")
+                                .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "PlaybackLogId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+
+                    b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "Tests", b1 =>
+                        {
+                            b1.Property<long>("PlaybackLogId");
+
+                            b1.Property<string>("Items")
+                                .HasColumnName("Tests_ItemsJson");
+
+                            b1.Property<string>("Result")
+                                .HasColumnName("Tests_Result");
+
+                            b1.HasKey("PlaybackLogId");
+
+                            b1.ToTable("Playback_Logs");
+
+                            b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                                .WithOne("Tests")
+                                .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "PlaybackLogId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany()
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // A schedule request cannot be deleted while its playback log exists.
+                    b.HasOne("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleRequest")
+                        .WithOne("SchedulePlaybackLog")
+                        .HasForeignKey("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", "ScheduleRequestId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ScheduleRequest", b =>
+                {
+                    // This link is declared one-to-one, while the index on ScheduleId is not
+                    // declared unique.
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithOne()
+                        .HasForeignKey("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithOne()
+                        .HasForeignKey("AlraLio.Domain.Playback.Entities.ScheduleRequest", "UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("Activities")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleExecutionEnvironment", b =>
+                {
+                    // An environment that is still used by a schedule cannot be deleted.
+                    b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                        .WithMany()
+                        .HasForeignKey("EnvironmentId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("ExecutionEnvironments")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("NotificationTargets")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleTrigger", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("Triggers")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                        .WithMany()
+                        .HasForeignKey("TagId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                        .WithMany("Tags")
+                        .HasForeignKey("TemplateId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCase", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithOne("TestCase")
+                        .HasForeignKey("AlraLio.Domain.TestCases.Entities.TestCase", "ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseStep", b =>
+                {
+                    b.HasOne("AlraLio.Domain.TestCases.Entities.TestCase", "TestCase")
+                        .WithMany("Steps")
+                        .HasForeignKey("TestCaseId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+                {
+                    // The filter parameters are stored as Grouping_Filter_ columns in the shared
+                    // activity table, keyed by the activity Id.
+                    b.OwnsOne("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "Parameters", b1 =>
+                        {
+                            b1.Property<long>("FilterActivityId");
+
+                            b1.Property<string>("DisplayNameIn")
+                                .HasColumnName("Grouping_Filter_DisplayNameInJson");
+
+                            b1.Property<string>("IdIn")
+                                .HasColumnName("Grouping_Filter_IdInJson");
+
+                            b1.Property<string>("IdNotIn")
+                                .HasColumnName("Grouping_Filter_IdNotInJson");
+
+                            b1.Property<string>("TagIdIn")
+                                .HasColumnName("Grouping_Filter_TagIdInJson");
+
+                            b1.Property<string>("TypeIn")
+                                .HasColumnName("Grouping_Filter_TypeInJson");
+
+                            b1.HasKey("FilterActivityId");
+
+                            b1.ToTable("Activities_Activities");
+
+                            b1.HasOne("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity")
+                                .WithOne("Parameters")
+                                .HasForeignKey("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "FilterActivityId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("EnvironmentId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLogUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "PlaybackLog")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("PlaybackLogId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.SchedulePlaybackLogUserGroupPermissions", b =>
+                {
+                    // Unlike the other permission links, this one restricts deletes, so a schedule
+                    // log with permission rows cannot be deleted until those rows are removed.
+                    b.HasOne("AlraLio.Domain.Playback.Entities.SchedulePlaybackLog", "SchedulePlaybackLog")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("SchedulePlaybackLogId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Servers.Entities.ServerUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Servers.Entities.Server", "Server")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("ServerId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("TemplateId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.TestCases.Entities.TestCaseUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.TestCases.Entities.TestCase", "TestCase")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("TestCaseId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                        .WithMany()
+                        .HasForeignKey("UserGroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger", b =>
+                {
+                    // The start and end of the active period are stored in the triggers table.
+                    // Daily and weekly triggers inherit these columns, while the once trigger does
+                    // not use them.
+                    b.OwnsOne("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ActivePeriod", b1 =>
+                        {
+                            b1.Property<long>("ScheduleActivePeriodTriggerId");
+
+                            b1.Property<DateTime?>("EndAt");
+
+                            b1.Property<DateTime>("StartAt");
+
+                            b1.HasKey("ScheduleActivePeriodTriggerId");
+
+                            b1.ToTable("Schedules_Triggers");
+
+                            b1.HasOne("AlraLio.Domain.Schedules.Entities.ScheduleActivePeriodTrigger")
+                                .WithOne("ActivePeriod")
+                                .HasForeignKey("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ScheduleActivePeriodTriggerId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+        }
+    }
+}

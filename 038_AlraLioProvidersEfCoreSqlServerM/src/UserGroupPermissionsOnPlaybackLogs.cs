@@ -1,0 +1,1941 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using AlraLio.Providers.EfCore.SqlServer.Context;
+
+namespace AlraLio.Providers.EfCore.SqlServer.Migrations
+{
+    /// <summary>
+    /// The migration id in the Migration attribute is what Entity Framework Core records in the
+    /// migrations history table and uses to order migrations. Renaming the class or changing the id
+    /// makes the database look as if this step never ran. The DbContext attribute ties the
+    /// migration to SqlServerAlraLioDbContext, so the tooling picks it up only for that context.
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    [DbContext(typeof(SqlServerAlraLioDbContext))]
+    [Migration("20191017173041_UserGroupPermissionsOnPlaybackLogs")]
+    public class UserGroupPermissionsOnPlaybackLogs : Migration
+    {
+        /// <summary>
+        /// The three steps must run in this order. The index and the foreign key both refer to
+        /// PlaybackLogId, so the column has to exist before either of them is created.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // Identity_UserGroupPermissions holds every permission subtype in one table, told
+            // apart by Discriminator. Rows for activities, environments and schedules have no
+            // playback log, so the column must accept null even though
+            // PlaybackLogUserGroupPermissions maps it as a non-nullable long. Existing rows get
+            // null here, so adding the column needs no backfill.
+            migrationBuilder.AddColumn<long>(
+                name: "PlaybackLogId",
+                table: "Identity_UserGroupPermissions",
+                nullable: true);
+
+            // SQL Server does not index foreign key columns on its own. This index lets the
+            // cascade delete and lookups by PlaybackLogId find the matching permission rows
+            // without scanning the whole table. The name follows the IX_<table>_<column> pattern
+            // that the model snapshot expects, so Down and later migrations can find it by name.
+            migrationBuilder.CreateIndex(
+                name: "IX_Identity_UserGroupPermissions_PlaybackLogId",
+                table: "Identity_UserGroupPermissions",
+                column: "PlaybackLogId");
+
+            // Cascade means that deleting a Playback_Logs row also deletes every permission row
+            // that points at it. Rows whose PlaybackLogId is null are never touched by this key.
+            // The constraint name must match the one used in Down, or the rollback fails to find
+            // it.
+            migrationBuilder.AddForeignKey(
+                name: "FK_Identity_UserGroupPermissions_Playback_Logs_PlaybackLogId",
+                table: "Identity_UserGroupPermissions",
+                column: "PlaybackLogId",
+                principalTable: "Playback_Logs",
+                principalColumn: "Id",
+                onDelete: ReferentialAction.Cascade);
+        }
+
+        /// <summary>
+        /// Down undoes Up in reverse order. A column cannot be dropped while a constraint or index
+        /// still refers to it, so the foreign key goes first, then the index, and the column last.
+        /// Rolling back discards every stored PlaybackLogId value; rows of other subtypes are
+        /// unaffected.
+        /// </summary>
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropForeignKey(
+                name: "FK_Identity_UserGroupPermissions_Playback_Logs_PlaybackLogId",
+                table: "Identity_UserGroupPermissions");
+
+            migrationBuilder.DropIndex(
+                name: "IX_Identity_UserGroupPermissions_PlaybackLogId",
+                table: "Identity_UserGroupPermissions");
+
+            migrationBuilder.DropColumn(
+                name: "PlaybackLogId",
+                table: "Identity_UserGroupPermissions");
+        }
+
+        /// <summary>
+        /// This snapshot records the whole model as it stands after Up. The tooling compares it
+        /// against the live model to work out the next migration. If it is edited by hand so that
+        /// it no longer matches the real schema, the next generated migration will add or drop the
+        /// wrong things.
+        /// </summary>
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            // An identifier limit of 128 means longer generated names for keys, indexes or
+            // constraints get shortened to fit. The IdentityColumn strategy makes the long Id keys
+            // below database-generated identity columns unless a property says otherwise.
+            modelBuilder
+                .HasAnnotation("ProductVersion", "2.2.4-servicing-10062")
+                .HasAnnotation("Relational:MaxIdentifierLength", 128)
+                .HasAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
+
+            // Activity and all of its subtypes share Activities_Activities, with Discriminator
+            // choosing the CLR type. Columns that belong only to a subtype are therefore nullable
+            // in the table, whatever the subtype mapping says.
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<string>("CustomParameters")
+                        .HasColumnName("CustomParametersJson");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(2048);
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(24);
+
+                    // Version is stored as non-Unicode varchar(16). Characters outside the
+                    // column's code page will not survive a round trip.
+                    b.Property<string>("Version")
+                        .IsRequired()
+                        .HasColumnName("Version")
+                        .HasMaxLength(16)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    // The filter limits this unique index to rows whose DeletedAt is set. Among
+                    // those rows the same ActivityHeaderId, Version and DeletedAt may appear only
+                    // once. Rows with a null DeletedAt fall outside the index, so the database
+                    // does not enforce uniqueness between them at all.
+                    b.HasIndex("ActivityHeaderId", "Version", "DeletedAt")
+                        .IsUnique()
+                        .HasFilter("[DeletedAt] IS NOT NULL");
+
+                    b.ToTable("Activities_Activities");
+
+                    // Every row written as a plain Activity stores the text "Activity" in
+                    // Discriminator. Each subtype further down stores its own value, so those
+                    // strings must not be changed once rows exist.
+                    b.HasDiscriminator<string>("Discriminator").HasValue("Activity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHeader", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(128);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    b.ToTable("Activities_Headers");
+                });
+
+            // ActivityId is nullable, so a history row may refer only to the header and not to a
+            // particular version.
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<long?>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<long>("AuthorId")
+                        .HasColumnName("AuthorId");
+
+                    b.Property<string>("Detail")
+                        .HasColumnName("Detail");
+
+                    b.Property<DateTime>("Timestamp")
+                        .HasColumnName("Timestamp");
+
+                    b.Property<byte>("Type")
+                        .HasColumnName("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("AuthorId");
+
+                    b.ToTable("Activities_History");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<short>("RatingValue")
+                        .HasColumnName("RatingValue");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    b.ToTable("Activities_Ratings");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long?>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<string>("Description")
+                        .HasColumnName("Description")
+                        .HasMaxLength(2048)
+                        .IsUnicode(true);
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(128)
+                        .IsUnicode(true);
+
+                    b.Property<string>("Members")
+                        .HasColumnName("MembersJson");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    // This unique index covers only resources that have an ActivityHeaderId. Two
+                    // resources with no header may share a Name, but within one header each Name
+                    // may appear once.
+                    b.HasIndex("Name", "ActivityHeaderId")
+                        .IsUnique()
+                        .HasFilter("[ActivityHeaderId] IS NOT NULL");
+
+                    b.ToTable("Activities_Resources");
+                });
+
+            // Dependency and Provider rows share Activities_CustomResources, and Discriminator
+            // picks the type. Meta is stored as JSON text.
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId");
+
+                    b.Property<long>("ActivityResourceId");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(24);
+
+                    b.Property<string>("Meta")
+                        .HasColumnName("MetaJson");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ActivityResourceId");
+
+                    b.ToTable("Activities_CustomResources");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("ActivityResourceRelationship");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<long>("TagId")
+                        .HasColumnName("TagId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TagId");
+
+                    // Each tag can be attached to a given activity header only once, so adding a
+                    // duplicate pair fails at insert.
+                    b.HasIndex("ActivityHeaderId", "TagId")
+                        .IsUnique();
+
+                    b.ToTable("Activities_Tags");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<long>("CollectionId")
+                        .HasColumnName("CollectionId");
+
+                    b.Property<int>("Index")
+                        .HasColumnName("Index");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    // Within one collection each Index value is unique, so two items cannot share
+                    // a position. Reordering items means writing the Index values in a sequence
+                    // that never produces a duplicate, or the update fails partway through.
+                    b.HasIndex("CollectionId", "Index")
+                        .IsUnique();
+
+                    b.ToTable("Activities_Grouping_CollectionItems");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<string>("Alias")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("Authorization")
+                        .HasColumnName("AuthorizationJson");
+
+                    b.Property<string>("Cookies")
+                        .HasColumnName("CookiesJson");
+
+                    b.Property<int?>("ExpectedResponseStatusCode")
+                        .HasColumnName("ExpectedResponseStatusCode");
+
+                    b.Property<string>("Headers")
+                        .HasColumnName("HeadersJson");
+
+                    b.Property<int>("Method")
+                        .HasColumnName("Method");
+
+                    b.Property<string>("Query")
+                        .HasColumnName("QueryJson");
+
+                    b.Property<int>("Timeout")
+                        .HasColumnName("Timeout");
+
+                    b.Property<string>("Url")
+                        .IsRequired()
+                        .HasColumnName("Url")
+                        .HasMaxLength(1024);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.ToTable("Activities_Http_HttpRequestMessages");
+                });
+
+            // The graph tables are keyed by Uid, a Guid generated on add (client-side by Entity
+            // Framework Core when left unset). Id is also declared as an alternate key, so it must
+            // be unique too, and other entities could point at it.
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+                {
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<int>("Condition")
+                        .HasColumnName("Condition");
+
+                    b.Property<int?>("Delay")
+                        .HasColumnName("Delay");
+
+                    b.Property<long>("Id");
+
+                    // The column name is spelled InteruptionCodeJson and the property
+                    // InterruptionCode. The column name is part of the existing schema, so it must
+                    // be kept as written unless a migration renames it.
+                    b.Property<string>("InterruptionCode")
+                        .HasColumnName("InteruptionCodeJson");
+
+                    b.Property<long>("ProjectId");
+
+                    b.Property<Guid>("SourceNodeUid")
+                        .HasColumnName("SourceNodeUid");
+
+                    b.Property<Guid>("TargetNodeUid")
+                        .HasColumnName("TargetNodeUid");
+
+                    b.HasKey("Uid");
+
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ProjectId");
+
+                    b.HasIndex("SourceNodeUid");
+
+                    b.HasIndex("TargetNodeUid");
+
+                    b.ToTable("Activities_GraphProjects_Edges");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+                {
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<string>("ActivityParametersJson")
+                        .HasColumnName("ActivityParametersJson");
+
+                    b.Property<long>("Id");
+
+                    // With a store default of false, Entity Framework Core leaves the column out
+                    // of the insert when the property holds the CLR default. For a bool that
+                    // default is also false, so the result is the same either way.
+                    b.Property<bool>("IgnoreResult")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("IgnoreResult")
+                        .HasDefaultValue(false);
+
+                    b.Property<long>("ProjectId")
+                        .HasColumnName("ProjectId");
+
+                    b.Property<string>("UiParameters")
+                        .HasColumnName("UiParametersJson");
+
+                    b.HasKey("Uid");
+
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ProjectId");
+
+                    b.ToTable("Activities_GraphProjects_Nodes");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+                {
+                    b.Property<Guid>("Uid")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Uid");
+
+                    b.Property<Guid>("ConsumerNodeUid")
+                        .HasColumnName("ConsumerNodeUid");
+
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ProjectId");
+
+                    b.Property<Guid>("ProviderNodeUid")
+                        .HasColumnName("ProviderNodeUid");
+
+                    b.HasKey("Uid");
+
+                    b.HasAlternateKey("Id");
+
+                    b.HasIndex("ConsumerNodeUid");
+
+                    b.HasIndex("ProjectId");
+
+                    b.HasIndex("ProviderNodeUid");
+
+                    b.ToTable("Activities_GraphProjects_Resources");
+                });
+
+            // All WinForms action subtypes share Activities_WinForms_Actions. Control, Form,
+            // MessageBox, LeftClicks and SetText rows are told apart only by Discriminator.
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Code")
+                        .HasColumnName("CodeJson");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(24);
+
+                    b.Property<int>("SortKey")
+                        .HasColumnName("SortKey");
+
+                    b.Property<long>("WinFormsScriptActivityId");
+
+                    b.HasKey("Id");
+
+                    // The alternate key makes (WinFormsScriptActivityId, SortKey) unique. Each
+                    // script can hold one action per SortKey. Entity Framework Core does not allow
+                    // an alternate key's values to be changed on a tracked entity, so moving an
+                    // action to a new SortKey means removing it and adding it again.
+                    b.HasAlternateKey("WinFormsScriptActivityId", "SortKey");
+
+                    b.ToTable("Activities_WinForms_Actions");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("WinFormsAction");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Agents.Entities.AgentInstance", b =>
+                {
+                    b.Property<long>("Id");
+
+                    // Both tokens are required and limited to 2048 characters, so an insert fails
+                    // if either is missing or longer.
+                    b.Property<string>("AgentToHostToken")
+                        .IsRequired()
+                        .HasColumnName("AgentToHostToken")
+                        .HasMaxLength(2048);
+
+                    b.Property<string>("Endpoints")
+                        .HasColumnName("EndpointsJson")
+                        .HasMaxLength(2048);
+
+                    b.Property<string>("HostToAgentToken")
+                        .IsRequired()
+                        .HasColumnName("HostToAgentToken")
+                        .HasMaxLength(2048);
+
+                    b.Property<DateTime>("PublishDate")
+                        .HasColumnName("PublishDate");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("Version")
+                        .IsRequired()
+                        .HasMaxLength(16);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Agents_Instances");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Permission", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Label")
+                        .HasColumnName("Label")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(64)
+                        .IsUnicode(false);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Authorization_Permissions");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.Role", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Permissions")
+                        .HasColumnName("PermissionsJson");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Authorization_Roles");
+
+                    // Seed data with fixed keys is applied through migrations. If the values are
+                    // changed here without a new migration, the database and the snapshot drift
+                    // apart.
+                    b.HasData(
+                        new { Id = 1L, DisplayName = "Acesso Root", Permissions = "[]" }
+                    );
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("RoleId")
+                        .HasColumnName("RoleId");
+
+                    b.Property<long>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("RoleId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Authorization_UserRoles");
+
+                    // The seeded link uses key 1002, well above the low identity values. It ties
+                    // seeded user 1 to seeded role 1, so both of those seed rows must exist first.
+                    b.HasData(
+                        new { Id = 1002L, RoleId = 1L, UserId = 1L }
+                    );
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentSettings", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Custom")
+                        .HasColumnName("CustomJson");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    // The property is ServerName but the column is MachineName. Queries written in
+                    // raw SQL must use the column name.
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("MachineName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("WorkDirectory")
+                        .IsRequired()
+                        .HasColumnName("WorkDirectory")
+                        .HasMaxLength(512);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Environments_Environments");
+                });
+
+            // This is the base of the permission hierarchy, and the migration above adds
+            // PlaybackLogId to its table. Discriminator values are Activity, Environment,
+            // PlaybackLog, Schedule and Template, as declared by the subtypes further down.
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<bool>("CanDelete")
+                        .HasColumnName("CanDelete");
+
+                    b.Property<bool>("CanManagePermissions")
+                        .HasColumnName("CanManagePermissions");
+
+                    b.Property<bool>("CanModify")
+                        .HasColumnName("CanModify");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(24);
+
+                    b.Property<long>("UserGroupId")
+                        .HasColumnName("UserGroupId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserGroupId");
+
+                    b.ToTable("Identity_UserGroupPermissions");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("EntityUserGroupPermissions");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.User", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("Email")
+                        .IsRequired()
+                        .HasColumnName("Email")
+                        .HasMaxLength(128);
+
+                    b.HasKey("Id");
+
+                    // Email is an alternate key, so every user must have a distinct, non-null
+                    // Email, and the value cannot be changed on a tracked entity.
+                    b.HasAlternateKey("Email");
+
+                    b.ToTable("Identity_Users");
+
+                    b.HasData(
+                        new { Id = 1L, DisplayName = "Root (Administrador geral)", Email = "root@company.example" }
+                    );
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<DateTime?>("DeletedAt");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasColumnName("Description")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    // Hid is required binary of up to 128 bytes. The seed row sets a fixed value
+                    // that other rows may depend on, so it should be left as it is.
+                    b.Property<byte[]>("Hid")
+                        .IsRequired()
+                        .HasColumnName("Hid")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("MailsAddresses")
+                        .HasColumnName("MailAddressesJson")
+                        .HasMaxLength(2048)
+                        .IsUnicode(false);
+
+                    b.Property<long?>("ParentId")
+                        .HasColumnName("ParentId");
+
+                    // RootBranchId has no explicit column name, so by convention it maps to a
+                    // column of the same name.
+                    b.Property<long?>("RootBranchId");
+
+                    b.Property<long>("RootId")
+                        .HasColumnName("RootId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DeletedAt");
+
+                    b.HasIndex("ParentId");
+
+                    b.HasIndex("RootBranchId");
+
+                    b.HasIndex("RootId");
+
+                    b.ToTable("Identity_Groups");
+
+                    // The seeded group has RootId 1, which is its own key. It points at itself as
+                    // its own root, so the Restrict self-references below must allow a row that
+                    // refers to itself.
+                    b.HasData(
+                        new { Id = 1L, Description = "Grupo geral do sistema, tudo vinculado a este grupo é público", DisplayName = "Todos (público)", Hid = new byte[] { 1, 0, 0, 0, 0, 0, 0, 0 }, MailsAddresses = "[]", RootId = 1L }
+                    );
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<int>("Roles")
+                        .HasColumnName("Roles");
+
+                    b.Property<long>("UserGroupId")
+                        .HasColumnName("UserGroupId");
+
+                    b.Property<long>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserId");
+
+                    // Each user can be a member of a given group only once.
+                    b.HasIndex("UserGroupId", "UserId")
+                        .IsUnique();
+
+                    b.ToTable("Identity_UserGroupMember");
+
+                    // The membership seed refers to group 1 and user 1, so those seed rows must be
+                    // created before this one.
+                    b.HasData(
+                        new { Id = 1001L, Roles = 1, UserGroupId = 1L, UserId = 1L }
+                    );
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+                {
+                    b.Property<long>("Id");
+
+                    // ActivitySerial is required varchar with no length limit.
+                    b.Property<string>("ActivitySerial")
+                        .IsRequired()
+                        .HasColumnName("ActivitySerial")
+                        .IsUnicode(false);
+
+                    b.Property<string>("BackgroundJobId");
+
+                    b.Property<string>("Environment")
+                        .HasColumnName("EnvironmentJson");
+
+                    b.Property<string>("Parameters")
+                        .HasColumnName("ParametersJson");
+
+                    b.Property<string>("ServerName")
+                        .IsRequired()
+                        .HasColumnName("ServerName")
+                        .HasMaxLength(128)
+                        .IsUnicode(false);
+
+                    b.Property<int>("Status")
+                        .HasColumnName("Status");
+
+                    b.Property<long?>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Playback_ExecutionRequests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<string>("Environment")
+                        .HasColumnName("EnvironmentJson");
+
+                    b.Property<long?>("ExecutionRequestId")
+                        .HasColumnName("ExecutionRequestId");
+
+                    b.Property<byte[]>("Hid")
+                        .IsRequired()
+                        .HasColumnName("Hid")
+                        .HasMaxLength(128);
+
+                    b.Property<string>("Parameters")
+                        .HasColumnName("ParametersJson");
+
+                    b.Property<long?>("ParentId")
+                        .HasColumnName("ParentId");
+
+                    b.Property<long>("RootId")
+                        .HasColumnName("RootId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ActivityId");
+
+                    b.HasIndex("ExecutionRequestId");
+
+                    b.HasIndex("ParentId");
+
+                    b.HasIndex("RootId");
+
+                    b.ToTable("Playback_Logs");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.Schedule", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<int>("ExecutionMode")
+                        .HasColumnName("ExecutionMode");
+
+                    b.Property<bool>("IsEnabled")
+                        .HasColumnName("IsEnabled");
+
+                    b.Property<int>("NotificationCondition")
+                        .HasColumnName("NotificationCondition");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Schedules_Schedules");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("ActivityId")
+                        .HasColumnName("ActivityId");
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.Property<int>("SortKey")
+                        .HasColumnName("SortKey");
+
+                    b.HasKey("Id");
+
+                    // The alternate key includes ActivityId, so one schedule can contain the same
+                    // activity more than once, as long as each occurrence has a different SortKey.
+                    b.HasAlternateKey("ScheduleId", "ActivityId", "SortKey");
+
+                    b.HasIndex("ActivityId");
+
+                    b.ToTable("Schedules_Activities");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleEnvironment", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("EnvironmentId")
+                        .HasColumnName("EnvironmentId");
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.HasKey("Id");
+
+                    // Each environment can be attached to a given schedule only once.
+                    b.HasAlternateKey("ScheduleId", "EnvironmentId");
+
+                    b.HasIndex("EnvironmentId");
+
+                    b.ToTable("Schedules_Environments");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Discriminator")
+                        .IsRequired()
+                        .HasMaxLength(24);
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.ToTable("Schedules_Notifications");
+
+                    b.HasDiscriminator<string>("Discriminator").HasValue("ScheduleNotification");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Tags.Entities.Tag", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasColumnName("Name")
+                        .HasMaxLength(64);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Tags_Tags");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.Template", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<string>("Data")
+                        .HasColumnName("DataJson");
+
+                    b.Property<string>("DisplayName")
+                        .IsRequired()
+                        .HasColumnName("DisplayName")
+                        .HasMaxLength(64);
+
+                    b.Property<string>("TypeHash")
+                        .IsRequired()
+                        .HasColumnName("TypeHash")
+                        .HasMaxLength(32);
+
+                    b.HasKey("Id");
+
+                    b.ToTable("Templates_Templates");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+                {
+                    b.Property<long>("Id");
+
+                    b.Property<long>("TagId")
+                        .HasColumnName("TagId");
+
+                    b.Property<long>("TemplateId")
+                        .HasColumnName("TemplateId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("TagId");
+
+                    b.HasIndex("TemplateId");
+
+                    b.ToTable("Templates_Tags");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Code.Entities.CodeActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("CodeActivity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("Grouping.Collection");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.HasDiscriminator().HasValue("Grouping.Filter");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    // Because of the store default of 1, an insert where OnRequestFail holds 0
+                    // (the CLR default for int) omits the column, and the database writes 1. A
+                    // value of 0 can therefore only be stored through an update after the insert.
+                    // For example, inserting with 0 reads back as 1, while inserting with 2 reads
+                    // back as 2.
+                    b.Property<int>("OnRequestFail")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Http_HttpRequestsActivity_OnRequestFail")
+                        .HasDefaultValue(1);
+
+                    b.HasDiscriminator().HasValue("Http.Requests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.DirectoryCompareActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("FileSearchPattern")
+                        .HasColumnName("IO_DirectoryCompare_FileSearchPattern")
+                        .HasMaxLength(32);
+
+                    // DirectoryCompareActivity and FileCompareActivity map their paths to the same
+                    // IO_Path1 and IO_Path2 columns, so the two subtypes must keep the same length
+                    // and type for them. Both are required in the model, but because the table is
+                    // shared, the database columns stay nullable.
+                    b.Property<string>("LeftDirectoryPath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path1")
+                        .HasMaxLength(260);
+
+                    b.Property<string>("RightDirectoryPath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path2")
+                        .HasMaxLength(260);
+
+                    b.Property<bool>("WithSubDirectories")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("IO_DirectoryCompare_WithSubDirectories")
+                        .HasDefaultValue(false);
+
+                    b.HasDiscriminator().HasValue("IO.DirectoryCompare");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.IO.Entities.FileCompareActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("LeftFilePath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path1")
+                        .HasMaxLength(260);
+
+                    b.Property<string>("RightFilePath")
+                        .IsRequired()
+                        .HasColumnName("IO_Path2")
+                        .HasMaxLength(260);
+
+                    b.HasDiscriminator().HasValue("IO.FileCompare");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<bool>("FinalizeResourcesOnFinish")
+                        .HasColumnName("Project_Graph_FinalizeResourcesOnFinish");
+
+                    b.Property<Guid>("RootNodeUid")
+                        .HasColumnName("Project_Graph_RootNodeUid");
+
+                    b.HasDiscriminator().HasValue("Project.Graph");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("ConnectionString")
+                        .HasColumnName("Rdb_ConnectionString")
+                        .HasMaxLength(2048)
+                        .IsUnicode(false);
+
+                    b.Property<int>("Provider")
+                        .HasColumnName("Rdb_DbType");
+
+                    b.HasDiscriminator().HasValue("RdbActivity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbCompareActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("FieldsToIgnore")
+                        .HasColumnName("Rdb_Compare_FieldsToIgnoreJson");
+
+                    // FillLeftUsingContext has no explicit column name. It therefore maps to a
+                    // column of that name in the shared table, next to the Rdb_Compare_ columns.
+                    b.Property<bool>("FillLeftUsingContext");
+
+                    b.Property<string>("Left")
+                        .HasColumnName("Rdb_Compare_LeftJson");
+
+                    b.Property<string>("Right")
+                        .HasColumnName("Rdb_Compare_RightJson");
+
+                    b.HasDiscriminator().HasValue("Rdb.Compare");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Soap.Entities.SoapRequestsActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    // This has the same store-default rule as the HTTP variant: 0 is replaced by 1
+                    // on insert. It uses its own column, so the two subtypes can hold different
+                    // values.
+                    b.Property<int>("OnRequestFail")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnName("Soap_SoapRequestsActivity_OnRequestFail")
+                        .HasDefaultValue(1);
+
+                    b.Property<string>("Requests")
+                        .HasColumnName("Soap_Requests_RequestsJson");
+
+                    b.HasDiscriminator().HasValue("Soap.Requests");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.Activity");
+
+                    b.Property<string>("ActionsTimeoutTimer")
+                        .HasColumnName("WinForms_WindowsTimeoutTimerJson");
+
+                    b.Property<string>("CpuUsageModifier")
+                        .HasColumnName("WinForms_CpuUsageModifierJson");
+
+                    // The column names are part of the schema as written.
+                    // TimeBetweenActionsTimeoutTimer maps to WinForms_ActionsTimeoutTimerJson, and
+                    // ActionsTimeoutTimer maps to WinForms_WindowsTimeoutTimerJson, so the
+                    // property and column names do not line up one-to-one.
+                    b.Property<string>("MemoryUsageModifier")
+                        .HasColumnName("WinForms_MemoryUsageMidifierJson");
+
+                    b.Property<string>("TimeBetweenActionsTimeoutTimer")
+                        .HasColumnName("WinForms_ActionsTimeoutTimerJson");
+
+                    b.HasDiscriminator().HasValue("Winforms.Script");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceDependency", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                    b.Property<bool>("Required")
+                        .HasColumnName("Required");
+
+                    b.HasDiscriminator().HasValue("Dependency");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceProvider", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship");
+
+                    b.Property<string>("Alias")
+                        .HasColumnName("Alias")
+                        .HasMaxLength(64);
+
+                    b.HasDiscriminator().HasValue("Provider");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    b.Property<string>("Control")
+                        .HasColumnName("Control_ControlJson");
+
+                    b.HasDiscriminator().HasValue("WinFormsControlAction");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsFormAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    // Behavior is one shared byte column used by the form, message-box and
+                    // left-click actions. Each subtype reads it according to its own meaning.
+                    b.Property<byte>("Behavior")
+                        .HasColumnName("Behavior");
+
+                    b.Property<string>("TargetName")
+                        .IsRequired()
+                        .HasColumnName("Form_TargetName")
+                        .HasMaxLength(256);
+
+                    b.HasDiscriminator().HasValue("Form");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsMessageBoxAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction");
+
+                    b.Property<byte>("Behavior")
+                        .HasColumnName("Behavior");
+
+                    b.Property<string>("MessageBox")
+                        .HasColumnName("MessageBox_MessageBoxJson");
+
+                    b.HasDiscriminator().HasValue("MessageBox");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("ActivityHeaderId")
+                        .HasColumnName("ActivityHeaderId");
+
+                    b.Property<bool>("CanClone")
+                        .HasColumnName("CanClone");
+
+                    b.HasIndex("ActivityHeaderId");
+
+                    b.HasDiscriminator().HasValue("Activity");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("EnvironmentId")
+                        .HasColumnName("EnvironmentId");
+
+                    b.HasIndex("EnvironmentId");
+
+                    b.HasDiscriminator().HasValue("Environment");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLogUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    // This is the model side of the column the migration adds. It is non-nullable
+                    // for this subtype, but the column stays nullable because other discriminators
+                    // share the table.
+                    b.Property<long>("PlaybackLogId")
+                        .HasColumnName("PlaybackLogId");
+
+                    b.HasIndex("PlaybackLogId");
+
+                    b.HasDiscriminator().HasValue("PlaybackLog");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("ScheduleId")
+                        .HasColumnName("ScheduleId");
+
+                    b.HasIndex("ScheduleId");
+
+                    b.HasDiscriminator().HasValue("Schedule");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions");
+
+                    b.Property<long>("TemplateId")
+                        .HasColumnName("TemplateId");
+
+                    b.HasIndex("TemplateId");
+
+                    // This subtype names Templates_UserGroupPermissions as its table, while its
+                    // base maps to Identity_UserGroupPermissions.
+                    b.ToTable("Templates_UserGroupPermissions");
+
+                    b.HasDiscriminator().HasValue("Template");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleMailAddressNotification", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                    b.Property<string>("MailAddress")
+                        .HasColumnName("MailAddress");
+
+                    b.HasDiscriminator().HasValue("MailAddress");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                    b.Property<long>("UserGroupId")
+                        .HasColumnName("UserGroupId");
+
+                    b.HasIndex("UserGroupId");
+
+                    b.HasDiscriminator().HasValue("UserGroup");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Schedules.Entities.ScheduleNotification");
+
+                    b.Property<long>("UserId")
+                        .HasColumnName("UserId");
+
+                    b.HasIndex("UserId");
+
+                    b.HasDiscriminator().HasValue("User");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.CSharpCode.Entities.CSharpCodeActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Code.Entities.CodeActivity");
+
+                    b.Property<string>("Script")
+                        .HasColumnName("CSharpCode_ScriptJson");
+
+                    // CSharpCodeActivity derives from CodeActivity, so its rows live in
+                    // Activities_Activities with the discriminator "Code.C#".
+                    b.HasDiscriminator().HasValue("Code.C#");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbRestoreActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                    b.Property<string>("BackupFilePath")
+                        .IsRequired()
+                        .HasColumnName("Rdb_Restore_BackupFilePath")
+                        .HasMaxLength(260)
+                        .IsUnicode(false);
+
+                    b.Property<string>("DatabaseName")
+                        .HasColumnName("Rdb_Restore_DatabaseName")
+                        .HasMaxLength(64)
+                        .IsUnicode(false);
+
+                    b.HasDiscriminator().HasValue("Rdb.Restore");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Rdb.Entities.RdbScriptActivity", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.Rdb.Entities.RdbActivity");
+
+                    // The column keeps the "OnZeroOrLess" name of the property, which is stored as
+                    // an int.
+                    b.Property<int>("OnZeroOrLessAffectedRowsBehavior")
+                        .HasColumnName("Rdb_Script_OnZeroOrLessAffectedRowsBehavior");
+
+                    b.Property<string>("Script")
+                        .IsRequired()
+                        .HasColumnName("Rdb_Script_Script");
+
+                    b.Property<bool>("UseContextConnection")
+                        .HasColumnName("Rdb_Script_UseContextConnection");
+
+                    b.HasDiscriminator().HasValue("Rdb.Script");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsLeftClicksAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                    b.Property<byte>("Behavior")
+                        .HasColumnName("Behavior");
+
+                    b.HasDiscriminator().HasValue("LeftClicks");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsSetTextAction", b =>
+                {
+                    b.HasBaseType("AlraLio.Domain.Activities.WinForms.Entities.WinFormsControlAction");
+
+                    b.Property<string>("Text")
+                        .HasColumnName("SetText_Text")
+                        .HasMaxLength(2048);
+
+                    b.HasDiscriminator().HasValue("SetText");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.Activity", b =>
+                {
+                    // Restrict means a header cannot be deleted while any version still refers to
+                    // it. The versions have to be removed first.
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Versions")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityHistory", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany()
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "Author")
+                        .WithMany()
+                        .HasForeignKey("AuthorId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityRating", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Ratings")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            // With no OnDelete given, this optional relationship uses the provider's default for
+            // optional keys. Resources are not cascaded when their header is deleted.
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResource", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Resources")
+                        .HasForeignKey("ActivityHeaderId");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityResourceRelationship", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany("CustomResources")
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityResource", "ActivityResource")
+                        .WithMany()
+                        .HasForeignKey("ActivityResourceId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityTag", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("Tags")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                        .WithMany()
+                        .HasForeignKey("TagId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.CollectionItem", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    // Deleting a collection activity removes its items. Because ActivityId is
+                    // Restrict, deleting an activity that still appears as an item in some
+                    // collection is refused.
+                    b.HasOne("AlraLio.Domain.Activities.Grouping.Entities.CollectionActivity", "Collection")
+                        .WithMany("Items")
+                        .HasForeignKey("CollectionId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestsActivity", "Activity")
+                        .WithMany("Requests")
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Body is owned and stored in the message's own table as the Body_ columns,
+                    // keyed by the message id. It is loaded and deleted together with its message.
+                    b.OwnsOne("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "Body", b1 =>
+                        {
+                            b1.Property<long>("HttpRequestMessageId");
+
+                            b1.Property<string>("Content")
+                                .HasColumnName("Body_Content");
+
+                            b1.Property<string>("MediaType")
+                                .HasColumnName("Body_MediaType")
+                                .HasMaxLength(64);
+
+                            b1.HasKey("HttpRequestMessageId");
+
+                            b1.ToTable("Activities_Http_HttpRequestMessages");
+
+                            b1.HasOne("AlraLio.Domain.Activities.Http.Entities.HttpRequestMessage")
+                                .WithOne("Body")
+                                .HasForeignKey("AlraLio.Domain.Activities.Http.ValueObjects.HttpRequestBody", "HttpRequestMessageId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectEdge", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("Edges")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Both edge-to-node links are Restrict, so a node cannot be deleted while
+                    // edges still refer to it. When a whole project is deleted, its nodes and
+                    // edges are removed through the project cascades instead.
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "SourceNode")
+                        .WithMany("TargetEdges")
+                        .HasForeignKey("SourceNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "TargetNode")
+                        .WithMany("SourceEdges")
+                        .HasForeignKey("TargetNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("Nodes")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Project.Entities.GraphProjectResource", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ConsumerNode")
+                        .WithMany("ConsumeResources")
+                        .HasForeignKey("ConsumerNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectActivity", "Project")
+                        .WithMany("Resources")
+                        .HasForeignKey("ProjectId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Activities.Project.Entities.GraphProjectNode", "ProviderNode")
+                        .WithMany("ProvideResources")
+                        .HasForeignKey("ProviderNodeUid")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.WinForms.Entities.WinFormsAction", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.WinForms.Entities.WinFormsScriptActivity", "WinFormsScriptActivity")
+                        .WithMany("Actions")
+                        .HasForeignKey("WinFormsScriptActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Auth.Entities.UserRole", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Auth.Entities.Role", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany("Roles")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            // Deleting a user group removes all permission rows of every subtype that refer to it.
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                        .WithMany()
+                        .HasForeignKey("UserGroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            // All three self-references are Restrict. SQL Server does not allow cascade paths that
+            // loop back to the same table, and with Restrict a group that still has children, or
+            // that acts as another group's root or root branch, cannot be deleted.
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroup", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Parent")
+                        .WithMany("Children")
+                        .HasForeignKey("ParentId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "RootBranch")
+                        .WithMany()
+                        .HasForeignKey("RootBranchId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "Root")
+                        .WithMany()
+                        .HasForeignKey("RootId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Identity.Entities.UserGroupMember", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                        .WithMany("Members")
+                        .HasForeignKey("UserGroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany("UserGroupMembership")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            // UserId is nullable, and no delete action is given here.
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ExecutionRequest", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId");
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLog", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Playback.Entities.ExecutionRequest", "ExecutionRequest")
+                        .WithMany()
+                        .HasForeignKey("ExecutionRequestId");
+
+                    // Parent and Root point back into Playback_Logs and are Restrict. A log tree
+                    // has to be deleted from the leaves up, and the root goes last.
+                    b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Parent")
+                        .WithMany("Children")
+                        .HasForeignKey("ParentId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "Root")
+                        .WithMany()
+                        .HasForeignKey("RootId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    // Status and Tests are owned and stored as prefixed columns in Playback_Logs
+                    // itself. They share the log's key and cannot exist without it.
+                    b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "Status", b1 =>
+                        {
+                            b1.Property<long>("PlaybackLogId");
+
+                            b1.Property<string>("Alerts")
+                                .HasColumnName("Status_AlertsJson");
+
+                            b1.Property<int>("CurrentStatus")
+                                .HasColumnName("Status_CurrentStatus");
+
+                            b1.Property<int>("CurrentStep")
+                                .HasColumnName("Status_CurrentStep");
+
+                            b1.Property<string>("Stages")
+                                .HasColumnName("Status_StagesJson");
+
+                            b1.Property<int>("TotalSteps")
+                                .HasColumnName("Status_TotalSteps");
+
+                            b1.HasKey("PlaybackLogId");
+
+                            b1.ToTable("Playback_Logs");
+
+                            b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                                .WithOne("Status")
+                                .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogStatus", "PlaybackLogId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+
+                    b.OwnsOne("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "Tests", b1 =>
+                        {
+                            b1.Property<long>("PlaybackLogId");
+
+                            b1.Property<string>("Items")
+                                .HasColumnName("Tests_ItemsJson");
+
+                            b1.HasKey("PlaybackLogId");
+
+                            b1.ToTable("Playback_Logs");
+
+                            b1.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog")
+                                .WithOne("Tests")
+                                .HasForeignKey("AlraLio.Domain.Playback.ValueObjects.PlaybackLogTests", "PlaybackLogId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.Schedule", b =>
+                {
+                    // The active period and frequency are stored in Schedules_Schedules as the
+                    // ActivePeriod_ and Frequence_ columns. StartTime is non-nullable, while the
+                    // end values and start date may be null.
+                    b.OwnsOne("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ActivePeriod", b1 =>
+                        {
+                            b1.Property<long>("ScheduleId");
+
+                            b1.Property<DateTime?>("EndDate")
+                                .HasColumnName("ActivePeriod_EndDate");
+
+                            b1.Property<TimeSpan?>("EndTime")
+                                .HasColumnName("ActivePeriod_EndTime");
+
+                            b1.Property<DateTime?>("StartDate")
+                                .HasColumnName("ActivePeriod_StartDate");
+
+                            b1.Property<TimeSpan>("StartTime")
+                                .HasColumnName("ActivePeriod_StartTime");
+
+                            b1.HasKey("ScheduleId");
+
+                            b1.ToTable("Schedules_Schedules");
+
+                            b1.HasOne("AlraLio.Domain.Schedules.Entities.Schedule")
+                                .WithOne("ActivePeriod")
+                                .HasForeignKey("AlraLio.Domain.Schedules.ValueObjects.ScheduleActivePeriod", "ScheduleId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+
+                    b.OwnsOne("AlraLio.Domain.Schedules.ValueObjects.ScheduleFrequence", "Frequence", b1 =>
+                        {
+                            b1.Property<long>("ScheduleId");
+
+                            b1.Property<int>("Interval")
+                                .HasColumnName("Frequence_Interval");
+
+                            b1.Property<int>("RecurrenceFactor")
+                                .HasColumnName("Frequence_RecurrenceFactor");
+
+                            b1.Property<int>("SubdayInterval")
+                                .HasColumnName("Frequence_SubdayInterval");
+
+                            b1.Property<int>("SubdayType")
+                                .HasColumnName("Frequence_SubdayType");
+
+                            b1.Property<int>("Type")
+                                .HasColumnName("Frequence_Type");
+
+                            b1.HasKey("ScheduleId");
+
+                            b1.ToTable("Schedules_Schedules");
+
+                            b1.HasOne("AlraLio.Domain.Schedules.Entities.Schedule")
+                                .WithOne("Frequence")
+                                .HasForeignKey("AlraLio.Domain.Schedules.ValueObjects.ScheduleFrequence", "ScheduleId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleActivity", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.Activity", "Activity")
+                        .WithMany()
+                        .HasForeignKey("ActivityId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("Activities")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleEnvironment", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                        .WithMany()
+                        .HasForeignKey("EnvironmentId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("Environments")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleNotification", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("NotificationTargets")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateTag", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Tags.Entities.Tag", "Tag")
+                        .WithMany()
+                        .HasForeignKey("TagId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                        .WithMany("Tags")
+                        .HasForeignKey("TemplateId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity", b =>
+                {
+                    // The filter parameters are owned by FilterActivity and stored as JSON columns
+                    // in Activities_Activities. For other activity types these columns hold null.
+                    b.OwnsOne("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "Parameters", b1 =>
+                        {
+                            b1.Property<long>("FilterActivityId");
+
+                            b1.Property<string>("DisplayNameIn")
+                                .HasColumnName("Grouping_Filter_DisplayNameInJson");
+
+                            b1.Property<string>("IdIn")
+                                .HasColumnName("Grouping_Filter_IdInJson");
+
+                            b1.Property<string>("IdNotIn")
+                                .HasColumnName("Grouping_Filter_IdNotInJson");
+
+                            b1.Property<string>("TagIdIn")
+                                .HasColumnName("Grouping_Filter_TagIdInJson");
+
+                            b1.Property<string>("TypeIn")
+                                .HasColumnName("Grouping_Filter_TypeInJson");
+
+                            b1.HasKey("FilterActivityId");
+
+                            b1.ToTable("Activities_Activities");
+
+                            b1.HasOne("AlraLio.Domain.Activities.Grouping.Entities.FilterActivity")
+                                .WithOne("Parameters")
+                                .HasForeignKey("AlraLio.Domain.Activities.Grouping.ValueObjects.FilterParameters", "FilterActivityId")
+                                .OnDelete(DeleteBehavior.Cascade);
+                        });
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Activities.Entities.ActivityUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Activities.Entities.ActivityHeader", "ActivityHeader")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("ActivityHeaderId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Environments.Entities.EnvironmentUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Environments.Entities.EnvironmentSettings", "Environment")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("EnvironmentId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            // This is the relationship that the foreign key in Up creates. Deleting a playback log
+            // cascades to its permission rows.
+            modelBuilder.Entity("AlraLio.Domain.Playback.Entities.PlaybackLogUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Playback.Entities.PlaybackLog", "PlaybackLog")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("PlaybackLogId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("ScheduleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Templates.Entities.TemplateUserGroupPermissions", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Templates.Entities.Template", "Template")
+                        .WithMany("UserGroupPermissions")
+                        .HasForeignKey("TemplateId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserGroupNotification", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.UserGroup", "UserGroup")
+                        .WithMany()
+                        .HasForeignKey("UserGroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleUserNotification", b =>
+                {
+                    b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace AlraLio.WinForms.Common
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class AlraLioUtils
+    {
+    }
+}

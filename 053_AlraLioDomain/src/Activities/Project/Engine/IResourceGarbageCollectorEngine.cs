@@ -1,0 +1,14 @@
+using AlraLio.Domain.Activities.Project.Entities;
+using AlraLio.Engine.Activities;
+
+namespace AlraLio.Domain.Activities.Project.Engine
+{
+
+    /// <summary>
+    /// Releases one resource that a project run left behind.
+    /// </summary>
+    public interface IResourceGarbageCollectorEngine
+    {
+        void Dispose(IActivityContext<GraphProjectActivity> context, object resource);
+    }
+}

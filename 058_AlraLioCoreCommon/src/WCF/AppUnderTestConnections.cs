@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using System.ServiceModel.Discovery;
+using System.Timers;
+
+namespace AlraLio.Core.Common.WCF
+{
+    /// <summary>
+    /// Tracks application instances announced over UDP discovery on this machine, and drops each
+    /// one when its process ends or it announces going offline.
+    /// </summary>
+    public class AppUnderTestConnections : IDisposable
+    {
+        #region members
+
+        /// <summary>
+        /// Projects the confirmed entries to their addresses, building a new list on each call, so
+        /// callers never hold the live collection.
+        /// </summary>
+        public static List<EndpointAddress> EndpointAddresses
+        {
+            get
+            {
+                // Lazily creates the list so the property returns an empty list instead of failing
+                // before any instance has been constructed.
+                if (_confirmEndPointAdresses == null)
+                {
+                    _confirmEndPointAdresses = new List<ConfirmEndPointAdress>();
+                }
+
+                return _confirmEndPointAdresses.Select(x => x.endpointAddressesConfirm).ToList();
+            }
+        }
+
+        //Objeto para descobrir novos endpoints que foram iniciados como applicações Win Forms/Web
+        private readonly AnnouncementService _announcementService;
+        private readonly ServiceHost _announcementServiceHost;
+
+        /// <summary>
+        /// Lista de endpoints de serviço confirmados
+        /// </summary>
+        private static List<ConfirmEndPointAdress> _confirmEndPointAdresses;
+
+        /// <summary>
+        /// Fires every 30000 ms, that is every 30 seconds, to prune entries whose process is gone.
+        /// </summary>
+        private readonly Timer _connectionsMonitor;
+
+        /// <summary>
+        /// Endpoint paths take the form "/WinFormManager&lt;pid&gt;/", so the pid is the text after
+        /// these 15 characters.
+        /// </summary>
+        public const string WinFormServiceName = "WinFormManager";
+
+        #endregion members
+
+        #region constructor
+
+        public AppUnderTestConnections()
+        {
+            _announcementService = new AnnouncementService();
+            _announcementService.OnlineAnnouncementReceived += _announcementService_OnlineAnnouncementReceived;
+            _announcementService.OfflineAnnouncementReceived += _announcementService_OfflineAnnouncementReceived;
+
+            _announcementServiceHost = new ServiceHost(_announcementService);
+            _announcementServiceHost.AddServiceEndpoint(new UdpAnnouncementEndpoint());
+            _announcementServiceHost.Open();
+            // The list is static, so constructing a second instance clears the entries gathered by
+            // the first.
+            _confirmEndPointAdresses = new List<ConfirmEndPointAdress>();
+
+            _connectionsMonitor = new Timer(30000);
+            _connectionsMonitor.Elapsed += _connectionsMonitor_Elapsed;
+            _connectionsMonitor.Start();
+        }
+
+        /// <summary>
+        /// Stops the timer while pruning so a slow pass cannot overlap the next tick, and always
+        /// restarts it in finally.
+        /// </summary>
+        private void _connectionsMonitor_Elapsed(object sender, ElapsedEventArgs e)
+        {
+            try
+            {
+                _connectionsMonitor.Stop();
+
+                // Iterates over a copy because entries are removed from the underlying list inside
+                // the loop.
+                _confirmEndPointAdresses.ToList().ForEach(p =>
+                {
+                    // Segments[0] is "/", so Segments[1] is the first path segment, such as
+                    // "WinFormManager1234/".
+                    var pidToFind = p.endpointAddressesConfirm.Uri.Segments[1];
+
+                    // Convert.ToInt32 accepts the trailing slash left on the segment, so
+                    // "WinFormManager1234/" yields 1234 only if the segment has no slash; a path
+                    // segment with a slash makes this throw FormatException.
+                    var pid = Convert.ToInt32(pidToFind.Substring(WinFormServiceName.Length));
+
+                    if (!ProcessExists(pid, _confirmEndPointAdresses))
+                    {
+                        var itemToRomove = _confirmEndPointAdresses.Where(x => x.pid == pid).First();
+                        _confirmEndPointAdresses.Remove(itemToRomove);
+                    }
+                });
+            }
+            finally
+            {
+                _connectionsMonitor.Start();
+            }
+        }
+
+        /// <summary>
+        /// A pid counts as alive only if a process with that id exists and has the name recorded at
+        /// announcement, so a reused pid belonging to another program is treated as gone.
+        /// </summary>
+        private static bool ProcessExists(int id, List<ConfirmEndPointAdress> confirmEndPointAdress)
+        {
+            if (!Process.GetProcesses().Any(x => x.Id == id))
+                return false;
+
+            var processName = Process.GetProcessById(id).ProcessName;
+
+            return confirmEndPointAdress.Where(y => y.pid == id)
+                                        .Any(z => z.processName.Equals(processName));
+        }
+
+        #endregion constructor
+
+        #region event handlers
+
+        /// <summary>
+        /// Remove log processos offline
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void _announcementService_OfflineAnnouncementReceived(object sender, AnnouncementEventArgs e)
+        {
+            if (IsTheSameHost(e))
+            {
+                // First() throws if no entry with that pid was recorded, for example an offline
+                // message for an instance never seen online.
+                var item = _confirmEndPointAdresses.Where(x =>
+                        x.pid == Convert.ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1].Substring(WinFormServiceName.Length))).First();
+                _confirmEndPointAdresses.Remove(item);
+            }
+        }
+
+        /// <summary>
+        /// Adiciona log processos online
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void _announcementService_OnlineAnnouncementReceived(object sender, AnnouncementEventArgs e)
+        {
+            // Announcements from other machines on the subnet are ignored.
+            if (IsTheSameHost(e))
+            {
+                // Duplicate announcements for an address already held are skipped, so each
+                // endpoint appears once.
+                if (!_confirmEndPointAdresses.Where(x => x.endpointAddressesConfirm.Equals(e.EndpointDiscoveryMetadata.Address)).Any())
+                {
+                    _confirmEndPointAdresses.Add(new ConfirmEndPointAdress
+                    {
+                        endpointAddressesConfirm = e.EndpointDiscoveryMetadata.Address,
+                        pid = Convert.ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1].Substring(WinFormServiceName.Length)),
+                        processName = Process.GetProcessById(Convert
+                                                                 .ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1]
+                                                                           .Substring(WinFormServiceName.Length)))
+                                             .ProcessName
+                    });
+                }
+            }
+        }
+
+        private bool IsTheSameHost(AnnouncementEventArgs e)
+        {
+            // The comparison ignores case because a URI host may differ in case from MachineName.
+            var host = e.EndpointDiscoveryMetadata.Address.Uri.Host;
+            return Environment.MachineName.Equals(host, StringComparison.InvariantCultureIgnoreCase);
+        }
+
+        #endregion event handlers
+
+        public void Dispose()
+        {
+            // Close shuts the host down gracefully; Abort then tears down anything left.
+            _announcementServiceHost.Close();
+            _announcementServiceHost.Abort();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using AlraLio.Dtos.Activities.Generics;
+
+namespace AlraLio.Dtos.Activities.Code
+{
+    public class CodeActivityDto : ActivityDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlraLio.Dtos.Activities.FixedActivities
+{
+    public class DatabaseScriptUpdateApplierFixedActivityDto : FixedActivityDto
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using GraphQL;
+using GraphQL.DataLoader;
+using GraphQL.Http;
+using GraphQL.Types;
+using Microsoft.Extensions.DependencyInjection;
+using AlraLio.Providers.AspNetCore;
+using AlraLio.Providers.GraphQL.DataLoaders;
+using AlraLio.Providers.GraphQL.Services;
+using AlraLio.Providers.GraphQL.Types;
+
+namespace AlraLio.Providers.GraphQL
+{
+    public static class ServiceCollectionExtensions
+    {
+        public static IServiceCollection AddGraphQLProvider(
+            this IServiceCollection services
+        )
+        {
+            services.AddAspNetCoreProvider();
+
+            services.AddTransient(typeof(IEntityLoader<>), typeof(EntityLoader<>));
+
+            services
+                .AddSingleton<IDocumentExecuter, DocumentExecuter>()
+                .AddSingleton<IDocumentWriter, DocumentWriter>()
+                .AddSingleton<IDataLoaderContextAccessor, DataLoaderContextAccessor>()
+                .AddSingleton<DataLoaderDocumentListener>()
+                .AddSingleton<IDependencyResolver>(sp =>
+                {
+                    return new FuncDependencyResolver(type => ActivatorUtilities.GetServiceOrCreateInstance(sp, type));
+                });
+
+            services
+                .AddSingleton<StringGraphType>()
+                .AddSingleton(typeof(TwoDimensionalListGraphType<>));
+
+            services.AddSingleton<IFieldAuthenticationBypassChecker, FieldAuthenticationBypassChecker>();
+
+            return services;
+        }
+    }
+}

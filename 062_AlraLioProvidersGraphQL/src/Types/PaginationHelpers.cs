@@ -1,0 +1,43 @@
+using GraphQL;
+using GraphQL.Types;
+using System.Linq;
+
+namespace AlraLio.Providers.GraphQL.Types
+{
+    public static class PaginationHelpers
+    {
+        public static (int page, int pageSize) GetPaginationParams<T>(this ResolveFieldContext<T> context)
+        {
+            var page = context.GetArgument("page", 0);
+            var pageSize = context.GetArgument("pageSize", 0);
+
+            if (page < 0)
+                throw new ExecutionError("Página deve ser igual ou maior que 1");
+
+            if (pageSize < 0)
+                throw new ExecutionError("Items por página deve ser igual ou maior que 1");
+
+            if (page == 0)
+                page = 1;
+
+            if (pageSize == 0)
+                pageSize = 10;
+
+            return (page, pageSize);
+        }
+
+        public static PaginationResult GetPaginationResult<TContext, TQuery>(this ResolveFieldContext<TContext> context, IQueryable<TQuery> query)
+            where TQuery : class
+        {
+            var (page, pageSize) = context.GetPaginationParams();
+            var orderBy = context.GetOrderByParam<TContext>();
+            return new PaginationResult(
+                () => context.OrderBy(query).Skip((page - 1) * pageSize).Take(pageSize).ToList(),
+                () => query.Count(),
+                page,
+                pageSize,
+                orderBy
+            );
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using GraphQL.Types;
+using AlraLio.Domain.Activities.ValueObjects;
+
+namespace AlraLio.Host.Services.Activities.Resources.Types
+{
+    /// <summary>
+    /// Exposes a resource member's signature and description, both declared non-nullable.
+    /// </summary>
+    internal class ActivityResourceMemberType : ObjectGraphType<ActivityResourceMember>
+    {
+        public ActivityResourceMemberType()
+        {
+            Field(x => x.Signature);
+            Field(x => x.Description);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using AlraLio.Domain.Agents.Entities;
+
+namespace AlraLio.Host.Services.Agents.Type
+{
+    public class PublishAgentInstanceType : AgentInstanceType
+    {
+        public PublishAgentInstanceType() : base()
+        {
+            Field(x => x.AgentToHostToken)
+                .Name(nameof(AgentInstance.AgentToHostToken).ToCamelCase());
+        }
+    }
+}

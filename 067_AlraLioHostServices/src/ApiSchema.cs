@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using GraphQL;
+using GraphQL.Types;
+using AlraLio.Host.Services.Attributes;
+
+namespace AlraLio.Host.Services
+{
+    public class ApiSchema : Schema
+    {
+        public ApiSchema(IDependencyResolver resolver) : base(resolver)
+        {
+            // Types tagged as interface implementations are never reached from the root fields, so
+            // they must be registered explicitly or interface resolution cannot find them.
+            RegisterInterfaceTypes(resolver);
+            // Query and mutation roots come from the resolver so their constructor dependencies
+            // are injected.
+            Query = resolver.Resolve<ApiQuery>();
+            Mutation = resolver.Resolve<ApiMutation>();
+        }
+
+        // ✅ Método reutilizável para registrar tipos com interfaces
+        private void RegisterInterfaceTypes(IDependencyResolver resolver)
+        {
+            // Pega todos os tipos GraphQL que implementam interfaces
+            var interfaceTypes = GetInterfaceTypes();
+
+            foreach (var type in interfaceTypes)
+            {
+                // Each tagged type must be registered in the resolver and be an IGraphType, or the
+                // cast or the resolve fails at startup.
+                RegisterType((IGraphType)resolver.Resolve(type));
+            }
+        }
+
+        private static List<Type> GetInterfaceTypes()
+        {
+            var assembly = Assembly.GetExecutingAssembly();
+
+            // Scans only this assembly, and inherit: false means subclasses of a tagged type are
+            // not picked up.
+            return assembly.GetTypes()
+                .Where(t => t.GetCustomAttributes(typeof(ImplementsGraphQlInterfaceAttribute), inherit: false).Any())
+                .ToList();
+        }
+    }
+}

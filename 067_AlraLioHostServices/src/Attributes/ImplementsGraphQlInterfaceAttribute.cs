@@ -1,0 +1,9 @@
+using System;
+
+namespace AlraLio.Host.Services.Attributes
+{
+    public class ImplementsGraphQlInterfaceAttribute : Attribute
+    {
+
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace AlraLio.Host.Services.Credentials.Attributes
+{
+    public class CredentialQueryMetaAttribute : Attribute
+    {
+        public CredentialQueryMetaAttribute(string fieldName, string description)
+        {
+            FieldName = fieldName ?? throw new ArgumentNullException(nameof(fieldName));
+            Description = description ?? throw new ArgumentNullException(nameof(description));
+        }
+
+        public string FieldName { get; }
+
+        public string Description { get; }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using AlraLio.Domain.Core.Specifications;
+using AlraLio.Domain.Credentials.Entities;
+using AlraLio.Domain.Identity.Services;
+using GraphQL.Types;
+using AlraLio.Core.Domain.Repositories;
+using AlraLio.Domain.Auth.Entities;
+using AlraLio.Host.Services.Credentials.Attributes;
+
+namespace AlraLio.Host.Services.Credentials
+{
+    public class CredentialModuleQuery : ObjectGraphType
+    {
+        static Lazy<IEnumerable<(Type queryType, string name, string description)>> _queries =
+            new Lazy<IEnumerable<(Type queryType, string name, string description)>>(() =>
+            {
+                var definitions = new List<(Type queryType, string name, string description)>();
+
+                AppDomain.CurrentDomain.GetAssemblies()
+                    .Where(x => x.FullName.StartsWith(nameof(AlraLio)))
+                    .SelectMany(x => x.GetTypes())
+                    .Where(x => HasAttributeAndIsConcrete(x))
+                    .ToList().ForEach(mutationType =>
+                    {
+                        var attribute = mutationType.GetCustomAttribute<CredentialQueryMetaAttribute>();
+                        definitions.Add((
+                            mutationType,
+                            attribute.FieldName.EndsWith("Credential") ? attribute.FieldName : attribute.FieldName + "Credential",
+                            attribute.Description));
+                    });
+
+                return definitions;
+            });
+
+        internal static bool HasAttributeAndIsConcrete(Type t)
+            => !t.IsAbstract && t.GetCustomAttribute<CredentialQueryMetaAttribute>() != null;
+
+        public CredentialModuleQuery()
+        {
+            foreach(var (type, name, description) in _queries.Value)
+            {
+                Field(type, name, description, null, context => context.Source);
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using GraphQL.Types;
+using AlraLio.Domain.Playback.ValueObjects;
+
+namespace AlraLio.Host.Services.Playback.Types
+{
+    internal class PlaybackLogTestResultType : ObjectGraphType<PlaybackLogTestResult>
+    {
+        public PlaybackLogTestResultType()
+        {
+            this.Name = nameof(PlaybackLogTestResult);
+
+            // DataJson is passed to clients as a plain string, not a structured object.
+            this.Field<StringGraphType>().Name("dataJson").Resolve(context => context.Source.DataJson);
+            this.Field<StringGraphType>().Name("description").Resolve(x => x.Source.Description);
+            this.Field<PlaybackLogTestResultFlagEnum>().Name("result").Resolve(x => x.Source.Result);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using GraphQL.Types;
+using AlraLio.Domain.Playback.ValueObjects;
+
+namespace AlraLio.Host.Services.Playback.Types
+{
+    internal class PlaybackLogTestsType : ObjectGraphType<PlaybackLogTests>
+    {
+        public PlaybackLogTestsType()
+        {
+            this.Name = nameof(PlaybackLogTests);
+            // The overall result uses the same enum type as each item's result.
+            this.Field<PlaybackLogTestResultFlagEnum>().Name("result").Resolve(x => x.Source.Result);
+            this.Field<ListGraphType<PlaybackLogTestResultType>>().Name("items").Resolve(x => x.Source.Items);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using GraphQL.Types;
+using AlraLio.Dtos.RM.Inputs;
+
+namespace AlraLio.Host.Services.RM.Inputs
+{
+    /// <summary>
+    /// GraphQL input for a SOAP message, where only the envelope is required.
+    /// </summary>
+    internal class SoapMessageInput : InputObjectGraphType<SoapRequestMessageDto>
+    {
+        public SoapMessageInput()
+        {
+            Name = "SoapMessageInput";
+
+            // An omitted action defaults to the empty string, not null.
+            Field<StringGraphType>()
+                .Name("action")
+                .Description("Action do SOAP")
+                .DefaultValue("");
+
+            Field<NonNullGraphType<StringGraphType>>()
+                .Name("envelope")
+                .Description("Envelope SOAP XML");
+        }
+    }
+}

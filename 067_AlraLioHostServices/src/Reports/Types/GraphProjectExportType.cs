@@ -1,0 +1,42 @@
+using GraphQL.Types;
+using AlraLio.Host.Services.Playback.Types;
+using AlraLio.Host.Services.TestCases.Types;
+using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Reports.Dtos;
+using AlraLio.Domain.TestCases.Entities;
+
+namespace AlraLio.Host.Services.Reports.Types
+{
+    /// <summary>
+    /// Exposes an exported execution: project identity and version, its last playback log and test
+    /// case.
+    /// </summary>
+    public class GraphProjectExportType
+        : ObjectGraphType<GraphProjectExportDto>
+    {
+        public GraphProjectExportType()
+        {
+            Field<IdGraphType>()
+                .Name("graphProjectId")
+                .Resolve(x => x.Source.GraphProjectId);
+
+            Field<StringGraphType>()
+                .Name("graphProjectName")
+                .Resolve(x => x.Source.GraphProjectName);
+
+            Field<StringGraphType>()
+                .Name("graphProjectVersion")
+                .Resolve(x => x.Source.GraphProjectVersion);
+
+            // The "default" name is replaced at once by Name; the typed overload only sets the
+            // return type of the resolver.
+            Field<PlaybackLogType, PlaybackLog>("default")
+                .Name("lastPlaybackLog")
+                .Resolve(x => x.Source.LastPlaybackLog);
+
+            Field<TestCaseType, TestCase>("default")
+                .Name("testCase")
+                .Resolve(x => x.Source.TestCase);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using GraphQL.Types;
+using AlraLio.Dtos.Schedules;
+
+namespace AlraLio.Host.Services.Schedules.Inputs
+{
+    /// <summary>
+    /// Both the environment id and the server name must be supplied.
+    /// </summary>
+    internal class ScheduleExecutionEnvironmentInput : InputObjectGraphType<ScheduleExecutionEnvironmentDto>
+    {
+        public ScheduleExecutionEnvironmentInput()
+        {
+            Field<NonNullGraphType<IdGraphType>>()
+                .Name("EnvironmentId");
+
+            Field<NonNullGraphType<StringGraphType>>()
+                .Name("ServerName");
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using GraphQL.Types;
+using AlraLio.Domain.Schedules.Entities;
+
+namespace AlraLio.Host.Services.Schedules.Types
+{
+    class ScheduleMailAddressNotificationType : ObjectGraphType<ScheduleMailAddressNotification>
+    {
+        public ScheduleMailAddressNotificationType()
+        {
+           
+
+            // Serialised as given, without format checks.
+            Field(x => x.MailAddress)
+                .Name(nameof(ScheduleMailAddressNotification.MailAddress));
+        }
+    }
+}

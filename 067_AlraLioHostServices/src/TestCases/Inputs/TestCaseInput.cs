@@ -1,0 +1,25 @@
+using GraphQL.Types;
+using AlraLio.Dtos.TestCases;
+
+namespace AlraLio.Host.Services.TestCases.Inputs
+{
+    /// <summary>
+    /// Save shape for a test case. Everything but the project link and group permissions is
+    /// required; Steps must be present but may be an empty list.
+    /// </summary>
+    public class TestCaseInput : InputObjectGraphType<TestCaseDto>
+    {
+        public TestCaseInput()
+        {
+            Field<NonNullGraphType<StringGraphType>>().Name(nameof(TestCaseDto.Name));
+            Field<NonNullGraphType<StringGraphType>>().Name(nameof(TestCaseDto.Description));
+            Field<NonNullGraphType<EnumerationGraphType<CriticalityDto>>>().Name(nameof(TestCaseDto.Criticality));
+            Field<NonNullGraphType<StringGraphType>>().Name(nameof(TestCaseDto.PreConditions));
+            Field<NonNullGraphType<StringGraphType>>().Name(nameof(TestCaseDto.Result));
+            // Optional; leaving it null saves the case without a project.
+            Field<IdGraphType>().Name(nameof(TestCaseDto.ActivityHeaderId));
+            Field<NonNullGraphType<ListGraphType<TestCaseStepInput>>>().Name(nameof(TestCaseDto.Steps));
+            Field<ListGraphType<TestCaseUserGroupPermissionsInput>>().Name(nameof(TestCaseDto.UserGroupPermissions));
+        }
+    }
+}

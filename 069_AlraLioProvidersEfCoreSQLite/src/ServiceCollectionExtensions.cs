@@ -1,0 +1,23 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using AlraLio.Providers.EfCore.SQLite.Context;
+
+namespace AlraLio.Providers.EfCore.SQLite
+{
+    public static class ServiceCollectionExtensions
+    {
+        public static IServiceCollection AddProvidersEfCoreSQLite(
+            this IServiceCollection services, string connectionString)
+        {
+            // Shared EF Core provider services are registered before the SQLite context.
+            services.AddProviderEfCore();
+            // Registers the SQLite subclass under the base context type, so anything asking for
+            // AlraLioDbContext receives this SQLite-configured one.
+            services.AddDbContext<AlraLioDbContext, SQLiteAlraLioDbContext>(options =>
+            {
+                options.UseSqlite(connectionString);
+            });
+            return services;
+        }
+    }
+}

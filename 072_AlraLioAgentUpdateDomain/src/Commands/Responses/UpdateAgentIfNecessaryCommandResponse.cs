@@ -1,0 +1,6 @@
+namespace AlraLio.AgentUpdate.Domain.Commands.Responses
+{
+    public class UpdateAgentIfNecessaryCommandResponse
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace AlraLio.AgentUpdate.Domain.Services
+{
+    public interface IAutoUpdateService
+    {
+        string GetAgentCurrentVersion();
+        bool CanUpdate();
+        void AcquireUpdate();
+    }
+}

@@ -1,0 +1,10 @@
+namespace AlraLio.Providers.IO.Dtos
+{
+    public class MemoryFileCompressorResult
+    {
+        /// <summary>
+        /// Complete ZIP bytes, including the central directory.
+        /// </summary>
+        public byte[] ZipContent { get; set; }
+    }
+}
