@@ -1,4 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
 using AlraLio.HostApi.Agents;
 using AlraLio.HostApi.Mails;
 using AlraLio.HostApi.Playback;
@@ -11,7 +12,7 @@ namespace AlraLio.HostApi.Client
         {
             // The host is the single owner of the HTTP client; the three section interfaces
             // resolve to its properties, so they share one endpoint and one agent token header.
-            services.AddSingleton<IAlraLioHostApi, AlraLioHostApi>();
+            services.AddSingleton<IAlraLioHostApi>(sp => new AlraLioHostApi(sp.GetRequiredService<IOptions<AlraLioHostApiOptions>>()));
 
             services.AddSingleton<IAgentsApi>(sp => sp.GetRequiredService<IAlraLioHostApi>().Agents);
             services.AddSingleton<IMailsApi>(sp => sp.GetRequiredService<IAlraLioHostApi>().Mails);

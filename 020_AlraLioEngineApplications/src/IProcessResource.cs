@@ -6,7 +6,7 @@ namespace AlraLio.Engine.Applications
     /// <summary>
     /// A started or attached process, with any captured output and exit state.
     /// </summary>
-    public interface IProcessResource : IDisposableResource<IProcessResource>
+    public interface IProcessResource : IDisposableResource<IProcessResource>, IDisposable
     {
         IStartProcessInput StartParams { get; }
         int Pid { get; }

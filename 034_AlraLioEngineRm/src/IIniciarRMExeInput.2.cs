@@ -3,7 +3,7 @@ namespace AlraLio.Engine.Rm
     /// <summary>
     /// Start input for the desktop program, with login and alias.
     /// </summary>
-    public interface IIniciarRMExeInput : IIniciarRMInput
+    public partial interface IIniciarRMExeInput : IIniciarRMInput
     {
         string Usuario { get; set; }
         string Senha { get; set; }

@@ -6,7 +6,7 @@ namespace AlraLio.Engine.Rm
     /// <summary>
     /// Represents the Rm.exe iniciar input settings.
     /// </summary>
-    public interface IIniciarRMExeInput : IIniciarRMInput
+    public partial interface IIniciarRMExeInput : IIniciarRMInput
     {
     }
 

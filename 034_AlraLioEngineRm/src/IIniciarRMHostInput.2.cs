@@ -3,7 +3,7 @@ namespace AlraLio.Engine.Rm
     /// <summary>
     /// Start input for the host program, with extra process arguments.
     /// </summary>
-    public interface IIniciarRMHostInput : IIniciarRMInput
+    public partial interface IIniciarRMHostInput : IIniciarRMInput
     {
         string ProcessArguments { get; set; }
     }

@@ -6,7 +6,7 @@ namespace AlraLio.Engine.Rm
     /// <summary>
     /// Represents the Rm.Host.exe iniciar input settings.
     /// </summary>
-    public interface IIniciarRMHostInput : IIniciarRMInput
+    public partial interface IIniciarRMHostInput : IIniciarRMInput
     {
     }
 

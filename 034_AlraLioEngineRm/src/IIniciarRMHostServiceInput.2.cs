@@ -5,7 +5,7 @@ namespace AlraLio.Engine.Rm
     /// <summary>
     /// Host start as a service, optionally closing running apps and setting custom services first.
     /// </summary>
-    public interface IIniciarRMHostServiceInput : IIniciarRMHostInput
+    public partial interface IIniciarRMHostServiceInput : IIniciarRMHostInput
     {
         bool CloseCurrentApps { get; set; }
         List<ICustomServiceInput> CustomServices { get; set; }

@@ -6,7 +6,7 @@ namespace AlraLio.Engine.Rm
     /// <summary>
     /// Represents the Rm.Host.exe iniciarservico input settings.
     /// </summary>
-    public interface IIniciarRMHostServiceInput : IIniciarRMHostInput
+    public partial interface IIniciarRMHostServiceInput : IIniciarRMHostInput
     {
     }
 

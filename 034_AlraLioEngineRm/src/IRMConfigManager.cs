@@ -11,7 +11,7 @@ namespace AlraLio.Engine.Rm
         void SetAppSettingsDefaults(string configFilePath);
         void SetDefaultConfigurations(string configFilePath);
 
-        (bool IsSuccess, string Path) TryResetConfigSettings(Action resetSettings, string configPath, int maxTries);
+        (bool IsSuccess, string Message) TryResetConfigSettings(Action resetSettings, string configPath, int maxTries);
 
         bool IsValidXml(string xmlFile);
 

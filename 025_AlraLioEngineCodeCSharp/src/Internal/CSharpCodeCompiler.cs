@@ -11,13 +11,14 @@ using System.Reflection;
 using AlraLio.Engine.Code.CSharp.Exceptions;
 using AlraLio.Engine.Code.CSharp.Wrappers;
 using SysCompiler = System.Runtime.CompilerServices;
-using IO = System.IO;
 using FileIO = System.IO.File;
 using System.Text;
 using System.Threading;
 
 namespace AlraLio.Engine.Code.CSharp.Internal
 {
+    using IO = System.IO;
+
     public class CSharpCodeCompiler : ICSharpCodeCompiler
     {
         /// <summary>

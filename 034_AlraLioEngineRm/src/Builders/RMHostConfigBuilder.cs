@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using AlraLio.Abstractions.Constants;
 using AlraLio.Engine.Rm.Extensions;
 
 namespace AlraLio.Engine.Rm.Builders

@@ -47,7 +47,7 @@ namespace AlraLio.Engine.Rm.RmBroker
             headers.AddBasicAuthorizationHeader(username, password);
 
             // Configurar timeout de 30 segundos
-            var timeout = (int)TimeSpan.FromSeconds(30).TotalMilliseconds;
+            var timeout = (int)TimeSpan.FromSeconds(30).TotalSeconds;
 
             // Fazer requisição GET
             var httpInput = new HttpRequestInput

@@ -36,7 +36,7 @@ namespace AlraLio.Engine.Rdb.Internal
             }
             catch (ArgumentException e)
             {
-                throw new RdbException(RdbException.InvalidArgumentsInConnectionData, e);
+                throw new RdbException(RdbErrorNumber.INVALID_CONNECTION_STRING, e);
             }
 
             return new RdbConnectionResource { Provider = RdbProvider.SqlServer, Connection = sqlConnection, ConnectionString = input.ConnectionString };

@@ -6,6 +6,6 @@ namespace AlraLio.Dtos.Activities.Http
     public enum HttpAuthorizationTypeDto
     {
         None = 0,
-        Basic = 1
+        BasicAuthentication = 1
     }
 }

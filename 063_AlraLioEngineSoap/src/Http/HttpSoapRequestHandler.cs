@@ -28,7 +28,7 @@ namespace AlraLio.Engine.Soap.Http
 
             var request = new HttpRequestInput()
             {
-                Method = HttpMethod.POST,
+                Method = HttpMethod.Post,
                 Url = input.Endpoint,
                 Timeout = input.Timeout,
                 Headers = GetMessageHeaders(input),

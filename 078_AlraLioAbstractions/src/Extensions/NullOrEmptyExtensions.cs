@@ -1,8 +1,9 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace System
+namespace AlraLio
 {
     public static class NullOrEmptyExtensions
     {

@@ -1,6 +1,7 @@
+using System;
 using System.Threading.Tasks;
 
-namespace System
+namespace AlraLio
 {
     public static class TaskExtensions
     {

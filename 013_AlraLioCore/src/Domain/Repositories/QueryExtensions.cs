@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using AlraLio.Core.Domain.Entities;
@@ -9,7 +10,7 @@ namespace AlraLio.Core.Domain.Repositories
         /// <summary>
         /// Null or empty ids return the query unfiltered, not an empty result.
         /// </summary>
-        public static IEnumerable<T> WithIdIn<T>(this IEnumerable<T> query, IEnumerable<long> ids) where T : Entity
+        public static IQueryable<T> WithIdIn<T>(this IQueryable<T> query, IEnumerable<long> ids) where T : Entity
         {
             if (ids.IsNullOrEmpty())
             {

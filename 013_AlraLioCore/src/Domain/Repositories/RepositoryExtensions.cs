@@ -43,6 +43,14 @@ namespace AlraLio.Core.Domain.Repositories
         }
 
         /// <summary>
+        /// The store as a query, same as <see cref="IRepository{T}.Store"/>.
+        /// </summary>
+        public static IQueryable<T> AsQueryable<T>(this IRepository<T> repository) where T : Entity
+        {
+            return repository.Store;
+        }
+
+        /// <summary>
         /// Loads the whole reachable graph, possibly many queries.
         /// </summary>
         public static void LoadAllNavigations<T>(this IRepository<T> repository, T instance) where T : Entity

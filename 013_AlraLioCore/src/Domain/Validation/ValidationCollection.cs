@@ -7,14 +7,13 @@ using Microsoft.Extensions.DependencyInjection;
 namespace AlraLio.Core.Domain.Validation
 {
     /// <summary>
-    /// Validations given as types, resolved later, or as ready instances. Both collections must be
-    /// assigned before use, since nothing here creates them.
+    /// Validations given as types, resolved later, or as ready instances.
     /// </summary>
     public class ValidationCollection<T>
     {
-        public ICollection<Type> Types { get; set; }
+        public ICollection<Type> Types { get; set; } = new List<Type>();
 
-        public ICollection<IValidation<T>> Instances { get; set; }
+        public ICollection<IValidation<T>> Instances { get; set; } = new List<IValidation<T>>();
 
         public void AddType<TValidation>() {
             AddType(typeof(TValidation));

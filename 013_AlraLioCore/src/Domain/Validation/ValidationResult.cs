@@ -48,6 +48,9 @@ namespace AlraLio.Core.Domain.Validation
             };
         }
 
+        public ValidationResult(params ValidationItem[] items) : this((IEnumerable<ValidationItem>)items) {
+        }
+
         public ValidationResult(IEnumerable<ValidationItem> items) {
             Items = items ?? throw new ArgumentNullException(nameof(items));
         }

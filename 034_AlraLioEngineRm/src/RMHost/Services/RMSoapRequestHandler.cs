@@ -38,7 +38,7 @@ namespace AlraLio.Engine.Rm.RMHost.Services
                 Password = input.Password,
                 Username = input.Username,
                 Message = new SoapRequestInputMessage { Action = input.Action, Envelope = input.Envelope },
-                Timeout = (int)TimeSpan.FromSeconds(30).TotalMilliseconds
+                Timeout = (int)TimeSpan.FromSeconds(30).TotalSeconds
             };
 
             var response = await _soapRequestHandler.ExecuteAsync(requestInput);

@@ -32,9 +32,9 @@ namespace AlraLio.Engine.Rm.RMHost.Services
             var requestInput = new HttpRequestInput
             {
                 Url = requestUrl,
-                Method = HttpMethod.GET,
+                Method = HttpMethod.Get,
                 Headers = headers,
-                Timeout = (int)TimeSpan.FromSeconds(30).TotalMilliseconds
+                Timeout = (int)TimeSpan.FromSeconds(30).TotalSeconds
             };
 
             var response = await _httpRequestHandler.ExecuteAsync(requestInput);

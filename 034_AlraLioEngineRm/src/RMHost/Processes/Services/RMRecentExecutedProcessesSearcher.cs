@@ -38,7 +38,7 @@ public class RMRecentExecutedProcessesSearcher : IRMRecentExecutedProcessesSearc
             Url = url,
             Method = HttpMethod.Get,
             Headers = new Dictionary<string, IEnumerable<string>>(),
-            Timeout = (int) TimeSpan.FromSeconds(30).TotalMilliseconds
+            Timeout = (int) TimeSpan.FromSeconds(30).TotalSeconds
         };
         
         request.Headers.AddBasicAuthorizationHeader(input.Username, input.Password);

@@ -114,7 +114,7 @@ namespace AlraLio.Domain.Export.Project.Mappers;
             {
                 result.Authorization = new HttpAuthorizationDto
                 {
-                     Type = HttpAuthorizationTypeDto.BasicAuth,
+                     Type = HttpAuthorizationTypeDto.BasicAuthentication,
                      Params = new List<StringKeyValueDto>
                     {
                         new StringKeyValueDto("username", basicAuth.Username),

@@ -19,7 +19,7 @@ namespace AlraLio.Providers.GraphQL.Mapper.Activities.Http.Helpers
             {
                 case HttpAuthorizationTypeDto.None:
                     return default;
-                case HttpAuthorizationTypeDto.Basic:
+                case HttpAuthorizationTypeDto.BasicAuthentication:
                     {
                         // Keys are matched case-insensitively and the first match wins; a missing
                         // key gives a null value.

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace AlraLio.Dtos.Activities.Grouping
+{
+    /// <summary>
+    /// Filter criteria for selecting activities; each property is a separate list of accepted or
+    /// excluded values.
+    /// </summary>
+    public class FilterActivityParametersDto
+    {
+        public ICollection<string> DisplayNameIn { get; set; }
+        public ICollection<string> TypeIn { get; set; }
+        public ICollection<long> TagIdIn { get; set; }
+        public ICollection<long> IdIn { get; set; }
+        public ICollection<long> IdNotIn { get; set; }
+    }
+}
