@@ -17,9 +17,15 @@ namespace AlraLio.Engine.Activities.Meta
             set => base.DefaultValue = value;
         }
 
-        public ActivityBooleanParameterAttribute(string name, string label, bool defaultValue = false, bool required = false) 
-            : base(name, label, defaultValue, required, ActivityParameterType.Boolean)
+        /// <summary>
+        /// False marks a value users are not meant to change; nothing reads it yet.
+        /// </summary>
+        public bool CanEdit { get; set; }
+
+        public ActivityBooleanParameterAttribute(string name, string alias, bool defaultValue = false, bool required = false, bool canEdit = true) 
+            : base(name, alias, defaultValue, required, ActivityParameterType.Boolean)
         {            
+            CanEdit = canEdit;
         }
     }
 }

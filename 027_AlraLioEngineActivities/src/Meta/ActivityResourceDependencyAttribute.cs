@@ -14,11 +14,11 @@ namespace AlraLio.Engine.Activities.Meta
         /// Identifies the resource by the full type name. A null type throws
         /// NullReferenceException, not ArgumentNullException.
         /// </summary>
-        public ActivityResourceDependencyAttribute(Type resourceType, string displayName, bool required)
+        public ActivityResourceDependencyAttribute(Type resourceType, string description, bool necessary = false)
         {
             Name = resourceType.FullName;
-            DisplayName = displayName ?? throw new ArgumentNullException(nameof(displayName));
-            Required = required;
+            DisplayName = description ?? throw new ArgumentNullException(nameof(description));
+            Required = necessary;
         }        
     }
 }

@@ -10,12 +10,12 @@ namespace AlraLio.Engine.Activities.Meta
         public string Name { get; private set; }
         public string DisplayName { get; set; }
 
-        public ActivityResourceProviderAttribute(Type resourceType, string displayName, string alias)
+        public ActivityResourceProviderAttribute(Type resourceType, string description, string alias)
         {
             // Identifies the resource by the full type name. The display name and alias are both
             // required.
             Name = resourceType.FullName;
-            DisplayName = displayName ?? throw new ArgumentNullException(nameof(displayName));
+            DisplayName = description ?? throw new ArgumentNullException(nameof(description));
             Alias = alias ?? throw new ArgumentNullException(nameof(alias));
         }        
     }

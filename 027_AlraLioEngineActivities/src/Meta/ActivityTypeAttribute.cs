@@ -8,10 +8,10 @@ namespace AlraLio.Engine.Activities.Meta
         /// <summary>
         /// Supplies ActivityMeta.Type from the name and ActivityMeta.Name from the label.
         /// </summary>
-        public ActivityTypeAttribute(string name, string label)
+        public ActivityTypeAttribute(string id, string name)
         {
-            Name = name ?? throw new ArgumentNullException(nameof(name));
-            Label = label ?? throw new ArgumentNullException(nameof(label));
+            Name = id ?? throw new ArgumentNullException(nameof(id));
+            Label = name ?? throw new ArgumentNullException(nameof(name));
         }
 
         public string Name { get; set; }
