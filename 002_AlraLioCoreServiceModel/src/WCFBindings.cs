@@ -14,10 +14,6 @@ namespace AlraLio.Core.ServiceModel
             {
                 TransactionFlow = true,
                 MaxReceivedMessageSize = MaxReceivedMessageSize,
-                ReliableSession =
-                {
-                    Enabled = reliableSession
-                },
                 OpenTimeout = TimeSpan.FromSeconds(30),
                 CloseTimeout = TimeSpan.FromSeconds(30),
                 SendTimeout = TimeSpan.FromMinutes(1),
@@ -32,6 +28,8 @@ namespace AlraLio.Core.ServiceModel
 
                 }
             };
+            // Mono's NetTcpBinding has no ReliableSession (null).
+            if (nb.ReliableSession != null) nb.ReliableSession.Enabled = reliableSession;
             nb.Security.Mode = SecurityMode.None;
             nb.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
             return nb;

@@ -208,6 +208,31 @@ namespace WinFormsApi {
         ErrorCancellationRequest = 24,
     }
     
+    /// <summary>
+    /// The result a dialog box returns (System.Windows.Forms.DialogResult on the service side).
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="DialogResult", Namespace="http://schemas.datacontract.org/2004/07/System.Windows.Forms")]
+    public enum DialogResult : int {
+        [System.Runtime.Serialization.EnumMemberAttribute()] None = 0,
+        [System.Runtime.Serialization.EnumMemberAttribute()] OK = 1,
+        [System.Runtime.Serialization.EnumMemberAttribute()] Cancel = 2,
+        [System.Runtime.Serialization.EnumMemberAttribute()] Abort = 3,
+        [System.Runtime.Serialization.EnumMemberAttribute()] Retry = 4,
+        [System.Runtime.Serialization.EnumMemberAttribute()] Ignore = 5,
+        [System.Runtime.Serialization.EnumMemberAttribute()] Yes = 6,
+        [System.Runtime.Serialization.EnumMemberAttribute()] No = 7,
+    }
+    
+    /// <summary>
+    /// When the action's C# code runs: before (Pre) or after (Post) the action. The values are the
+    /// service's member names.
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="ExecutionTimeEnum", Namespace="http://www.valrelin.com/AlraLio")]
+    public enum ExecutionTimeEnum : int {
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Beginning")] Pre = 0,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="End")] Post = 1,
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.1")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="WinFormsApi.IWinFormManagerService", CallbackContract=typeof(WinFormsApi.IWinFormManagerServiceCallback))]
     public interface IWinFormManagerService {

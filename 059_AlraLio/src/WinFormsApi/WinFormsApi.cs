@@ -389,4 +389,157 @@ namespace WinFormsApi
             }
         }
     }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="WinFormControlBaseData", Namespace="http://www.valrelin.com/AlraLio")]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ListBoxItemData))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ComboBoxItemData))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(TableControlData))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(TableCellControlData))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(TableHeaderControlData))]
+    public class WinFormControlBaseData : WinFormsApi.DataContractBase
+    {
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public WinFormsApi.WinFormControlBaseData[] AutomationControls { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Enabled { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int Index { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsFakeName { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public WinFormsApi.Point Location { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string OnFormName { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Parent { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public WinFormsApi.Size Size { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Text { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Type { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Visible { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="ListBoxItemData", Namespace="http://www.valrelin.com/AlraLio")]
+    public class ListBoxItemData : WinFormsApi.WinFormControlBaseData
+    {
+        [System.Runtime.Serialization.DataMemberAttribute(Name="Index")]
+        public int Index1 { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ListBoxParentName { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public object Value { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="ComboBoxItemData", Namespace="http://www.valrelin.com/AlraLio")]
+    public class ComboBoxItemData : WinFormsApi.WinFormControlBaseData
+    {
+        [System.Runtime.Serialization.DataMemberAttribute(Name="Index")]
+        public int Index1 { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="TableControlData", Namespace="http://www.valrelin.com/AlraLio")]
+    public class TableControlData : WinFormsApi.WinFormControlBaseData
+    {
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public WinFormsApi.TableCellControlData[] ControlTableCells { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public WinFormsApi.TableHeaderControlData[] TableHeaderControls { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="TableCellControlData", Namespace="http://www.valrelin.com/AlraLio")]
+    public class TableCellControlData : WinFormsApi.WinFormControlBaseData
+    {
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public WinFormsApi.ComboBoxCellData[] CellComboValues { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int RowNumber { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public WinFormsApi.TableHeaderControlData TableHeaderControl { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Value { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="TableHeaderControlData", Namespace="http://www.valrelin.com/AlraLio")]
+    public class TableHeaderControlData : WinFormsApi.WinFormControlBaseData
+    {
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string HeaderText { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute(Name="Index")]
+        public int Index1 { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="ComboBoxCellData", Namespace="http://www.valrelin.com/AlraLio")]
+    public class ComboBoxCellData
+    {
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int Index { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Value { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="WinFormActionParams", Namespace="http://www.valrelin.com/AlraLio")]
+    public class WinFormActionParams
+    {
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public WinFormsApi.WinFormActionBaseData Action { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string CSharpCode { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public WinFormsApi.ExecutionTimeEnum CSharpCodeExecutionTime { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Version { get; set; }
+    }
+
+    /// <summary>
+    /// System.Drawing.Point as it crosses the wire: its fields x and y.
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="Point", Namespace="http://schemas.datacontract.org/2004/07/System.Drawing")]
+    public struct Point
+    {
+        [System.Runtime.Serialization.DataMemberAttribute(IsRequired=true)]
+        public int x { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute(IsRequired=true)]
+        public int y { get; set; }
+    }
+
+    /// <summary>
+    /// System.Drawing.Size as it crosses the wire: its fields height and width.
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="Size", Namespace="http://schemas.datacontract.org/2004/07/System.Drawing")]
+    public struct Size
+    {
+        [System.Runtime.Serialization.DataMemberAttribute(IsRequired=true)]
+        public int height { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute(IsRequired=true)]
+        public int width { get; set; }
+    }
 }

@@ -8,7 +8,7 @@ namespace AlraLio.Engine.WinForms.Extensions
     {
         /// <summary>
         /// When no code is attached, the execution time defaults to Post, because a null comparison
-        /// is not equal to Before.
+        /// is not equal to Beginning.
         /// </summary>
         public static WinFormActionParams ToWinFormActionParams(
             this IWinFormsActionInput input,
@@ -18,7 +18,7 @@ namespace AlraLio.Engine.WinForms.Extensions
             return new WinFormActionParams
             {
                 CSharpCode = input.Code?.Source,
-                CSharpCodeExecutionTime = input.Code?.ExecutionTime == WinFormsActionCodeExecutionTime.Before
+                CSharpCodeExecutionTime = input.Code?.ExecutionTime == WinFormsActionCodeExecutionTime.Beginning
                 ? ExecutionTimeEnum.Pre
                 : ExecutionTimeEnum.Post,
                 Action = action,

@@ -1,0 +1,10 @@
+namespace AlraLio.Engine.WinForms.ResourceMonitoring
+{
+    /// <summary>
+    /// Current usage of one machine resource, in percent.
+    /// </summary>
+    public interface IWinFormsResourceUsageTracker
+    {
+        float GetUsagePercent();
+    }
+}

@@ -1,0 +1,7 @@
+namespace AlraLio.Core.Contracts
+{
+    public interface IAccountOwnedEntity
+    {
+        int OwnerAccountId { get; }
+    }
+}

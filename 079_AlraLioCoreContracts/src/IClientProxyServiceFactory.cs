@@ -1,0 +1,7 @@
+namespace AlraLio.Core.Contracts
+{
+    public interface IClientProxyServiceFactory
+    {
+        T CreateClient<T>() where T : IServiceContract;
+    }
+}
