@@ -20,9 +20,9 @@ namespace AlraLio.Common.Contracts
 
         public WinFormTypeTextActionData()
         {
-            // Both the hiding property and the base property are set to TypeText, so the value is
+            // Both the hiding property and the base property are set to SetText, so the value is
             // the same whichever type a caller reads through.
-            var action = WinFormActionEnum.TypeText;
+            var action = WinFormActionEnum.SetText;
             WinFormAction = action;
             base.WinFormAction = action;
         }

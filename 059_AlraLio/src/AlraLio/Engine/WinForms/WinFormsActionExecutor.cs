@@ -89,7 +89,7 @@ namespace AlraLio.Engine.WinForms
         {
             switch (input.Behavior)
             {
-                case FormBehavior.CloseForm:
+                case FormBehavior.Close:
                     {
                         return await ExecuteCloseFormAsync(input, timeout);
                     }

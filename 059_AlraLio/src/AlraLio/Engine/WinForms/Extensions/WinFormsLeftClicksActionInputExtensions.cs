@@ -13,7 +13,7 @@ namespace AlraLio.Engine.WinForms.Extensions
         {
             switch (input.Behavior)
             {
-                case LeftClicksBehavior.LeftClick:
+                case LeftClicksBehavior.Single:
 
                     // Both cases use the same contract and differ only in the WinFormAction value.
                     return input.ToWinFormActionParams(new WinFormActionData
@@ -22,7 +22,7 @@ namespace AlraLio.Engine.WinForms.Extensions
                         WinFormControlBase = input.Control.ToApiControl()
                     });
 
-                case LeftClicksBehavior.DoubleLeftClick:
+                case LeftClicksBehavior.Double:
 
                     return input.ToWinFormActionParams(new WinFormActionData
                     {

@@ -22,19 +22,19 @@ namespace AlraLio.Engine.WinForms.Extensions
 
             switch (input.Behavior)
             {
-                case MessageBoxBehavior.FolderBrowserDialog:
+                case MessageBoxBehavior.SetFolderBrowserDialog:
                     result.WinFormAction = WinFormAction.SetFolderBrowserDialog;
                     break;
 
-                case MessageBoxBehavior.MessageBox:
+                case MessageBoxBehavior.SetMessageBox:
                     result.WinFormAction = WinFormAction.SetMessageBox;
                     break;
 
-                case MessageBoxBehavior.OpenFileDialog:
+                case MessageBoxBehavior.SetOpenFileDialog:
                     result.WinFormAction = WinFormAction.SetOpenFileDialog;
                     break;
 
-                case MessageBoxBehavior.SaveFileDialog:
+                case MessageBoxBehavior.SetSaveFileDialog:
                     result.WinFormAction = WinFormAction.SetSaveFileDialog;
                     break;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.Management;
 using AlraLio.Abstractions.Patterns;
@@ -15,12 +16,17 @@ namespace AlraLio.Engine.WinForms.ResourceMonitoring
 
         public MemoryResourceUsageTracker()
         {
+            // Only Windows has the counter and WMI; elsewhere the usage reads 0.
+            if (!OperatingSystem.IsWindows())
+                return;
             _available = new PerformanceCounter("Memory", "Available MBytes");
             _totalMemory = GetTotalMemoryMB();
         }
 
         public float GetUsagePercent()
         {
+            if (_available == null)
+                return 0;
             // Total memory and available memory are both in MB. With 16384 total and 4096
             // available, usage is 75.
             return ((_totalMemory - _available.NextValue()) * 100) / _totalMemory;
