@@ -24,11 +24,11 @@ namespace WinFormsApi
         }
 
         /// <summary>
-        /// Matches the service's binding: no security, transaction flow on, messages of any size.
+        /// Matches the service's binding: no security, messages of any size. Transaction flow stays
+        /// off: this client does not support it outside Windows, and no operation flows one.
         /// </summary>
         private static NetTcpBinding GetBinding() => new NetTcpBinding(SecurityMode.None)
         {
-            TransactionFlow = true,
             MaxBufferSize = int.MaxValue,
             MaxReceivedMessageSize = int.MaxValue,
             ReaderQuotas = System.Xml.XmlDictionaryReaderQuotas.Max
