@@ -46,8 +46,8 @@ namespace AlraLio.Providers.IO
                     throw new InvalidDataException($"O arquivo '{fileName}' está vazio.");
 
                 // TypeNameHandling.Auto lets the JSON name concrete types through "$type". Every
-                // such name goes through ExpectedAssemblyBinder, which limits it to T's assembly,
-                // primitives, strings, arrays and generic collections.
+                // such name goes through ExpectedAssemblyBinder, which limits it to T's assembly, the
+                // DTO assemblies an export holds, primitives, strings, arrays and generic collections.
                 var config = new JsonSerializerSettings
                 {
                     TypeNameHandling = TypeNameHandling.Auto,
@@ -115,7 +115,7 @@ namespace AlraLio.Providers.IO
                     return true;
                 if (type.IsGenericType && type.IsPublic && type.Namespace == "System.Collections.Generic")
                     return type.GetGenericArguments().All(IsAllowed);
-                return type.Assembly == _assembly;
+                return type.Assembly == _assembly || type.Assembly.GetName().Name.StartsWith("AlraLio.Dtos");
             }
         }
     }
