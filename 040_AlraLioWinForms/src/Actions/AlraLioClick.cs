@@ -51,13 +51,13 @@ namespace AlraLio.WinForms.Actions
                 ((Control)control)
                     .SafeInvokeAsync(c => BeginPerformClick(c));
 
-                // Ok means only that the click was dispatched. Errors raised inside the delegate
-                // are not reported here when they happen after the call returns.
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                // SuccessLeftClick means only that the click was dispatched. Errors raised inside
+                // the delegate are not reported here when they happen after the call returns.
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick);
             }
         }
 
@@ -93,11 +93,11 @@ namespace AlraLio.WinForms.Actions
                        tabControl.SelectTab(tabPage.Name);
                    });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
         #endregion
@@ -120,10 +120,10 @@ namespace AlraLio.WinForms.Actions
             {
                 if (!string.IsNullOrEmpty(winFormActionParams.CSharpCode))
                 {
-                    // With After, the user code runs before the click and a failing script stops
-                    // the click. With any other value, the click runs first and the script runs
-                    // only if the click succeeded.
-                    if (winFormActionParams.CSharpCodeExecutionTime == ExecutionTimeEnum.After)
+                    // With Beginning, the user code runs before the click and a failing script stops
+                    // the click. With End, the click runs first and the script runs only if the
+                    // click succeeded.
+                    if (winFormActionParams.CSharpCodeExecutionTime == ExecutionTimeEnum.Beginning)
                     {
                         var cSharpCodeActionOnControlResult = ExecuteCSharpCode(winFormActionParams.CSharpCode, findControl, winFormActionParams.Version);
                         if (cSharpCodeActionOnControlResult.IsError)
@@ -154,7 +154,7 @@ namespace AlraLio.WinForms.Actions
             if (isSpecialControl)
             {
                 if (findControlParent == null)
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.NotExistenceControl, "Este controle não foi encontrado.");
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound, "Este controle não foi encontrado.");
                 else {
                     var actionResult = InternalClick(findControlParent, internalChild, winFormActionData.WinFormAction, winFormActionData.WinFormControlBase);
                     return actionResult;
@@ -177,9 +177,9 @@ namespace AlraLio.WinForms.Actions
         {
             switch (clickType)
             {
-                case WinFormActionEnum.SingleClick:
+                case WinFormActionEnum.LeftClick:
                     return LeftClick(control, controlParent, autControlBase);
-                case WinFormActionEnum.DoubleClick:
+                case WinFormActionEnum.DoubleLeftClick:
                     // Double click has no handling for found or special controls. It falls through
                     // to the not-implemented result.
                     break;
@@ -192,9 +192,9 @@ namespace AlraLio.WinForms.Actions
         {
             switch (clickType)
             {
-                case WinFormActionEnum.SingleClick:
+                case WinFormActionEnum.LeftClick:
                     return LeftClick(control);
-                case WinFormActionEnum.DoubleClick:
+                case WinFormActionEnum.DoubleLeftClick:
                     break;
             }
 
@@ -205,9 +205,9 @@ namespace AlraLio.WinForms.Actions
         {
             switch (clickType)
             {
-                case WinFormActionEnum.SingleClick:
+                case WinFormActionEnum.LeftClick:
                     return LeftClick(autControlBase, formOwner);
-                case WinFormActionEnum.DoubleClick:
+                case WinFormActionEnum.DoubleLeftClick:
                     // Only this path, driven by recorded data and plugins, supports double click.
                     return DoubleLeftClick(autControlBase, formOwner);
             }
@@ -229,7 +229,7 @@ namespace AlraLio.WinForms.Actions
             }
             catch (Exception e)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, e.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorDoubleLeftClick, e.Message);
             }
         }
 
@@ -245,7 +245,7 @@ namespace AlraLio.WinForms.Actions
             }
             catch (Exception e)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, e.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
             }
         }
 
@@ -274,7 +274,7 @@ namespace AlraLio.WinForms.Actions
                 }
                 catch (Exception e)
                 {
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, e.Message);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
                 }
                 #endregion
             }
@@ -309,7 +309,7 @@ namespace AlraLio.WinForms.Actions
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -331,11 +331,11 @@ namespace AlraLio.WinForms.Actions
                         linkLabel.DataBindings[0].WriteValue();
                 });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -358,11 +358,11 @@ namespace AlraLio.WinForms.Actions
                             control.DataBindings[0].WriteValue();
                     });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -380,11 +380,11 @@ namespace AlraLio.WinForms.Actions
                         ctrl.Focus();
                     });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -446,11 +446,11 @@ namespace AlraLio.WinForms.Actions
                         treeNode.Checked = !treeNode.Checked;
                     });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -467,18 +467,18 @@ namespace AlraLio.WinForms.Actions
                 // The item can have been removed since it was found. For example, Index 5 with 5
                 // items means the item is gone, so it is reported as not found.
                 if (listViewItem.Index + 1 > listViewItem.ListView.Items.Count)
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.NotExistenceControl, "Este controle não foi encontrado.");
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound, "Este controle não foi encontrado.");
 
                 listViewItem.ListView.FocusedItem = listViewItem;
                 listViewItem.ListView.Items[listViewItem.Index].Focused = listViewItem.ListView.Items[listViewItem.Index].Selected = true;
                 // Toggles Checked, like the tree node, so repeated clicks alternate the state.
                 listViewItem.ListView.Items[listViewItem.Index].Checked = !listViewItem.ListView.Items[listViewItem.Index].Checked;
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -496,11 +496,11 @@ namespace AlraLio.WinForms.Actions
                         method.Invoke(toolBarButton.Parent, new object[]{ new ToolBarButtonClickEventArgs(toolBarButton) });
                     });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -511,11 +511,11 @@ namespace AlraLio.WinForms.Actions
                 ((ToolBar)toolBarButtonParent.Parent)
                     .SafeInvokeAsync(c => menuItem.PerformClick());
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -526,11 +526,11 @@ namespace AlraLio.WinForms.Actions
                 ((MenuStrip)menuStrip)
                     .SafeInvokeAsync(c => menuItem.PerformClick());
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -541,11 +541,11 @@ namespace AlraLio.WinForms.Actions
                 ((ToolStrip)toolStrip)
                     .SafeInvokeAsync(c => menuItem.PerformClick());
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -556,11 +556,11 @@ namespace AlraLio.WinForms.Actions
                 ((BindingNavigator)bindingNavigator)
                     .SafeInvokeAsync(c => tsButton.PerformClick());
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -571,11 +571,11 @@ namespace AlraLio.WinForms.Actions
                 ((ToolStrip)toolStrip)
                     .SafeInvokeAsync(c => tsButton.PerformClick());
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -586,11 +586,11 @@ namespace AlraLio.WinForms.Actions
                 ((ToolStrip)toolStrip)
                     .SafeInvokeAsync(c => toolStripTextBox.PerformClick());
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Ok);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
         #endregion

@@ -26,8 +26,8 @@ namespace AlraLio.WinForms.Actions
                 // typed with no condition step.
                 if (!string.IsNullOrEmpty(winFormActionParams.CSharpCode))
                 {
-                    // With Before, a failing condition stops the action and nothing is typed.
-                    if (winFormActionParams.CSharpCodeExecutionTime == ExecutionTimeEnum.Before)
+                    // With Beginning, a failing condition stops the action and nothing is typed.
+                    if (winFormActionParams.CSharpCodeExecutionTime == ExecutionTimeEnum.Beginning)
                     {
                         var winFormActionResultCondition =
                             ExecuteCSharpCode(winFormActionParams.CSharpCode, control, winFormActionParams.Version);
@@ -105,7 +105,7 @@ namespace AlraLio.WinForms.Actions
         {
             try
             {
-                // Exceptions thrown by plugin lookup or by the plugin itself become ErrorControl
+                // Exceptions thrown by plugin lookup or by the plugin itself become ErrorSetText
                 // with the exception message.
                 var implementedControl = AlraLioPlugins.GetPlugin<IAlraLioControlTypeText>(autControlBase.Type);
                 if (implementedControl != null)
@@ -115,12 +115,12 @@ namespace AlraLio.WinForms.Actions
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControl, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetText, ex.Message);
             }
 
             // Also reached when no plugin is registered for the type, so "not found" covers "no
             // handler" too.
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFounded,
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound,
                 AlraLioMessages.ErrorControlNotFound);
         }
 
@@ -169,12 +169,12 @@ namespace AlraLio.WinForms.Actions
                             AlraLioClick.Focus(ctrl.FindForm());
                         }
                     });
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessSetText);
                 }
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControl, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetText, ex.Message);
             }
         }
 
@@ -227,11 +227,11 @@ namespace AlraLio.WinForms.Actions
                 {
                     toolStripTextBox.Text = text;
                 });
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessSetText);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControl, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetText, ex.Message);
             }
         }
     }

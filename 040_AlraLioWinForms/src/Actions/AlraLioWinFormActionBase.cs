@@ -20,7 +20,7 @@ namespace AlraLio.WinForms.Actions
             CompilerResults compilerResults;
 
             WinFormActionResultBaseData winFormActionResultBaseDataCompile = Compile(cSharpCode, out compilerResults);
-            if (winFormActionResultBaseDataCompile.WinFormActionResult == WinFormActionResultEnum.ErrorConditionCSharp)
+            if (winFormActionResultBaseDataCompile.WinFormActionResult == WinFormActionResultEnum.ErrorCSharpCondition)
             {
                 return winFormActionResultBaseDataCompile;
             }
@@ -31,7 +31,7 @@ namespace AlraLio.WinForms.Actions
 
             if (type == null)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorConditionCSharp,
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorCSharpCondition,
                     "Não foi encontrada nenhuma classe que implemente IWinFormActionCondition.");
             }
 
@@ -44,18 +44,18 @@ namespace AlraLio.WinForms.Actions
                     // overwriting any Tag value the control already had.
                     control.Tag = productVersion;
                     (objectType as IWinFormActionCondition).RunCondition(control);
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessConditionCSharp);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessCSharpCondition);
                 }
                 catch (Exception ex)
                 {
                     // The inner wrap prefixes a hint to the message; the outer catch then turns
-                    // it, and constructor failures, into ErrorConditionCSharp.
+                    // it, and constructor failures, into ErrorCSharpCondition.
                     throw new Exception("Erro ao executar condição, verifique se existe o método 'RunCondition(object control)'. " + ex.Message, ex);
                 }
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorConditionCSharp, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorCSharpCondition, ex.Message);
             }
         }
 
@@ -68,7 +68,7 @@ namespace AlraLio.WinForms.Actions
             CompilerResults compilerResults;
 
             WinFormActionResultBaseData winFormActionResultBaseDataCompile = Compile(cSharpCode, out compilerResults);
-            if (winFormActionResultBaseDataCompile.WinFormActionResult == WinFormActionResultEnum.ErrorConditionCSharp)
+            if (winFormActionResultBaseDataCompile.WinFormActionResult == WinFormActionResultEnum.ErrorCSharpCondition)
             {
                 return winFormActionResultBaseDataCompile;
             }
@@ -77,7 +77,7 @@ namespace AlraLio.WinForms.Actions
 
             if (type == null)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorConditionCSharp,
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorCSharpCondition,
                     "Não foi encontrada nenhuma classe que implemente IActionCondition.");
             }
 
@@ -87,7 +87,7 @@ namespace AlraLio.WinForms.Actions
                 try
                 {
                     (objectType as IActionCondition).RunCondition(productVersion);
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessConditionCSharp);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessCSharpCondition);
                 }
                 catch (Exception ex)
                 {
@@ -96,7 +96,7 @@ namespace AlraLio.WinForms.Actions
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorConditionCSharp, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorCSharpCondition, ex.Message);
             }
         }
 
@@ -120,10 +120,10 @@ namespace AlraLio.WinForms.Actions
                 foreach (CompilerError error in compilerResults.Errors)
                     sb.AppendLine(error.ErrorText);
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorConditionCSharp, sb.ToString());
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorCSharpCondition, sb.ToString());
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessConditionCSharp);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessCSharpCondition);
         }
     }
 }

@@ -6,8 +6,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AlraLio.Common.Contracts;
-using AlraLio.WinForms.Helpers;
-using AlraLio.WinForms.MarshalByRefs;
 using AlraLio.WinForms.Plugins;
 
 namespace AlraLio.WinForms.Extensions
@@ -22,13 +20,13 @@ namespace AlraLio.WinForms.Extensions
                                     {
                                         // SetSelected only adds to the selection in multi-select
                                         // lists. It throws for an index out of range, and the
-                                        // error comes back as an ActionProblem result.
+                                        // error comes back as an ErrorLeftClick result.
                                         listBox.SetSelected(autListBoxItem.Index, true);
-                                        return new WinFormActionResultBaseData(WinFormActionResultEnum.ActionWithoutErrors);
+                                        return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
                                     }
                                     catch (Exception ex)
                                     {
-                                        return new WinFormActionResultBaseData(WinFormActionResultEnum.ActionProblem, ex.Message);
+                                        return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
                                     }
                                 });
         }
@@ -120,7 +118,7 @@ namespace AlraLio.WinForms.Extensions
                 }
 
                 if (!itemIsFind)
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ActionCancelled, "O Combobox ítem não foi encontrado para ser clicado.");
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound, "O Combobox ítem não foi encontrado para ser clicado.");
                 // The selection is pushed to the first data binding right away with WriteValue, so
                 // the bound source updates without waiting for validation.
                 comboBox.SafeInvokeAsync(c =>
@@ -137,11 +135,11 @@ namespace AlraLio.WinForms.Extensions
                     comboBox.FireSelectionChangeCommitted();
                 });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ActionWithoutErrors);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ActionProblem, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -477,7 +475,7 @@ namespace AlraLio.WinForms.Extensions
             return autMenuItem;
         }
 
-        private static WinFormControlBaseData GetNewAutomationControl(Control control, out Exception error)
+        private static WinFormControlBaseData GetNewAutomationControl(this Control control, out Exception error)
         {
             error = null;
             try

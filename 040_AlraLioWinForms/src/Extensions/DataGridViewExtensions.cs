@@ -55,7 +55,7 @@ namespace AlraLio.WinForms.Extensions
                 DataGridViewCell cell;
 
                 if (!FindCell(dataGridView, autControlTableCell, out cell))
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.CELL_NOT_FOUND, "A célula não foi encontrada para ser clicada.");
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound, "A célula não foi encontrada para ser clicada.");
 
                 //click selecionar célula
                 SelectCell(dataGridView, cell);
@@ -80,12 +80,12 @@ namespace AlraLio.WinForms.Extensions
 
                 //click normal
                 CellMouseDefaultClick(dataGridView, cell, autControlTableCell, qtdClick);
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ACTION_INVOKED_SUCCESSUFULLY);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.INVOKE_EXCEPTION, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -123,7 +123,7 @@ namespace AlraLio.WinForms.Extensions
                 DataGridViewCell cell;
 
                 if (!FindCell(dataGridView, autControlTableCell, out cell))
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.CELL_NOT_FOUND, "A célula não foi encontrada para setar o texto.");
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound, "A célula não foi encontrada para setar o texto.");
 
                 // Queued asynchronously, so TEXT_INSERTED_SUCCESSUFULLY is returned before the
                 // value is written, and errors inside the edit are not reported.
@@ -136,13 +136,13 @@ namespace AlraLio.WinForms.Extensions
                     dataGridView.EndEdit();
                 });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.TEXT_INSERTED_SUCCESSUFULLY);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessSetText);
 
 
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.TYPETEXT_EXCEPTION, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetText, ex.Message);
             }
         }
 
@@ -164,7 +164,7 @@ namespace AlraLio.WinForms.Extensions
 
                 if (!FindCell(dataGridView, autControlTableCell, out cell))
                 {
-                    winFormActionResultBase.WinFormActionResult = WinFormActionResultEnum.CELL_NOT_FOUND;
+                    winFormActionResultBase.WinFormActionResult = WinFormActionResultEnum.ErrorControlNotFound;
                     winFormActionResultBase.Log = "A célula não foi encontrada.";
                     return winFormActionResultBase;
                 }
@@ -192,12 +192,12 @@ namespace AlraLio.WinForms.Extensions
                 #endregion
 
                 CellDefaultClick(dataGridView, autControlTableCell);
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ACTION_INVOKED_SUCCESSUFULLY);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.INVOKE_EXCEPTION, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 
@@ -255,11 +255,11 @@ namespace AlraLio.WinForms.Extensions
                         MethodInfo method = dataGridView.GetType().GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance);
                         method.Invoke(dataGridView, new object[] { dataGridViewCellEventArgs });
                     });
-                    answerAction.WinFormActionResult = WinFormActionResultEnum.ACTION_INVOKED_SUCCESSUFULLY;
+                    answerAction.WinFormActionResult = WinFormActionResultEnum.SuccessLeftClick;
                 }
                 catch (Exception exception)
                 {
-                    answerAction.WinFormActionResult = WinFormActionResultEnum.INVOKE_EXCEPTION;
+                    answerAction.WinFormActionResult = WinFormActionResultEnum.ErrorLeftClick;
                     answerAction.Log = exception.Message;
                 }
             }
@@ -291,7 +291,7 @@ namespace AlraLio.WinForms.Extensions
 
                         // The test data's Value is read as the item's position in Items. For
                         // example, "2" selects the third item. A non-numeric or out-of-range value
-                        // throws and is reported as INVOKE_EXCEPTION.
+                        // throws and is reported as ErrorLeftClick.
                         object items = comboBoxCell.Items[System.Convert.ToInt32(autControlTableCell.Value)];
                         object value = null;
 
@@ -365,7 +365,7 @@ namespace AlraLio.WinForms.Extensions
                             // se n tiver conseguido achar, n deu para setar o combobox.
                             if (value == null)
                             {
-                                response.WinFormActionResult = WinFormActionResultEnum.CELL_NOT_FOUND;
+                                response.WinFormActionResult = WinFormActionResultEnum.ErrorControlNotFound;
                                 response.Log = "O valor do ComboBox não foi encontrado.";
                                 // Returns while the cell is still in edit mode, because EndEdit is
                                 // not reached on this path.
@@ -377,13 +377,13 @@ namespace AlraLio.WinForms.Extensions
                         comboBoxCell.Value = value;
 
                         dataGridView.EndEdit();
-                        response.WinFormActionResult = WinFormActionResultEnum.ACTION_INVOKED_SUCCESSUFULLY;
+                        response.WinFormActionResult = WinFormActionResultEnum.SuccessLeftClick;
 
                         return response;
                     }
                     catch (Exception exception)
                     {
-                        response.WinFormActionResult = WinFormActionResultEnum.INVOKE_EXCEPTION;
+                        response.WinFormActionResult = WinFormActionResultEnum.ErrorLeftClick;
                         response.Log = exception.Message;
                         return response;
                     }
@@ -428,11 +428,11 @@ namespace AlraLio.WinForms.Extensions
                         dataGridViewCell.Value = !parsed || !value;
 
                         dataGridView.EndEdit();
-                        return new WinFormActionResultBaseData(WinFormActionResultEnum.ACTION_INVOKED_SUCCESSUFULLY);
+                        return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
                     }
                     catch (Exception ex)
                     {
-                        return new WinFormActionResultBaseData(WinFormActionResultEnum.INVOKE_EXCEPTION, ex.Message);
+                        return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
                     }
                 });
 
@@ -466,11 +466,11 @@ namespace AlraLio.WinForms.Extensions
                 MethodInfo method = dataGridView.GetType().GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance);
                 method.Invoke(dataGridView, new object[] { dataGridViewCellEventArgs });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ACTION_INVOKED_SUCCESSUFULLY);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.INVOKE_EXCEPTION, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
         }
 

@@ -43,7 +43,7 @@ namespace AlraLio.WinForms.Extensions
         /// <returns>Retorna os Buttons DialogResult.OK, DialogResult.OKCancel ou DialogResult.AbortRetryIgnore</returns>
         public static MessageBoxButtons GetMessageBoxButtons(this List<AlraLioAutomationElement> automationElement, out MessageBoxTypeEnum messageBoxType, params int[] buttons)
         {
-            messageBoxType = MessageBoxTypeEnum.NONE;
+            messageBoxType = MessageBoxTypeEnum.MessageBox;
 
             // A single ID always maps to OK, whatever that ID is. An empty array throws
             // IndexOutOfRange at the next line.
@@ -62,10 +62,10 @@ namespace AlraLio.WinForms.Extensions
                     // Detects file dialogs by element names in Portuguese or English. Save is
                     // tested second, so it wins if both words appear.
                     if (automationElement.Any(x => x.AutomationElement.Current.Name.Contains("Abrir") || x.AutomationElement.Current.Name.Contains("Open")))
-                        messageBoxType = MessageBoxTypeEnum.FILE_OPEN;
+                        messageBoxType = MessageBoxTypeEnum.OpenFileDialog;
 
                     if (automationElement.Any(x => x.AutomationElement.Current.Name.Contains("Salvar") || x.AutomationElement.Current.Name.Contains("Save")))
-                        messageBoxType = MessageBoxTypeEnum.FILE_SAVE;
+                        messageBoxType = MessageBoxTypeEnum.SaveFileDialog;
 
                     return MessageBoxButtons.OKCancel;
                 }
@@ -90,7 +90,7 @@ namespace AlraLio.WinForms.Extensions
                 // Folder browser dialogs may expose a 0 in place of Cancel; both are accepted.
                 if (firstValue == CreateNewFolder && secondValue == Ok && (thirdValue == Cancel || thirdValue == 0))
                 {
-                    messageBoxType = MessageBoxTypeEnum.FOLDER_BROWSER;
+                    messageBoxType = MessageBoxTypeEnum.FolderBrowserDialog;
                     return MessageBoxButtons.OKCancel;
                 }
 
@@ -143,12 +143,12 @@ namespace AlraLio.WinForms.Extensions
         {
             switch (dialogBox.MessageBoxType)
             {
-                case MessageBoxTypeEnum.NONE:
+                case MessageBoxTypeEnum.MessageBox:
                     break;
-                case MessageBoxTypeEnum.FOLDER_BROWSER:
+                case MessageBoxTypeEnum.FolderBrowserDialog:
                     break;
-                case MessageBoxTypeEnum.FILE_OPEN:
-                case MessageBoxTypeEnum.FILE_SAVE:
+                case MessageBoxTypeEnum.OpenFileDialog:
+                case MessageBoxTypeEnum.SaveFileDialog:
                     var condition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.ComboBox);
                     AutomationElement fileDialog = dialogBox.AutomationElement.FindFirst(TreeScope.Descendants, condition);
 

@@ -1,6 +1,5 @@
 using AlraLio.Abstractions.Extensions;
 using AlraLio.Core.Domain.Builders;
-using AlraLio.Core.Domain.Exceptions;
 using AlraLio.Core.Domain.Validation;
 using AlraLio.Domain.Activities.Contracts;
 using AlraLio.Domain.Activities.Entities;

@@ -1,5 +1,4 @@
 using System;
-using AlraLio.Core.Domain.Events.Extensions;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Core.Events;
 using AlraLio.Domain.Activities.Builders;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using AlraLio.Core.Domain.Events.Extensions;
 using AlraLio.Core.Domain.Repositories;
-using AlraLio.Core.Domain.Repositories.Extensions;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Core.Events;
 using AlraLio.Domain.Activities.Entities;

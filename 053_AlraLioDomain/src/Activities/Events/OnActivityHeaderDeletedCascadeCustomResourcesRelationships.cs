@@ -1,7 +1,5 @@
 using System;
-using AlraLio.Core.Domain.Events.Extensions;
 using AlraLio.Core.Domain.Repositories;
-using AlraLio.Core.Domain.Repositories.Extensions;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Core.Events;
 using AlraLio.Domain.Activities.Entities;
@@ -24,6 +22,19 @@ namespace AlraLio.Domain.Activities.Events
             _headers = headers ?? throw new ArgumentNullException(nameof(headers));
             // Both repositories are required, and a null for either throws at construction.
             _relationships= relationships ?? throw new ArgumentNullException(nameof(relationships));
+        }
+
+        public void Execute(Core.Domain.Events.EntityDeleted<ActivityHeader> args)
+        {
+            // Resources is filled only after the navigations are loaded.
+            _headers.LoadAllNavigations(args.Entity);
+
+            // Links of any step (dependencies and providers) to the resources of the deleted
+            // header are removed with it.
+            foreach (var resource in args.Entity.Resources)
+            {
+                _relationships.Remove(x => x.ActivityResourceId == resource.Id);
+            }
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
-using AlraLio.Core.Domain.Events.Extensions;
 using AlraLio.Core.Domain.Repositories;
-using AlraLio.Core.Domain.Repositories.Extensions;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Core.Events;
 using AlraLio.Domain.Activities.Entities;

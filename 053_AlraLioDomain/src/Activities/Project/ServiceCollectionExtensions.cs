@@ -8,16 +8,12 @@ using AlraLio.Domain.Activities.Project.Serialization;
 using AlraLio.Domain.Activities.Project.Services;
 using AlraLio.Domain.Activities.Project.Validations;
 using AlraLio.Engine.Activities;
-using AlraLio.Engine.Activities.Resources.Contracts;
 using AlraLio.Engine.Applications;
-using AlraLio.Engine.Code.Resources;
 using AlraLio.Engine.Http;
 using AlraLio.Engine.IO;
-using AlraLio.Engine.MsWindows;
 using AlraLio.Engine.Rdb;
 using AlraLio.Engine.Resources.Contracts;
 using AlraLio.Engine.Rm;
-using AlraLio.Engine.Rm.HostApi;
 using AlraLio.Engine.Soap;
 using AlraLio.Engine.WinForms;
 

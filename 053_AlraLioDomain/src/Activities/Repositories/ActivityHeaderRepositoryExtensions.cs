@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using AlraLio.Core.Domain.Dtos;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Activities.Entities;
 using AlraLio.Domain.TestCases.Entities;

@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using AlraLio.Core.Domain.Dtos;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Activities.Entities;
 using AlraLio.Domain.TestCases.Entities;

@@ -6,16 +6,12 @@ using AlraLio.Core.Domain.Services;
 using AlraLio.Core.Exceptions;
 using AlraLio.Domain.Activities.Builders;
 using AlraLio.Domain.Activities.Entities;
-using AlraLio.Domain.Activities.IO.Mapping;
-using AlraLio.Domain.Activities.IO.Services;
 using AlraLio.Domain.Activities.Repositories;
 using AlraLio.Domain.Activities.ValueObjects;
 using AlraLio.Domain.Templates.Builders;
 using AlraLio.Domain.Templates.Entities;
 using AlraLio.Domain.Templates.Services;
 using AlraLio.Domain.Templates.ValueObjects;
-using AlraLio.IO.Providers.Abstractions;
-using AlraLio.IO.Providers.ValueObjects;
 
 namespace AlraLio.Domain.Activities.Services
 {

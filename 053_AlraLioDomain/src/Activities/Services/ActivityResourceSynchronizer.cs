@@ -6,7 +6,6 @@ using AlraLio.Domain.Activities.Entities;
 using AlraLio.Domain.Activities.ValueObjects;
 using System.Linq.Expressions;
 using AlraLio.Core.Domain.Services;
-using AlraLio.Core.Domain.Specifications;
 using AlraLio.Engine.Activities.Meta;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ using AlraLio.Core.Domain.Builders;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Core.Domain.Validation;
-using AlraLio.Core.Extension;
 using AlraLio.Domain.Identity.Entities;
 using AlraLio.Domain.Identity.Repositories;
 using AlraLio.Domain.Identity.Services;

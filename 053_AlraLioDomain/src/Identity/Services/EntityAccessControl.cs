@@ -54,5 +54,15 @@ namespace AlraLio.Domain.Identity.Services
             action(builder);
             return builder.Build();
         }
+
+        /// <summary>
+        /// EntityId is not a stored column, so the groups' rows are loaded first and matched on
+        /// the entity afterwards.
+        /// </summary>
+        public void RemoveUserGroupPermissions(long entityId, params long[] userGroupIds)
+        {
+            var permissions = _permissions.Store.Where(x => userGroupIds.Contains(x.UserGroupId)).ToList();
+            _permissions.RemoveRange(permissions.Where(x => x.EntityId == entityId));
+        }
     }
 }

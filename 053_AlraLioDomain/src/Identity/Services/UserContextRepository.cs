@@ -10,7 +10,6 @@ using AlraLio.Domain.Identity.Entities;
 using AlraLio.Core.Domain.Entities;
 using AlraLio.Core.Domain.Repositories;
 using QueryExtensions = AlraLio.Core.Domain.Repositories.QueryExtensions;
-using AlraLio.Core.Domain.Repositories.Query;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 
 namespace AlraLio.Domain.Identity.Services {

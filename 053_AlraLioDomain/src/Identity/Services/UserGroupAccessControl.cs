@@ -57,6 +57,10 @@ namespace AlraLio.Domain.Identity.Services {
         public UserGroupMember AddOrUpdateMembership(UserGroup userGroup, User user, UserGroupMemberRoles roles)
             => AddOrUpdateMembership(userGroup.Id, user.Id, roles);
 
+        public void RemoveMembership(long userGroupId, params long[] userIds) {
+            _members.Repository.Remove(x => x.UserGroupId == userGroupId && userIds.Contains(x.UserId));
+        }
+
         public Task<bool> UserHasRoleAsync(UserGroup userGroup, User user, UserGroupMemberRoles role)
             => UserHasRoleAsync(userGroup.Id, user.Id, role);
 

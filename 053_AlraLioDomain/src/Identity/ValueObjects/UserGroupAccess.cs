@@ -35,7 +35,7 @@ namespace AlraLio.Domain.Identity.ValueObjects
         /// <summary>
         /// Takes the roles from memberships anywhere on the group's hierarchy path. With one
         /// distinct role it is returned; with several, Administrator wins if present, otherwise
-        /// Viewer. No matching membership gives null, meaning no access.
+        /// None (a viewer). No matching membership gives null, meaning no access.
         /// </summary>
         private static UserGroupMemberRoles? GetRole(UserGroup group, IEnumerable<UserGroupMember> membership)
         {
@@ -49,7 +49,7 @@ namespace AlraLio.Domain.Identity.ValueObjects
            if (roles.Count() == 1) 
                 return roles.First();
 
-            return (roles.Contains(UserGroupMemberRoles.Administrator)) ? (UserGroupMemberRoles?)UserGroupMemberRoles.Administrator : (UserGroupMemberRoles?)UserGroupMemberRoles.Viewer;
+            return (roles.Contains(UserGroupMemberRoles.Administrator)) ? (UserGroupMemberRoles?)UserGroupMemberRoles.Administrator : (UserGroupMemberRoles?)UserGroupMemberRoles.None;
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using AlraLio.Domain.Playback.Entities;
 using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Core.Domain.Repositories;
-using AlraLio.Core.Infrastructure.Progresses;
 using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.Serialization;
 using AlraLio.Domain.Activities.Services;

@@ -5,7 +5,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 
 using AlraLio.Core.Domain.Entities;
-using AlraLio.Core.Domain.Models;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Playback.Entities;
 using AlraLio.Domain.Playback.ValueObjects;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Core.Domain.Validation;
-using AlraLio.Core.Domain.Where;
 using AlraLio.Domain.Activities.Entities;
 using AlraLio.Domain.Schedules.Entities;
 

@@ -1,6 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using AlraLio.Core.Domain.Validation;
+using ValidationResult = AlraLio.Core.Domain.Validation.ValidationResult;
 using AlraLio.Domain.Schedules.Entities;
 
 namespace AlraLio.Domain.Schedules.Validations

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Servers.Entities;
 

@@ -11,4 +11,12 @@ namespace AlraLio.Domain.Activities.Project.Engine
     {
         void Dispose(IActivityContext<GraphProjectActivity> context, object resource);
     }
+
+    /// <summary>
+    /// The engine for resources of type T; GarbageCollectionResourceEngineSearcher resolves it by
+    /// the T of the resource's IDisposableResource of T.
+    /// </summary>
+    public interface IResourceGarbageCollectorEngine<T> : IResourceGarbageCollectorEngine
+    {
+    }
 }

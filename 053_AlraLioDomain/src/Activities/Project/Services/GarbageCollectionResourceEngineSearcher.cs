@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using AlraLio.Core.DependencyInjection;
 using AlraLio.Domain.Activities.Project.Engine;
-using AlraLio.Engine.Activities.Resources.Contracts;
 using AlraLio.Engine.Resources.Contracts;
 
 namespace AlraLio.Domain.Activities.Project.Services

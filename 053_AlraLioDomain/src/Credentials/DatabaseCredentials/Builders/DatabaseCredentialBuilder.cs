@@ -1,8 +1,6 @@
 using System;
 using AlraLio.Core.Domain.Builders;
 using AlraLio.Core.Domain.Repositories;
-using AlraLio.Core.Extensions;
-using AlraLio.Core.OperationResults;
 using AlraLio.Domain.Credentials.Builders;
 using AlraLio.Domain.Credentials.DatabaseCredentials.Contracts;
 using AlraLio.Domain.Credentials.DatabaseCredentials.Entities;

@@ -9,7 +9,6 @@ using AlraLio.Domain.Activities.Http.Entities;
 using AlraLio.Domain.Activities.IO.Entities;
 using AlraLio.Domain.Activities.Project.Entities;
 using AlraLio.Domain.Activities.Rdb.Entities;
-using AlraLio.Domain.Activities.Resources.Providers.WinForms.Entities;
 using AlraLio.Domain.Activities.Soap.Entities;
 using AlraLio.Domain.Activities.WinForms.Entities;
 using AlraLio.Dtos.Activities.Generics;

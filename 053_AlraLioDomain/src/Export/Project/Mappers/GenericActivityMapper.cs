@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using AlraLio.Domain.Activities.CSharpCode.Entities;
-using AlraLio.Domain.Activities.CSharpScript.Entities;
 using AlraLio.Domain.Activities.Cypress.Entities;
 using AlraLio.Domain.Activities.Entities;
 using AlraLio.Domain.Activities.FixedActivities.Entities;
