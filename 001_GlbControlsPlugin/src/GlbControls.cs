@@ -113,15 +113,16 @@ public class GlbControls : IAlraLioControlInfo, IAlraLioControlLeftClick
 		FillControl(control, autControlBase);
 	}
 
-	// Clicks are never performed here. Ignored is returned for every control.
+	// Clicks are never performed here. ActionNotFound, which is not an error, is returned for
+	// every control.
 	public WinFormActionResultBaseData LeftClick(Control controlParent, WinFormControlBaseData control)
     {
-        return new WinFormActionResultBaseData(WinFormActionResultEnum.Ignored);
+        return new WinFormActionResultBaseData(WinFormActionResultEnum.ActionNotFound);
     }
 
 	public WinFormActionResultBaseData LeftClick(Control control)
 	{
-		return new WinFormActionResultBaseData(WinFormActionResultEnum.Ignored);
+		return new WinFormActionResultBaseData(WinFormActionResultEnum.ActionNotFound);
 	}
 
 	private void FillGlbRibbonControl(Control control, WinFormControlBaseData autControlBase)

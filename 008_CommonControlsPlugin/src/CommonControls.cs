@@ -11,7 +11,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using AlraLio.Common.Contracts.WinForms;
 using AlraLio.WinForms.Actions;
 
 namespace CommonControlsPlugin
@@ -116,9 +115,9 @@ namespace CommonControlsPlugin
                     TreeListNode node = GetNode(treeList, autControlTableCell.RowNumber);
 
                     if (node == null)
-                        return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                        return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
-                    // The toggle is queued on the UI thread and not awaited, so NodeSelected is
+                    // The toggle is queued on the UI thread and not awaited, so SuccessLeftClick is
                     // returned before the change is applied, and an exception raised inside the
                     // lambda is not caught by the catch below.
                     treeList.SafeInvokeAsync(x =>
@@ -142,15 +141,15 @@ namespace CommonControlsPlugin
                         }
                     });
 
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.NodeSelected);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
                 }
                 catch (Exception e)
                 {
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, e.Message);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
                 }
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
 
         public static WinFormActionResultBaseData TreeListNodeDoubleClick(Control controlParent, TableCellControlData autControlTableCell)
@@ -165,7 +164,7 @@ namespace CommonControlsPlugin
                     TreeListNode node = GetNode(treeList, autControlTableCell.RowNumber);
 
                     if (node == null)
-                        return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                        return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
                     // Focusing the node before the double-click makes handlers that read
                     // FocusedNode see the node being replayed.
@@ -178,15 +177,15 @@ namespace CommonControlsPlugin
                         BeginOnDoubleClick(treeList);
                     });
 
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.NodeDoubleClicked);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessDoubleLeftClick);
                 }
                 catch (Exception e)
                 {
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.DoubleClickNodeError, e.Message);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorDoubleLeftClick, e.Message);
                 }
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
         #endregion
 
@@ -390,7 +389,7 @@ namespace CommonControlsPlugin
             var gridControl = GetGridControl(autControlTableCell, controlParent, new System.Collections.ArrayList());
 
             if (gridControl == null)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             try
             {
@@ -406,7 +405,7 @@ namespace CommonControlsPlugin
                 GridCellInfo cell = gridControl.SafeInvoke(x => GetGridControlCell(gridControl, autControlTableCell));
 
                 if (cell == null)
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
                 // Coordinates come from the cell bounds, but the row is
                 // autControlTableCell.RowNumber as recorded, not the handle of the cell that was
@@ -424,12 +423,12 @@ namespace CommonControlsPlugin
                     ((GridView)gridControl.MainView).SelectCell(autControlTableCell.RowNumber, cell.Column);
                 }
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NodeSelected);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 
             }
             catch (Exception e)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, e.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
             }
         }
 
@@ -516,15 +515,13 @@ namespace CommonControlsPlugin
 
         /// <summary>
         /// Writes text into the recorded row and column of the focused view, not the main view.
-        /// Both the success path and the catch return CellValueSet; only the message tells them
-        /// apart.
         /// </summary>
         public static WinFormActionResultBaseData RMSXtraGridCellTypeText(TableCellControlData autControlTableCell, Control controlParent, string text)
         {
             var gridControl = GetGridControl(autControlTableCell, controlParent, new System.Collections.ArrayList());
 
             if (gridControl == null)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             try
             {
@@ -532,11 +529,11 @@ namespace CommonControlsPlugin
                 gridView.FocusedRowHandle = autControlTableCell.RowNumber;
                 gridView.SetRowCellValue(autControlTableCell.RowNumber, gridView.Columns[autControlTableCell.TableHeaderControl.Index], text);
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.CellValueSet);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessSetText);
             }
             catch (Exception e)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.CellValueSet, e.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetText, e.Message);
             }
         }
         #endregion
@@ -572,14 +569,14 @@ namespace CommonControlsPlugin
         {
             var controls = controlParent.Controls.Find(autListBoxItem.Parent, true);
             if (controls.Length == 0)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             var rmsCheckedListBox = (RMSCheckedListBox)controls.First();
             try
             {
-                // An Index past the last item reports NotFound instead of throwing.
+                // An Index past the last item reports ErrorControlNotFound instead of throwing.
                 if (rmsCheckedListBox.Items.Count < autListBoxItem.Index + 1)
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
                 rmsCheckedListBox.SafeInvoke(x =>
                 {
@@ -601,11 +598,11 @@ namespace CommonControlsPlugin
                 });
 
                 rmsCheckedListBox.Refresh();
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NodeSelected);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception e)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, e.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
             }
         }
         #endregion
@@ -613,14 +610,14 @@ namespace CommonControlsPlugin
         /// <summary>
         /// Like GridControlCellClick, but it raises OnDoubleClick asynchronously, with the cell's
         /// top-left corner as the mouse position. The result is returned before the double-click
-        /// runs, and it reports NodeSelected.
+        /// runs, and it reports SuccessDoubleLeftClick.
         /// </summary>
         public static WinFormActionResultBaseData GridControlCellDoubleClick(Control controlParent, TableCellControlData autControlTableCell)
         {
             var gridControl = GetGridControl(autControlTableCell, controlParent, new System.Collections.ArrayList());
 
             if (gridControl == null)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             try
             {
@@ -634,7 +631,7 @@ namespace CommonControlsPlugin
                 GridCellInfo cell = gridControl.SafeInvoke(x => GetGridControlCell(gridControl, autControlTableCell));
 
                 if (cell == null)
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
                 object args = new MouseEventArgs(MouseButtons.Left, 1, cell.Bounds.Location.X, cell.Bounds.Location.Y, 0);
                 var methodInfo = gridControl.GetType().GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
@@ -645,12 +642,12 @@ namespace CommonControlsPlugin
                     ((GridView)gridControl.MainView).SelectCell(autControlTableCell.RowNumber, cell.Column);
                 }
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NodeSelected);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessDoubleLeftClick);
 
             }
             catch (Exception e)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, e.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorDoubleLeftClick, e.Message);
             }
         }
     }

@@ -102,11 +102,11 @@ namespace RhuControlsPlugin
                 out EnumRhuControls rhuControlType);
 
             if (!success)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick);
 
             // When no list holds the type, FirstOrDefault yields a default pair whose Key is
             // PerformClick (value 0), so an unmapped type such as None falls into the PerformClick
-            // branch; PerformClick then returns Error for anything but RhuAutComboBoxItem.
+            // branch; PerformClick then returns ErrorLeftClick for anything but RhuAutComboBoxItem.
             var dict = DictionaryControlMapping
                 .FirstOrDefault(x => x.Value.Exists(y => y == rhuControlType));
 
@@ -116,7 +116,7 @@ namespace RhuControlsPlugin
                     return PerformClick(controlParent, autControlBase, rhuControlType);
 
                 default:
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.Error);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick);
             }
         }
 
@@ -126,10 +126,10 @@ namespace RhuControlsPlugin
                 out EnumRhuControls rhuControlType);
 
             if (!success)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Error);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick);
 
             // An unmapped type gets the default pair with Key PerformClick, which this switch does
-            // not handle, so it ends as Error.
+            // not handle, so it ends as ErrorLeftClick.
             var dict = DictionaryControlMapping
                 .FirstOrDefault(x => x.Value.Exists(y => y == rhuControlType));
 
@@ -138,7 +138,7 @@ namespace RhuControlsPlugin
                 case RhuMethodName.ComboBoxDroppedDown:
                     return ComboBoxDroppedDown(control);
                 default:
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.Error);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick);
             }
         }
 
@@ -192,11 +192,11 @@ namespace RhuControlsPlugin
                     Thread.Sleep(1000);
                     ((ComboBox) control).DroppedDown = false;
                 });
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception e)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, e.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
             }
         }
 
@@ -208,7 +208,7 @@ namespace RhuControlsPlugin
                 case EnumRhuControls.RhuAutComboBoxItem:
                     return RMSComboBoxItemClick(controlParent, (ComboBoxItemData) autControlBase);
                 default:
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.Error);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick);
             }
         }
 
@@ -217,7 +217,7 @@ namespace RhuControlsPlugin
             var CBox = FindComboBoxofItem(autComboBoxItem, controlParent);
 
             if (CBox == null)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             try
             {
@@ -264,11 +264,11 @@ namespace RhuControlsPlugin
                 }
 
                 // Success means only that the selection was queued, not that it has been applied.
-                return !validItem ? new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound) : new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+                return !validItem ? new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound) : new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception e)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, e.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
             }           
         }
 

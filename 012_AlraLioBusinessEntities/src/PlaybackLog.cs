@@ -121,12 +121,12 @@ namespace AlraLio.Business.Entities
         }
 
         /// <summary>
-        /// Overall status: TE if any result is TE, else URE if any is URE, else T; empty gives T.
+        /// Overall status: Failed if any result is Failed, else Warning if any is Warning, else Success; empty gives Success.
         /// </summary>
         public static TestStatusEnum GetTestStatus(IEnumerable<TestResult> testsResults)
         {
-            return testsResults.Any(test => test.TestStatus == TestStatusEnum.TE) ? TestStatusEnum.TE :
-                    testsResults.Any(test => test.TestStatus == TestStatusEnum.URE) ? TestStatusEnum.URE : TestStatusEnum.T;
+            return testsResults.Any(test => test.TestStatus == TestStatusEnum.Failed) ? TestStatusEnum.Failed :
+                    testsResults.Any(test => test.TestStatus == TestStatusEnum.Warning) ? TestStatusEnum.Warning : TestStatusEnum.Success;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace AlraLio.Business.Entities
         /// </summary>
         public bool IsAllCondition()
         {
-            return Condition == TestStatusEnum.All;
+            return Condition == (TestStatusEnum.Success | TestStatusEnum.Failed | TestStatusEnum.Warning);
         }
     }
 }

@@ -37,26 +37,20 @@ namespace AlraLio.Business.Entities
                 // Actions with no case here stay as the base type from the first parse.
                 switch (_winFormActionBase.WinFormAction)
                 {
-                    case WinFormActionEnum.MouseClick:
-                    case WinFormActionEnum.MouseDoubleClick:
+                    case WinFormActionEnum.LeftClick:
+                    case WinFormActionEnum.DoubleLeftClick:
                         _winFormActionBase = JsonConvert.DeserializeObject<WinFormActionData>(_winFormActionBaseData, new JsonSerializerSettings() { Formatting = Formatting.Indented });
                         break;
-                    case WinFormActionEnum.TypeText:
+                    case WinFormActionEnum.SetText:
                         _winFormActionBase = JsonConvert.DeserializeObject<WinFormTypeTextActionData>(_winFormActionBaseData, new JsonSerializerSettings() { Formatting = Formatting.Indented });
                         break;
-                    case WinFormActionEnum.MsgBoxClickOK:
-                    case WinFormActionEnum.MsgBoxClickCancel:
-                    case WinFormActionEnum.MsgBoxClickYes:
-                    case WinFormActionEnum.MsgBoxClickNo:
+                    case WinFormActionEnum.SetMessageBox:
                         _winFormActionBase = JsonConvert.DeserializeObject<MessageBoxActionData>(_winFormActionBaseData);
                         break;
                     case WinFormActionEnum.CloseForm:
                         _winFormActionBase = JsonConvert.DeserializeObject<WinFormCloseFormActionData>(_winFormActionBaseData);
                         break;
-                    case WinFormActionEnum.TakeScreenshot:
-                        _winFormActionBase = JsonConvert.DeserializeObject<StringParamActionData>(_winFormActionBaseData);
-                        break;
-                    case WinFormActionEnum.OpenRMSFeature:
+                    case WinFormActionEnum.OpenRMSAction:
                         _winFormActionBase = JsonConvert.DeserializeObject<WinFormOpenRMSActionData>(_winFormActionBaseData, new JsonSerializerSettings() { Formatting = Formatting.Indented });
                         break;
                 }

@@ -174,7 +174,7 @@ namespace DlhSoftControlsPlugins
                     break;
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFoundControl);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
 
         public WinFormActionResultBaseData LeftClick(Control control)
@@ -191,7 +191,7 @@ namespace DlhSoftControlsPlugins
                     break;
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFoundControl);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
 
         private WinFormActionResultBaseData Click(Control control, UtilsControls utilsControlsType)
@@ -204,7 +204,7 @@ namespace DlhSoftControlsPlugins
                     break;
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFoundControl);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
 
         private WinFormActionResultBaseData TextAreaClick(Control controlParent)
@@ -243,7 +243,7 @@ namespace DlhSoftControlsPlugins
                                 // Setting CurrentCell selects the cell on the UI thread instead of
                                 // sending a real mouse click.
                                 control.SafeInvoke(x => control.CurrentCell = cell);
-                                return new WinFormActionResultBaseData(WinFormActionResultEnum.TableCellClicked);
+                                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
                             }
                             // Uses the same 100-row cap as the capture, so only cells that could
                             // have been listed can be selected.
@@ -256,11 +256,11 @@ namespace DlhSoftControlsPlugins
                 }
                 catch (Exception ex)
                 {
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.TableCellClickError, ex.Message);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
                 }
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotClickedControl);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick);
         }
 
         public WinFormActionResultBaseData TypeText(Control control, string text)
@@ -269,7 +269,7 @@ namespace DlhSoftControlsPlugins
             // lookup.
             if (!Enum.TryParse(control.GetType().Name, true, out UtilsControls utilsControlsType))
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFoundControl);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
             }
 
             switch (DictionaryControlTypeText.FirstOrDefault(x => x.Value.Exists(y => y == utilsControlsType)).Key)
@@ -278,14 +278,14 @@ namespace DlhSoftControlsPlugins
                     break;
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFoundControl);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
 
         public WinFormActionResultBaseData TypeText(WinFormControlBaseData autControlBase, Control control, string text)
         {
             if (!Enum.TryParse(autControlBase.GetTypeName(), true, out UtilsControls utilsControlsType))
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFoundControl);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
             }
 
             switch (DictionaryControlTypeText.FirstOrDefault(x => x.Value.Exists(y => y == utilsControlsType)).Key)
@@ -298,7 +298,7 @@ namespace DlhSoftControlsPlugins
                     break;
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFoundControl);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
 
         private WinFormActionResultBaseData TextAreaTypeText(WinFormControlBaseData autControlBase, Control control, string text)
@@ -316,11 +316,11 @@ namespace DlhSoftControlsPlugins
                     ((TextArea)control).InsertString(text);
                 });
 
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.TypedInControl);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessSetText);
             }
             catch (Exception)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotTypedInControl
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetText
                 );
             }
         }

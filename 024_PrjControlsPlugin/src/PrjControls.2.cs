@@ -5,7 +5,6 @@ using AlraLio.Common.Contracts;
 using AlraLio.WinForms;
 using AlraLio.WinForms.Extensions;
 using AlraLio.WinForms.Plugins;
-using AlraLio.WinForms.UserFormControl;
 
 namespace PrjControlsPlugin
 {
@@ -20,7 +19,7 @@ namespace PrjControlsPlugin
                  var b = Enum.TryParse(autControlBase.GetTypeName(), true,
                      out EnumPrjControls enumPrjControls);
                  if (!b)
-                     return new WinFormActionResultBaseData(WinFormActionResultEnum.RealControlTypeIsNotAutControlType);
+                     return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
                  // This takes the first method whose list holds the control type. When nothing
                  // matches, the default pair has the key Focus, so an unlisted type would be
                  // routed to Focus.
@@ -35,16 +34,16 @@ namespace PrjControlsPlugin
                      case PrjMethodName.OnCellClick:
                          return OnCellClick(enumPrjControls, controlParent, autControlBase);
                      default:
-                         return new WinFormActionResultBaseData(WinFormActionResultEnum.RealControlTypeIsNotAutControlType);
+                         return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
                  }
              }
              /// <summary>
-             /// This overload has no automation data to locate a target, so it always reports a
-             /// type mismatch.
+             /// This overload has no automation data to locate a target, so it always reports it as
+             /// not implemented.
              /// </summary>
              public WinFormActionResultBaseData LeftClick(Control control)
              {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.RealControlTypeIsNotAutControlType);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
              }
              private WinFormActionResultBaseData OnCellClick(EnumPrjControls prjControlType,Control controlParent,WinFormControlBaseData autControlBase)
             {
@@ -57,7 +56,7 @@ namespace PrjControlsPlugin
                      case EnumPrjControls.PrjDataGridCheckListColumn:
                          return PrjDataGridCheckListColumnHeaderClick(controlParent, (TableHeaderControlData)autControlBase);
                      default:
-                         return new WinFormActionResultBaseData(WinFormActionResultEnum.RealControlTypeIsNotAutControlType);
+                         return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
                  }
             }
              private WinFormActionResultBaseData PrjDataGridCheckListColumnHeaderClick(
@@ -68,7 +67,7 @@ namespace PrjControlsPlugin
                  // would throw.
                  var control = controlParent.Controls.Find(autControlTableHeader.Parent, true);
                  if (control.Length == 0)
-                     return new WinFormActionResultBaseData(WinFormActionResultEnum.FatherRealControlWasNotFound);
+                     return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
                  return ((DataGridView)control[0]).ColumnHeaderClick(autControlTableHeader);
              }
              private WinFormActionResultBaseData PrjDataGridCheckListCellClick(
@@ -76,9 +75,9 @@ namespace PrjControlsPlugin
              {
                  var control = controlParent.Controls.Find(autControlTableCell.Parent, true);
                  if (control.Length == 0)
-                     return new WinFormActionResultBaseData(WinFormActionResultEnum.FatherRealControlWasNotFound);
+                     return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
                  // The 1 is passed through to the grid's cell click helper unchanged.
-                 return ((DataGridView)control[0]).CellMouseClick(autControlTableCell, 1);
+                 return DataGridViewExtensions.CellMouseClick((DataGridView)control[0], autControlTableCell, 1);
              }
 
         #endregion

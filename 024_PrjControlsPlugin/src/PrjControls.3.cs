@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using AlraLio.Common.Contracts;
 using AlraLio.WinForms;
 using AlraLio.WinForms.Plugins;
-using AlraLio.WinForms.UserFormControl;
 
 namespace PrjControlsPlugin
 {
@@ -11,12 +10,12 @@ namespace PrjControlsPlugin
     {
        #region [AlraLioPlugin Work]
         /// <summary>
-        /// Typing is only supported through automation data, so this overload always reports a type
-        /// mismatch.
+        /// Typing is only supported through automation data, so this overload always reports it as
+        /// not implemented.
         /// </summary>
         public WinFormActionResultBaseData TypeText(Control control, string text)
         {
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.RealControlTypeIsNotAutControlType);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
         
         public WinFormActionResultBaseData TypeText(WinFormControlBaseData autControlBase,
@@ -26,16 +25,16 @@ namespace PrjControlsPlugin
              // null here means either of the two was not found.
              var toolStripNumericUpDown = GetToolStripNumericUpDown(control, autControlBase);
              if (toolStripNumericUpDown == null)
-                 return new WinFormActionResultBaseData(WinFormActionResultEnum.FatherRealControlWasNotFound);
+                 return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
              try
              {
                  // Assigning Text is the only typing step. No keystrokes are sent.
                  toolStripNumericUpDown.Text = text;
-                 return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccesfulTypingInTheAutomationControl);
+                 return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessSetText);
              }
              catch (Exception e)
              {
-                 return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccesfulTypingInTheAutomationControl,e.Message);
+                 return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetText,e.Message);
              }
         }
         #endregion

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using AlraLio.Common.Contracts;
 using AlraLio.WinForms;
 using AlraLio.WinForms.Plugins;
-using AlraLio.WinForms.UserFormControl;
 
 namespace PrjControlsPlugin
 {
@@ -91,17 +90,17 @@ namespace PrjControlsPlugin
         {
             var toolStripNumericUpDown = GetToolStripNumericUpDown(controlParent, autControlBase);
             if (toolStripNumericUpDown == null)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.FatherRealControlWasNotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
             try
             {
                 // Select is used because ToolStripItem has no Focus method.
                 toolStripNumericUpDown.Select();
                 return new WinFormActionResultBaseData(
-                    WinFormActionResultEnum.AuthomationControlWasFocusedSuccesfully);
+                    WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception e)
             {
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.AuthomationControlWasNotFocussed, e.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
             }
         }
         private ToolStripItem GetToolStripNumericUpDown(Control controlParent,WinFormControlBaseData autControlBase)

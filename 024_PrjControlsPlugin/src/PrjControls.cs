@@ -3,7 +3,6 @@ using AlraLio.Common.Contracts;
 using AlraLio.WinForms;
 using AlraLio.WinForms.Extensions;
 using AlraLio.WinForms.Plugins;
-using AlraLio.WinForms.UserFormControl;
 
 namespace PrjControlsPlugin
 {

@@ -57,11 +57,11 @@ namespace AlraLio.Business.Contracts
                             }
                         }
 
-                        var dataBaseType = dbResource.DataBase.DbType == DbTypeEnum.Firebird ? DataBaseType.Firebird : DataBaseType.Postgre;
-                        if (dataBaseType == DataBaseType.Postgre)
+                        var dataBaseType = dbResource.DataBase.DbType == DbTypeEnum.SqlServer ? DataBaseType.SqlServer : DataBaseType.Oracle;
+                        if (dataBaseType == DataBaseType.Oracle)
                         {
 
-                            /* Caso esteja sendo usado o alias de postgre,
+                            /* Caso esteja sendo usado o alias de oracle,
                                 será necessário info adicional no preenchimento dos params 
                                 do alias (inclusive, serverDomain)*/
 
@@ -88,20 +88,20 @@ namespace AlraLio.Business.Contracts
                 }
                 else
                 {
-                    aliasName = aliasManagerEngine.CreateAliasName(Alias.DbType == DbTypeEnum.Firebird ? DataBaseType.Firebird : DataBaseType.Postgre, 
+                    aliasName = aliasManagerEngine.CreateAliasName(Alias.DbType == DbTypeEnum.SqlServer ? DataBaseType.SqlServer : DataBaseType.Oracle, 
                                                                     aliasName, Alias.FilePath, FileName, Alias.ServerName, Alias.DbName, Alias.DbUser, Alias.DbPassword);
 
                     CreateRMHostDefaultDb(aliasParams, aliasName, Alias.FilePath);
                 }
 
                 Alias.Name = aliasName;
-                var result = new TestResult(TestStatusEnum.Good, Id, Alias.Name, string.Format("Alias criado com sucesso com o nome {0}.", aliasName)) { ActivityType = GetType().Name };
+                var result = new TestResult(TestStatusEnum.Success, Id, Alias.Name, string.Format("Alias criado com sucesso com o nome {0}.", aliasName)) { ActivityType = GetType().Name };
 
                 return result;
             }
             catch (Exception e)
             {
-                return new TestResult(TestStatusEnum.Bad, Id, Alias.Name, e.Message) { ActivityType = GetType().Name };
+                return new TestResult(TestStatusEnum.Failed, Id, Alias.Name, e.Message) { ActivityType = GetType().Name };
             }
         }
         

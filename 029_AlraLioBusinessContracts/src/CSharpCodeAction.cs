@@ -59,7 +59,7 @@ namespace AlraLio.Business.Contracts
             var results = codeProvider.Compile(out outPutAssembly, out codeFile, out pdbFile);
 
             if (codeProvider.HasErrors)
-                return new TestResult(status: TestStatusEnum.Error, activityId: this.Id, activityName: this.CSharpCode.Name, log: codeProvider.CompilerErrors);
+                return new TestResult(testStatus: TestStatusEnum.Failed, activityId: this.Id, activityName: this.CSharpCode.Name, log: codeProvider.CompilerErrors);
 
             SharedAssemblies.Add(results.CompiledAssembly.Location);
 
@@ -102,7 +102,7 @@ namespace AlraLio.Business.Contracts
             }
             catch (Exception ex)
             {
-                return new TestResult(status: TestStatusEnum.Error, activityId: this.Id, activityName: this.CSharpCode.Name, log: string.Format("Exceção: {0}{1}{1}. StackTrace: {2}", ex.Message, Environment.NewLine, ex.StackTrace))
+                return new TestResult(testStatus: TestStatusEnum.Failed, activityId: this.Id, activityName: this.CSharpCode.Name, log: string.Format("Exceção: {0}{1}{1}. StackTrace: {2}", ex.Message, Environment.NewLine, ex.StackTrace))
                 {
                     ActivityType = this.GetType().Name
                 };
@@ -141,7 +141,7 @@ namespace AlraLio.Business.Contracts
             {
                 if (!string.IsNullOrEmpty(reference.Path))
                 {
-                    reference.Path =  reference.Path.ReplaceVariables(ProductVersion, updatePath: true);
+                    reference.Path =  reference.Path.ReplaceVariables(ProductVersion, removeDots: true);
                 }
             }
 

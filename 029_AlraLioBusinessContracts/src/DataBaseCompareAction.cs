@@ -28,7 +28,7 @@ namespace AlraLio.Business.Contracts
         {
             try 
             {
-                if(this.DataBaseCompare.DbType == DbTypeEnum.MongoDB)
+                if(this.DataBaseCompare.DbType == DbTypeEnum.Oracle)
                 {
                     this.DataBaseCompare.DbName = this.DataBaseCompare.ServerName.Split('/')[1].ToString();
                 }
@@ -37,7 +37,7 @@ namespace AlraLio.Business.Contracts
             }
             catch(Exception e)
             {
-                return new TestResult(status: TestStatusEnum.Error, activityId: this.DataBaseCompare.Id, activityName: this.DataBaseCompare.Name, log: e.Message + e.InnerException?.Message)
+                return new TestResult(testStatus: TestStatusEnum.Failed, activityId: this.DataBaseCompare.Id, activityName: this.DataBaseCompare.Name, log: e.Message + e.InnerException?.Message)
                 {
                     ActivityType = this.GetType().Name
                 };
@@ -69,7 +69,7 @@ namespace AlraLio.Business.Contracts
 
                 TestResult testResult = new TestResult()
                 {
-                    TestStatus = result.IsEqual ? TestStatusEnum.Success : TestStatusEnum.Error,
+                    TestStatus = result.IsEqual ? TestStatusEnum.Success : TestStatusEnum.Failed,
                     ActivityId = this.DataBaseCompare.Id,
                     ActivityName = this.DataBaseCompare.Name,
                     Log = result.IsEqual ? "Comparação de Base de Dados não encontrou diferenças" : "Houve diferenças na comparação do banco de Dados",
@@ -82,7 +82,7 @@ namespace AlraLio.Business.Contracts
             catch (Exception ex)
             {
                 return new TestResult(
-                    status: TestStatusEnum.Error,
+                    testStatus: TestStatusEnum.Failed,
                     activityId: this.DataBaseCompare.Id,
                     activityName: this.DataBaseCompare.Name,
                     log: ex.Message)
@@ -97,7 +97,7 @@ namespace AlraLio.Business.Contracts
         {        
             var dbData = new DBData
             {
-                ServerName = dbResource.DataBase.DbType == DbTypeEnum.MongoDB ? dbResource.DataBase.ServerName.Split('/')[0].ToString() : dbResource.DataBase.ServerName,
+                ServerName = dbResource.DataBase.DbType == DbTypeEnum.Oracle ? dbResource.DataBase.ServerName.Split('/')[0].ToString() : dbResource.DataBase.ServerName,
                 DbName = dbResource.DataBase.DbName,                                
                 UserName = dbResource.DataBase.DbUser,
                 Password  = dbResource.DataBase.DbPassword
@@ -130,7 +130,7 @@ namespace AlraLio.Business.Contracts
             {
                 var dbData = new DBData
                 {
-                    ServerName = this.DataBaseCompare.DbType == DbTypeEnum.MongoDB ? this.DataBaseCompare.ServerName.Split('/')[0].ToString() : this.DataBaseCompare.ServerName,
+                    ServerName = this.DataBaseCompare.DbType == DbTypeEnum.Oracle ? this.DataBaseCompare.ServerName.Split('/')[0].ToString() : this.DataBaseCompare.ServerName,
                     DbName = this.DataBaseCompare.DbName,                                
                     UserName = this.DataBaseCompare.DbUser,
                     Password  = this.DataBaseCompare.DbPassword

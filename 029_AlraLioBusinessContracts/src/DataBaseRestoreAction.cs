@@ -7,9 +7,9 @@ namespace AlraLio.Business.Contracts
     using System.Runtime.Serialization;
     using System.Threading;
 
-    using Common.Contracts;
-    using Common.Contracts.Dtos;
-    using Common.Contracts.Extensions;
+    using global::AlraLio.Common.Contracts;
+    using global::AlraLio.Common.Contracts.Dtos;
+    using global::AlraLio.Common.Contracts.Extensions;
 
     using Core.Contracts;
 
@@ -55,7 +55,7 @@ namespace AlraLio.Business.Contracts
             }
             catch (Exception ex)
             {
-                return new TestResult(TestStatusEnum.Fail, this.DataBaseRestore.Id, this.DataBaseRestore.Name, ex.Message + ex.InnerException?.Message)
+                return new TestResult(TestStatusEnum.Failed, this.DataBaseRestore.Id, this.DataBaseRestore.Name, ex.Message + ex.InnerException?.Message)
                                {
                                    ActivityType = this.GetType().Name
                                };

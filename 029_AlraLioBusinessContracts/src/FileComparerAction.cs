@@ -5,9 +5,9 @@ namespace AlraLio.Business.Contracts
     using System.Runtime.Serialization;
     using System.Threading;
 
-    using Common.Contracts;
-    using Common.Contracts.Dtos;
-    using Common.Contracts.Extensions;
+    using global::AlraLio.Common.Contracts;
+    using global::AlraLio.Common.Contracts.Dtos;
+    using global::AlraLio.Common.Contracts.Extensions;
 
     using Core.Contracts;
     
@@ -38,7 +38,7 @@ namespace AlraLio.Business.Contracts
                                      {
                                          ActivityType = this.GetType().Name
                                      };
-                return new TestResult(TestStatusEnum.Fail, this.Id, this.FileComparer.Name, $"Foram encontradas diferenças na comparação do arquivo {fileNameDiff}.")
+                return new TestResult(TestStatusEnum.Failed, this.Id, this.FileComparer.Name, $"Foram encontradas diferenças na comparação do arquivo {fileNameDiff}.")
                            {
                                ActivityType = this.GetType().Name
                            };
@@ -47,7 +47,7 @@ namespace AlraLio.Business.Contracts
             {
                 // If FileComparer itself is null this line throws a NullReferenceException out of
                 // the catch block.
-                return new TestResult(TestStatusEnum.Fail, this.Id, this.FileComparer.Name, ex.Message)
+                return new TestResult(TestStatusEnum.Failed, this.Id, this.FileComparer.Name, ex.Message)
                                {
                                    ActivityType = this.GetType().Name
                                };

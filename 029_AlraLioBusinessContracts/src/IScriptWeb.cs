@@ -1,4 +1,3 @@
-using Microsoft.Web.Administration;
 using OpenQA.Selenium;
 using OpenQA.Selenium.Chrome;
 using OpenQA.Selenium.Firefox;

@@ -43,7 +43,7 @@ namespace AlraLio.Business.Contracts
             }
             catch (Exception e)
             {
-                testResult = new TestResult(TestStatusEnum.Error, this.Id, this.RMTestSuite.Name, string.Format("Exceção: {0}{1}{1}. StackTrace: {2}", e.Message, Environment.NewLine, e.StackTrace))
+                testResult = new TestResult(TestStatusEnum.Failed, this.Id, this.RMTestSuite.Name, string.Format("Exceção: {0}{1}{1}. StackTrace: {2}", e.Message, Environment.NewLine, e.StackTrace))
                 {
                     ActivityType = this.GetType().Name
                 };
@@ -129,7 +129,7 @@ namespace AlraLio.Business.Contracts
                 return this.GetTestResultFromExecutorResult(this.ReadExecutorResultFromJson(executorWorkingDirectoryPath));
             }
 
-            return new TestResult(TestStatusEnum.Error, this.Id, this.RMTestSuite.Name, "Não foi possível executar: " + output);
+            return new TestResult(TestStatusEnum.Failed, this.Id, this.RMTestSuite.Name, "Não foi possível executar: " + output);
         }
 
         private RMTestSuiteResultDto ReadExecutorResultFromJson(string executorWorkingDirectoryPath)
@@ -148,7 +148,7 @@ namespace AlraLio.Business.Contracts
             var status = TestStatusEnum.Success;
             if (!executorResult.IsSuccess)
             {
-                status = TestStatusEnum.Error;
+                status = TestStatusEnum.Failed;
             }
 
             TestResult testResult = new TestResult(status, this.Id, this.RMTestSuite.Name, executorResult.ExecutionMessage);

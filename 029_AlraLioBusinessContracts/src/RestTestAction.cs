@@ -7,13 +7,13 @@ namespace AlraLio.Business.Contracts
     using System.Runtime.Serialization;
     using System.Threading;
 
-    using Common.Contracts;
-    using Common.Contracts.Dtos;
+    using global::AlraLio.Common.Contracts;
+    using global::AlraLio.Common.Contracts.Dtos;
     
     using Core.Contracts;
     
     using Engine.Common;
-    using  Common.Contracts.Extensions;
+    using  global::AlraLio.Common.Contracts.Extensions;
     using Business.Contracts.DataContracts.InternalJsonParams;
 
     /// <summary>
@@ -96,7 +96,7 @@ namespace AlraLio.Business.Contracts
             {
                 // ex.ToString() includes the stack trace, unlike the other actions which report
                 // only messages.
-                return new TestResult(TestStatusEnum.Fail, this.Id, this.RestTest.Name, ex.ToString())
+                return new TestResult(TestStatusEnum.Failed, this.Id, this.RestTest.Name, ex.ToString())
                                {
                                    ActivityType = this.GetType().Name
                                };
@@ -201,7 +201,7 @@ namespace AlraLio.Business.Contracts
         {
             switch (restTest.HttpAuthorizationType)
             {
-                case HttpAuthorizationTypeEnum.None:
+                case HttpAuthorizationTypeEnum.Nenhum:
                     return new NoAuth();
                 case HttpAuthorizationTypeEnum.Basic:
                     return new BasicAuth(restTest.BasicAuth.User, restTest.BasicAuth.Password);

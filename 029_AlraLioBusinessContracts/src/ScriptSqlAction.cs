@@ -7,9 +7,9 @@ namespace AlraLio.Business.Contracts
     using System.Runtime.Serialization;
     using System.Threading;
 
-    using Common.Contracts;
-    using Common.Contracts.Dtos;
-    using Common.Contracts.Extensions;
+    using global::AlraLio.Common.Contracts;
+    using global::AlraLio.Common.Contracts.Dtos;
+    using global::AlraLio.Common.Contracts.Extensions;
     
     using Core.Common.Exceptions;
     using Core.Contracts;
@@ -32,7 +32,7 @@ namespace AlraLio.Business.Contracts
             {
                 var databaseEngine = alraLioEngineFactory.GetBusinessEngine<IDataBaseEngine>();
 
-                if (this.ScriptSql.ExecutionContext == ExecutionContextEnum.ResourceContext)
+                if (this.ScriptSql.ExecutionContext == ExecutionContextEnum.Context)
                 {
                     // Uses the first IDbResource in the list; without one the script cannot run
                     // and a ResourceNotFoundException becomes a Fail result.
@@ -97,7 +97,7 @@ namespace AlraLio.Business.Contracts
             catch (Exception ex)
             {
                 // Outer and inner messages are joined with no separator.
-                return new TestResult(TestStatusEnum.Fail, Id, ScriptSql.Name, ex.Message + ex.InnerException?.Message)
+                return new TestResult(TestStatusEnum.Failed, Id, ScriptSql.Name, ex.Message + ex.InnerException?.Message)
                 {
                     ActivityType = GetType().Name
                 };

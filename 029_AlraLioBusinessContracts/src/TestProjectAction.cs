@@ -140,7 +140,7 @@ namespace AlraLio.Business.Contracts
         {
             // An exact status match or an edge carrying all three flags (Success, Failed and
             // Alert), which acts as a catch-all; the first such edge in list order wins.
-            return node.TestProjectEdges.FirstOrDefault(x => (x.Condition == testStatus) || ((x.Condition.HasFlag(TestStatusEnum.Success) && x.Condition.HasFlag(TestStatusEnum.Failed) && x.Condition.HasFlag(TestStatusEnum.Alert))));
+            return node.TestProjectEdges.FirstOrDefault(x => (x.Condition == testStatus) || ((x.Condition.HasFlag(TestStatusEnum.Success) && x.Condition.HasFlag(TestStatusEnum.Failed) && x.Condition.HasFlag(TestStatusEnum.Warning))));
         }
 
         /// <summary>
@@ -154,16 +154,16 @@ namespace AlraLio.Business.Contracts
             if (testPath.Last().TestStatus == TestStatusEnum.Failed)
                 throw new Exception($"Erro ao executar atividade Id: {testPath.Last().ActivityId} [{testPath.Last().ActivityName}] do plano de testes.{Environment.NewLine}");
 
-            if (testPath.Last().TestStatus == TestStatusEnum.Alert)
+            if (testPath.Last().TestStatus == TestStatusEnum.Warning)
             {
                 testProjectLog = "Alerta na execução. A última atividade foi executada como alerta.";
-                return TestStatusEnum.Alert;
+                return TestStatusEnum.Warning;
             }
 
-            if (testPath.Last().TestStatus == TestStatusEnum.Success && testPath.Any(x => x.TestStatus == TestStatusEnum.Failed || x.TestStatus == TestStatusEnum.Alert))
+            if (testPath.Last().TestStatus == TestStatusEnum.Success && testPath.Any(x => x.TestStatus == TestStatusEnum.Failed || x.TestStatus == TestStatusEnum.Warning))
             {
                 testProjectLog = "Alerta na execução. Alguma(s) atividade(s) executaram com alerta no meio da execução do projeto.";
-                return TestStatusEnum.Alert;
+                return TestStatusEnum.Warning;
             }
 
             testProjectLog = "O Projeto de Testes foi executado com sucesso.";
@@ -317,7 +317,6 @@ namespace AlraLio.Business.Contracts
                 typeof(System.Data.IDbConnection).Assembly.Location,
                 typeof(System.Xml.Serialization.IXmlSerializable).Assembly.Location,
                 typeof(Newtonsoft.Json.JsonConvert).Assembly.Location,
-                typeof(Newtonsoft.Json.Schema.JSchema).Assembly.Location,
                 typeof(System.Xml.Linq.XElement).Assembly.Location
             };
         }

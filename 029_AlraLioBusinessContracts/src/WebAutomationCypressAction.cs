@@ -71,7 +71,7 @@ namespace AlraLio.Business.Contracts
                 return new TestResult
                 {
                     ActivityId = WebAutomationCypress.Id,
-                    TestStatus = TestStatusEnum.Good,
+                    TestStatus = TestStatusEnum.Success,
                     ActivityType = GetType().Name,
                     ActivityName = WebAutomationCypress.Name,
                     Log = "Testes cypress executados com sucesso. Log: " + testExecutionOutputLog
@@ -82,7 +82,7 @@ namespace AlraLio.Business.Contracts
                 return new TestResult
                 {
                     ActivityId = WebAutomationCypress.Id,
-                    TestStatus = TestStatusEnum.Bad,
+                    TestStatus = TestStatusEnum.Failed,
                     ActivityType = GetType().Name,
                     ActivityName = WebAutomationCypress.Name,
                     Log = e.Message

@@ -76,7 +76,7 @@ namespace AlraLio.Business.Contracts
                 AddResource(resourceExchange);
 
                 // Success needs both a clean contract and no operation with HasError.
-                var status = !hasContractErrors && !opResults.Values.Any(x => x.Any(y => y.HasError)) ? TestStatusEnum.Success : TestStatusEnum.Error;
+                var status = !hasContractErrors && !opResults.Values.Any(x => x.Any(y => y.HasError)) ? TestStatusEnum.Success : TestStatusEnum.Failed;
                 var logErrors = new System.Text.StringBuilder();
                 foreach (var op in opResults.Values)
                 {
@@ -103,7 +103,7 @@ namespace AlraLio.Business.Contracts
                 // Only the error path reaches this, and contract errors take precedence over
                 // assert errors in the message.
                 return new TestResult(status, Id, WebServices.Name,
-                                    status == TestStatusEnum.Error
+                                    status == TestStatusEnum.Failed
                                         ? hasContractErrors
                                             ? logContratoError.ToString()
                                             : "Ocorreram erros nas validações de assert. " +
@@ -117,7 +117,7 @@ namespace AlraLio.Business.Contracts
             {
                 // Any failure, including a null WebServices or engine error, becomes an Error
                 // result carrying only the exception message.
-                return new TestResult(TestStatusEnum.Error, Id, WebServices.Name, ex.Message)
+                return new TestResult(TestStatusEnum.Failed, Id, WebServices.Name, ex.Message)
                 {
                     ActivityType = this.GetType().Name
                 };

@@ -84,7 +84,7 @@ namespace AlraLio.Business.Contracts
             {
                 // The inner exception message is appended directly with no separator, and nothing
                 // is appended when there is no inner exception.
-                return new TestResult(TestStatusEnum.Error,
+                return new TestResult(TestStatusEnum.Failed,
                                 Id,
                                 WinFormRecord.Name,
                                 ex.Message + ex.InnerException?.Message)

@@ -18,7 +18,7 @@ namespace AlraLio.Engine.Common
         public string Password { get; set; }
 
         public override HttpAuthorizationTypeEnum HttpAuthorizationType =>
-            HttpAuthorizationTypeEnum.BasicAuth;
+            HttpAuthorizationTypeEnum.Basic;
 
         /// <summary>
         /// The parameterless form allows object initializers, and leaves the user name and password
@@ -43,7 +43,7 @@ namespace AlraLio.Engine.Common
     public class DigestAuth : BasicAuth
     {
         public override HttpAuthorizationTypeEnum HttpAuthorizationType =>
-            HttpAuthorizationTypeEnum.DigestAuth;
+            HttpAuthorizationTypeEnum.Digest;
 
         public string Realm { get; set; }
 
@@ -96,6 +96,6 @@ namespace AlraLio.Engine.Common
     public class NoAuth : RestAuth
     {
         public override HttpAuthorizationTypeEnum HttpAuthorizationType =>
-            HttpAuthorizationTypeEnum.NoAuth;
+            HttpAuthorizationTypeEnum.Nenhum;
     }
 }

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using AlraLio.Common.Contracts;
 using AlraLio.WinForms;
+using AlraLio.WinForms.Actions;
 using AlraLio.WinForms.Extensions;
 using AlraLio.WinForms.Plugins;
 
@@ -50,6 +52,38 @@ namespace EduControlsPlugins
                     FillEduListView((ListView) control, controlParent);
                     break;
             }
+        }
+
+        public WinFormActionResultBaseData LeftClick(Control controlParent, WinFormControlBaseData autControlBase)
+        {
+            if (!Enum.TryParse(autControlBase.GetTypeName(), true, out EnumEduControls typeControl) || typeControl == EnumEduControls.None)
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
+
+            // The recorded control is looked up by name under the parent; the first match is
+            // clicked as a live control.
+            var controls = controlParent.Controls.Find(autControlBase.Name, true);
+            if (controls.Length == 0)
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
+
+            return LeftClick(controls[0]);
+        }
+
+        public WinFormActionResultBaseData LeftClick(Control control)
+        {
+            var typeControlAsEnum = GetEnumControl(control);
+
+            // None is checked first: with no list holding it, FirstOrDefault would give the
+            // default key, Click.
+            if (typeControlAsEnum != EnumEduControls.None)
+            {
+                switch (DictionaryControlClick.FirstOrDefault(x => x.Value.Exists(y => y == typeControlAsEnum)).Key)
+                {
+                    case EduMethodName.Click:
+                        return AlraLioClick.OnClick(control);
+                }
+            }
+
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private EnumEduControls GetEnumControl(Control control)

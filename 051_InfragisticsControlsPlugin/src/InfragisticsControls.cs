@@ -79,11 +79,11 @@ namespace InfragisticsControlsPlugin
         public WinFormActionResultBaseData LeftClick(Control controlParent, WinFormControlBaseData autControlBase)
         {
             if (!Enum.TryParse(autControlBase.GetTypeName(), true, out EnumIfgtControls ifgtControlType))
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             // If no entry lists the type, FirstOrDefault yields a default pair whose Key is
             // OnCellClick (the first enum value), so unmapped types still reach OnCellClick, which
-            // returns ControlNotFound for anything but a cell.
+            // returns ErrorControlNotFound for anything but a cell.
             var kvp = DictCtrlMapLeftClick.FirstOrDefault(x => x.Value.Exists(y => y == ifgtControlType));
             switch (kvp.Key)
             {
@@ -91,7 +91,21 @@ namespace InfragisticsControlsPlugin
                     return OnCellClick(ifgtControlType, controlParent, autControlBase);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
+        }
+
+        /// <summary>
+        /// Only grid cells take a click, and a cell is not a control, so a control reached directly
+        /// (the grid itself) is not handled.
+        /// </summary>
+        public WinFormActionResultBaseData LeftClick(Control control)
+        {
+            return WinFormActionResultBaseData.GetNotImplementedLog(control.GetType().FullName);
+        }
+
+        public WinFormActionResultBaseData DoubleLeftClick(Control control)
+        {
+            return WinFormActionResultBaseData.GetNotImplementedLog(control.GetType().FullName);
         }
 
         private WinFormActionResultBaseData OnCellClick(EnumIfgtControls ifgtControlType, Control controlParent, WinFormControlBaseData autControlBase)
@@ -104,7 +118,7 @@ namespace InfragisticsControlsPlugin
                     return UltraGridCellClick(controlParent, (TableCellControlData)autControlBase);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
 
         private WinFormActionResultBaseData OnCellDoubleClick(EnumIfgtControls ifgtControlType, Control controlParent, WinFormControlBaseData autControlBase)
@@ -115,7 +129,7 @@ namespace InfragisticsControlsPlugin
                     return UltraGridCellDoubleClick(controlParent, (TableCellControlData)autControlBase);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
 
         /// <summary>
@@ -147,7 +161,7 @@ namespace InfragisticsControlsPlugin
         {
             var cell = GetUltraGridCell(controlParent, autControlTableCell, out UltraGrid ultraGrid);
             if (cell == null)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFoundInFormXml);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
             #region Expand all rows (must be the first)
             // Expansion runs before selection so the target row is shown when it is selected; any
             // exception while expanding is swallowed and selection still goes ahead.
@@ -163,8 +177,8 @@ namespace InfragisticsControlsPlugin
             // Clearing first makes the target the only selected cell.
             ultraGrid.Selected.Cells.Clear(); // Somente o Cell selecionado deve estar selecionado.
             cell.Selected = true;
-            // The double-click is raised asynchronously on the grid's UI thread, so Success is
-            // returned before the grid's handler has run.
+            // The double-click is raised asynchronously on the grid's UI thread, so
+            // SuccessDoubleLeftClick is returned before the grid's handler has run.
             ultraGrid.SafeInvokeAsync(m =>
             {
                 var eventArgs = new DoubleClickRowEventArgs(cell.Row, RowArea.Cell);
@@ -173,14 +187,14 @@ namespace InfragisticsControlsPlugin
                 var methodInfo = ultraGrid.GetType().GetMethod("OnDoubleClickRow", BindingFlags.NonPublic | BindingFlags.Instance);
                 methodInfo.Invoke(ultraGrid, new[]{eventArgs});
             });
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessDoubleLeftClick);
         }
 
         private WinFormActionResultBaseData UltraGridCellClick(Control controlParent, TableCellControlData autControlTableCell)
         {
             var cell = GetUltraGridCell(controlParent, autControlTableCell, out UltraGrid ultraGrid);
             if (cell == null)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFoundInFormXml);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
             #region Expand all rows (must be the first)
             // Same order as the double-click path: expand first, ignore expansion failures, then
             // select.
@@ -193,7 +207,7 @@ namespace InfragisticsControlsPlugin
             #endregion
             ultraGrid.Selected.Cells.Clear(); // Somente o Cell selecionado deve estar selecionado.
             cell.Selected = true;
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
         }
 
         /// <summary>
@@ -314,10 +328,10 @@ namespace InfragisticsControlsPlugin
         public WinFormActionResultBaseData DoubleLeftClick(Control controlParent, WinFormControlBaseData autControlBase)
         {
             if (!Enum.TryParse(autControlBase.GetTypeName(), true, out EnumIfgtControls ifgtControlType))
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             // If no entry lists the type, the default pair's Key is OnCellClick, which matches no
-            // case here and falls through to ControlNotFound.
+            // case here and falls through to ErrorControlNotFound.
             var kvp = DictCtrlMapDoubleLeftClick.FirstOrDefault(x => x.Value.Exists(y => y == ifgtControlType));
 
             switch (kvp.Key)
@@ -326,7 +340,7 @@ namespace InfragisticsControlsPlugin
                     return OnCellDoubleClick(ifgtControlType, controlParent, autControlBase);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
     }
 }

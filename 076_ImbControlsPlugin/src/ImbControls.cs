@@ -78,13 +78,13 @@ namespace ImbControlsPlugin
         public WinFormActionResultBaseData LeftClick(Control controlParent, WinFormControlBaseData autControlBase)
         {
             // Parsing ignores case. Any type name that isn't an EnumImbControls member is reported
-            // as NotImplimented rather than thrown.
+            // as ErrorNotImplemented rather than thrown.
             bool f = Enum.TryParse(autControlBase.GetTypeName(), true, out EnumImbControls imbControlType);
-            if (!f) return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplimented);
+            if (!f) return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 
             // Picks the first method whose control list holds the parsed type. With no match,
             // FirstOrDefault yields a default pair whose Key is OnCellClick, the first enum value,
-            // so OnCellClick's own switch must catch the type and return NotImplimented.
+            // so OnCellClick's own switch must catch the type and return ErrorNotImplemented.
             KeyValuePair<ImbMethodName, List<EnumImbControls>> dic = DictionaryControlMapping.FirstOrDefault(x => x.Value.Exists(y => y == imbControlType));
 
             switch (dic.Key)
@@ -93,11 +93,11 @@ namespace ImbControlsPlugin
                     return OnCellClick(imbControlType, controlParent, autControlBase);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplimented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         //User cant Directly Click UserControls!
-        public WinFormActionResultBaseData LeftClick(Control control) { return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplimented); }
+        public WinFormActionResultBaseData LeftClick(Control control) { return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented); }
 
         /// <summary>
         /// Return Control Type from EnumImbControls
@@ -146,7 +146,7 @@ namespace ImbControlsPlugin
                     return ImbDataGridCheckListColumnHeaderClick(controlParent, (TableHeaderControlData)autControlBase);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplimented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         /// <summary>
@@ -155,11 +155,11 @@ namespace ImbControlsPlugin
         private WinFormActionResultBaseData ImbDataGridCheckListColumnHeaderClick(Control controlParent, TableHeaderControlData autControlTableHeader)
         {
             // Searches all descendants by the header's Parent name and uses the first match. When
-            // nothing is found, UnexpectedError is reported instead of throwing.
+            // nothing is found, ErrorControlNotFound is reported instead of throwing.
             Control[] controls = controlParent.Controls.Find(autControlTableHeader.Parent, true);
 
             return controls.Length == 0
-                       ? new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError)
+                       ? new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound)
                        : ((DataGridView) controls[0]).ColumnHeaderClick(autControlTableHeader);
         }
 
@@ -171,8 +171,8 @@ namespace ImbControlsPlugin
             Control[] controls = controlParent.Controls.Find(autControlTableCell.Parent, true);
 
             return controls.Length == 0
-                       ? new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError)
-                       : ((DataGridView) controls[0]).CellMouseClick(autControlTableCell, 1);
+                       ? new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound)
+                       : DataGridViewExtensions.CellMouseClick((DataGridView) controls[0], autControlTableCell, 1);
         }
 
         #endregion  Left Click

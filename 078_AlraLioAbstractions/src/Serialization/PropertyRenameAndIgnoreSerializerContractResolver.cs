@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 
@@ -23,19 +22,25 @@ namespace AlraLio.Abstractions.Serialization
                 _ignores[type].Add(name);
         }
 
-        protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+        protected override IList<JsonProperty> CreateProperties(Type type, MemberSerialization memberSerialization)
         {
-            var property = base.CreateProperty(member, memberSerialization);
+            var properties = base.CreateProperties(type, memberSerialization);
 
-            if (IsIgnored(member.DeclaringType, member.Name) || IsIgnored(member.ReflectedType, member.Name))
+            foreach (var property in properties)
             {
-                property.ShouldSerialize = _ => false;
-                property.Ignored = true;
+                for (var current = type; current != null; current = current.BaseType)
+                {
+                    if (IsIgnored(current, property.UnderlyingName))
+                    {
+                        property.ShouldSerialize = _ => false;
+                        property.Ignored = true;
+                    }
+                }
             }
 
-            return property;
+            return properties;
         }
 
-        private bool IsIgnored(Type type, string name) => type != null && _ignores.TryGetValue(type, out var names) && names.Contains(name);
+        private bool IsIgnored(Type type, string name) => _ignores.TryGetValue(type, out var names) && names.Contains(name);
     }
 }

@@ -15,8 +15,9 @@ namespace AlraLio.Core.Domain.Validation
 
         public ICollection<IValidation<T>> Instances { get; set; } = new List<IValidation<T>>();
 
-        public void AddType<TValidation>() {
+        public ValidationCollection<T> AddType<TValidation>() {
             AddType(typeof(TValidation));
+            return this;
         }
 
         public void AddType(Type t) {

@@ -250,7 +250,7 @@ namespace AlraLio.Domain.Activities.Builders
         /// </summary>
         public virtual IBuilder<T> FromTemplate(Template template)
         {
-            if(!template.TypeHash.Equal<T>())
+            if(!TemplateTypeHash.Equal<T>(template.TypeHash))
             {
                 throw new InvalidOperationException("Template inválido");
             }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Microsoft.EntityFrameworkCore;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Activities.Entities;
@@ -32,6 +33,18 @@ namespace AlraLio.Domain.Activities.Repositories
                 {
                     reference.Load();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Cargar la cabecera asociada de cada actividad indicada.
+        /// </summary>
+        public static void LoadHeaders<T>(this IRepository<T> repository, IEnumerable<T> instances)
+            where T : Activity
+        {
+            foreach (var instance in instances)
+            {
+                repository.LoadHeader(instance);
             }
         }
 

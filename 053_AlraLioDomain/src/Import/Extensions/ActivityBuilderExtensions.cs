@@ -26,7 +26,7 @@ namespace AlraLio.Domain.Import.Extensions
                         param.Label = par.Label;
                         param.Name = par.Name;
                         param.Required = par.Required;
-                        param.Type = par.Type;
+                        param.Type = (AlraLio.Engine.Activities.Parameters.ActivityParameterType)par.Type;
                     });
                 }
             }

@@ -159,10 +159,10 @@ namespace AlraLio.Domain.Playback.Engine
                 {
                     DataJson = e.Item2.DataJson,
                     Description = e.Item2.Description,
-                    Result = e.Item2.Result
+                    Result = (PlaybackLogTestResultFlagDto)e.Item2.Result
                 });
 
-                UpdateBag.Tests.Result = e.Item1.Result;
+                UpdateBag.Tests.Result = (PlaybackLogTestResultFlagDto)e.Item1.Result;
             };
         }
 

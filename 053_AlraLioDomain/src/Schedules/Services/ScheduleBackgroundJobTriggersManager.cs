@@ -35,8 +35,8 @@ namespace AlraLio.Domain.Schedules.Services
             string id = $"schedule-trigger-{recurringTrigger.Id}";
 
             _backgroundJobManager.AddOrUpdateRecurringJob<IScheduleRequestManager>(
-                id: id,
-                methodCall: _ => _.CreateScheduleRequestFromTrigger(recurringTrigger.Id, 1),
+                recurringJobId: id,
+                action: _ => _.CreateScheduleRequestFromTrigger(recurringTrigger.Id, 1),
                 cronExpression: recurringTrigger.GenerateCron(),
                 timeZone: _currentTimeZone);
 
@@ -52,8 +52,8 @@ namespace AlraLio.Domain.Schedules.Services
             var when = TimeZoneInfo.ConvertTime(onceTrigger.When, _currentTimeZone);
 
             var id = _backgroundJobManager.Schedule<IScheduleRequestManager>(
-                methodCall: _ => _.CreateScheduleRequestFromTrigger(onceTrigger.Id, 1),
-                enqueueAt: when);
+                action: _ => _.CreateScheduleRequestFromTrigger(onceTrigger.Id, 1),
+                when: when);
 
             // Unlike recurring jobs, this id is produced by the job manager, so it is only known
             // after the job has been scheduled.

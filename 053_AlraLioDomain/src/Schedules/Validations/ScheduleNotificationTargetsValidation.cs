@@ -22,7 +22,7 @@ namespace AlraLio.Domain.Schedules.Validations
         /// </summary>
         private static bool NotEmptyNotificationTargetsWhenConditionIsNotNone(Schedule schedule)
         {
-            if (schedule.NotificationCondition != Dtos.NotificationOption.None)
+            if (schedule.NotificationCondition != ValueObjects.ScheduleNotificationCondidtion.None)
             {
                 return ((schedule.NotificationTargets != null) && (schedule.NotificationTargets.Any()));
             }

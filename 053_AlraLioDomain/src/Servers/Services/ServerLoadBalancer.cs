@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Agents.Exceptions;
 using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Playback.Helpers;
 using AlraLio.Domain.Servers.Entities;
 
 namespace AlraLio.Domain.Servers.Services

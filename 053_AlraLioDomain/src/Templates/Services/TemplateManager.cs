@@ -75,7 +75,7 @@ namespace AlraLio.Domain.Templates.Services
 
             // Data is validated only after the template has been created, so a validation failure
             // here comes after Create has already run.
-            var data = dataBuilder.Build(validate: true);
+            var data = dataBuilder.Build(skipValidations: false);
 
             return new TemplateDataPair<T>
             {
@@ -94,7 +94,7 @@ namespace AlraLio.Domain.Templates.Services
             return new TemplateDataPair<T>()
             {
                 Template = template,
-                Data = builder.FromTemplate(template).Build(validate: true)
+                Data = builder.FromTemplate(template).Build(skipValidations: false)
             };
         }
 
@@ -117,7 +117,7 @@ namespace AlraLio.Domain.Templates.Services
                 templateBuilder.OfType<T>();
             });
 
-            var data = dataBuilder.Build(validate: true);
+            var data = dataBuilder.Build(skipValidations: false);
 
             return new TemplateDataPair<T>
             {

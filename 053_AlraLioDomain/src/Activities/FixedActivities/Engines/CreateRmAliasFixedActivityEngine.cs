@@ -131,7 +131,7 @@ namespace AlraLio.Domain.Activities.FixedActivities.Engines
         /// </summary>
         private CreateAliasInput CreateInputFromConnection(IRdbConnectionResource connectionResource)
         {
-            if (connectionResource.Provider == RdbProvider.Sql)
+            if (connectionResource.Provider == RdbProvider.SqlServer)
             {
                 return CreateInputSqlFromConnection(connectionResource);
             }

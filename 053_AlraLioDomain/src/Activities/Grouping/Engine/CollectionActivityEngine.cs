@@ -42,14 +42,14 @@ namespace AlraLio.Domain.Activities.Grouping.Engine
                     context.Status.SetFailed();
                 }
                 context.Status.AddStage(index, message);
-                // Any result other than HasFailed or HasPassed, including none, is recorded as
+                // Any result other than Error or Success, including none, is recorded as
                 // skipped.
                 switch (itemContext.Tests.Result)
                 {
-                    case ActivityTestResultFlag.HasFailed:
+                    case ActivityTestResultFlag.Error:
                         context.Tests.AddError(item.Activity.ActivityHeader.DisplayName);
                         break;
-                    case ActivityTestResultFlag.HasPassed:
+                    case ActivityTestResultFlag.Success:
                         context.Tests.AddSuccess(item.Activity.ActivityHeader.DisplayName);
                         break;
                     default:

@@ -62,8 +62,8 @@ namespace AlraLio.Domain.Activities.Http.Engine
                     if (request.ExpectedResponseStatusCode.HasValue)
                     {
                         context.Tests.Add(
-                            status: request.ExpectedResponseStatusCode == response.StatusCode,
-                            summary: $"Requisição \"{description}\" esperava o status {request.ExpectedResponseStatusCode}");
+                            isSuccess: request.ExpectedResponseStatusCode == response.StatusCode,
+                            message: $"Requisição \"{description}\" esperava o status {request.ExpectedResponseStatusCode}");
                     }
 
                     context.Resources.Add(response, description);

@@ -20,6 +20,32 @@ namespace AlraLio.Domain.Activities.Rdb.Engine
     {
         public const String LEFT_TABLE_ALIAS_DEFAULT_NAME = "esquerda";
         public const String RIGHT_TABLE_ALIAS_DEFAULT_NAME = "direita";
+        /// <summary>
+        /// Placeholder mock the builder stores when none was recorded; it asks for the mock to be
+        /// recorded again.
+        /// </summary>
+        public const String EMPTY_MOCK_VALUE = @"
+            <NewDataSet>
+              <xs:schema id=""NewDataSet"" xmlns="""" xmlns:xs=""http://www.w3.org/2001/XMLSchema"" xmlns:msdata=""urn:schemas-microsoft-com:xml-msdata"">
+                <xs:element name=""NewDataSet"" msdata:IsDataSet=""true"" msdata:MainDataTable=""Mock"" msdata:UseCurrentLocale=""true"">
+                  <xs:complexType>
+                    <xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
+                      <xs:element name=""Mock"">
+                        <xs:complexType>
+                          <xs:sequence>
+                            <xs:element name=""Mock"" type=""xs:string"" />
+                          </xs:sequence>
+                        </xs:complexType>
+                      </xs:element>
+                    </xs:choice>
+                  </xs:complexType>
+                </xs:element>
+              </xs:schema>
+              <Mock>
+                <Mock>Necessário Regravar o Mock</Mock>
+              </Mock>
+            </NewDataSet>
+        ";
         private readonly IRdbComparer _comparer;
         private readonly ISqlServerExceptionHandling _sqlServerExceptionHandling;
         private readonly IOracleExceptionHandling _oracleExceptionHandling;
@@ -52,28 +78,7 @@ namespace AlraLio.Domain.Activities.Rdb.Engine
             
             // The mock must match this placeholder text character for character, whitespace
             // included; any reformatting of either side stops the check from matching.
-            if(context.Activity.MockValue.Equals(@"
-            <NewDataSet>
-              <xs:schema id=""NewDataSet"" xmlns="""" xmlns:xs=""http://www.w3.org/2001/XMLSchema"" xmlns:msdata=""urn:schemas-microsoft-com:xml-msdata"">
-                <xs:element name=""NewDataSet"" msdata:IsDataSet=""true"" msdata:MainDataTable=""Mock"" msdata:UseCurrentLocale=""true"">
-                  <xs:complexType>
-                    <xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
-                      <xs:element name=""Mock"">
-                        <xs:complexType>
-                          <xs:sequence>
-                            <xs:element name=""Mock"" type=""xs:string"" />
-                          </xs:sequence>
-                        </xs:complexType>
-                      </xs:element>
-                    </xs:choice>
-                  </xs:complexType>
-                </xs:element>
-              </xs:schema>
-              <Mock>
-                <Mock>Necessário Regravar o Mock</Mock>
-              </Mock>
-            </NewDataSet>
-        "))
+            if(context.Activity.MockValue.Equals(EMPTY_MOCK_VALUE))
             {
                 context.Status.SetFailed($"É necessário regravar o Mock antes de executar essa atividade.");
                 return;
@@ -105,8 +110,8 @@ namespace AlraLio.Domain.Activities.Rdb.Engine
 
                 context.Tests.Add(
                     result.AreEquals,
-                    definitionAsString: "Ambas consultas devem ter o mesmo retorno",
-                    resultAsString: _comparer.GetDiffTableValue(result.DiffTable));
+                    message: "Ambas consultas devem ter o mesmo retorno",
+                    dataJson: _comparer.GetDiffTableValue(result.DiffTable));
             }
             catch (SqlException ex)
             {

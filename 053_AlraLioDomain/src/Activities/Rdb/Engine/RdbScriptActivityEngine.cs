@@ -68,7 +68,7 @@ namespace AlraLio.Domain.Activities.Rdb.Engine
                 // ExecuteNonQuery and the affected-rows behavior never applies.
                 if (context.Activity.UseEnvironmentVariable)
                 {
-                    _environmentVariableQuerier.Query(context, connection);
+                    _environmentVariableQuerier.Query(context, connection, 1);
                 }
                 else
                 {

@@ -37,9 +37,9 @@ namespace AlraLio.Domain.Activities.WinForms.Entities
             // Describes the action for display; an unmapped behavior yields the fallback text.
             return Behavior switch
             {
-                FormBehavior.Hide => $"Fechar form {TargetName}",
-                FormBehavior.Transition => $"Ir para o form {TargetName}",
-                FormBehavior.Update => $"Atualizar form {TargetName}",
+                FormBehavior.Close => $"Fechar form {TargetName}",
+                FormBehavior.GoToForm => $"Ir para o form {TargetName}",
+                FormBehavior.Refresh => $"Atualizar form {TargetName}",
                 _ => "Ação não definida",
             };
         }

@@ -65,7 +65,7 @@ namespace AlraLio.Domain.Export.Project.Mappers;
                 Version = httpActivity.Version,
                 Description = httpActivity.Description,
                 Header = httpActivity.ActivityHeader is not null ? new ActivityHeaderDto { Id = httpActivity.ActivityHeader.Id, DisplayName = httpActivity.ActivityHeader.DisplayName } : null,
-                OnRequestFail = httpActivity.OnRequestFail,
+                OnRequestFail = (ActivityConditionalBehaviorBasicDto)httpActivity.OnRequestFail,
                 Requests = httpActivity.Requests is not null ? httpActivity.Requests.Select(req => ConvertHttpRequest(req)).ToList() : null
             };
         }
@@ -79,7 +79,7 @@ namespace AlraLio.Domain.Export.Project.Mappers;
             {
                 Id = httpRequestMessageEntity.Id,
                 Alias = httpRequestMessageEntity.Alias,
-                Method = httpRequestMessageEntity.Method,
+                Method = (HttpRequestMethodDto)httpRequestMessageEntity.Method,
                 Url = httpRequestMessageEntity.Url,
                 Timeout = httpRequestMessageEntity.Timeout,
                 Description = httpRequestMessageEntity.Description,

@@ -100,7 +100,7 @@ namespace AlraLio.Domain.Export.Project.Mappers
                     TargetNodeUid = edge.TargetNodeUid,
                     Delay = edge.Delay,
                     InterruptionCode = edge.InterruptionCode == null ? null : new CSharpScriptDto { Source = edge.InterruptionCode.Source },
-                    Condition = edge.Condition
+                    Condition = (GraphProjectEdgeConditionDto)edge.Condition
                 })
                 .ToList();
         }

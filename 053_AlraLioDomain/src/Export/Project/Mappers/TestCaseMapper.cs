@@ -24,7 +24,7 @@ namespace AlraLio.Domain.Export.Project.Mappers
                 ActivityHeaderId = testCase.ActivityHeaderId.Value,
                 Name = testCase.Name,
                 Description = testCase.Description,
-                Criticality = testCase.Criticality,
+                Criticality = (CriticalityDto)testCase.Criticality,
                 PreConditions = testCase.PreConditions,
                 Result = testCase.Result,
                 Steps = testCase.Steps?.Select(s => new TestCaseStepDto

@@ -41,9 +41,9 @@ namespace AlraLio.Domain.Import.Environment.Services
 
             var exportDtoTest = _jsonFileConverter.JsonFileObject<EnvironmentDto>(input.File);
             var fullLog = new List<ImportEnvironmentLog>();
-            // ALL needs UserGroupPermissionId and CUSTOM_ONLY needs EnvironmentId. If the required
+            // Create needs UserGroupPermissionId and Existing needs EnvironmentId. If the required
             // value is missing, reading .Value throws InvalidOperationException.
-            if (input.ImportMode == ImportEnvironmentMode.ALL)
+            if (input.ImportMode == ImportEnvironmentMode.Create)
             {
                 var creatingLog = _environmentCreator.CreateEnvironment(
                     exportDtoTest,
@@ -52,7 +52,7 @@ namespace AlraLio.Domain.Import.Environment.Services
                 );
                 fullLog.AddRange(creatingLog);
             }
-            else if (input.ImportMode == ImportEnvironmentMode.CUSTOM_ONLY)
+            else if (input.ImportMode == ImportEnvironmentMode.Existing)
             {
                 var importingLog = await _environmentVariableImporter.ImportVariablesAsync(
                     input.EnvironmentId.Value,

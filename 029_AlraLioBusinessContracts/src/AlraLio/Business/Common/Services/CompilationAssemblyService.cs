@@ -52,10 +52,8 @@ namespace AlraLio.Business.Common.Services
                 typeof(IDbConnection).Assembly.Location,
                 typeof(System.Xml.Serialization.IXmlSerializable).Assembly.Location,
                 typeof(Newtonsoft.Json.JsonConvert).Assembly.Location,
-                typeof(Newtonsoft.Json.Schema.JSchema).Assembly.Location,
                 typeof(System.Xml.Linq.XElement).Assembly.Location,
                 typeof(System.IO.Compression.ZipFile).Assembly.Location,
-                typeof(Microsoft.Web.Administration.ApplicationPool).Assembly.Location,
                 typeof(Npgsql.NpgsqlConnection).Assembly.Location
             };
         }

@@ -1,0 +1,16 @@
+using AlraLio.Domain.Activities.Builders;
+using AlraLio.Domain.Activities.FixedActivities.Entities;
+
+namespace AlraLio.Domain.Activities.FixedActivities.Builders
+{
+    /// <summary>
+    /// The activity has no fields of its own; its settings are activity parameters, so the base
+    /// builder covers it.
+    /// </summary>
+    public class StartRmExeFixedActivityBuilder : ActivityBuilder<StartRmExeFixedActivity>
+    {
+        public StartRmExeFixedActivityBuilder(IActivityBuilderServices<StartRmExeFixedActivity> builderServices) : base(builderServices)
+        {
+        }
+    }
+}

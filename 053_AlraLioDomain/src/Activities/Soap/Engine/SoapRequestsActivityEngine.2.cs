@@ -1,0 +1,25 @@
+using System;
+using System.Net.Sockets;
+
+namespace AlraLio.Domain.Activities.Soap.Engine
+{
+    public partial class SoapRequestsActivityEngine
+    {
+        /// <summary>
+        /// True when the host name could not be resolved, at any depth of the inner exceptions.
+        /// </summary>
+        private static bool IsServerNotFound(Exception exception)
+        {
+            for (var e = exception; e != null; e = e.InnerException)
+            {
+                if (e is SocketException socket && socket.SocketErrorCode == SocketError.HostNotFound)
+                    return true;
+
+                if (e is System.Net.Http.HttpRequestException http && http.HttpRequestError == System.Net.Http.HttpRequestError.NameResolutionError)
+                    return true;
+            }
+
+            return false;
+        }
+    }
+}
