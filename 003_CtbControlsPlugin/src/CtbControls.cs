@@ -2,12 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using AlraLio.WinForms;
-using AlraLio.WinForms.Core;
 using AlraLio.Common;
 using AlraLio.Common.Contracts;
-using AlraLio.Common.AutGenericMessages.Constants;
-using AlraLio.Common.Exceptions;
-using AlraLio.Common.Extensions;
 using AlraLio.WinForms.Actions;
 using AlraLio.WinForms.Plugins;
 using System.Linq;
@@ -64,16 +60,16 @@ namespace CtbControlsPlugin
             // This overload parses the type name recorded in the test data, not a runtime control
             // type. Case is ignored, so "ctbchecklistboxitem" style names still match.
             if (!Enum.TryParse(autControlBase.GetTypeName(), true, out EnumCtbControls enumCtbControls))
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.CanNotDone);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 
             // A type that is in no list gives back the default key, Focus, which this switch does
-            // not handle, so it ends as CanNotDone.
+            // not handle, so it ends as ErrorNotImplemented.
             switch (DictionaryControlClick.FirstOrDefault(x => x.Value.Exists(y => y == enumCtbControls)).Key)
             {
                 case CtbMethodName.Click:
                     return Click(controlParent, autControlBase, enumCtbControls);
             }
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.CanNotDone);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
         
         public WinFormActionResultBaseData LeftClick(Control control)
@@ -81,14 +77,14 @@ namespace CtbControlsPlugin
             // This overload parses the runtime type name of the live control, so only a real
             // RMSCtbContaTextBox instance reaches Focus.
             if (!Enum.TryParse(control.GetType().Name, true, out EnumCtbControls enumCtbControls))
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.CanNotDone);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 
             switch (DictionaryControlClick.FirstOrDefault(x => x.Value.Exists(y => y == enumCtbControls)).Key)
             {
                 case CtbMethodName.Focus:
                     return AlraLioClick.Focus(control);
             }
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.CanNotDone);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private EnumCtbControls GetEnumControl(Control control)
@@ -112,7 +108,7 @@ namespace CtbControlsPlugin
                     // ListBoxItemData.
                     return CommonControls.RMSCheckedListBoxItemClick(controlParent, (ListBoxItemData)autControlBase);
             }
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.CanNotDone);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
     }
 }

@@ -38,6 +38,20 @@ namespace PtoControlsPlugin
 
 		}
 
+		// As in the Glb plugin, nothing is clicked here: the bar's links are recorded with the
+		// DevExpress link types, so their clicks are routed to the DevExpress plugin. ActionNotFound,
+		// which is not an error, is returned for every control.
+		public WinFormActionResultBaseData LeftClick(Control controlParent,
+			WinFormControlBaseData winFormControlBase)
+		{
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ActionNotFound);
+		}
+
+		public WinFormActionResultBaseData LeftClick(Control control)
+		{
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ActionNotFound);
+		}
+
 		private EnumPtoControls GetEnumControl(Control control)
 		{
 			// The control's runtime type name is matched to the enum ignoring case, and any
