@@ -173,7 +173,7 @@ namespace DevXControlsPlugin
 
 		/// <summary>
 		/// Double-click routing works the same way. A type missing here gets the default key
-		/// PerformClick, which has no case in DoubleLeftClick and ends as ControlTypeNotSupported.
+		/// PerformClick, which has no case in DoubleLeftClick and ends as ErrorNotImplemented.
 		/// </summary>
 		private static readonly Dictionary<DevXMethodName, List<EnumDevXControls>>
 			DictionaryControlDoubleLeftClick = new Dictionary<DevXMethodName, List<EnumDevXControls>>
@@ -200,12 +200,12 @@ namespace DevXControlsPlugin
 		public WinFormActionResultBaseData LeftClick(Control controlParent, WinFormControlBaseData autControlBase)
 		{
 			#region Verificar se o tipo de controlo é comum e pertence à DevX
-			if (!Enum.TryParse(autControlBase.GetTypeName(), true, out EnumDevXControls devControlType)) return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			if (!Enum.TryParse(autControlBase.GetTypeName(), true, out EnumDevXControls devControlType)) return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 			#endregion
 
 			// When no list holds the type, metodo is the default pair and metodo.Key is
 			// PerformClick. The type then reaches PerformClick's switch, whose default case
-			// returns ControlTypeNotSupported.
+			// returns ErrorNotImplemented.
 			var metodo = DictionaryControlLeftClick.FirstOrDefault(x => x.Value.Exists(y => y == devControlType));
 
 			switch (metodo.Key)
@@ -216,7 +216,7 @@ namespace DevXControlsPlugin
 				#endregion
 
 				#region Focus
-				// Focus has no data-based handler. It breaks out to the ControlTypeNotSupported
+				// Focus has no data-based handler. It breaks out to the ErrorNotImplemented
 				// return below.
 				case DevXMethodName.Focus:
 					break;
@@ -234,11 +234,11 @@ namespace DevXControlsPlugin
 
 				#region Other
 				default:
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 					#endregion
 			}
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 		}
 
 		/// <summary>
@@ -248,7 +248,7 @@ namespace DevXControlsPlugin
 		public WinFormActionResultBaseData LeftClick(Control control)
 		{
 			#region Verificar se o tipo de controlo è comum e pertence à DevX
-			if (!Enum.TryParse(control.GetType().Name, true, out EnumDevXControls devControlType)) return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			if (!Enum.TryParse(control.GetType().Name, true, out EnumDevXControls devControlType)) return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 			#endregion
 
 			// XtraTabPage and RichEditControl are in no list. They get here through the default
@@ -275,11 +275,11 @@ namespace DevXControlsPlugin
 
 				#region Other
 				default:
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 					#endregion
 			}
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 		}
 
 		/// <summary>
@@ -289,7 +289,7 @@ namespace DevXControlsPlugin
 		public WinFormActionResultBaseData DoubleLeftClick(Control controlParent, WinFormControlBaseData autControlBase)
 		{
 			#region Verificar se o tipo de controlo é comum e pertence à DevX
-			if (!Enum.TryParse(autControlBase.GetTypeName(), true, out EnumDevXControls devControlType)) return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			if (!Enum.TryParse(autControlBase.GetTypeName(), true, out EnumDevXControls devControlType)) return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 			#endregion
 
 			var metodo = DictionaryControlDoubleLeftClick.FirstOrDefault(x => x.Value.Exists(y => y == devControlType));
@@ -303,7 +303,7 @@ namespace DevXControlsPlugin
 
 				#region Other
 				default:
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 					#endregion
 			}
 		}
@@ -313,7 +313,7 @@ namespace DevXControlsPlugin
 		/// </summary>
 		public WinFormActionResultBaseData DoubleLeftClick(Control control)
 		{
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 		}
 
 		/// <summary>
@@ -938,13 +938,13 @@ namespace DevXControlsPlugin
 
 				#region Other
 				default:
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 					#endregion
 			}
 
 			#endregion
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 		}
 
 		#region PrintPreviewRibbonPageSelectTab
@@ -959,7 +959,7 @@ namespace DevXControlsPlugin
 			var searchedFieldInfo = controlParent.Controls.Find(autTabPage.Parent, true);
 
 			if (!searchedFieldInfo.Any())
-				return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+				return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
 			try
 			{
@@ -973,11 +973,11 @@ namespace DevXControlsPlugin
 					break;
 				}
 
-				result = new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+				result = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 			}
 			catch (Exception e)
 			{
-				result = new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+				result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 			}
 
 			return result;
@@ -1020,7 +1020,7 @@ namespace DevXControlsPlugin
                     controlParent.SafeInvokeAsync(x => rpC.Ribbon.SelectedPage = ambiente);
 				}
 
-				return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+				return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 			}
  			else
 			{
@@ -1042,7 +1042,7 @@ namespace DevXControlsPlugin
 						var memberInfos = ifMemberInfo.Where(x => ((FieldInfo) x).FieldType == typeof (RibbonPage))
 							.ToArray();
 
-						if (!memberInfos.Any()) return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+						if (!memberInfos.Any()) return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
 						RibbonPage ribbonPageParent = null;
 
@@ -1056,7 +1056,7 @@ namespace DevXControlsPlugin
 						}
 
                         if (ribbonPageParent == null)
-                            return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+                            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
 						try
 						{
@@ -1070,11 +1070,11 @@ namespace DevXControlsPlugin
                                 rb.SelectedPage = rb.MergedPages[autTabPage.Text];
                             });
 
-							return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+							return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 						}
 						catch (Exception e)
 						{
-							return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+							return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 						}
 					}
 				}
@@ -1090,11 +1090,11 @@ namespace DevXControlsPlugin
 					var ribbonPage = (RibbonPage)fieldInfo.GetValue(controlParent);
                     controlParent.SafeInvokeAsync(x => ribbonPage.Ribbon.SelectedPage = ribbonPage.Ribbon.MergedPages[ribbonPage.Text]);
 
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 				}
 				catch (Exception e)
 				{
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 				}
 
 				#endregion
@@ -1134,7 +1134,7 @@ namespace DevXControlsPlugin
 				case EnumDevXControls.ComboBoxEdit:
 					// A click on the combo box itself only reports success. Choosing a value is
 					// done through its DevExpressAutComboBoxItem children.
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 				#endregion
 
 				#region CalcEdit
@@ -1165,13 +1165,13 @@ namespace DevXControlsPlugin
 
 				#region Other
 				default:
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 					#endregion
 			}
 
 			#endregion
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 		}
 
 		private WinFormActionResultBaseData CalcEditClick(CalcEdit calcEdit)
@@ -1179,11 +1179,11 @@ namespace DevXControlsPlugin
 			try
 			{
 				calcEdit.Focus();
-				return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+				return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 			}
 			catch (Exception e)
 			{
-				return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+				return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 			}
 		}
 		private WinFormActionResultBaseData XtraTabPageClick(XtraTabPage xtraTabPage)
@@ -1199,11 +1199,11 @@ namespace DevXControlsPlugin
 				{
 					xtraTabPage.TabControl.SelectedTabPage = xtraTabPage;
 				}
-				result = new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+				result = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 			}
 			catch (Exception e)
 			{
-				result = new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+				result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 			}
 
 			return result;
@@ -1240,13 +1240,13 @@ namespace DevXControlsPlugin
 				case EnumDevXControls.RibbonPageGroup:
 					// A ribbon page group has no click action of its own, so success is reported
 					// without doing anything.
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 				#endregion
 
 				#region ComboBoxEdit
 
 				case EnumDevXControls.ComboBoxEdit:
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 					#endregion 
 
 				#region DevExpressAutComboBoxItem
@@ -1285,13 +1285,13 @@ namespace DevXControlsPlugin
 
 				#region Other
 				default:
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 					#endregion
 			}
 
 			#endregion
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
 		/// <summary>
@@ -1308,11 +1308,11 @@ namespace DevXControlsPlugin
 					else
 						autoHideContainer.Show();
 
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 				}
 				catch (Exception e)
 				{
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 				}
 			});
 		}
@@ -1335,11 +1335,11 @@ namespace DevXControlsPlugin
 						panelControl.Show();
 					}
 
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 				}
 				catch (Exception e)
 				{
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 				}
 			});
 		}
@@ -1354,7 +1354,7 @@ namespace DevXControlsPlugin
 				return DockPanelClick((DockPanel) controls[0]);
 			}
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 		}
 
 		private WinFormActionResultBaseData DockPanelClick(DockPanel dockPanel)
@@ -1375,11 +1375,11 @@ namespace DevXControlsPlugin
 						dockPanel.Show();
 						dockPanel.Visibility = DockVisibility.Visible;
 					}
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 				}
 				catch (Exception e)
 				{
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 				}
 			});
 		}
@@ -1427,7 +1427,7 @@ namespace DevXControlsPlugin
 
 				if (layoutControls == null)
 				{
-					result = new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+					result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 					return result;
 				}
 
@@ -1451,7 +1451,7 @@ namespace DevXControlsPlugin
 
 				if (controlLayoutItem == null)
 				{
-					result = new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+					result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 					return result;
 				}
 
@@ -1478,11 +1478,11 @@ namespace DevXControlsPlugin
 					});
 				}
 
-				result = new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+				result = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 			}
 			catch (Exception e)
 			{
-				result = new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+				result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 			}
 
 			return result;
@@ -1501,7 +1501,7 @@ namespace DevXControlsPlugin
 		{
 			var gridControl = CommonControls.GetGridControl(autControlTableHeader.Parent, autControlTableHeader.OnFormName, controlParent, new ArrayList());
 
-			if (gridControl == null) return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+			if (gridControl == null) return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             WinFormActionResultBaseData result;
 
@@ -1519,7 +1519,7 @@ namespace DevXControlsPlugin
 
                 if (view == null)
                 {
-                    result = new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+                    result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
                     return result;
                 }
 
@@ -1549,11 +1549,11 @@ namespace DevXControlsPlugin
                     });
                 }
 
-                result = new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+                result = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 			}
 			catch (Exception e)
 			{
-				result = new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+				result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 			}
 
 			return result;
@@ -1573,7 +1573,7 @@ namespace DevXControlsPlugin
 			WinFormActionResultBaseData result;
 			var navBarControl = controlParent.Controls.Find(autControlBase.Parent, true);
 
-			if (navBarControl.Length == 0) result = new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+			if (navBarControl.Length == 0) result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 			else
 			{
 				var navBar = (NavBarControl) navBarControl[0];
@@ -1606,19 +1606,19 @@ namespace DevXControlsPlugin
 								
 								);
 
-								result = new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+								result = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 								return result;
 							}
 							catch (Exception e)
 							{
-								result = new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+								result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 								return result;
 							}
 						}
 					}
 				}
 
-				result = new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+				result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 			}
 
 			return result;
@@ -1667,7 +1667,7 @@ namespace DevXControlsPlugin
 
 					if (!itemExist)
 					{
-						result = new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+						result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 						return result;
 					}
 
@@ -1676,14 +1676,14 @@ namespace DevXControlsPlugin
 						comboBox.SelectedIndex = indexToSelect;
 					});
 
-                    result = new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+                    result = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 				}
 				catch (Exception e)
 				{
-					result = new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+					result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 				}
 			}
-			else result = new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+			else result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
 			return result;
 		}
@@ -1724,25 +1724,25 @@ namespace DevXControlsPlugin
 
 		/// <summary>
 		/// Reads the button from a private field on controlParent named as the recorded Name. A
-		/// missing field yields UnexpectedError rather than ControlNotFound.
+		/// missing field yields ErrorLeftClick rather than ErrorControlNotFound.
 		/// </summary>
 		private WinFormActionResultBaseData SimpleButtonClick(Control controlParent, WinFormControlBaseData autControlBase)
 		{
 			var fieldInfo = controlParent.GetType().GetField(autControlBase.Name,
 				BindingFlags.NonPublic | BindingFlags.Instance);
 
-			if (fieldInfo == null) return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError);
+			if (fieldInfo == null) return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick);
 
 			try
 			{
 				SimpleButton simpleButton = (SimpleButton) fieldInfo.GetValue(controlParent);
 				simpleButton.PerformClick();
 
-				return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+				return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 			}
 			catch (Exception e)
 			{
-				return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+				return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 			}
 		}
 
@@ -1764,16 +1764,16 @@ namespace DevXControlsPlugin
 					{
 						controlParent.SafeInvokeAsync(c => { itemBarButtonLink.Item.PerformClick(); });
 
-						return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+						return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 					}
 					catch (Exception e)
 					{
-						return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+						return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 					}
 				}
 			}
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 		}
 
 		/// <summary>
@@ -1791,11 +1791,11 @@ namespace DevXControlsPlugin
 					{
 						controlParent.SafeInvokeAsync(c => { itemLink.Item.PerformClick(); });
 
-						return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+						return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 					}
 					catch (Exception e)
 					{
-						return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+						return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 					}
 				}
 
@@ -1821,18 +1821,18 @@ namespace DevXControlsPlugin
 							{
 								controlParent.SafeInvokeAsync(c => { barItemLink.Item.PerformClick(); });
 
-								return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+								return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 							}
 							catch (Exception e)
 							{
-								return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+								return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 							}
 						}
 					}
 				}
 			}
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 		}
 
 		/// <summary>
@@ -1900,20 +1900,20 @@ namespace DevXControlsPlugin
 					}
 					
 					// No private Bar field was found, so every DockedBarControl among the matches
-					// is tried. A result other than ControlNotFound ends the search.
+					// is tried. A result other than ErrorControlNotFound ends the search.
 					foreach (var control in searchedFieldInfo)
 					{
 						if (control is DockedBarControl)
 						{
 							var result = BarButtonItemClick(controlParent,autControlBase,(DockedBarControl)control);
 
-							if (result.WinFormActionResult != WinFormActionResultEnum.ControlNotFound)
+							if (result.WinFormActionResult != WinFormActionResultEnum.ErrorControlNotFound)
 								return result;
 						}
 					}
 				}
 
-				return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+				return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 			}
 
 			try
@@ -1943,7 +1943,7 @@ namespace DevXControlsPlugin
 							#endregion
 						});
 
-						return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+						return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 					}
 
 					if (quickToolbarItemLink.GetType() == typeof (BarSubItemLink))
@@ -1966,7 +1966,7 @@ namespace DevXControlsPlugin
 							{
 								controlParent.SafeInvokeAsync(c => { barItemLink.Item.PerformClick(); });
 
-								return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+								return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 							}
 						}
 					}
@@ -1986,7 +1986,7 @@ namespace DevXControlsPlugin
 
 								ribbon.SafeInvokeAsync(rb => itemLink.PerformClick());
 
-								return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+								return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 							}
 
 							if (barItemLink.GetType() == typeof (BarSubItemLink))
@@ -2000,7 +2000,7 @@ namespace DevXControlsPlugin
 										var item = itemLink.Item;
 										ribbon.SafeInvokeAsync(rb => item.PerformClick());
 
-										return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+										return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 									}
 								}
 							}
@@ -2021,7 +2021,7 @@ namespace DevXControlsPlugin
                                 
                                 controlParent.SafeInvokeAsync(c => { barItemLink.Item.PerformClick(); });
 
-								return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+								return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 							}
 
 							if (barItemLink.GetType() == typeof (BarSubItemLink))
@@ -2037,7 +2037,7 @@ namespace DevXControlsPlugin
 										var item = link.Item;
 										controlParent.SafeInvokeAsync(x => item.PerformClick());
 
-										return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+										return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 									}
 								}
 							}
@@ -2053,7 +2053,7 @@ namespace DevXControlsPlugin
 									var barItem = subButtonItemLink.Item;
 									controlParent.SafeInvokeAsync(x => barItem.PerformClick());
 
-									return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+									return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 								}
 							}
 						}
@@ -2089,7 +2089,7 @@ namespace DevXControlsPlugin
 											subItemLink.Item.PerformClick();
 										});
 
-										return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+										return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 									}
 								}
 							}
@@ -2102,7 +2102,7 @@ namespace DevXControlsPlugin
 									itemLink.Item.PerformClick();
 								});
 
-								return new WinFormActionResultBaseData(WinFormActionResultEnum.ClickDoneWithSuccess);
+								return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
 							}
 						}
 					}
@@ -2112,10 +2112,10 @@ namespace DevXControlsPlugin
 			}
 			catch (Exception e)
 			{
-				return new WinFormActionResultBaseData(WinFormActionResultEnum.UnexpectedError, e.Message);
+				return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, e.Message);
 			}
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlNotFound);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 		}
 
 		/// <summary>
@@ -2169,13 +2169,13 @@ namespace DevXControlsPlugin
 
 				#region Other
 				default:
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 					#endregion
 			}
 
 			#endregion
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 		}
 		#endregion
 
@@ -2208,13 +2208,13 @@ namespace DevXControlsPlugin
 
 				#region Other
 				default:
-					return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+					return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 					#endregion
 			}
 
 			#endregion
 
-			return new WinFormActionResultBaseData(WinFormActionResultEnum.ControlTypeNotSupported);
+			return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 		}
 		#endregion
 		#endregion

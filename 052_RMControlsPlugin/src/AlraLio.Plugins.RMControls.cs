@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
 using RM.Lib.WinForms;
 using RM.Lib.WinForms.Controls;
 using RM.Lib.WinForms.RMSXtraGrid;
@@ -47,10 +48,10 @@ namespace RMControlsPlugin
         {
             EnumRMControls rmControlType;
             // The match uses the runtime class name. A subclass or a renamed class gets
-            // NotImplemented instead of falling back to its base class.
+            // ErrorNotImplemented instead of falling back to its base class.
             var conversionResult = Enum.TryParse(control.GetType().Name, true, out rmControlType);    //Parse ControlName
             if (!conversionResult)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 
             // Each EnumRMControls value sits in at most one list, so FirstOrDefault finds its
             // single handler. A value in no list gets the default key, PerformClick, and is then
@@ -71,7 +72,7 @@ namespace RMControlsPlugin
                     return SelectRMSTabPage((TabPage)control);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData CheckUncheck(Control control)
@@ -89,11 +90,11 @@ namespace RMControlsPlugin
                     // it started.
                     ccb.Checked = !ccb.Checked;
 
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
                 });
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         public WinFormActionResultBaseData LeftClick(Control controlParent, WinFormControlBaseData autControlBase)
@@ -104,10 +105,10 @@ namespace RMControlsPlugin
             // Controls, be dispatched.
             var Conversionresult = Enum.TryParse(autControlBase.GetTypeName(), true, out rmControlType);    //Parse ControlName
             if (!Conversionresult)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 
             // A type in no list gets the default key PerformClick. This overload's PerformClick
-            // returns NotImplemented for any type it does not name.
+            // returns ErrorNotImplemented for any type it does not name.
             var result = DictionaryControlClick.FirstOrDefault(x => (x.Value).Exists(y => y == rmControlType));
 
             switch (result.Key)
@@ -123,7 +124,7 @@ namespace RMControlsPlugin
             }
 
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData Focus(Control controlParent, EnumRMControls rmControl, WinFormControlBaseData autControlBase)
@@ -133,7 +134,7 @@ namespace RMControlsPlugin
             var find = controlParent.Controls.Find(autControlBase.Name, true);
 
             if (find.Length == 0)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             var control = find[0];
             switch (rmControl)
@@ -151,7 +152,7 @@ namespace RMControlsPlugin
                     return AlraLioClick.Focus(control);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData SelectRMSTabPage(TabPage tabPage)
@@ -159,18 +160,18 @@ namespace RMControlsPlugin
             WinFormActionResultBaseData result;
             try
             {
-                // The tab switch is posted without waiting for it, so this returns Success even if
-                // the selection later fails on the UI thread.
+                // The tab switch is posted without waiting for it, so this returns SuccessLeftClick
+                // even if the selection later fails on the UI thread.
                 tabPage.TabControl.SafeInvokeAsync(r =>
                 {
                     tabPage.TabControl.SelectedTabPage = tabPage;
                 });
 
-                result = new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+                result = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                result = new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, ex.Message);
+                result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
 
             return result;
@@ -206,7 +207,7 @@ namespace RMControlsPlugin
                     return CommonControls.TreeListNodeSelect(controlParent, (TableCellControlData)autControlBase);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData RMSDataGridColumnHeaderClick(Control controlParent, TableHeaderControlData autControlTableHeader)
@@ -214,7 +215,7 @@ namespace RMControlsPlugin
             var find = controlParent.Controls.Find(autControlTableHeader.Parent, true);
 
             if (find.Length == 0)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
 
             // RMSDataGridViewOLD, RMSDataGridCheckList and RMSDataGridList columns are all handled
@@ -227,7 +228,7 @@ namespace RMControlsPlugin
             var find = controlParent.Controls.Find(autControlTableCell.Parent, true);
 
             if (find.Length == 0)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
 
             return ((DataGridView)find[0]).CellClick(autControlTableCell);
@@ -238,7 +239,7 @@ namespace RMControlsPlugin
             var find = controlParent.Controls.Find(autControlTableCell.Parent, true);
 
             if (find.Length == 0)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             var result = (RMSDataGridView)find[0];
 
@@ -252,7 +253,7 @@ namespace RMControlsPlugin
             var find = controlParent.Controls.Find(autControlTableCell.Parent, true);
 
             if (find.Length == 0)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             return ((DataGridView)find[0]).CellMouseClick(autControlTableCell, 1);
         }
@@ -272,7 +273,7 @@ namespace RMControlsPlugin
                     return RMSListBoxItemClick(controlParent, autControlBase);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData RMSListBoxItemClick(Control controlParent, WinFormControlBaseData autControlBase)
@@ -280,7 +281,7 @@ namespace RMControlsPlugin
             var find = controlParent.Controls.Find(autControlBase.Parent, true);
 
             if (find.Length == 0)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             // If the found control is not a ListBox, the as cast gives null and the call throws.
             return (find[0] as ListBox).Click((ListBoxItemData)autControlBase);
@@ -304,7 +305,56 @@ namespace RMControlsPlugin
                 }
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
+        }
+
+        public void FillControl(Control control, WinFormControlBaseData autControlBase)
+        {
+            // The item, cell and node names passed down are the ones the click and typing
+            // dictionaries dispatch on. Composite controls (lookups, the login form) get unique
+            // names for their inner controls.
+            switch (GetEnumControl(control))
+            {
+                case EnumRMControls.RMSComboBox:
+                    FillRMSComboBox((RMSComboBox)control, autControlBase);
+                    break;
+                case EnumRMControls.RMSCheckedListBox:
+                    CommonControls.FillRMSCheckedListBox(control, autControlBase, EnumRMControls.RMSCheckedListBoxItem.ToString());
+                    break;
+                case EnumRMControls.RMSXtraGrid:
+                    CommonControls.FillGridControl(control, autControlBase, EnumRMControls.RMSXtraGridCell.ToString());
+                    break;
+                case EnumRMControls.RMSTreeList:
+                    CommonControls.FillTreeList((TreeList)control, autControlBase);
+                    break;
+                case EnumRMControls.RMSTreeView:
+                    FillRMSTreeView(control, autControlBase);
+                    break;
+                case EnumRMControls.RMSToolStrip:
+                    FillRMSToolStrip(control, autControlBase);
+                    break;
+                case EnumRMControls.RMSListBox:
+                    FillRMSListBox((RMSListBox)control, autControlBase);
+                    break;
+                case EnumRMControls.RMSDataGridView:
+                    FillRMSDataGridView(control, autControlBase);
+                    break;
+                case EnumRMControls.RMSDataGridViewOLD:
+                    FillRMSDataGridViewOLD(control, autControlBase);
+                    break;
+                case EnumRMControls.RMDataGridCheckList:
+                case EnumRMControls.RMSDataGridCheckList:
+                    FillRMSDataGridCheckList(control, autControlBase);
+                    break;
+                case EnumRMControls.RMSDataGridList:
+                    FillRMSDataGridList((RMSDataGridList)control, autControlBase);
+                    break;
+                case EnumRMControls.RMSLookup:
+                case EnumRMControls.RMSLookupEdit:
+                case EnumRMControls.RMSFormLogin:
+                    FillControlsWithChilds(control, autControlBase);
+                    break;
+            }
         }
 
         private void FillRMSDataGridList(RMSDataGridList rmsDataGridList, WinFormControlBaseData autControlBase)
@@ -486,7 +536,7 @@ namespace RMControlsPlugin
                     return RMSRadioButtonClick((RadioButton)control);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData RMSRadioButtonClick(RadioButton radioButton)
@@ -501,17 +551,17 @@ namespace RMControlsPlugin
                     radioButton.SafeInvokeAsync(radio => radio.Checked = !radio.Checked);
 
                     // The parent is cast to RMSRadioGroup. A radio button with any other parent
-                    // throws here, and the catch below reports that as Exception.
+                    // throws here, and the catch below reports that as ErrorLeftClick.
                     var groupRadio = (RMSRadioGroup)(radioButton.Parent);
                     if (groupRadio.DataBindings.Count > 0)
                         groupRadio.DataBindings[0].WriteValue();
                 });
 
-                result = new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+                result = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                result = new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, ex.Message);
+                result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
 
             return result;
@@ -535,7 +585,7 @@ namespace RMControlsPlugin
                     return AlraLioClick.Focus(control);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData PerformClick(Control controlParent,
@@ -561,14 +611,14 @@ namespace RMControlsPlugin
                     return RMSButtonClick(controlParent, autControlBase);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData RMSButtonClick(Control controlParent, WinFormControlBaseData autControlBase)
         {
             var rmsButton = FindRMSButton(controlParent, autControlBase);
             if (rmsButton == null)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             return AlraLioClick.PerformClick(rmsButton);
         }
@@ -596,19 +646,19 @@ namespace RMControlsPlugin
             WinFormActionResultBaseData result;
             try
             {
-                // The click is queued to the UI thread and not awaited. Success therefore only
-                // means the call was posted, and an exception thrown inside PerformClick is not
+                // The click is queued to the UI thread and not awaited. SuccessLeftClick therefore
+                // only means the call was posted, and an exception thrown inside PerformClick is not
                 // caught here.
                 control.SafeInvokeAsync(r =>
                 {
                     BeginPerformClick(control);
                 });
 
-                result = new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+                result = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
             catch (Exception ex)
             {
-                result = new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, ex.Message);
+                result = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
             }
             return result;
         }
@@ -718,7 +768,7 @@ namespace RMControlsPlugin
                     }
 
                     if (!added)
-                        return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                        return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
                     // SelectionChangeCommitted does not fire on a programmatic selection. It is
                     // raised here by hand so the form's handlers still run.
@@ -727,14 +777,14 @@ namespace RMControlsPlugin
                         comboBox.FireSelectionChangeCommitted();
                     });
 
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.Success);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
                 }
                 catch (Exception ex)
                 {
-                    return new WinFormActionResultBaseData(WinFormActionResultEnum.Exception, ex.Message);
+                    return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorLeftClick, ex.Message);
                 }
             }
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
         }
 
         private static ComboBox FindComboBoxofItem(WinFormControlBaseData autControlBase, Control formBase)
@@ -787,13 +837,13 @@ namespace RMControlsPlugin
             EnumRMControls rmControlType;
             var Conversionresult = Enum.TryParse(control.GetType().Name, true, out rmControlType);    //Parse ControlName
             if (!Conversionresult)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 
-            // The lookup result is never used, so this overload always returns NotImplemented
+            // The lookup result is never used, so this overload always returns ErrorNotImplemented
             // whatever the control type.
             var result = DictionaryControlTypeText.FirstOrDefault(x => (x.Value).Exists(y => y == rmControlType));
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
 
@@ -802,13 +852,13 @@ namespace RMControlsPlugin
             EnumRMControls rmControlType;
             var Conversionresult = Enum.TryParse(autControlBase.GetTypeName(), true, out rmControlType);    //Parse ControlName
             if (!Conversionresult)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
 
             var result = DictionaryControlTypeText.FirstOrDefault(x => (x.Value).Exists(y => y == rmControlType));
 
             // A type in no list gets the default key DefaultTypeText, and DefaultTypeText handles
             // only RMSTextBox. RMSDataGridListCell is listed for CellTypeText but has no case
-            // there, so it returns NotImplemented.
+            // there, so it returns ErrorNotImplemented.
             switch (result.Key)
             {
                 case RmMethodNameToTypeText.DefaultTypeText:
@@ -816,7 +866,7 @@ namespace RMControlsPlugin
                 case RmMethodNameToTypeText.CellTypeText:
                     return CellTypeText(rmControlType, autControlBase, control, text);
             }
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData DefaultTypeText(EnumRMControls rmControlType, WinFormControlBaseData autControlBase,
@@ -829,7 +879,7 @@ namespace RMControlsPlugin
                     return RMSTextBoxTypeText(controlParent, autControlBase, text);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData RMSTextBoxTypeText(Control controlParent,
@@ -838,7 +888,7 @@ namespace RMControlsPlugin
             var find = controlParent.Controls.Find(autControlBase.Name, true);
 
             if (!find.Any())
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             // The first control found by name is handed to the shared text-typing routine.
             return AlraLioTypeText.DefaultTypeText(find[0], autControlBase, text);
@@ -863,7 +913,7 @@ namespace RMControlsPlugin
                     return RMSDataGridViewOLDTypeText((TableCellControlData)autControlBase, controlParent, text);
             }
 
-            return new WinFormActionResultBaseData(WinFormActionResultEnum.NotImplemented);
+            return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
         }
 
         private WinFormActionResultBaseData RMSDataGridViewOLDTypeText(TableCellControlData autControlTableCell,
@@ -872,7 +922,7 @@ namespace RMControlsPlugin
             var find = controlParent.Controls.Find(autControlTableCell.Parent, true);
 
             if (find.Length == 0)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             var dgrv = (RMSDataGridViewOLD)find[0];
 
@@ -883,12 +933,11 @@ namespace RMControlsPlugin
                 // control.
                 DataGridViewCell dgcell = dgrv[autControlTableCell.TableHeaderControl.Index, autControlTableCell.RowNumber];
                 dgcell.Value = text;
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Done);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessSetText);
             }
             catch (Exception ex)
             {
-                // An exception here is still reported as Done, with only the message attached.
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Done, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetText, ex.Message);
             }
         }
 
@@ -898,7 +947,7 @@ namespace RMControlsPlugin
             var find = controlParent.Controls.Find(autControlTableCell.Parent, true);
 
             if (find.Length == 0)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.NotFound);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             var dgrv = (RMSDataGridView)find[0];
 
@@ -906,13 +955,11 @@ namespace RMControlsPlugin
             {
                 DataGridViewCell dgcell = dgrv[autControlTableCell.TableHeaderControl.Index, autControlTableCell.RowNumber];
                 dgcell.Value = text;
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Done);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessSetText);
             }
             catch (Exception ex)
             {
-                // A failed write is reported as Done with the message, the same as in the OLD grid
-                // path.
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.Done, ex.Message);
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetText, ex.Message);
             }
         }
 
@@ -963,7 +1010,7 @@ namespace RMControlsPlugin
 
         /// <summary>
         /// Maps each click handler to the control types it serves. Adding a type here also needs a
-        /// matching case in the handler it is routed to, or the click returns NotImplemented.
+        /// matching case in the handler it is routed to, or the click returns ErrorNotImplemented.
         /// </summary>
         private static readonly Dictionary<RmMethodNameToClick, List<EnumRMControls>> DictionaryControlClick = new Dictionary<RmMethodNameToClick, List<EnumRMControls>>
         {

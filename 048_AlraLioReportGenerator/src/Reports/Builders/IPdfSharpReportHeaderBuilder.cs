@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using AlraLio.Report.Generator.Reports.Dtos;
 
 namespace AlraLio.Report.Generator.Reports.Builders

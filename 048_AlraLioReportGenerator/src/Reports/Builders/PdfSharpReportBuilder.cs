@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.Rendering;
 using AlraLio.Report.Generator.Reports.Dtos;
 
 namespace AlraLio.Report.Generator.Reports.Builders

@@ -1,9 +1,9 @@
 using AlraLio.Report.Generator.IO;
 using AlraLio.Report.Generator.Reports.Iterators;
 using AlraLio.Report.Generator.Reports.Dtos;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
 using AlraLio.Report.Generator.Extensions;
 
 namespace AlraLio.Report.Generator.Reports.Builders

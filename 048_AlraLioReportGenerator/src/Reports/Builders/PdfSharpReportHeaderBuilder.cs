@@ -1,6 +1,6 @@
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
 using AlraLio.Report.Generator.IO;
 using AlraLio.Report.Generator.Reports.Dtos;
 using AlraLio.Report.Generator.Extensions;

@@ -4,6 +4,7 @@ using AlraLio.Core.Domain.Events;
 using AlraLio.Domain.Playback.Entities;
 using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.HostApi;
+using AlraLio.Dtos.Playback;
 
 namespace AlraLio.Agent.Core.Playback.Events
 {
@@ -17,15 +18,15 @@ namespace AlraLio.Agent.Core.Playback.Events
         }
 
         /// <summary>
-        /// Pushes every status change to the host except Completed.
+        /// Pushes every status change to the host except Done.
         /// </summary>
         public void Execute(EntityModified<ExecutionRequest> args)
         {
-            if (args.Entity.Status == ExecutionRequestStatus.Completed)
+            if (args.Entity.Status == ExecutionRequestStatus.Done)
                 return;
 
             // The returned task is not awaited, so a failed host update is not observed here.
-            _alraLioApi.Playback.UpdateExecutionStatusAsync(args.Entity.Id, args.Entity.Status);
+            _alraLioApi.Playback.UpdateExecutionStatusAsync(args.Entity.Id, (ExecutionRequestStatusDto)args.Entity.Status);
         }
     }
 }

@@ -13,7 +13,6 @@ using AlraLio.Core;
 using AlraLio.Core.Domain.Contracts;
 using AlraLio.Core.Domain.Entities;
 using AlraLio.Core.Domain.Events;
-using AlraLio.Core.Domain.Helpers;
 using AlraLio.Core.Events;
 using AlraLio.Core.UoW;
 using AlraLio.Providers.EfCore.Services;
