@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.SignalR;
+using System.Threading.Tasks;
 
 namespace AlraLio.Engine.WinFormsRecorder
 {
@@ -12,6 +13,14 @@ namespace AlraLio.Engine.WinFormsRecorder
         public HubEventEmitter(IHubContext<ScriptRecordHub> hubContext)
         {
             _hubContext = hubContext;
+        }
+
+        /// <summary>
+        /// Sends the named event (an <see cref="IScriptRecordEvents"/> member) to every connected client.
+        /// </summary>
+        public Task EmitAsync(string eventName, params object[] args)
+        {
+            return _hubContext.Clients.All.SendCoreAsync(eventName, args);
         }
     }
 }

@@ -26,11 +26,11 @@ namespace AlraLio.Engine.WinFormsRecorder
             // Starts the executor on every connection; each callback broadcasts to all clients
             // through the hub context, which stays valid after this hub instance is disposed.
             _actionExecutor.StartNew(
-                OnFormOpening: async formName =>
+                onFormOpening: async formName =>
                 {
                     await NotifyClientAsync(nameof(IScriptRecordEvents.FormOpening), formName);
                 },
-                OnFormClosing: async formName =>
+                onFormClosing: async formName =>
                 {
                     await NotifyClientAsync(nameof(IScriptRecordEvents.FormClosing), formName);
                 });
@@ -101,7 +101,7 @@ namespace AlraLio.Engine.WinFormsRecorder
         {
             var result = await _actionExecutor.GetFormContentAsync(formName);
 
-            return result;
+            return (WinFormsActionResult)result;
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace AlraLio.Engine.WinFormsRecorder
 
             var result = await _actionExecutor.ExecuteAsync(action, timeoutBetweenWindows);
 
-            return result;
+            return (WinFormsActionResult)result;
         }
 
         public async Task<WinFormsActionResult> ExecuteTimeout(int timeout, int timeoutBetweenActions = 0, int timeoutBetweenWindows = 0)

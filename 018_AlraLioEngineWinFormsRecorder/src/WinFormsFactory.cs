@@ -20,19 +20,18 @@ namespace AlraLio.Engine.WinFormsRecorder
         {
             return new WinFormsFormAction()
             {
-                Behavior = FormBehavior.WaitFormToBeCurrent,
+                Behavior = FormBehavior.GoToForm,
                 TargetName = formNameToBeCurrent
             };
         }
         /// <summary>
-        /// Uses WaitFormToBeCurrent, the same behavior as NewChangeCurrentForm, with the given form
-        /// name as target.
+        /// Closes the form named by the target.
         /// </summary>
         public static IWinFormsActionInput NewCloseFormAction(string formToBeClosed)
         {
             return new WinFormsFormAction()
             {
-                Behavior = FormBehavior.WaitFormToBeCurrent,
+                Behavior = FormBehavior.Close,
                 TargetName = formToBeClosed
             };
         }

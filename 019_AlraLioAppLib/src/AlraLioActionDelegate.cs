@@ -17,8 +17,8 @@ namespace AlraLio.App.Lib
 
             switch (winFormAction.Action.WinFormAction)
             {
-                case WinFormActionEnum.Click:
-                case WinFormActionEnum.DoubleClick:
+                case WinFormActionEnum.LeftClick:
+                case WinFormActionEnum.DoubleLeftClick:
                     AlraLioClick alraLioClick = new AlraLioClick();
                     var winFormClickAction = winFormAction.Action as WinFormActionData;
 
@@ -36,7 +36,7 @@ namespace AlraLio.App.Lib
                     {
                         response = new WinFormActionResultBaseData
                         {
-                            WinFormActionResult = WinFormActionResultEnum.BoundingRectangleNotFound,
+                            WinFormActionResult = WinFormActionResultEnum.ErrorFormNotFound,
                             Log = ex.Message
                         };
                     }
@@ -44,14 +44,14 @@ namespace AlraLio.App.Lib
                     {
                         response = new WinFormActionResultBaseData()
                         {
-                            WinFormActionResult = winFormAction.Action.WinFormAction == WinFormActionEnum.Click ?
-                                WinFormActionResultEnum.ClickException :
-                                WinFormActionResultEnum.DoubleClickException,
+                            WinFormActionResult = winFormAction.Action.WinFormAction == WinFormActionEnum.LeftClick ?
+                                WinFormActionResultEnum.ErrorLeftClick :
+                                WinFormActionResultEnum.ErrorDoubleLeftClick,
                             Log = ex.Message
                         };
                     }
                     break;
-                case WinFormActionEnum.TypeText:
+                case WinFormActionEnum.SetText:
                     var winFormTypeTextAction = winFormAction.Action as WinFormTypeTextActionData;
 
                     try
@@ -68,7 +68,7 @@ namespace AlraLio.App.Lib
                     {
                         response = new WinFormActionResultBaseData
                         {
-                            WinFormActionResult = WinFormActionResultEnum.BoundingRectangleNotFound,
+                            WinFormActionResult = WinFormActionResultEnum.ErrorFormNotFound,
                             Log = ex.Message
                         };
                     }
@@ -76,15 +76,15 @@ namespace AlraLio.App.Lib
                     {
                         response = new WinFormActionResultBaseData()
                         {
-                            WinFormActionResult = WinFormActionResultEnum.TypeTextException,
+                            WinFormActionResult = WinFormActionResultEnum.ErrorSetText,
                             Log = ex.Message
                         };
                     }
                     break;
-                case WinFormActionEnum.MsgBoxAuto:
-                case WinFormActionEnum.MsgBoxIgnore:
-                case WinFormActionEnum.MsgBoxNo:
-                case WinFormActionEnum.MsgBoxYes:
+                case WinFormActionEnum.SetMessageBox:
+                case WinFormActionEnum.SetOpenFileDialog:
+                case WinFormActionEnum.SetFolderBrowserDialog:
+                case WinFormActionEnum.SetSaveFileDialog:
                     var messageBoxAction = winFormAction.Action as MessageBoxActionData;
 
                     var lastFormOop = formMonitor.GetLast();
@@ -101,9 +101,9 @@ namespace AlraLio.App.Lib
                             var result = MessageBoxExtensions.ExecuteMessageBox(messageBoxAction.DialogBoxData, out string text);
 
                             if (result)
-                                msgBoxResult = new WinFormActionResultBaseData(WinFormActionResultEnum.MessageBoxSuccess);
+                                msgBoxResult = new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessSetMessageBox);
                             else
-                                msgBoxResult = new WinFormActionResultBaseData(WinFormActionResultEnum.MessageBoxError, text);
+                                msgBoxResult = new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorSetMessageBox, text);
                         });
 
                         syncContext.Send(msgBoxspd, null);

@@ -69,7 +69,9 @@ namespace AlraLio.App.Lib
             serviceMetadataBehavior.MetadataExporter.PolicyVersion = PolicyVersion.Policy15;
 
             _serviceHost.Description.Behaviors.Add(serviceMetadataBehavior);
-            _serviceHost.AddServiceEndpoint("IMetadataExchange", MetadataExchangeBindings.CreateMexTcpBinding(), "mex");
+            // Mono's net.tcp can't share the port with a second endpoint ("Address already in use").
+            if (Type.GetType("Mono.Runtime") == null)
+                _serviceHost.AddServiceEndpoint("IMetadataExchange", MetadataExchangeBindings.CreateMexTcpBinding(), "mex");
 
             _serviceHost.Faulted += _serviceHost_Faulted;
             _serviceHost.Open();

@@ -253,12 +253,12 @@ namespace AlraLio.Business
 
             try
             {
-                // A manager marked Cancelling before its task starts ends through the catch block,
+                // A manager marked Canceled before its task starts ends through the catch block,
                 // so it still produces an Error result and a finish report.
-                if (activityManager.ActivityStatus == ActivityStatusEnum.Cancelling)
+                if (activityManager.ActivityStatus == ActivityStatusEnum.Canceled)
                     throw new OperationCanceledException("Atividade removida pelo usuário.");
 
-                activityManager.ActivityStatus = ActivityStatusEnum.Running;
+                activityManager.ActivityStatus = ActivityStatusEnum.Executing;
 
                 ReportCallback(activityManager, "Atividade " + activityManager.Id + " iniciada.");
 
@@ -319,7 +319,7 @@ namespace AlraLio.Business
             {
                 ReportCallback(activityManager, $"Ocorreu um erro na execução da atividade {activityManager.Id}.{Environment.NewLine}{ex.Message}.{ex.InnerException?.Message}");
                 EventViewerWriter.Write(EventLogEntryType.Error, "Erro ao executar a atividade {0}. {1}. StackTrace: {2}", activityManager.Id, ex.Message + ex.InnerException?.Message, ex.StackTrace);
-                testResults.Add(new TestResult { TestStatus = TestStatusEnum.Error, Log = ex.Message, StartedAt = DateTime.Now, FinishedAt = DateTime.Now, ActivityId = activityManager.ActivityId });
+                testResults.Add(new TestResult { TestStatus = TestStatusEnum.Failed, Log = ex.Message, StartedAt = DateTime.Now, FinishedAt = DateTime.Now, ActivityId = activityManager.ActivityId });
             }
             finally
             {

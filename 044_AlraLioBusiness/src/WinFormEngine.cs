@@ -16,20 +16,20 @@ namespace AlraLio.Business
     {
         public WinFormActionResultWithData GetFormContent(FormMonitor formMonitor, string formName)
         {
-            // An empty monitor gives FormNotFound with its own message, separate from the case
+            // An empty monitor gives ErrorFormNotFound with its own message, separate from the case
             // where the name is not found.
             if (!formMonitor.AllForms.Any())
-                return new WinFormActionResultWithData(WinFormActionResultEnum.FormNotFound, "Não há nenhum form para ser atualizado.");
+                return new WinFormActionResultWithData(WinFormActionResultEnum.ErrorFormNotFound, "Não há nenhum form para ser atualizado.");
 
             // Form names are matched ignoring case; the first match wins when names repeat.
             var formManager = formMonitor.AllForms.FirstOrDefault(x => x.FormName.Equals(formName, System.StringComparison.InvariantCultureIgnoreCase));
 
             if (formManager == null)
-                return new WinFormActionResultWithData(WinFormActionResultEnum.FormNotFound, "Form " + formName + " nao encontrado.");
+                return new WinFormActionResultWithData(WinFormActionResultEnum.ErrorFormNotFound, "Form " + formName + " nao encontrado.");
 
             var winformBaseControlData = formManager.Form.ConvertControlToAutomationControl();
 
-            return new WinFormActionResultWithData(WinFormActionResultEnum.Success)
+            return new WinFormActionResultWithData(WinFormActionResultEnum.SuccessChangeCurrentForm)
             {
                 WinFormControlBaseData = winformBaseControlData
             };
@@ -51,12 +51,12 @@ namespace AlraLio.Business
 
             if (success)
             {
-                return new WinFormActionResultWithData(WinFormActionResultEnum.Success)
+                return new WinFormActionResultWithData(WinFormActionResultEnum.SuccessChangeCurrentForm)
                 {
                     WinFormControlBaseData = formMonitor.GetLast().WinFormControlBase
                 };
             }
-            return new WinFormActionResultWithData(WinFormActionResultEnum.Error, mensagem);
+            return new WinFormActionResultWithData(WinFormActionResultEnum.ErrorChangeCurrentForm, mensagem);
         }
 
         public WinFormActionResultWithData CloseForm(FormMonitor formMonitor, string formNameToBeClosed)
@@ -70,12 +70,12 @@ namespace AlraLio.Business
                 // Closing may leave no forms open, so last can be null and the returned control
                 // data is then null.
                 var last = formMonitor.GetLast();
-                return new WinFormActionResultWithData(WinFormActionResultEnum.FormClosed)
+                return new WinFormActionResultWithData(WinFormActionResultEnum.SuccessCloseForm)
                 {
                     WinFormControlBaseData = last?.WinFormControlBase
                 };
             }
-            return new WinFormActionResultWithData(WinFormActionResultEnum.FormHasActiveButton, mensagem);
+            return new WinFormActionResultWithData(WinFormActionResultEnum.ErrorCloseForm, mensagem);
         }
 
         /// <summary>

@@ -231,7 +231,7 @@ namespace RMControlsPlugin
                 return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
 
-            return ((DataGridView)find[0]).CellClick(autControlTableCell);
+            return DataGridViewExtensions.CellClick((DataGridView)find[0], autControlTableCell);
         }
 
         private WinFormActionResultBaseData RMSDataGridViewCellClick(Control controlParent, TableCellControlData autControlTableCell)
@@ -245,7 +245,7 @@ namespace RMControlsPlugin
 
             // The final 1 passed to CellMouseClick is kept the same as for the check-list grid
             // click.
-            return (result as DataGridView).CellMouseClick(autControlTableCell, 1);
+            return DataGridViewExtensions.CellMouseClick(result as DataGridView, autControlTableCell, 1);
         }
 
         private WinFormActionResultBaseData RMSDataGridCheckListCellClick(Control controlParent, TableCellControlData autControlTableCell)
@@ -255,7 +255,7 @@ namespace RMControlsPlugin
             if (find.Length == 0)
                 return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
-            return ((DataGridView)find[0]).CellMouseClick(autControlTableCell, 1);
+            return DataGridViewExtensions.CellMouseClick((DataGridView)find[0], autControlTableCell, 1);
         }
 
         private WinFormActionResultBaseData CustomClick(
@@ -284,7 +284,7 @@ namespace RMControlsPlugin
                 return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
 
             // If the found control is not a ListBox, the as cast gives null and the call throws.
-            return (find[0] as ListBox).Click((ListBoxItemData)autControlBase);
+            return ControlExtensions.Click(find[0] as ListBox, (ListBoxItemData)autControlBase);
         }
 
         private WinFormActionResultBaseData RMSTreeNodeClick(Control controlParent, WinFormControlBaseData autControlBase)

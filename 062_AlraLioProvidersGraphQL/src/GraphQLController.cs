@@ -3,11 +3,14 @@ using GraphQL.DataLoader;
 using GraphQL.Instrumentation;
 using GraphQL.Types;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using AlraLio.Core.UoW;
+using AlraLio.Providers.GraphQL.Helpers;
 using AlraLio.Providers.GraphQL.Middlewares;
 
 namespace AlraLio.Providers.GraphQL
@@ -68,9 +71,10 @@ namespace AlraLio.Providers.GraphQL
             {
                 Schema = _schema,
                 Query = request.Query,
-                Inputs = request.Variables.ToInputs(),
+                Variables = Serializer.ReadNode<Inputs>(request.Variables),
                 OperationName = request.OperationName,
-                EnableMetrics = false
+                EnableMetrics = false,
+                RequestServices = HttpContext.RequestServices
             };
             _graphQLMiddlewareCollection.UseGraphQLMiddlewares(executionOptions);
 
@@ -85,6 +89,9 @@ namespace AlraLio.Providers.GraphQL
             executionOptions.Listeners.Add(_dataLoader);
 
             var result = await _documentExecuter.ExecuteAsync(executionOptions).ConfigureAwait(false);
+
+            // By default a successful mutation saves the request's unit of work.
+            onSuccess ??= new Func<Task>[] { () => result.Operation.IsMutation() ? HttpContext.RequestServices.GetRequiredService<IUnitOfWork>().SaveChangesAsync() : Task.CompletedTask };
 
             if (result.Errors is null && !onSuccess.IsNullOrEmpty())
             {
@@ -114,13 +121,18 @@ namespace AlraLio.Providers.GraphQL
             {
                 if (result.Errors?.Any(e => _unauthorizedExceptions.Contains(e.InnerException?.GetType())) == true)
                 {
-                    return Unauthorized(result);
+                    return GraphQLResult(401, result);
                 }
 
-                return BadRequest(result);
+                return GraphQLResult(400, result);
             }
 
-            return Ok(result);
+            return GraphQLResult(200, result);
         }
+
+        private IGraphQLTextSerializer Serializer => HttpContext.RequestServices.GetRequiredService<IGraphQLTextSerializer>();
+
+        private IActionResult GraphQLResult(int statusCode, ExecutionResult result)
+            => new ContentResult { StatusCode = statusCode, ContentType = "application/json", Content = Serializer.Serialize(result) };
     }
 }

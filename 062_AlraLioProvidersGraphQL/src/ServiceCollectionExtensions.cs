@@ -1,6 +1,6 @@
 using GraphQL;
 using GraphQL.DataLoader;
-using GraphQL.Http;
+using GraphQL.NewtonsoftJson;
 using GraphQL.Types;
 using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Providers.AspNetCore;
@@ -22,13 +22,9 @@ namespace AlraLio.Providers.GraphQL
 
             services
                 .AddSingleton<IDocumentExecuter, DocumentExecuter>()
-                .AddSingleton<IDocumentWriter, DocumentWriter>()
+                .AddSingleton<IGraphQLTextSerializer>(new GraphQLSerializer())
                 .AddSingleton<IDataLoaderContextAccessor, DataLoaderContextAccessor>()
-                .AddSingleton<DataLoaderDocumentListener>()
-                .AddSingleton<IDependencyResolver>(sp =>
-                {
-                    return new FuncDependencyResolver(type => ActivatorUtilities.GetServiceOrCreateInstance(sp, type));
-                });
+                .AddSingleton<DataLoaderDocumentListener>();
 
             services
                 .AddSingleton<StringGraphType>()

@@ -1,5 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using AlraLio.Abstractions.Patterns;
+using AlraLio.Core.Events;
 using AlraLio.Providers.EfCore.SQLite.Context;
 
 namespace AlraLio.Providers.EfCore.SQLite
@@ -17,6 +19,12 @@ namespace AlraLio.Providers.EfCore.SQLite
             {
                 options.UseSqlite(connectionString);
             });
+            // No migrations here: at start the schema is created from the model when absent.
+            using (var context = new SQLiteAlraLioDbContext(Singleton<NullEventBus>.Instance,
+                new DbContextOptionsBuilder().UseSqlite(connectionString).Options))
+            {
+                context.Database.EnsureCreated();
+            }
             return services;
         }
     }

@@ -11,12 +11,8 @@ public class TemplateUserGroupPermissionsConfiguration : IEntityTypeConfiguratio
 {
     public void Configure(EntityTypeBuilder<TemplateUserGroupPermissions> builder)
     {
-        // Each permission flag is stored in its own column, named after the property.
-        builder.ToTable("Templates_UserGroupPermissions");
-
-        // The pair of template and user group is unique, so one group holds at most one permission
-        // row per template.
-        builder.HasAlternateKey(x => new { x.TemplateId, x.UserGroupId });
+        // Each permission flag is stored in its own column, named after the property. The rows stay
+        // in the shared permissions table (a derived type has neither its own table nor keys).
 
         builder.Property(x => x.CanDelete)
             .HasColumnName(nameof(TemplateUserGroupPermissions.CanDelete));

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace AlraLio.Providers.GraphQL.Errors
 {
-    public class ObsoleteExecutionError : GraphQL.ExecutionError
+    public class ObsoleteExecutionError : global::GraphQL.ExecutionError
     {
         private const string OBSOLETE_CODE = "OBSOLETE";
 

@@ -1,12 +1,12 @@
-using GraphQL.Language.AST;
+using GraphQLParser.AST;
 
 namespace AlraLio.Providers.GraphQL.Helpers
 {
     public static class GraphQlOperationExtensions
     {
-        public static bool IsMutation(this Operation operation)
+        public static bool IsMutation(this GraphQLOperationDefinition operation)
         {
-            return operation.OperationType == OperationType.Mutation;
+            return operation.Operation == OperationType.Mutation;
         }
     }
 }

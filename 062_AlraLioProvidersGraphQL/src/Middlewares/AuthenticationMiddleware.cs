@@ -26,7 +26,7 @@ namespace AlraLio.Providers.GraphQL.Middlewares
             _tokenValidator = tokenValidator ?? throw new System.ArgumentNullException(nameof(tokenValidator));
         }
 
-        public async Task<object> Resolve(ResolveFieldContext context, FieldMiddlewareDelegate next)
+        public async Task<object> Resolve(IResolveFieldContext context, FieldMiddlewareDelegate next)
         {
             try
             {

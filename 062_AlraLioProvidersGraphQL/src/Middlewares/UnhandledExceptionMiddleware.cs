@@ -8,7 +8,7 @@ namespace AlraLio.Providers.GraphQL.Middlewares
 {
     public class UnhandledExceptionMiddleware
     {
-        public async Task<object> Resolve(ResolveFieldContext context, FieldMiddlewareDelegate next)
+        public async Task<object> Resolve(IResolveFieldContext context, FieldMiddlewareDelegate next)
         {
             try
             {

@@ -7,7 +7,7 @@ namespace AlraLio.Providers.GraphQL.Middlewares
 {
     public class ValidationExceptionMiddleware
     {
-        public async Task<object> Resolve(ResolveFieldContext context, FieldMiddlewareDelegate next)
+        public async Task<object> Resolve(IResolveFieldContext context, FieldMiddlewareDelegate next)
         {
             try
             {

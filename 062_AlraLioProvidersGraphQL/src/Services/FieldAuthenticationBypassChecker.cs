@@ -1,5 +1,6 @@
-using GraphQL.Language.AST;
-using GraphQL.Types;
+using GraphQL;
+using GraphQLParser;
+using GraphQLParser.AST;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,70 +17,70 @@ namespace AlraLio.Providers.GraphQL.Services
             "publishInstance"
         };
 
-        public bool CanBypass(ResolveFieldContext fieldContext)
+        public bool CanBypass(IResolveFieldContext fieldContext)
         {
             return HasSchemaPath(fieldContext)
                 || CanBypassAllSubFields(fieldContext)
                 || CanBypassByPath(fieldContext);
         }
 
-        private bool HasSchemaPath(ResolveFieldContext fieldContext)
+        private bool HasSchemaPath(IResolveFieldContext fieldContext)
         {
             return GetPathFieldNames(fieldContext).Any(x => String.Equals(x, SCHEMA_REQUEST_PATH, StringComparison.InvariantCultureIgnoreCase));
         }
 
-        private bool CanBypassAllSubFields(ResolveFieldContext fieldContext)
+        private bool CanBypassAllSubFields(IResolveFieldContext fieldContext)
         {
             if (fieldContext.SubFields == null || fieldContext.SubFields.Count == 0)
                 return false;
 
-            return fieldContext.SubFields.All(x => _fieldsToBypass.Contains(x.Value.Name));
+            return fieldContext.SubFields.All(x => _fieldsToBypass.Contains(x.Value.Field.Name.StringValue));
         }
 
-        private bool CanBypassByPath(ResolveFieldContext fieldContext)
+        private bool CanBypassByPath(IResolveFieldContext fieldContext)
         {
             return _fieldsToBypass.Intersect(GetPathFieldNames(fieldContext)).Count() > 0;
         }
 
-        private static IEnumerable<string> GetPathFieldNames(ResolveFieldContext fieldContext)
+        private static IEnumerable<string> GetPathFieldNames(IResolveFieldContext fieldContext)
         {
             var names = new List<string>();
-            var selectionSets = new List<SelectionSet>();
+            var selectionSets = new List<GraphQLSelectionSet>();
 
             if (fieldContext.Operation?.SelectionSet != null)
                 selectionSets.Add(fieldContext.Operation.SelectionSet);
 
-            foreach (var key in fieldContext.Path ?? Enumerable.Empty<string>())
+            foreach (var key in fieldContext.Path?.OfType<string>() ?? Enumerable.Empty<string>())
             {
                 var fields = selectionSets.SelectMany(x => FindFields(fieldContext, x, key)).ToList();
                 if (fields.Count == 0)
                     continue;
 
-                names.AddRange(fields.Select(x => x.Name));
+                names.AddRange(fields.Select(x => x.Name.StringValue));
                 selectionSets = fields.Where(x => x.SelectionSet != null).Select(x => x.SelectionSet).ToList();
             }
 
             return names;
         }
 
-        private static IEnumerable<Field> FindFields(ResolveFieldContext fieldContext, SelectionSet selectionSet, string responseKey)
+        private static IEnumerable<GraphQLField> FindFields(IResolveFieldContext fieldContext, GraphQLSelectionSet selectionSet, string responseKey)
         {
             foreach (var selection in selectionSet.Selections)
             {
-                if (selection is Field field)
+                if (selection is GraphQLField field)
                 {
-                    var fieldKey = String.IsNullOrEmpty(field.Alias) ? field.Name : field.Alias;
+                    var fieldKey = (field.Alias?.Name ?? field.Name).StringValue;
                     if (String.Equals(fieldKey, responseKey, StringComparison.Ordinal))
                         yield return field;
                 }
-                else if (selection is InlineFragment inlineFragment && inlineFragment.SelectionSet != null)
+                else if (selection is GraphQLInlineFragment inlineFragment && inlineFragment.SelectionSet != null)
                 {
                     foreach (var inner in FindFields(fieldContext, inlineFragment.SelectionSet, responseKey))
                         yield return inner;
                 }
-                else if (selection is FragmentSpread fragmentSpread)
+                else if (selection is GraphQLFragmentSpread fragmentSpread)
                 {
-                    var definition = fieldContext.Fragments?.FindDefinition(fragmentSpread.Name);
+                    var definition = fieldContext.Document?.FindFragmentDefinition(fragmentSpread.FragmentName.Name);
                     if (definition?.SelectionSet == null)
                         continue;
 

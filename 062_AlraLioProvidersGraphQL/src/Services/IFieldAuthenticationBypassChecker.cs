@@ -1,9 +1,9 @@
-using GraphQL.Types;
+using GraphQL;
 
 namespace AlraLio.Providers.GraphQL.Services
 {
     public interface IFieldAuthenticationBypassChecker
     {
-        bool CanBypass(ResolveFieldContext fieldContext);
+        bool CanBypass(IResolveFieldContext fieldContext);
     }
 }

@@ -1,4 +1,4 @@
-using GraphQL.Types;
+using GraphQL;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +7,7 @@ namespace AlraLio.Providers.GraphQL.Types
 {
     public static class OrderByHelpers
     {
-        public static IEnumerable<string> GetOrderByParam<TContext>(this ResolveFieldContext<TContext> context)
+        public static IEnumerable<string> GetOrderByParam<TContext>(this IResolveFieldContext<TContext> context)
         {
             bool containsOrderBy = context.FieldDefinition.Arguments.Any(x => x.Name == "orderBy");
 
@@ -25,7 +25,7 @@ namespace AlraLio.Providers.GraphQL.Types
             return orderBy;
         }
 
-        public static IQueryable<TQuery> OrderBy<TContext, TQuery>(this ResolveFieldContext<TContext> context, IQueryable<TQuery> query)
+        public static IQueryable<TQuery> OrderBy<TContext, TQuery>(this IResolveFieldContext<TContext> context, IQueryable<TQuery> query)
             where TQuery : class
         {
             var orderBy = context.GetOrderByParam<TContext>();

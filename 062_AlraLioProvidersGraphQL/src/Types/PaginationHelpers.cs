@@ -6,7 +6,7 @@ namespace AlraLio.Providers.GraphQL.Types
 {
     public static class PaginationHelpers
     {
-        public static (int page, int pageSize) GetPaginationParams<T>(this ResolveFieldContext<T> context)
+        public static (int page, int pageSize) GetPaginationParams<T>(this IResolveFieldContext<T> context)
         {
             var page = context.GetArgument("page", 0);
             var pageSize = context.GetArgument("pageSize", 0);
@@ -26,13 +26,15 @@ namespace AlraLio.Providers.GraphQL.Types
             return (page, pageSize);
         }
 
-        public static PaginationResult GetPaginationResult<TContext, TQuery>(this ResolveFieldContext<TContext> context, IQueryable<TQuery> query)
+        public static PaginationResult GetPaginationResult<TContext, TQuery>(this IResolveFieldContext<TContext> context, IQueryable<TQuery> query)
             where TQuery : class
         {
             var (page, pageSize) = context.GetPaginationParams();
             var orderBy = context.GetOrderByParam<TContext>();
+            // GraphQL.NET 8 reuses the context once the resolver returns: the order is read now, not when items are.
+            var orderedQuery = context.OrderBy(query);
             return new PaginationResult(
-                () => context.OrderBy(query).Skip((page - 1) * pageSize).Take(pageSize).ToList(),
+                () => orderedQuery.Skip((page - 1) * pageSize).Take(pageSize).ToList(),
                 () => query.Count(),
                 page,
                 pageSize,

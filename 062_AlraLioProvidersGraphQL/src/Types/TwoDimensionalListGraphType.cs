@@ -1,4 +1,4 @@
-using GraphQL.Language.AST;
+using GraphQLParser.AST;
 using GraphQL.Types;
 using System;
 using System.Collections;
@@ -14,7 +14,7 @@ namespace AlraLio.Providers.GraphQL.Types
             Name = $"TwoDimensionalListOf{type.Name ?? typeof(T).Name}";
         }
 
-        public override object ParseLiteral(IValue value)
+        public override object ParseLiteral(GraphQLValue value)
         {
             throw new NotSupportedException("TwoDimensionalListGraphType não aceita valores de entrada");
         }

@@ -187,7 +187,7 @@ namespace AlraLio.Business.Managers
                 return new WebServiceValidationCall()
                 {
                     HasErrors = isValid,
-                    ValidationType = WebServiceValidationTypeEnum.Wsdl,
+                    ValidationType = WebServiceValidationTypeEnum.Contract,
                     Log = isValid ? sb.ToString() : "Sucesso na validação do contrato."
                 };
             }
@@ -196,7 +196,7 @@ namespace AlraLio.Business.Managers
                 return new WebServiceValidationCall()
                 {
                     HasErrors = true,
-                    ValidationType = WebServiceValidationTypeEnum.Wsdl,
+                    ValidationType = WebServiceValidationTypeEnum.Contract,
                     Log = ex.Message
                 };
             }
@@ -241,7 +241,7 @@ namespace AlraLio.Business.Managers
 
             IDbConnection conn;
 
-            if (dataBaseCompare.DbType == DbTypeEnum.SQLServer)
+            if (dataBaseCompare.DbType == DbTypeEnum.SqlServer)
             {
                 conn = dbEngine.CreateSqlConnection(dataBaseCompare.ServerName, dataBaseCompare.DbUser, dataBaseCompare.DbPassword, dataBaseCompare.DbName);
             }

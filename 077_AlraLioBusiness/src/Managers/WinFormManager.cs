@@ -131,14 +131,15 @@ namespace AlraLio.Business.Managers
             var mustWaitForFormOpening = winFormEngine.WaitForFormAvailability(_formMonitor, actionData.WinFormControlBase.OnFormName, timeout);
 
             if (!mustWaitForFormOpening)
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.TargetFormNotFound,
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorFormNotFound,
                                                        "O Form desta ação não foi encontrado." + GetClickLogInfo(actionData.WinFormControlBase) + GetFullLogInfo());
 
             var result = InternalExecuteAction(winFormActionParams);
 
-            // An Ok result leads to a five-second pause and a second run, and only the second
-            // result is returned; a failed first run is returned without a retry.
-            if (result.WinFormActionResult == WinFormActionResultEnum.Ok)
+            // A result that applied nothing (ActionNotFound: neither success nor error) leads to a
+            // five-second pause and a second run, and only the second result is returned; a failed
+            // or successful first run is returned without a retry.
+            if (result.WinFormActionResult == WinFormActionResultEnum.ActionNotFound)
             {
                 System.Threading.Thread.Sleep(5000);
                 result = InternalExecuteAction(winFormActionParams);
@@ -196,7 +197,7 @@ namespace AlraLio.Business.Managers
             var mustWaitForDialogRaising = winFormEngine.WaitForDialogAvailability(_dialogMonitor, messageBoxActionData.DialogBoxData);
 
             if (!mustWaitForDialogRaising || !_dialogMonitor.DialogsRaised.Any())
-                return new WinFormActionResultBaseData(WinFormActionResultEnum.TargetDialogNotFound,
+                return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorDialogNotFound,
                                                        "O Dialog desta ação não foi encontrado.");
 
             // The caller's chosen result and file name are kept here because the dequeued dialog
@@ -237,7 +238,7 @@ namespace AlraLio.Business.Managers
             var mustWaitForFormOpening = winFormEngine.WaitForFormAvailability(_formMonitor, formNameToBeCurrent, timeout);
 
             if (!mustWaitForFormOpening)
-                return new WinFormActionResultWithData(WinFormActionResultEnum.TargetFormNotFound,
+                return new WinFormActionResultWithData(WinFormActionResultEnum.ErrorFormNotFound,
                                                     "O Form desta ação não foi encontrado." + "Nome do Form: " + formNameToBeCurrent + "." + GetFullLogInfo());
 
             return winFormEngine.ChangeCurrentForm(_formMonitor, formNameToBeCurrent);
@@ -249,7 +250,7 @@ namespace AlraLio.Business.Managers
             var mustWaitForFormOpening = winFormEngine.WaitForFormAvailability(_formMonitor, formNameToBeClosed, timeout);
 
             if (!mustWaitForFormOpening)
-                return new WinFormActionResultWithData(WinFormActionResultEnum.FormNotFoundToClose,
+                return new WinFormActionResultWithData(WinFormActionResultEnum.ErrorFormNotFound,
                                                     $"Form {formNameToBeClosed} não foi encontrado para ser fechado");
             var response = winFormEngine.CloseForm(_formMonitor, formNameToBeClosed);
 
@@ -358,11 +359,11 @@ namespace AlraLio.Business.Managers
                 // reported. A failure at launch is reported, but a later crash is not.
                 System.Threading.Thread.Sleep(TimeSpan.FromSeconds(5));
 
-                return new WinFormActionResultWithData(WinFormActionResultEnum.RMSActionSuccessfullyOpened);
+                return new WinFormActionResultWithData(WinFormActionResultEnum.SuccessOpenRMSAction);
             }
             catch (Exception ex)
             {
-                return new WinFormActionResultWithData(WinFormActionResultEnum.RMSActionCouldNotBeOpened, ex.Message);
+                return new WinFormActionResultWithData(WinFormActionResultEnum.ErrorOpenRMSAction, ex.Message);
             }
         }
 

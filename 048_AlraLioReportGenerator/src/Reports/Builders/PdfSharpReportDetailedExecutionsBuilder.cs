@@ -219,7 +219,7 @@ namespace AlraLio.Report.Generator.Reports.Builders
         private static void RenderActivityNameCell(ReportGraphProjectExecutionPlaybackLogDto playbackLog, Row row)
         {
             // Throws if Activity is null; the query always requests activity for each step.
-            var displayName = playbackLog.Activity!.DisplayName!.BreakStringWhenNoWhiteSpacesIfNecessary(maxLengthToBreak: 45);
+            var displayName = playbackLog.Activity!.DisplayName!.BreakStringWhenNoWhiteSpacesIfNecessary(breakInterval: 45);
 
             row.Cells[0].AddParagraph(displayName);
         }

@@ -11,7 +11,8 @@ namespace AlraLio.Report.Generator.Reports.Builders
     {
         protected readonly IAssetManager _assetManager;
 
-        public const string ALRALIO_LOGO_COLOR = "#00AFEF";
+        // MigraDocCore's Color.Parse reads "0xAARRGGBB", not "#RRGGBB".
+        public const string ALRALIO_LOGO_COLOR = "0xFF00AFEF";
 
         protected PdfSharpReportSectionBuilder(IAssetManager assetManager)
         {

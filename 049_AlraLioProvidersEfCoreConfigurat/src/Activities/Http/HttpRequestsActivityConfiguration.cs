@@ -11,10 +11,10 @@ internal class HttpRequestsActivityConfiguration : IEntityTypeConfiguration<Http
     /// <inheritdoc />
     public void Configure(EntityTypeBuilder<HttpRequestsActivity> builder)
     {
-        // Rows without a stored value fall back to Stop when a request fails.
+        // Rows without a stored value fall back to Error when a request fails.
         builder.Property(x => x.OnRequestFail)
             .HasColumnName("Http_HttpRequestsActivity_OnRequestFail")
-            .HasDefaultValue(Domain.Activities.ValueObjects.ActivityConditionalBehaviorBasic.Stop)
+            .HasDefaultValue(Domain.Activities.ValueObjects.ActivityConditionalBehaviorBasic.Error)
             .IsRequired();
 
         // Deleting the activity deletes all its requests.

@@ -21,10 +21,10 @@ namespace AlraLio.Providers.EfCore.Configuration.Activities.Soap
                 .HasTypedJsonConversion<ICollection<SoapRequest>>();
 
             // When the value is left unset, the database default makes a failed request resolve to
-            // Fail.
+            // Error.
             builder.Property(x => x.OnRequestFail)
                 .HasColumnName($"Soap_{nameof(SoapRequestsActivity)}_{nameof(SoapRequestsActivity.OnRequestFail)}")
-                .HasDefaultValue(ActivityConditionalBehaviorBasic.Fail);
+                .HasDefaultValue(ActivityConditionalBehaviorBasic.Error);
         }
     }
 }

@@ -231,7 +231,7 @@ namespace AlraLio.Providers.EfCore
         {
             // Query filters may only be set on the root of an inheritance hierarchy, so derived
             // types are skipped and inherit the root filter.
-            if (modelBuilder.Entity<TEntity>().Metadata.RootType().ClrType == typeof(TEntity))
+            if (modelBuilder.Entity<TEntity>().Metadata.GetRootType().ClrType == typeof(TEntity))
             {
                 // Rows with a deletion time are hidden unless IsSoftDeleteEnabled is false on this
                 // context instance.

@@ -101,7 +101,7 @@ namespace AlraLio.Providers.EfCore.Services
 
         /// <inheritdoc />
         public Task<T> FindAsync(long id)
-            => Set.FindAsync(id);
+            => Set.FindAsync(id).AsTask();
 
         /// <inheritdoc />
         public async Task<IDictionary<long, T>> FindAsync(IEnumerable<long> ids)
