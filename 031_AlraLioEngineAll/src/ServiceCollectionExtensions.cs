@@ -1,7 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Engine.Activities;
 using AlraLio.Engine.Core;
-using AlraLio.Engine.MsWindows;
+using AlraLio.Engine.WinForms;
 using AlraLio.Engine.Rm;
 
 namespace AlraLio.Engine.All
@@ -23,7 +23,7 @@ namespace AlraLio.Engine.All
                 .AddEngineCore()
                 .AddEngineActivities()
                 .AddEngineRm()
-                .AddEngineMsWindows()
+                .AddWinFormsEngine()
                 ;
 
             return services;
