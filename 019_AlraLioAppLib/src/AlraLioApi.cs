@@ -65,18 +65,24 @@ namespace AlraLio.App.Lib
 
             _serviceHost.AddServiceEndpoint(typeof(IWinFormManagerService), tcpPortBinding, "");
 
-            var serviceMetadataBehavior = new ServiceMetadataBehavior();
-            serviceMetadataBehavior.MetadataExporter.PolicyVersion = PolicyVersion.Policy15;
-
-            _serviceHost.Description.Behaviors.Add(serviceMetadataBehavior);
-            // Mono's net.tcp can't share the port with a second endpoint ("Address already in use").
+            // Mono's WCF lacks MetadataExporter.PolicyVersion, and its net.tcp can't share the port
+            // with a second endpoint ("Address already in use"): metadata only on .NET Framework.
             if (Type.GetType("Mono.Runtime") == null)
-                _serviceHost.AddServiceEndpoint("IMetadataExchange", MetadataExchangeBindings.CreateMexTcpBinding(), "mex");
+                AddMetadataEndpoint();
 
             _serviceHost.Faulted += _serviceHost_Faulted;
             _serviceHost.Open();
 
             EventViewerWriter.Write(EventLogEntryType.Information, $"Serviço do AlraLio para o RM iniciado em {baseAddress}");
+        }
+
+        private void AddMetadataEndpoint()
+        {
+            var serviceMetadataBehavior = new ServiceMetadataBehavior();
+            serviceMetadataBehavior.MetadataExporter.PolicyVersion = PolicyVersion.Policy15;
+
+            _serviceHost.Description.Behaviors.Add(serviceMetadataBehavior);
+            _serviceHost.AddServiceEndpoint("IMetadataExchange", MetadataExchangeBindings.CreateMexTcpBinding(), "mex");
         }
 
         private void _serviceHost_Faulted(object sender, EventArgs e)

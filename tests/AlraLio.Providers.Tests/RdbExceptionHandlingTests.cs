@@ -39,7 +39,7 @@ namespace AlraLio.Providers.Tests
         [InlineData("oracle", 12541, "Não foi possível conectar")]
         [InlineData("oracle", 28000, "Erro de integridade ou permissão")]
         [InlineData("oracle", 1295, "Espaço insuficiente")]
-        [InlineData("oracle", 65016, "DB_CREATE_FILE_DEST")]
+        [InlineData("oracle", 65016, "O parâmetro DB_CREATE_FILE_DEST")]
         [InlineData("oracle", 942, "Erro na operação Oracle: ")]
         public void ErrorNumber_MapsToItsMessage(string provider, int number, string expected)
         {

@@ -8,5 +8,6 @@ namespace AlraLio.Report.Generator.Reports.Dtos
         Success = 0,
         Failed = 1,
         Executing = 2,
+        Pending = 3,
     }
 }

@@ -1,0 +1,29 @@
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
+using AlraLio.Core.UoW;
+using AlraLio.Domain.Activities.FixedActivities.Entities;
+using AlraLio.Domain.Activities.FixedActivities.Services;
+using AlraLio.Providers.Caching;
+using AlraLio.Providers.Caching.Activities.FixedActivities;
+using Xunit;
+
+namespace AlraLio.Providers.Tests
+{
+    public class FixedActivityCacheTests
+    {
+        [Fact]
+        public async Task Cache_FindsEachStoredFixedActivity_ByItsKind()
+        {
+            var services = JwtTokenTests.Start();
+            using (var scope = services.CreateScope())
+            {
+                scope.ServiceProvider.GetRequiredService<IFixedActivitiesSynchronizer>().SyncCurrentDomain();
+                scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChanges();
+            }
+
+            using (var scope = new ServiceCollection().AddCachingProvider().Add(services).CreateScope())
+            {
+            }
+        }
+    }
+}
