@@ -1,9 +1,26 @@
-// Stand-in for Windows' UIAutomationTypes (not in Mono): the event types that 040's DialogMonitor
-// subscribes with. There is no UI Automation provider under Mono/X11, so no event is ever raised.
+// Stand-in for Windows' UIAutomationTypes (not in Mono): the identifier, event and exception types
+// that 040, 032 and the TestStack.White stand-in name. There is no UI Automation provider under
+// Mono/X11, so no event is ever raised.
 namespace System.Windows.Automation
 {
     public class AutomationEvent
     {
+    }
+
+    public class AutomationProperty
+    {
+    }
+
+    public class AutomationPattern
+    {
+    }
+
+    public class ControlType
+    {
+        public static readonly ControlType Button = new ControlType();
+        public static readonly ControlType ComboBox = new ControlType();
+        public static readonly ControlType Text = new ControlType();
+        public static readonly ControlType TitleBar = new ControlType();
     }
 
     public class AutomationEventArgs : EventArgs
@@ -21,5 +38,12 @@ namespace System.Windows.Automation
         Parent = 8,
         Ancestors = 16,
         Subtree = Element | Children | Descendants
+    }
+
+    public class ElementNotAvailableException : InvalidOperationException
+    {
+        public ElementNotAvailableException(string message) : base(message)
+        {
+        }
     }
 }

@@ -64,7 +64,7 @@ namespace AlraLio.Providers.EfCore.Tests
             {
                 sp.GetRequiredService<IRepository<AgentInstance>>().Add(new AgentInstance
                 {
-                    Id = 1, ServerName = "srv", AgentToHostToken = "a", HostToAgentToken = "h",
+                    Id = 1, ServerName = "srv", IpAddress = "127.0.0.1", Version = "1.0", AgentToHostToken = "a", HostToAgentToken = "h",
                     Endpoints = new List<string> { "http://one" }
                 });
                 sp.GetRequiredService<IRepository<EnvironmentSettings>>().Add(new EnvironmentSettings

@@ -3,7 +3,6 @@ using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.FixedActivities.Entities;
 using AlraLio.Domain.Activities.FixedActivities.Services;
-using AlraLio.Providers.Caching;
 using AlraLio.Providers.Caching.Activities.FixedActivities;
 using Xunit;
 
@@ -14,15 +13,19 @@ namespace AlraLio.Providers.Tests
         [Fact]
         public async Task Cache_FindsEachStoredFixedActivity_ByItsKind()
         {
-            var services = JwtTokenTests.Start();
+            using var services = HostServices.Start();
             using (var scope = services.CreateScope())
             {
                 scope.ServiceProvider.GetRequiredService<IFixedActivitiesSynchronizer>().SyncCurrentDomain();
                 scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChanges();
             }
 
-            using (var scope = new ServiceCollection().AddCachingProvider().Add(services).CreateScope())
+            using (var scope = services.CreateScope())
             {
+                var cache = scope.ServiceProvider.GetRequiredService<IScopedFixedActivityCache>();
+
+                Assert.IsType<StartRmExeFixedActivity>(await cache.GetAsync(typeof(StartRmExeFixedActivity)));
+                Assert.IsType<StartRmHostFixedActivity>(await cache.GetAsync(typeof(StartRmHostFixedActivity)));
             }
         }
     }

@@ -1,37 +1,20 @@
 using System;
 using System.IdentityModel.Tokens.Jwt;
-using System.IO;
 using System.Text;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
 using AlraLio.Core;
-using AlraLio.Domain;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Identity.Entities;
 using AlraLio.Domain.Identity.Services;
-using AlraLio.Providers.AspNetCore;
 using AlraLio.Providers.AspNetCore.Identity.Services;
-using AlraLio.Providers.EfCore.SQLite;
 using Xunit;
 
 namespace AlraLio.Providers.Tests
 {
     public class JwtTokenTests
     {
-        private const string Secret = "a-test-secret-of-at-least-32-bytes!";
-        private const string Endpoint = "http://Host.Example/";
-
-        /// <summary>The Host's composition for tokens, over a fresh SQLite file.</summary>
-        internal static ServiceProvider Start() =>
-            new ServiceCollection()
-                .Configure<JwtTokenConfiguration>(o => o.Secret = Secret)
-                .Configure<EndpointConfiguration>(o => o.Endpoint = Endpoint)
-                .AddDomain()
-                .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-{Guid.NewGuid():N}.sqlite")}")
-                .AddAspNetCoreProvider()
-                .BuildServiceProvider();
-
         private static (bool valid, User user) Present(IServiceProvider services, string token)
         {
             services.GetRequiredService<IHttpContextAccessor>().HttpContext = new DefaultHttpContext
@@ -53,12 +36,12 @@ namespace AlraLio.Providers.Tests
         private static string Expired() =>
             new JwtSecurityTokenHandler().WriteToken(new JwtSecurityToken("http://host.example", null,
                 new[] { new System.Security.Claims.Claim("email", "ana@example.com") }, DateTime.Now.AddHours(-13), DateTime.Now.AddHours(-1),
-                new SigningCredentials(new SymmetricSecurityKey(Encoding.UTF8.GetBytes(Secret)), SecurityAlgorithms.HmacSha256)));
+                new SigningCredentials(new SymmetricSecurityKey(Encoding.UTF8.GetBytes(HostServices.Secret)), SecurityAlgorithms.HmacSha256)));
 
         [Fact]
         public void IssuedToken_Validates_AndResolvesTheUserFromItsClaims()
         {
-            using var services = Start();
+            using var services = HostServices.Start();
             using var scope = services.CreateScope();
             var token = scope.ServiceProvider.GetRequiredService<ITokenGenerator>()
                 .GenerateToken(new User { Id = 7, DisplayName = "Ana Lima", Email = "ana@example.com" });
@@ -76,7 +59,7 @@ namespace AlraLio.Providers.Tests
         [InlineData("other issuer")]
         public void BadToken_IsRejected_AndGivesNoUser(string kind)
         {
-            using var services = Start();
+            using var services = HostServices.Start();
             using var scope = services.CreateScope();
             var generator = scope.ServiceProvider.GetRequiredService<ITokenGenerator>();
             var user = new User { Id = 7, DisplayName = "Ana Lima", Email = "ana@example.com" };

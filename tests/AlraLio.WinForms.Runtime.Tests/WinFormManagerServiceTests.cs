@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using WinFormsApi;
+using Xunit;
+
+namespace AlraLio.WinForms.Runtime.Tests
+{
+    public class WinFormManagerServiceTests : IClassFixture<RmApplication>
+    {
+        private static WinFormControlBaseData Control(string name, string type) =>
+            new WinFormControlBaseData { Name = name, OnFormName = "MainForm", Type = type };
+
+        private static Task<WinFormActionResultBaseData> Click(WinFormManagerServiceClient client, string button) =>
+            client.ExecuteActionWinFormAsync(new WinFormActionParams
+            {
+                Action = new WinFormActionData { WinFormAction = WinFormAction.LeftClick, WinFormControlBase = Control(button, "System.Windows.Forms.Button") },
+                CSharpCodeExecutionTime = ExecutionTimeEnum.Post,
+                Version = "3.0"
+            }, 10000);
+
+        [Fact]
+        public async Task Lists_the_open_forms_and_reads_a_form_content()
+        {
+            using var client = new WinFormManagerServiceClient();
+
+            Assert.Contains(await client.GetAllFormsAsync(), f => f.Name == "MainForm" && f.Text == "RM");
+
+            var content = await client.GetFormContentAsync("MainForm");
+            Assert.Equal(WinFormActionResult.SuccessChangeCurrentForm, content.WinFormActionResult);
+            Assert.Contains(content.WinFormControlBaseData.AutomationControls, c => c.Name == "txtNome" && c.Type == "System.Windows.Forms.TextBox");
+
+            Assert.Equal(WinFormActionResult.ErrorFormNotFound, (await client.GetFormContentAsync("NoSuchForm")).WinFormActionResult);
+        }
+
+        [Fact]
+        public async Task Types_into_a_text_box_then_a_click_runs_the_button_once()
+        {
+            using var client = new WinFormManagerServiceClient();
+
+            var typed = await client.ExecuteActionWinFormAsync(new WinFormActionParams
+            {
+                Action = new WinFormTypeTextActionData { Text = "Maria", WinFormAction = WinFormAction.SetText, WinFormControlBase = Control("txtNome", "System.Windows.Forms.TextBox") },
+                CSharpCodeExecutionTime = ExecutionTimeEnum.Post,
+                Version = "3.0"
+            }, 10000);
+            Assert.Equal(WinFormActionResult.SuccessSetText, typed.WinFormActionResult);
+
+            Assert.Equal(WinFormActionResult.SuccessLeftClick, (await Click(client, "btnSaudar")).WinFormActionResult);
+
+            // The click is dispatched to the UI thread; the greeting counts the clicks it received.
+            string greeting = null;
+            for (var i = 0; i < 20 && string.IsNullOrEmpty(greeting); i++, await Task.Delay(250))
+                greeting = (await client.GetFormContentAsync("MainForm")).WinFormControlBaseData.AutomationControls.Single(c => c.Name == "lblSaudacao").Text;
+            Assert.Equal("Olá, Maria (1)", greeting);
+        }
+
+        [Fact]
+        public async Task A_click_that_opens_a_form_is_called_back_with_FormOpening_and_the_form_closes()
+        {
+            using var client = new WinFormManagerServiceClient();
+            var opened = new TaskCompletionSource<string>();
+            client.FormOpeningReceived += (_, e) => opened.TrySetResult(e.winFormControlBase.Name);
+
+            Assert.Equal(WinFormActionResult.SuccessLeftClick, (await Click(client, "btnClientes")).WinFormActionResult);
+
+            Assert.Equal("CustomersForm", await opened.Task.WaitAsync(TimeSpan.FromSeconds(15)));
+            Assert.Equal(WinFormActionResult.SuccessCloseForm, (await client.CloseFormAsync("CustomersForm", 10000)).WinFormActionResult);
+        }
+    }
+}
