@@ -1,5 +1,6 @@
-using GraphQL;
+using System;
 using GraphQL.Types;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace AlraLio.Agent.Services
 {
@@ -8,11 +9,11 @@ namespace AlraLio.Agent.Services
 	/// </summary>
 	public class ApiSchema : Schema
 	{
-		public ApiSchema(IDependencyResolver dependencyResolver)
+		public ApiSchema(IServiceProvider dependencyResolver)
 			:base(dependencyResolver)
 		{
-			Query = dependencyResolver.Resolve<ApiQuery>();
-			Mutation = dependencyResolver.Resolve<ApiMutation>();
+			Query = dependencyResolver.GetRequiredService<ApiQuery>();
+			Mutation = dependencyResolver.GetRequiredService<ApiMutation>();
 		}
 	}
 }

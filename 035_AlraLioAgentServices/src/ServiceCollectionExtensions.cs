@@ -48,10 +48,7 @@ public static class ServiceCollectionExtensions
 		// the container.
 		services.AddTransient<ISchema>(sp =>
 		{
-			var schema = new ApiSchema(new FuncDependencyResolver(type =>
-			{
-				return sp.GetService(type) ?? ActivatorUtilities.CreateInstance(sp, type)!;
-			}));
+			var schema = new ApiSchema(new GraphQL.MicrosoftDI.SelfActivatingServiceProvider(sp));
 
 			return schema;
 		});

@@ -17,7 +17,6 @@ using AlraLio.Domain.Activities.Soap.Entities;
 using AlraLio.Domain.Activities.WinForms.Entities;
 using AlraLio.Domain.Agents.Entities;
 using AlraLio.Domain.Auth.Entities;
-using AlraLio.Domain.ConcurrentExecutionStrategies.Entities;
 using AlraLio.Domain.Environments.Entities;
 using AlraLio.Domain.Identity.Entities;
 using AlraLio.Domain.Playback.Entities;

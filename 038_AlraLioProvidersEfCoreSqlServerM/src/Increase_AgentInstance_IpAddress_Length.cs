@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 {
-    [ExcludeFromCodeCoverage]
     public partial class Increase_AgentInstance_IpAddress_Length : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)

@@ -254,7 +254,7 @@ namespace AlraLio.Business
             try
             {
                 // A manager marked Canceled before its task starts ends through the catch block,
-                // so it still produces an Error result and a finish report.
+                // so it still produces a Failed result and a finish report.
                 if (activityManager.ActivityStatus == ActivityStatusEnum.Canceled)
                     throw new OperationCanceledException("Atividade removida pelo usuário.");
 

@@ -4,25 +4,26 @@ using System.Linq;
 using System.Reflection;
 using GraphQL;
 using GraphQL.Types;
+using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Host.Services.Attributes;
 
 namespace AlraLio.Host.Services
 {
     public class ApiSchema : Schema
     {
-        public ApiSchema(IDependencyResolver resolver) : base(resolver)
+        public ApiSchema(IServiceProvider resolver) : base(new GraphQL.MicrosoftDI.SelfActivatingServiceProvider(resolver))
         {
             // Types tagged as interface implementations are never reached from the root fields, so
             // they must be registered explicitly or interface resolution cannot find them.
             RegisterInterfaceTypes(resolver);
             // Query and mutation roots come from the resolver so their constructor dependencies
             // are injected.
-            Query = resolver.Resolve<ApiQuery>();
-            Mutation = resolver.Resolve<ApiMutation>();
+            Query = resolver.GetRequiredService<ApiQuery>();
+            Mutation = resolver.GetRequiredService<ApiMutation>();
         }
 
         // ✅ Método reutilizável para registrar tipos com interfaces
-        private void RegisterInterfaceTypes(IDependencyResolver resolver)
+        private void RegisterInterfaceTypes(IServiceProvider resolver)
         {
             // Pega todos os tipos GraphQL que implementam interfaces
             var interfaceTypes = GetInterfaceTypes();
@@ -31,7 +32,7 @@ namespace AlraLio.Host.Services
             {
                 // Each tagged type must be registered in the resolver and be an IGraphType, or the
                 // cast or the resolve fails at startup.
-                RegisterType((IGraphType)resolver.Resolve(type));
+                RegisterType((IGraphType)resolver.GetRequiredService(type));
             }
         }
 

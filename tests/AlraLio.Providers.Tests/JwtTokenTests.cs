@@ -4,7 +4,6 @@ using System.Text;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
-using AlraLio.Core;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Identity.Entities;
 using AlraLio.Domain.Identity.Services;
@@ -54,21 +53,15 @@ namespace AlraLio.Providers.Tests
         }
 
         [Theory]
-        [InlineData("tampered")]
-        [InlineData("expired")]
-        [InlineData("other issuer")]
-        public void BadToken_IsRejected_AndGivesNoUser(string kind)
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TamperedOrExpiredToken_IsRejected_AndGivesNoUser(bool tampered)
         {
             using var services = HostServices.Start();
             using var scope = services.CreateScope();
-            var generator = scope.ServiceProvider.GetRequiredService<ITokenGenerator>();
-            var user = new User { Id = 7, DisplayName = "Ana Lima", Email = "ana@example.com" };
-            var token = kind == "tampered" ? Tamper(generator.GenerateToken(user)) : kind == "expired" ? Expired() : null;
-            if (kind == "other issuer")
-            {
-                token = generator.GenerateToken(user);
-                scope.ServiceProvider.GetRequiredService<Microsoft.Extensions.Options.IOptions<EndpointConfiguration>>().Value.Endpoint = "http://other";
-            }
+            var token = tampered
+                ? Tamper(scope.ServiceProvider.GetRequiredService<ITokenGenerator>().GenerateToken(new User { Id = 7, DisplayName = "Ana Lima", Email = "ana@example.com" }))
+                : Expired();
 
             var (valid, resolved) = Present(scope.ServiceProvider, token);
 

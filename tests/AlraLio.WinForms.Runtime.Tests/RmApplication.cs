@@ -20,7 +20,6 @@ namespace AlraLio.WinForms.Runtime.Tests
         {
             var exe = typeof(RmApplication).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "RmExe").Value;
             var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\"") { WorkingDirectory = Path.GetDirectoryName(exe) };
-            start.Environment["MONO_IOMAP"] = "all";
             _process = Process.Start(start);
 
             for (var deadline = DateTime.UtcNow.AddSeconds(60); ; Thread.Sleep(500))

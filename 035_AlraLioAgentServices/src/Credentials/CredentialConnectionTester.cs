@@ -73,7 +73,7 @@ namespace AlraLio.Agent.Services.Credentials
                 SysdbaPassword = input.SysdbaPassword,
                 PluggableUsername = input.PluggableUsername,
                 PluggableUserPassword = input.PluggableUserPassword,
-                OracleTestMode = input.OracleTestMode,
+                OracleTestMode = (OracleTestMode)input.OracleTestMode,
                 ConnectionTimeoutSeconds = input.ConnectionTimeoutSeconds,
             };
 

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Net;
@@ -44,7 +45,7 @@ namespace AlraLio.Agent.Services.Playback
 
                     ExecutionRequest entity = await requestManager.EditAsync(id, req=>
                     {
-                        req.SetStatus(ExecutionRequestStatus.Aborted);
+                        req.SetStatus(ExecutionRequestStatus.Canceled);
                     });
 
                     return entity.Id;

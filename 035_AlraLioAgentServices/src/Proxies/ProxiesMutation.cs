@@ -25,7 +25,7 @@ namespace AlraLio.Agent.Services.Proxies
                 resolve: SoapRequest);
         }
 
-        private object SoapRequest(ResolveFieldContext<object> context)
+        private object SoapRequest(IResolveFieldContext<object> context)
         {
             var endpoint = context.GetArgument<string>("endpoint");
             var username = context.GetArgument<string>("username");

@@ -12,11 +12,9 @@ using AlraLio.Dtos.Generics;
 using AlraLio.Domain.Activities.Http.Builders;
 using AlraLio.Domain.Activities.Http.Entities;
 using AlraLio.Domain.Activities.Http.ValueObjects;
-using AlraLio.Domain.Activities.Http.ValueObjects.Authorization;
 using AlraLio.Domain.Activities.ValueObjects;
 using AlraLio.Engine.Activities;
 using AlraLio.Engine.Activities.Environments;
-using AlraLio.Engine.Activities.Parameters.ValueProviders;
 using AlraLio.Engine.Activities.Servers;
 using AlraLio.Engine.Http;
 using AlraLio.Engine.Soap;
@@ -54,7 +52,7 @@ namespace AlraLio.Agent.Services.Proxies
             
         }
 
-        private async Task<IHttpResponseResource> HttpRequestAsync(ResolveFieldContext<object> context)
+        private async Task<IHttpResponseResource> HttpRequestAsync(IResolveFieldContext<object> context)
         {
             var request = context.GetArgument<HttpRequestMessageDto>("request");
 
@@ -68,13 +66,13 @@ namespace AlraLio.Agent.Services.Proxies
                 req.Cookies = request.Cookies.ToDictionary();
                 req.ExpectedResponseStatusCode = request.ExpectedResponseStatusCode;
                 req.Headers = request.Headers.ToDictionary();
-                req.Method = request.Method;
+                req.Method = (HttpMethod)request.Method;
                 req.Query = request.Query.ToDictionary();
                 req.Timeout = request.Timeout;
                 req.Url = request.Url;
                 req.Description = request.Description;
             });
-            builder.SetOnRequestFail(ActivityConditionalBehaviorBasic.Terminate);
+            builder.SetOnRequestFail(ActivityConditionalBehaviorBasic.Error);
             HttpRequestsActivity activity = builder.Build();
 
             IExecutionPlan<HttpRequestsActivity> plan = _executor.Prepare(activity, new EnvironmentSettingsInput(), new ServerInput());
@@ -92,7 +90,7 @@ namespace AlraLio.Agent.Services.Proxies
             return lastResponse;
         }
 
-        private object SoapRequest(ResolveFieldContext<object> context)
+        private object SoapRequest(IResolveFieldContext<object> context)
         {
             var endpoint = context.GetArgument<string>("endpoint");
             var username = context.GetArgument<string>("username");

@@ -146,7 +146,7 @@ namespace AlraLio.Host.Services.Activities
                 Field(query.Item1, query.Item2, query.Item3, resolve: _ => _.Source);
         }
 
-        private IEnumerable<string> GetUsedByProjects(ResolveFieldContext<object> context)
+        private IEnumerable<string> GetUsedByProjects(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument("id", 0L);
 
@@ -163,7 +163,7 @@ namespace AlraLio.Host.Services.Activities
             return result;
         }
 
-        private object GetTypes(ResolveFieldContext<object> context)
+        private object GetTypes(IResolveFieldContext<object> context)
         {
             var items = new List<ActivityTypeAttribute>();
 
@@ -198,7 +198,7 @@ namespace AlraLio.Host.Services.Activities
             return activityType.GetCustomAttributes().Any(x => x is ActivityGroupAttribute);
         }
 
-        private PaginationResult GetVersions(ResolveFieldContext<object> context)
+        private PaginationResult GetVersions(IResolveFieldContext<object> context)
         {
             var result = _headers.Store
                 .SelectMany(x => x.Versions)
@@ -217,7 +217,7 @@ namespace AlraLio.Host.Services.Activities
             return context.GetPaginationResult(result);
         }
 
-        private PaginationResult GetHeaderList(ResolveFieldContext<object> context)
+        private PaginationResult GetHeaderList(IResolveFieldContext<object> context)
         {
             var displayName = context.GetDisplayNameArgument();
             var tagIds = context.GetTagIdInArgument();
@@ -247,7 +247,7 @@ namespace AlraLio.Host.Services.Activities
             return context.GetPaginationResult(headerQuery);
         }
 
-        private PaginationResult GetActivityList(ResolveFieldContext<object> ctx)
+        private PaginationResult GetActivityList(IResolveFieldContext<object> ctx)
         {
             var displayName = ctx.GetDisplayNameArgument();
             var version = ctx.GetVersionArgument();
@@ -267,13 +267,13 @@ namespace AlraLio.Host.Services.Activities
             return ctx.GetPaginationResult(result);
         }
 
-        private Task<ActivityHeader> GetActivityHeader(ResolveFieldContext<object> context)
+        private Task<ActivityHeader> GetActivityHeader(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id", 0);
             return _headersLoader.LoadByIdAsync(id);
         }
 
-        private Task<Activity> GetActivity(ResolveFieldContext<object> context)
+        private Task<Activity> GetActivity(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id", 0);
 

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using AlraLio.Domain.Agents.Entities;
@@ -24,7 +25,7 @@ namespace AlraLio.Host.Services.Agents
                 resolve: context => PublishInstance(context));
         }
 
-        private async System.Threading.Tasks.Task<AgentInstance> PublishInstance(ResolveFieldContext<object> context)
+        private async System.Threading.Tasks.Task<AgentInstance> PublishInstance(IResolveFieldContext<object> context)
         {
             var data = context.GetArgument<PublishAgentInstanceDto>("data");
 

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Threading.Tasks;
@@ -30,14 +31,14 @@ namespace AlraLio.Host.Services.Agents
                 resolve: context => GetAgentConnectionByServerName(context));
         }
 
-        private Task<AgentInstance> GetInstanceByServerName(ResolveFieldContext<object> context)
+        private Task<AgentInstance> GetInstanceByServerName(IResolveFieldContext<object> context)
         {
             var serverName = context.GetArgument<string>("serverName");
 
             return _agents.LoadAgentByServerNameOrIPAddressAsync(serverName);
         }
 
-        private async Task<AgentInstanceConnectionDto> GetAgentConnectionByServerName(ResolveFieldContext<object> context)
+        private async Task<AgentInstanceConnectionDto> GetAgentConnectionByServerName(IResolveFieldContext<object> context)
         {
             var serverName = context.GetArgument<string>("serverName");
 

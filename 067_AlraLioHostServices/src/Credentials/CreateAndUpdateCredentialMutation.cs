@@ -50,7 +50,7 @@ namespace AlraLio.Host.Services.Credentials
         /// </summary>
         /// <param name="context">Contexto em que o campo de criação da credencial está sendo executado</param>
         /// <param name="builder">Construtor da credencial</param>
-        protected abstract void BuildCredential(ResolveFieldContext<object> context, TBuilder builder);
+        protected abstract void BuildCredential(IResolveFieldContext<object> context, TBuilder builder);
 
         /// <summary>
         /// Construtor

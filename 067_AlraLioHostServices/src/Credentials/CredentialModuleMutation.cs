@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using AlraLio.Domain.Core.Specifications;
 using AlraLio.Domain.Credentials.Entities;
 using AlraLio.Domain.Identity.Services;
 using GraphQL.Types;

@@ -1,7 +1,6 @@
 using System.Linq;
 using GraphQL;
 using GraphQL.Types;
-using AlraLio.Core.Domain.Specifications;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Credentials.Entities;
 using AlraLio.Domain.Credentials.Repositories;
@@ -102,7 +101,7 @@ namespace AlraLio.Host.Services.Credentials
                 });
         }
 
-        private IQueryable<Credential> GetCredentialsBase(ResolveFieldContext<object> context)
+        private IQueryable<Credential> GetCredentialsBase(IResolveFieldContext<object> context)
         {
             var userGroupIdArg = context.GetArgument<long[]>(USER_GROUP_ID_IN_ARG);
 

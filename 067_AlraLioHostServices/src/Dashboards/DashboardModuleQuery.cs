@@ -1,4 +1,5 @@
 using System;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Dashboards.Services;
 using AlraLio.Domain.Dashboards.Services.Results;
@@ -71,7 +72,7 @@ namespace AlraLio.Host.Services.Dashboards
                 .Resolve(GetQualityDashboardDetailed);
         }
 
-        private QualityDashboard GetQualityDashboard(ResolveFieldContext<object> context)
+        private QualityDashboard GetQualityDashboard(IResolveFieldContext<object> context)
         {
             string version = context.GetVersionArgument();
             var userGroupId = context.GetUserGroupIdInArgument();
@@ -82,7 +83,7 @@ namespace AlraLio.Host.Services.Dashboards
         /// <summary>
         /// Filters first, then pages the full filtered list through the pagination arguments.
         /// </summary>
-        private PaginationResult GetQualityDashboardDetailed(ResolveFieldContext<object> context)
+        private PaginationResult GetQualityDashboardDetailed(IResolveFieldContext<object> context)
         {
             string version = context.GetVersionArgument();
             var userGroupId = context.GetUserGroupIdInArgument();
@@ -101,7 +102,7 @@ namespace AlraLio.Host.Services.Dashboards
         /// <summary>
         /// Applies the same filters as the executions list, so the totals match the unpaged list.
         /// </summary>
-        private ExecutionsResult GetQualityDashboardExecutionsResult(ResolveFieldContext<object> context)
+        private ExecutionsResult GetQualityDashboardExecutionsResult(IResolveFieldContext<object> context)
         {
             string version = context.GetVersionArgument();
             var userGroupId = context.GetUserGroupIdInArgument();

@@ -48,7 +48,7 @@ namespace AlraLio.Host.Services.Environments
             _authAccessor = authAccessor ?? throw new ArgumentNullException(nameof(authAccessor));
         }
 
-        private async Task<object> DeleteEnvironmentAsync(ResolveFieldContext<object> context)
+        private async Task<object> DeleteEnvironmentAsync(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id");
 
@@ -59,7 +59,7 @@ namespace AlraLio.Host.Services.Environments
             return true;
         }
 
-        private async Task<object> UpdateEnvironmentAsync(ResolveFieldContext<object> context)
+        private async Task<object> UpdateEnvironmentAsync(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id");
             var data = context.GetArgument<EnvironmentDto>("data");
@@ -105,7 +105,7 @@ namespace AlraLio.Host.Services.Environments
 
         }
 
-        private object CreateEnvironment(ResolveFieldContext<object> context)
+        private object CreateEnvironment(IResolveFieldContext<object> context)
         {
             var data = context.GetArgument<EnvironmentDto>("data");
             _authAccessor.Context.CheckUserGroupAccess(data.UserGroupPermissions.Select(x => x.UserGroupId).ToArray());

@@ -43,7 +43,7 @@ namespace AlraLio.Host.Services.Environments
                 .Resolve(GetAllUserEnvironments);
         }
 
-        private PaginationResult GetAllUserEnvironments(ResolveFieldContext<object> context)
+        private PaginationResult GetAllUserEnvironments(IResolveFieldContext<object> context)
         {
             var userGroupId = context.GetArgument<long[]>(USER_GROUP_ID_IN_ARG);
             var displayName = context.GetDisplayNameArgument();
@@ -59,7 +59,7 @@ namespace AlraLio.Host.Services.Environments
             return context.GetPaginationResult(data);
         }
 
-        private EnvironmentSettings GetEnvironmentById(ResolveFieldContext<object> context)
+        private EnvironmentSettings GetEnvironmentById(IResolveFieldContext<object> context)
         {
             long environmentId = context.GetArgument("id", 0L);
 

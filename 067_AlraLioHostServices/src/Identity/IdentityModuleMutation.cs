@@ -11,7 +11,6 @@ using AlraLio.Domain.Identity.Services;
 using AlraLio.Domain.Identity.ValueObjects;
 using AlraLio.Host.Services.Identity.Inputs;
 using AlraLio.Host.Services.Identity.Types;
-using static AlraLio.Core.Exceptions.ExceptionExtensions;
 
 namespace AlraLio.Host.Services.Identity
 {
@@ -51,7 +50,7 @@ namespace AlraLio.Host.Services.Identity
                           ?? throw new ArgumentNullException(nameof(userGroups));
         }
 
-        private object DeleteUserGroup(ResolveFieldContext<object> context)
+        private object DeleteUserGroup(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id");
 
@@ -67,7 +66,7 @@ namespace AlraLio.Host.Services.Identity
             return true;
         }
 
-        private async Task<object> EditUserGroup(ResolveFieldContext<object> context)
+        private async Task<object> EditUserGroup(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id");
             var data = context.GetArgument<HostApi.Identity.UpdateUserGroupDto>("data");
@@ -101,7 +100,7 @@ namespace AlraLio.Host.Services.Identity
         }
 
         private UserGroup CreateUserGroup(
-            ResolveFieldContext<object> context)
+            IResolveFieldContext<object> context)
         {
             var data = context.GetArgument<HostApi.Identity.CreateUserGroupDto>("data");
 

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Linq;
@@ -8,7 +9,6 @@ using AlraLio.Host.Services.Identity.Types;
 using AlraLio.Host.Services.Helpers;
 using static AlraLio.Providers.GraphQL.Types.PaginationHelpers;
 using AlraLio.Providers.GraphQL.Types;
-using static AlraLio.Core.Exceptions.ExceptionExtensions;
 
 namespace AlraLio.Host.Services.Identity
 {
@@ -65,7 +65,7 @@ namespace AlraLio.Host.Services.Identity
                 .Resolve(GetUserGroupInCommonParent);
         }
 
-        private object GetUserGroupInCommonParent(ResolveFieldContext<object> context)
+        private object GetUserGroupInCommonParent(IResolveFieldContext<object> context)
         {
             var idIn = context.GetArgument<long[]>(ID_IN);
             var displayNameIn = context.GetArgument<string[]>(DISPLAY_NAME_IN);
@@ -102,17 +102,17 @@ namespace AlraLio.Host.Services.Identity
             return _userGroups.Value.Find(hids.LastOrDefault());
         }
 
-        private PaginationResult GetAllUsers(ResolveFieldContext<object> context)
+        private PaginationResult GetAllUsers(IResolveFieldContext<object> context)
         {
             return GetAllUsersInternal(context);
         }
 
-        private PaginationResult GetAllUsersPublic(ResolveFieldContext<object> context)
+        private PaginationResult GetAllUsersPublic(IResolveFieldContext<object> context)
         {
             return GetAllUsersInternal(context);
         }
 
-        private PaginationResult GetAllUsersInternal(ResolveFieldContext<object> context)
+        private PaginationResult GetAllUsersInternal(IResolveFieldContext<object> context)
         {
             string displayName = context.GetArgument<string>(_displayNameArgumentName);
             var storeResult = _users.Value.Store;
@@ -126,7 +126,7 @@ namespace AlraLio.Host.Services.Identity
             return context.GetPaginationResult(storeResult);
         }
 
-        private User GetUserById(ResolveFieldContext<object> arg)
+        private User GetUserById(IResolveFieldContext<object> arg)
         {
             var resultId = arg.GetArgument<long>("id");
             return _users.Value.Find(resultId);

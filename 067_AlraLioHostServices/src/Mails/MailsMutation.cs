@@ -4,6 +4,7 @@ using AlraLio.Domain.Mails.Services;
 using AlraLio.Domain.Mails.ValueObjects;
 using AlraLio.Host.Services.Mails.Inputs;
 using AlraLio.HostApi.Mails;
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Threading.Tasks;
@@ -39,7 +40,7 @@ namespace AlraLio.Host.Services.Mails
                 this.SendMail);
         }
 
-        private async Task<string> SendMail(ResolveFieldContext<object> context)
+        private async Task<string> SendMail(IResolveFieldContext<object> context)
         {
             var message = context.GetArgument<MailMessageDto>("message");
 

@@ -13,13 +13,11 @@ namespace AlraLio.Host.Services.Middlewares
         /// Catches only NotAllowedException and turns it into a field error, so the field resolves
         /// to null and the rest of the query still completes.
         /// </summary>
-        public async Task<object> Resolve(ResolveFieldContext context, FieldMiddlewareDelegate next)
+        public async Task<object> Resolve(IResolveFieldContext context, FieldMiddlewareDelegate next)
         {
             try
             {
-                // The cast assumes next returns Task<object>; any other result type throws
-                // InvalidCastException.
-                return await (Task<object>)next(context);
+                return await next(context);
             }
             catch (NotAllowedException ex)
             {

@@ -9,11 +9,11 @@ namespace AlraLio.Host.Services.Middlewares
 {
     internal class AgentUnavaliableExceptionMiddleware
     {
-        public async Task<object> Resolve(ResolveFieldContext context, FieldMiddlewareDelegate next)
+        public async Task<object> Resolve(IResolveFieldContext context, FieldMiddlewareDelegate next)
         {
             try
             {
-                return await (Task<object>)next(context);
+                return await next(context);
             }
             catch (Exception ex) when(IsAgentUnavaliablException(ex))
             {

@@ -14,7 +14,6 @@ using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Domain.Servers.Entities;
 using AlraLio.Dtos.Generics;
 using AlraLio.Host.Services.Playback.Types;
-using AlraLio.Providers.GraphQL.Extensions;
 using AlraLio.Providers.GraphQL.Types;
 
 namespace AlraLio.Host.Services.Playback
@@ -25,8 +24,7 @@ namespace AlraLio.Host.Services.Playback
                                IRepository<Activity> activities, IActivityMetaReader activityMetaReader, IRepository<Server> servers,
                                IEnvironmentKeysSerializer _environmentKeysExtractor)
         {
-            Field<ExecutionRequestType, ExecutionRequest>("default")
-                .Name("push")
+            Field<ExecutionRequestType, ExecutionRequest>("push")
                 .Description("Enfileirar um pedido de execução")
                 .Argument<NonNullGraphType<IdGraphType>>("environmentId", "Identificador do ambiente")
                 .Argument<NonNullGraphType<IdGraphType>>("activityId", "Atividade que será executada")
@@ -69,8 +67,7 @@ namespace AlraLio.Host.Services.Playback
                     return request;
                 });
 
-            Field<IdGraphType>()
-                .Name("delete")
+            Field<IdGraphType>("delete")
                 .Description("Cancelar a execução de uma atividade")
                 .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do pedido de execução")
                 .ResolveAsync(async (context) =>

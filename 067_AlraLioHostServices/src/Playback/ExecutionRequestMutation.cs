@@ -10,8 +10,7 @@ namespace AlraLio.Host.Services.Playback
     {
         public ExecutionRequestMutation(IManager<ExecutionRequest, ExecutionRequestBuilder> requestManager)
         {
-            Field<EnumerationGraphType<ExecutionRequestStatusDto>>()
-                .Name("setStatus")
+            Field<EnumerationGraphType<ExecutionRequestStatusDto>>("setStatus")
                 .Description("Atualiza o status de um pedido de execução")
                 .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do pedido de execução")
                 .Argument<NonNullGraphType<EnumerationGraphType<ExecutionRequestStatusDto>>>("value", "Novo valor do status de execução")

@@ -52,25 +52,21 @@ namespace AlraLio.Host.Services.Playback
         {
             // The nested mutation groups resolve to an empty object, so their own fields get no
             // parent data from here.
-            Field<ExecutionRequestMutation>()
-                .Name("executionRequest")
+            Field<ExecutionRequestMutation>("executionRequest")
                 .Description("Operações em pedidos de execução")
                 .Resolve(x => new { });
 
-            Field<ExecutionQueueMutation>()
-                .Name("queue")
+            Field<ExecutionQueueMutation>("queue")
                 .Description("Operações na fila de execução")
                 .Resolve(x => new { });
 
 
 
-            Field<PlaybackLogType, PlaybackLog>("default")
-                .Name("createLog")
+            Field<PlaybackLogType, PlaybackLog>("createLog")
                 .Argument<NonNullGraphType<CreatePlaybackLogInput>>("data", "Informações do log sendo criado")
                 .ResolveAsync(CreateLogAsync);
 
-            Field<PlaybackLogType, PlaybackLog>("default")
-                .Name("updateLog")
+            Field<PlaybackLogType, PlaybackLog>("updateLog")
                 .Argument<NonNullGraphType<GraphQL.Types.IdGraphType>>("id", "Identificador do log")
                 .Argument<NonNullGraphType<UpdatePlaybackLogInput>>("data", "Informações do log")
                 .ResolveAsync(UpdateLogAsync);
@@ -79,7 +75,7 @@ namespace AlraLio.Host.Services.Playback
 
         #region helpers
 
-        private async Task<PlaybackLog> UpdateLogAsync(ResolveFieldContext<object> context)
+        private async Task<PlaybackLog> UpdateLogAsync(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id");
             var data = context.GetArgument<UpdatePlaybackLogBag>("data");
@@ -154,7 +150,7 @@ namespace AlraLio.Host.Services.Playback
             );
         }
 
-        private async Task<PlaybackLog> CreateLogAsync(ResolveFieldContext<object> context)
+        private async Task<PlaybackLog> CreateLogAsync(IResolveFieldContext<object> context)
         {
             var data = context.GetArgument<CreatePlaybackLogDto>("data");
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Activities.Entities;
@@ -53,15 +54,13 @@ namespace AlraLio.Host.Services.Playback
 
 		private PlaybackModuleQuery()
 		{
-			Field<PlaybackLogType>()
-				.Name("playbackLog")
+			Field<PlaybackLogType>("playbackLog")
 				.Description("Recupera um log de execução pelo id")
 				.Argument<NonNullGraphType<IdGraphType>>(ID_ARG, "Identificador do log de execução")
 				.Argument<BooleanGraphType, Boolean>(FROM_ROOT_ARG, "Filtro para carregar os dados do root ao invés do id passado como parâmetro", false)
 				.Resolve(GetPlaybackLogById);
 
-			Field<PaginationResultType<PlaybackLogType>>()
-				.Name("playbackLogList")
+			Field<PaginationResultType<PlaybackLogType>>("playbackLogList")
 				.Description("Listagem de logs de execução")
 				.AddPaginationArguments()
 				.AddOrderByArgument<IAuthContext, Object>()
@@ -75,21 +74,20 @@ namespace AlraLio.Host.Services.Playback
 				.Argument<IdGraphType>(PARENT_ID_ARG, "Filtro pelo identificador do log pai")
 				.Argument<ListGraphType<StringGraphType>>(VERSION_IN_ARG, "Filtro por versão")
 				.Resolve(GetPlayckLogs);
-			Field<ListGraphType<ExecutionRequestType>>()
-				.Name("queue")
+			Field<ListGraphType<ExecutionRequestType>>("queue")
 				.Description("Lista de itens na fila de execução")
 				.Argument<NonNullGraphType<StringGraphType>>("serverName", "Nome do servidor")
 				.Resolve(GetQueue);
 		}
 
-		private object GetQueue(ResolveFieldContext<IAuthContext> context)
+		private object GetQueue(IResolveFieldContext<IAuthContext> context)
 		{
 			var server = context.GetArgument<String>("serverName");
 			return _requests.Find(x => x.ServerName.Equals(server, StringComparison.InvariantCultureIgnoreCase)
 			                           && (x.Status == ExecutionRequestStatus.New || x.Status == ExecutionRequestStatus.Running));
 		}
 
-		private PlaybackLog GetPlaybackLogById(ResolveFieldContext<IAuthContext> context)
+		private PlaybackLog GetPlaybackLogById(IResolveFieldContext<IAuthContext> context)
 		{
 			var id = context.GetArgument<Int64>(ID_ARG);
 			var fromRoot = context.GetArgument<Boolean>(FROM_ROOT_ARG);
@@ -112,7 +110,7 @@ namespace AlraLio.Host.Services.Playback
 			return result.ToArray();
 		}
 
-		private PaginationResult GetPlayckLogs(ResolveFieldContext<IAuthContext> context)
+		private PaginationResult GetPlayckLogs(IResolveFieldContext<IAuthContext> context)
 		{
 			var activityIdIn = context.GetArgument<Int64[]>(ACTIVITY_ID_IN_ARG);
 			var serverNameIn = context.GetArgument<String[]>(SERVER_NAME_IN_ARG);

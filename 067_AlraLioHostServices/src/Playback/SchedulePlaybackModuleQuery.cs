@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System.Linq;
 using AlraLio.Core.Domain.Repositories;
@@ -50,14 +51,12 @@ namespace AlraLio.Host.Services.Playback
         /// </summary>
         private SchedulePlaybackModuleQuery()
         {
-            this.Field<SchedulePlaybackLogType>()
-                .Name("schedulePlaybackLog")
+            this.Field<SchedulePlaybackLogType>("schedulePlaybackLog")
                 .Description("Recupera um log de agendamento pelo id")
                 .Argument<NonNullGraphType<IdGraphType>>(ID_ARG, "Identificador do log de execução")
                 .Resolve(GetSchedulePlaybackLogById);
 
-            QueryArgs.AddPaginationArguments<IAuthContext, object>(Field<PaginationResultType<SchedulePlaybackLogType>>()
-                .Name("schedulePlaybackLogList")
+            QueryArgs.AddPaginationArguments<IAuthContext, object>(Field<PaginationResultType<SchedulePlaybackLogType>>("schedulePlaybackLogList")
                 .Description("Listagem de logs de um agendamento"))
                 .AddOrderByArgument<IAuthContext, object>()
                 .Argument<ListGraphType<IdGraphType>>(SCHEDULE_ID_IN_ARG, "Identificadores de agendamento")
@@ -72,7 +71,7 @@ namespace AlraLio.Host.Services.Playback
         /// With no orderBy, or an empty one, pages are ordered by "-Id", so the newest logs come
         /// first and paging stays stable between requests.
         /// </summary>
-        private static void AddOrderByArgumentIfNecessary(ResolveFieldContext<IAuthContext> arg)
+        private static void AddOrderByArgumentIfNecessary(IResolveFieldContext<IAuthContext> arg)
         {
             if (arg.GetArgument<string[]>("orderBy").IsNullOrEmpty())
             {
@@ -81,7 +80,7 @@ namespace AlraLio.Host.Services.Playback
             }
         }
 
-        private SchedulePlaybackLog GetSchedulePlaybackLogById(ResolveFieldContext<IAuthContext> context)
+        private SchedulePlaybackLog GetSchedulePlaybackLogById(IResolveFieldContext<IAuthContext> context)
         {
             var id = context.GetArgument<long>("id");
             // The access check runs before the lookup, so an id the user may not see is handled by
@@ -92,7 +91,7 @@ namespace AlraLio.Host.Services.Playback
             return _scheduleLogs.FirstOrDefault(x => x.Id == id);
         }
 
-        private PaginationResult GetSchedulePlaybackLogs(ResolveFieldContext<IAuthContext> context)
+        private PaginationResult GetSchedulePlaybackLogs(IResolveFieldContext<IAuthContext> context)
         {
             // No scheduleId argument is declared on the list field, so this value is normally
             // null.
@@ -127,7 +126,7 @@ namespace AlraLio.Host.Services.Playback
             return context.GetPaginationResult(query);
         }
 
-        private IQueryable<SchedulePlaybackLog> AddScheduleIdFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<SchedulePlaybackLog> query)
+        private IQueryable<SchedulePlaybackLog> AddScheduleIdFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<SchedulePlaybackLog> query)
         {
             var scheduleIdIn = arg.GetArgument<IEnumerable<long>>(SCHEDULE_ID_IN_ARG);
 
@@ -139,7 +138,7 @@ namespace AlraLio.Host.Services.Playback
             return query;
         }
 
-        private IQueryable<SchedulePlaybackLog> AddVersionOrderIfNecessary(ResolveFieldContext<IAuthContext> context, IQueryable<SchedulePlaybackLog> query)
+        private IQueryable<SchedulePlaybackLog> AddVersionOrderIfNecessary(IResolveFieldContext<IAuthContext> context, IQueryable<SchedulePlaybackLog> query)
         {
             var orderArgs = context.GetArgument<string[]>("orderBy");
 
@@ -163,7 +162,7 @@ namespace AlraLio.Host.Services.Playback
             return query;
         }
 
-        private IQueryable<SchedulePlaybackLog> AddDisplayNameOrderIfNecessary(ResolveFieldContext<IAuthContext> context, IQueryable<SchedulePlaybackLog> query)
+        private IQueryable<SchedulePlaybackLog> AddDisplayNameOrderIfNecessary(IResolveFieldContext<IAuthContext> context, IQueryable<SchedulePlaybackLog> query)
         {
             var orderArgs = context.GetArgument<string[]>("orderBy");
 
@@ -187,7 +186,7 @@ namespace AlraLio.Host.Services.Playback
             return query;
         }
 
-        private IQueryable<SchedulePlaybackLog> AddDisplayNameFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<SchedulePlaybackLog> query)
+        private IQueryable<SchedulePlaybackLog> AddDisplayNameFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<SchedulePlaybackLog> query)
         {
             var displayName = arg.GetArgument<string>(SCHEDULE_DISPLAYNAME_ARG);
 
@@ -197,7 +196,7 @@ namespace AlraLio.Host.Services.Playback
             return query;
         }
 
-        private IQueryable<SchedulePlaybackLog> AddVersionFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<SchedulePlaybackLog> query)
+        private IQueryable<SchedulePlaybackLog> AddVersionFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<SchedulePlaybackLog> query)
         {
             var versionIn = arg.GetArgument<IEnumerable<string>>("versionIn");
 
@@ -210,7 +209,7 @@ namespace AlraLio.Host.Services.Playback
             return query;
         }
 
-        private IQueryable<SchedulePlaybackLogUserGroupPermissions> AddUserGroupFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<SchedulePlaybackLogUserGroupPermissions> permissionQuery)
+        private IQueryable<SchedulePlaybackLogUserGroupPermissions> AddUserGroupFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<SchedulePlaybackLogUserGroupPermissions> permissionQuery)
         {
             var userGroupIdIn = arg.GetArgument<long[]>("userGroupIdIn");
 

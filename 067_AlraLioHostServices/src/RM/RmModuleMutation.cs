@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Core.Exceptions;
@@ -35,8 +36,7 @@ namespace AlraLio.Host.Services.RM
 
         private void DefineGenerateSoapActivityMutation()
         {
-            Field<RmGenerateSoapActivityResponseType>()
-                .Name("rmGenerateSoapActivity")
+            Field<RmGenerateSoapActivityResponseType>("rmGenerateSoapActivity")
                 .Argument<NonNullGraphType<RmGenerateSoapActivityInput>>(
                     "data",
                     "Objeto de criação da Atividade SOAP através do gerador RM")
@@ -47,7 +47,7 @@ namespace AlraLio.Host.Services.RM
         /// Builds and stores a SOAP activity from the input. Any failure is rethrown as
         /// ValidationException with the original message appended.
         /// </summary>
-        private object GenerateSoapActivity(ResolveFieldContext<object> context)
+        private object GenerateSoapActivity(IResolveFieldContext<object> context)
         {
             try
             {
@@ -120,7 +120,7 @@ namespace AlraLio.Host.Services.RM
         /// Forwards the input to the tester, and turns any error into a ValidationException so
         /// GraphQL reports it as a field error.
         /// </summary>
-        private async Task<AlraLio.Dtos.RM.Outputs.SoapRequestTestResult> TestSoapRequestAsync(ResolveFieldContext<object> context)
+        private async Task<AlraLio.Dtos.RM.Outputs.SoapRequestTestResult> TestSoapRequestAsync(IResolveFieldContext<object> context)
         {
             try
             {

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Collections.Generic;
@@ -46,14 +47,12 @@ namespace AlraLio.Host.Services.Reports
 
         public ReportsModuleQuery()
         {
-            Field<ListGraphType<GraphProjectExportType>>()
-                .Name("executions")
+            Field<ListGraphType<GraphProjectExportType>>("executions")
                 .Description("Lista de execuções exportadas")
                 .Argument<ListGraphType<IdGraphType>>(GRAPH_PROJECTS_IDS_IN_ARG, "Ids dos projetos de teste")
                 .Resolve(GetGraphProjectsExportedItems);
 
-            Field<ReportLogType, ReportLog>("default")
-                 .Name("reportLog")
+            Field<ReportLogType, ReportLog>("reportLog")
                  .Description("Log de relatório")
                  .Argument<IdGraphType>(REPORT_LOG_ID_ARG, "Identificador do log de relatório")
                  .Argument<IdGraphType>(REPORT_REQUEST_ID_ARG, "Filtro pelo identificador da requisição")
@@ -65,7 +64,7 @@ namespace AlraLio.Host.Services.Reports
         /// supplied filter, or null if none does. Supplying both arguments narrows the result to
         /// logs satisfying both.
         /// </summary>
-        private ReportLog GetReportLogById(ResolveFieldContext<IAuthContext> context)
+        private ReportLog GetReportLogById(IResolveFieldContext<IAuthContext> context)
         {
             var reportLogId = context.GetArgument<long?>(REPORT_LOG_ID_ARG, default);
             var reportRequestId = context.GetArgument<long?>(REPORT_REQUEST_ID_ARG, default);
@@ -106,7 +105,7 @@ namespace AlraLio.Host.Services.Reports
         /// The project list is required in practice; when it is absent, the default is null and the
         /// access check loop throws on enumeration.
         /// </summary>
-        private async Task<IEnumerable<GraphProjectExportDto>> GetGraphProjectsExportedItems(ResolveFieldContext<IAuthContext> context)
+        private async Task<IEnumerable<GraphProjectExportDto>> GetGraphProjectsExportedItems(IResolveFieldContext<IAuthContext> context)
         {
             var graphProjectsIds = context.GetArgument(GRAPH_PROJECTS_IDS_IN_ARG, default(IEnumerable<long>));
             // Access is checked for every project before fetching anything, so one denied project

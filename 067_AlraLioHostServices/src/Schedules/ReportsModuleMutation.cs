@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using Microsoft.AspNetCore.Http;
 using System.Collections.Generic;
@@ -34,8 +35,7 @@ namespace AlraLio.Host.Services.Schedules
 
         private ReportsModuleMutation()
         {
-            this.Field<IdGraphType, long>("default")
-                .Name("scheduleReportByVersionAndUserGroups")
+            this.Field<IdGraphType, long>("scheduleReportByVersionAndUserGroups")
                 .Description("Agenda um novo relatório que será enviado por email")
                 .AddNonNullVersionArgument()
                 .AddNonNullUserGroupIdInArgument()
@@ -43,7 +43,7 @@ namespace AlraLio.Host.Services.Schedules
                 .ResolveAsync(ScheduleReportByVersionAndUserGroups);
         }
 
-        private async Task<long> ScheduleReportByVersionAndUserGroups(ResolveFieldContext<object> arg)
+        private async Task<long> ScheduleReportByVersionAndUserGroups(IResolveFieldContext<object> arg)
         {
             var version = arg.GetVersionArgument();
             var userGroupsIds = arg.GetUserGroupIdInArgument();

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Linq;
@@ -5,7 +6,6 @@ using System.Threading.Tasks;
 using AlraLio.Core.BackgroundJobs;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Core.Domain.Services;
-using AlraLio.Core.Linq;
 using AlraLio.Domain.Activities.Services;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Environments.Entities;
@@ -32,27 +32,23 @@ namespace AlraLio.Host.Services.Schedules
 
         private SchedulesModuleMutation()
         {
-            Field<ScheduleType, Schedule>("default")
-               .Name("createSchedule")
+            Field<ScheduleType, Schedule>("createSchedule")
                .Description("Cria novo agendamento")
                .Argument<NonNullGraphType<ScheduleInput>>("data", "Informações do agendamento criado")
                .Resolve(CreateSchedule);
 
-            Field<ScheduleType, Schedule>("default")
-               .Name("updateSchedule")
+            Field<ScheduleType, Schedule>("updateSchedule")
                .Description("Atualizar um agendamento")
                .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do agendamento")
                .Argument<NonNullGraphType<ScheduleInput>>("data", "Novas informações do agendamento")
                .ResolveAsync(UpdateScheduleAsync);
 
-            Field<BooleanGraphType, bool>("default")
-               .Name("deleteSchedule")
+            Field<BooleanGraphType, bool>("deleteSchedule")
                .Description("Apagar um agendamento")
                .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do agendamento")
                .ResolveAsync(DeleteScheduleAsync);
 
-            Field<BooleanGraphType, bool>("default")
-               .Name("trigger")
+            Field<BooleanGraphType, bool>("trigger")
                .Description("Criar uma execução para um agendamento")
                .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do agendamento")
                .Resolve(TriggerSchedule);
@@ -148,7 +144,7 @@ namespace AlraLio.Host.Services.Schedules
             data.UserGroupNotificationTargets.IfNotNullOrEmptyForEach(target => { builder.AddUserGroupNotificationTarget(target.UserGroupId); });
         }
 
-        private Schedule CreateSchedule(ResolveFieldContext<object> arg)
+        private Schedule CreateSchedule(IResolveFieldContext<object> arg)
         {
             var data = arg.GetArgument<ScheduleDto>("data");
             _authAccessor.Context.CheckUserGroupAccess(data.UserGroupPermissions.Select(x => x.UserGroupId).ToArray());
@@ -162,7 +158,7 @@ namespace AlraLio.Host.Services.Schedules
             });
         }
 
-        private async Task<Schedule> UpdateScheduleAsync(ResolveFieldContext<object> arg)
+        private async Task<Schedule> UpdateScheduleAsync(IResolveFieldContext<object> arg)
         {
             var id = arg.GetArgument<long>("id");
             var data = arg.GetArgument<ScheduleDto>("data");
@@ -178,7 +174,7 @@ namespace AlraLio.Host.Services.Schedules
             });
         }
 
-        private async Task<bool> DeleteScheduleAsync(ResolveFieldContext<object> arg)
+        private async Task<bool> DeleteScheduleAsync(IResolveFieldContext<object> arg)
         {
             var id = arg.GetArgument<long>("id");
 
@@ -189,7 +185,7 @@ namespace AlraLio.Host.Services.Schedules
             return true;
         }
 
-        private bool TriggerSchedule(ResolveFieldContext<object> arg)
+        private bool TriggerSchedule(IResolveFieldContext<object> arg)
         {
             var scheduleId = arg.GetArgument<long>("id");
             var currentUserId = GetCurrentUserId();

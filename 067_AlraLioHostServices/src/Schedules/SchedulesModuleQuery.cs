@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -40,14 +41,12 @@ namespace AlraLio.Host.Services.Schedules
             
             // Yields null rather than an error when the id does not exist or the user has no
             // permission row for it.
-            Field<ScheduleType, Schedule>("default")
-                   .Name("schedule")
+            Field<ScheduleType, Schedule>("schedule")
                     .Argument<NonNullGraphType<IdGraphType>>("id",
                        description: "Identificador do agendamento")
                    .ResolveAsync(GetScheduleByIdAsync);
 
-            Field<PaginationResultType<ScheduleType>>()
-                    .Name("scheduleList")
+            Field<PaginationResultType<ScheduleType>>("scheduleList")
                     .AddPaginationArguments()
                     .AddOrderByArgumentWithDefaultValues("-Id")
                     .Argument<ListGraphType<IdGraphType>>("idIn", "Filtro por ids de agendamentos")
@@ -57,8 +56,7 @@ namespace AlraLio.Host.Services.Schedules
                     .Argument<BooleanGraphType>("isEnabled", "Filtro pelo agendamento habilitado")
                    .Resolve(GetAllUserSchedules);
 
-            Field<PaginationResultType<StringGraphType>>()
-                .Name("versions")
+            Field<PaginationResultType<StringGraphType>>("versions")
                 .AddPaginationArguments()
                 .Argument<StringGraphType>("query", "Filtro pela versão")
                 .Resolve(GetAllScheduleVersions);
@@ -68,7 +66,7 @@ namespace AlraLio.Host.Services.Schedules
         /// Reads all schedules without a permission filter, so versions of schedules the user
         /// cannot see are listed too.
         /// </summary>
-        private PaginationResult GetAllScheduleVersions(ResolveFieldContext<IAuthContext> arg)
+        private PaginationResult GetAllScheduleVersions(IResolveFieldContext<IAuthContext> arg)
         {
             var query = _schedules.Store.Select(x => x.Version).Distinct();
 
@@ -85,7 +83,7 @@ namespace AlraLio.Host.Services.Schedules
             return arg.GetPaginationResult(query);
         }
 
-        private async Task<Schedule> GetScheduleByIdAsync(ResolveFieldContext<IAuthContext> arg)
+        private async Task<Schedule> GetScheduleByIdAsync(IResolveFieldContext<IAuthContext> arg)
         {
             var id = arg.GetArgument<long>("id");
             // A schedule shared with several groups has several permission rows; FirstOrDefault
@@ -96,7 +94,7 @@ namespace AlraLio.Host.Services.Schedules
                 .FirstOrDefaultAsync();
         }
 
-        private PaginationResult GetAllUserSchedules(ResolveFieldContext<IAuthContext> arg)
+        private PaginationResult GetAllUserSchedules(IResolveFieldContext<IAuthContext> arg)
         {
             // Must run before GetPaginationResult reads orderBy, so an empty or missing list still
             // sorts by descending id.
@@ -120,7 +118,7 @@ namespace AlraLio.Host.Services.Schedules
             return arg.GetPaginationResult(query);
         }
 
-        private IQueryable<Schedule> AddScheduleIdFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<Schedule> query)
+        private IQueryable<Schedule> AddScheduleIdFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<Schedule> query)
         {
             IEnumerable<long> idIn = arg.GetArgument<IEnumerable<long>>("idIn");
 
@@ -132,7 +130,7 @@ namespace AlraLio.Host.Services.Schedules
             return query;
         }
 
-        private IQueryable<Schedule> AddIsEnabledFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<Schedule> query)
+        private IQueryable<Schedule> AddIsEnabledFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<Schedule> query)
         {
             var isEnabled = arg.GetArgument<bool?>("isEnabled");
 
@@ -144,7 +142,7 @@ namespace AlraLio.Host.Services.Schedules
             return query;
         }
 
-        private IQueryable<Schedule> AddVersionFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<Schedule> query)
+        private IQueryable<Schedule> AddVersionFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<Schedule> query)
         {
             var versionIn = arg.GetArgument<IEnumerable<string>>("versionIn");
 
@@ -155,7 +153,7 @@ namespace AlraLio.Host.Services.Schedules
             return query;
         }
 
-        private IQueryable<Schedule> AddDisplayNameFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<Schedule> query)
+        private IQueryable<Schedule> AddDisplayNameFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<Schedule> query)
         {
             string displayName = arg.GetArgument<string>("displayName");
 
@@ -168,7 +166,7 @@ namespace AlraLio.Host.Services.Schedules
             return query;
         }
 
-        private IQueryable<ScheduleUserGroupPermissions> AddUserGroupFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<ScheduleUserGroupPermissions> permissionQuery)
+        private IQueryable<ScheduleUserGroupPermissions> AddUserGroupFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<ScheduleUserGroupPermissions> permissionQuery)
         {
             var userGroupIdIn = arg.GetArgument<long[]>("userGroupIdIn");
 
@@ -179,7 +177,7 @@ namespace AlraLio.Host.Services.Schedules
             return permissionQuery;
         }
 
-        private void AddOrderByArgumentIfNecessary(ResolveFieldContext<IAuthContext> arg)
+        private void AddOrderByArgumentIfNecessary(IResolveFieldContext<IAuthContext> arg)
         {
             var oderBy = arg.GetArgument<string[]>("orderBy");
 

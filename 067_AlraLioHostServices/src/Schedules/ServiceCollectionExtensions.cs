@@ -2,9 +2,7 @@ using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Host.Services.Schedules.Inputs;
 using AlraLio.Host.Services.Schedules.Types;
 using AlraLio.Host.Services.Schedules.DataLoader;
-using AlraLio.Host.Services.Schedules.Return;
 using AlraLio.Domain.Schedules.Entities;
-using AlraLio.Domain.Schedules.Dtos;
 
 
 namespace AlraLio.Host.Services.Schedules

@@ -38,8 +38,7 @@ namespace AlraLio.Host.Services.Servers
         /// </summary>
         public ServersModuleMutation()
         {
-            Field<ServerType>()
-                .Name("createServer")
+            Field<ServerType>("createServer")
                 .Argument<NonNullGraphType<ServerInput>>("data", "Objeto de criação do servidor")
                 .Resolve(CreateServer);
 
@@ -68,7 +67,7 @@ namespace AlraLio.Host.Services.Servers
                 resolve: DeleteServerAsync);
         }
 
-        private async Task<object> DeleteServerAsync(ResolveFieldContext<object> context)
+        private async Task<object> DeleteServerAsync(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id");
 
@@ -82,7 +81,7 @@ namespace AlraLio.Host.Services.Servers
             return true;
         }
 
-        private async Task<object> UpdateServerAsync(ResolveFieldContext<object> context)
+        private async Task<object> UpdateServerAsync(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id");
             var data = context.GetArgument<ServerDto>("data");
@@ -125,7 +124,7 @@ namespace AlraLio.Host.Services.Servers
             });
         }
 
-        private object CreateServer(ResolveFieldContext<object> context)
+        private object CreateServer(IResolveFieldContext<object> context)
         {
             var data = context.GetArgument<ServerDto>("data");
 

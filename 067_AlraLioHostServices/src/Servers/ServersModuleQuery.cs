@@ -34,27 +34,24 @@ namespace AlraLio.Host.Services.Servers
         {
             // Declares the schema fields. Each resolver filters by the requesting user taken from
             // the auth context.
-            Field<ServerType, Server>()
-                 .Name("server")
+            Field<ServerType, Server>("server")
                  .Description("Servidor")
                  .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do servidor")
                  .Resolve(GetServerById);
 
-            Field<PaginationResultType<ServerType>, PaginationResult>()
-                 .Name("serverList")
+            Field<PaginationResultType<ServerType>, PaginationResult>("serverList")
                  .Description("Listagem de servidores disponíveis para o usuário")
                  .AddPaginationArguments()
                  .Resolve(GetAllUserServers);
 
-            Field<PaginationResultType<StringGraphType>, PaginationResult>()
-                 .Name("serverNames")
+            Field<PaginationResultType<StringGraphType>, PaginationResult>("serverNames")
                  .Description("Pesquisa pelos nomes de servidor disponiveis entre os cadastros de servidores")
                  .Argument<NonNullGraphType<StringGraphType>>("query", "Consulta para buscar os nomes de servidor conhecidos")
                  .AddPaginationArguments()
                  .Resolve(GetServersByNames);
         }
 
-        private PaginationResult GetServersByNames(ResolveFieldContext<IAuthContext> context)
+        private PaginationResult GetServersByNames(IResolveFieldContext<IAuthContext> context)
         {
             var queryString = context.GetArgument<string>("query");
 
@@ -71,7 +68,7 @@ namespace AlraLio.Host.Services.Servers
             return context.GetPaginationResult(queryable);
         }
 
-        private PaginationResult GetAllUserServers(ResolveFieldContext<IAuthContext> context)
+        private PaginationResult GetAllUserServers(IResolveFieldContext<IAuthContext> context)
         {
             // A server granted through several of the user's groups appears once per group before
             // Distinct.
@@ -83,7 +80,7 @@ namespace AlraLio.Host.Services.Servers
             return context.GetPaginationResult(queryable);
         }
 
-        private Server GetServerById(ResolveFieldContext<IAuthContext> context)
+        private Server GetServerById(IResolveFieldContext<IAuthContext> context)
         {
             var id = context.GetArgument<long>("id");
 

@@ -21,8 +21,7 @@ namespace AlraLio.Host.Services.Templates
             IEntityAccessControl<Template> templateAc,
             IManager<Template, TemplateBuilder> templateManager)
         {
-            Field<BooleanGraphType>()
-                .Name("delete")
+            Field<BooleanGraphType>("delete")
                 .Description("Apaga o template")
                 .ResolveAsync(
                     async ctx =>
@@ -38,8 +37,7 @@ namespace AlraLio.Host.Services.Templates
 
             // Replaces the whole permission set: groups not in the argument are removed, listed
             // groups are added or updated.
-            Field<ListGraphType<TemplateUserGroupPermissionsType>, IEnumerable<TemplateUserGroupPermissions>>("default")
-                .Name("setUserGroupPermissions")
+            Field<ListGraphType<TemplateUserGroupPermissionsType>, IEnumerable<TemplateUserGroupPermissions>>("setUserGroupPermissions")
                 .Description("Altera o conjunto de permissões de um template")
                 .Argument<NonNullGraphType<ListGraphType<TemplateUserGroupPermissionsInput>>>
                     ("userGroupPermissions", "Conjunto de permissões dos grupos de usuário")

@@ -17,9 +17,8 @@ namespace AlraLio.Host.Services.Templates
             IEntityAccessControl<Template> templateAc,
             IUserContextRepository<Template> templates)
         {
-            Field<TemplateMutation, long>("default")
+            Field<TemplateMutation, long>("template")
                 .Description("Operações feitas em templates")
-                .Name("template")
                 .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do template")
                 .Resolve(ctx =>
                 {
@@ -32,8 +31,7 @@ namespace AlraLio.Host.Services.Templates
                 });
             // Older top-level delete, kept alongside template(id) { delete }; it checks access and
             // delete rights itself.
-            Field<IdGraphType>()
-                .Name("delete")
+            Field<IdGraphType>("delete")
                 .DeprecationReason("Utilizar template(id) { delete }")
                 .Description("Apaga o template")
                 .Argument<IdGraphType>("id", "Identificador do template")

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Linq;
@@ -45,19 +46,16 @@ namespace AlraLio.Host.Services.TestCases
         /// </summary>
         private TestCasesModuleMutation()
         {
-            Field<TestCaseType, TestCase>("default")
-                .Name("createTestCase")
+            Field<TestCaseType, TestCase>("createTestCase")
                 .Argument<NonNullGraphType<TestCaseInput>>("data", "Objeto de criação do caso de teste")
                 .ResolveAsync(CreateTestCaseAsync);
             
-            Field<TestCaseType, TestCase>("default")
-                .Name("updateTestCase")
+            Field<TestCaseType, TestCase>("updateTestCase")
                 .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do caso de teste")
                 .Argument<NonNullGraphType<TestCaseInput>>("data", "Objeto de atualização do caso de teste")
                 .ResolveAsync(UpdateTestCaseAsync);
 
-            Field<BooleanGraphType, bool>("default")
-                .Name("deleteTestCase")
+            Field<BooleanGraphType, bool>("deleteTestCase")
                 .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do caso de teste")
                 .ResolveAsync(DeleteTestCaseAsync);
         }
@@ -221,20 +219,20 @@ namespace AlraLio.Host.Services.TestCases
         /// Resolver adapters read the GraphQL arguments and forward to the public methods, which
         /// hold the logic.
         /// </summary>
-        private Task<bool> DeleteTestCaseAsync(ResolveFieldContext<object> context)
+        private Task<bool> DeleteTestCaseAsync(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id");
             return DeleteTestCaseAsync(id);
         }
 
-        private Task<TestCase> UpdateTestCaseAsync(ResolveFieldContext<object> context)
+        private Task<TestCase> UpdateTestCaseAsync(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id");
             var data = context.GetArgument<TestCaseDto>("data");
             return UpdateTestCaseAsync(id, data);
         }
 
-        private Task<TestCase> CreateTestCaseAsync(ResolveFieldContext<object> context)
+        private Task<TestCase> CreateTestCaseAsync(IResolveFieldContext<object> context)
         {
             var data = context.GetArgument<TestCaseDto>("data");
             return CreateTestCaseAsync(data);

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Resolvers;
 using GraphQL.Types;
 using Microsoft.EntityFrameworkCore;
@@ -8,7 +9,6 @@ using System.Threading.Tasks;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Identity.Services;
 using AlraLio.Domain.TestCases.Entities;
-using AlraLio.Domain.TestCases.Services.Repositories;
 using AlraLio.Host.Services.Helpers;
 using AlraLio.Host.Services.TestCases.Types;
 using AlraLio.Providers.GraphQL.Types;
@@ -34,13 +34,11 @@ namespace AlraLio.Host.Services.TestCases
         /// </summary>
         private TestCasesModuleQuery() : base()
         {
-            Field<TestCaseType, TestCase>()
-                .Name("testCase")
+            Field<TestCaseType, TestCase>("testCase")
                 .Argument<NonNullGraphType<IdGraphType>>("id", "Identificador do caso de teste")
                 .ResolveAsync(GetTestCaseByIdAsync);
 
-            Field<PaginationResultType<TestCaseType>, PaginationResult>()
-                .Name("testCaseList")
+            Field<PaginationResultType<TestCaseType>, PaginationResult>("testCaseList")
                 .AddPaginationArguments()
                 .AddOrderByArgumentWithDefaultValues("-Id")
                 .Argument<StringGraphType>("name", "Filtro pelo nome")
@@ -54,7 +52,7 @@ namespace AlraLio.Host.Services.TestCases
         /// Replaces an absent or empty orderBy with "-Id" (newest first) so pagination always sees
         /// a sort order.
         /// </summary>
-        private static void AddOrderByArgumentIfNecessary(ResolveFieldContext<IAuthContext> arg)
+        private static void AddOrderByArgumentIfNecessary(IResolveFieldContext<IAuthContext> arg)
         {
             if (arg.GetArgument<string[]>("orderBy", default).IsNullOrEmpty())
             {
@@ -70,7 +68,7 @@ namespace AlraLio.Host.Services.TestCases
         /// shared with one of the listed groups.
         /// </summary>
         private static IQueryable<TestCaseUserGroupPermissions> AddUserGroupFilterIfNecessary(
-            ResolveFieldContext<IAuthContext> arg,
+            IResolveFieldContext<IAuthContext> arg,
             IQueryable<TestCaseUserGroupPermissions> permissionQuery)
         {
             var userGroupIdIn = arg.GetArgument<long[]>("userGroupIdIn", default);
@@ -93,7 +91,7 @@ namespace AlraLio.Host.Services.TestCases
             return query;
         }
 
-        private static IQueryable<TestCase> AddActivityHeaderFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<TestCase> query)
+        private static IQueryable<TestCase> AddActivityHeaderFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<TestCase> query)
         {
             // The array is nullable to match the nullable foreign key, so Contains translates
             // without a cast.
@@ -107,7 +105,7 @@ namespace AlraLio.Host.Services.TestCases
             return query;
         }
 
-        private static IQueryable<TestCase> AddVersionFilterIfNecessary(ResolveFieldContext<IAuthContext> arg, IQueryable<TestCase> query)
+        private static IQueryable<TestCase> AddVersionFilterIfNecessary(IResolveFieldContext<IAuthContext> arg, IQueryable<TestCase> query)
         {
             var versionIn = arg.GetArgument<IEnumerable<string>>("versionIn", default);
             if (!versionIn.IsNullOrEmpty())
@@ -124,7 +122,7 @@ namespace AlraLio.Host.Services.TestCases
         /// Filters combine with AND; each one that is null or empty is skipped, so with no filters
         /// every accessible case is listed.
         /// </summary>
-        private Task<PaginationResult> GetAllUserTestCasesAsync(ResolveFieldContext<IAuthContext> arg)
+        private Task<PaginationResult> GetAllUserTestCasesAsync(IResolveFieldContext<IAuthContext> arg)
         {
             AddOrderByArgumentIfNecessary(arg);
 
@@ -152,7 +150,7 @@ namespace AlraLio.Host.Services.TestCases
         /// Returns null rather than an error when the id is missing or the user has no permission
         /// on it.
         /// </summary>
-        private Task<TestCase> GetTestCaseByIdAsync(ResolveFieldContext<IAuthContext> arg)
+        private Task<TestCase> GetTestCaseByIdAsync(IResolveFieldContext<IAuthContext> arg)
         {
             var id = arg.GetArgument<long>("id", default);
 

@@ -47,7 +47,7 @@ public sealed class HttpRequestsActivityHandler : ActivityHandler<HttpRequestsAc
                 req.Cookies = i.Cookies.ToDictionary();
                 req.ExpectedResponseStatusCode = i.ExpectedResponseStatusCode;
                 req.Headers = i.Headers.ToDictionary();
-                req.Method = i.Method;
+                req.Method = (AlraLio.Engine.Http.HttpMethod)i.Method;
                 req.Query = i.Query.ToDictionary();
                 req.Timeout = i.Timeout;
                 req.Url = i.Url;
@@ -57,6 +57,6 @@ public sealed class HttpRequestsActivityHandler : ActivityHandler<HttpRequestsAc
 
         // Applied once after all requests, so it governs the whole sequence rather than any single
         // request.
-        builder.SetOnRequestFail(inputDto.OnRequestFail);
+        builder.SetOnRequestFail((AlraLio.Domain.Activities.ValueObjects.ActivityConditionalBehaviorBasic)inputDto.OnRequestFail);
     }
 }

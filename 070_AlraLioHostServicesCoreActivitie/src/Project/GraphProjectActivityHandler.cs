@@ -57,7 +57,7 @@ namespace AlraLio.Host.Services.Core.Activities.Project
                   builder.WithNewEdge(edge =>
                   {
                       edge.WithUid(item.Uid);
-                      edge.WithCondition(item.Condition);
+                      edge.WithCondition((GraphProjectEdgeCondition)item.Condition);
                       edge.WithDelay(item.Delay);
                       edge.WithSourceNodeUid(item.SourceNodeUid);
                       edge.WithTargetNodeUid(item.TargetNodeUid);

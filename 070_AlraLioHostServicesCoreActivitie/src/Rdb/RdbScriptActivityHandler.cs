@@ -33,7 +33,7 @@ namespace AlraLio.Host.Services.Core.Activities.Rdb
         {
             builder.SetScript(inputDto.Script)
                 .SetUseContextConnection(inputDto.UseContextConnection)
-                .SetOnZeroOrLessAffectedRowsBehavior(inputDto.OnZeroOrLessAffectedRowsBehavior)
+                .SetOnZeroOrLessAffectedRowsBehavior((AlraLio.Domain.Activities.ValueObjects.ActivityConditionalBehavior)inputDto.OnZeroOrLessAffectedRowsBehavior)
                 .SetEnvironmentVariableName(inputDto.EnvironmentVariableName)
                 .SetUseEnvironmentVariable(inputDto.UseEnvironmentVariable)
                 .WithDatabaseCredentialId(inputDto.DatabaseCredentialId);

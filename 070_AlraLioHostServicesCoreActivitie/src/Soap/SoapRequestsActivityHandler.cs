@@ -52,7 +52,7 @@ namespace AlraLio.Host.Services.Core.Activities.Soap
 				});
 			}
 
-			builder.SetOnRequestFail(inputDto.OnRequestFail);
+			builder.SetOnRequestFail((AlraLio.Domain.Activities.ValueObjects.ActivityConditionalBehaviorBasic)inputDto.OnRequestFail);
 		}
 
 		#endregion

@@ -62,7 +62,7 @@ namespace AlraLio.Host.Core.Playback.Services
         public void Enqueue(ExecutionRequest req)
         {
             // Accepts either the server name, compared ignoring case, or the exact IP address.
-            var agent = _agents.FirstOrDefault(x =>
+            var agent = _agents.Store.AsEnumerable().FirstOrDefault(x =>
                     x.ServerName.Equals(req.ServerName, StringComparison.InvariantCultureIgnoreCase) ||
                     x.IpAddress.Equals(req.ServerName));
 

@@ -28,7 +28,7 @@ namespace AlraLio.Agent.Services.Activities.Rdb
                 .Resolve(GetCompilationAttempt);
         }
 
-        private object GetCompilationAttempt(ResolveFieldContext<object> context)
+        private object GetCompilationAttempt(IResolveFieldContext<object> context)
         {
             var request = context.GetArgument<CSharpCodeCompilationAttemptDto>("request");
             var customAssemblyReferences = GetCustomAssemblyReferences(request);

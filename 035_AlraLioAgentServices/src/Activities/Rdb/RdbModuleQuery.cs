@@ -33,7 +33,7 @@ namespace AlraLio.Agent.Services.Activities.Rdb
                 .Resolve(GetMock);
         }
 
-        private object GetMock(ResolveFieldContext<object> context)
+        private object GetMock(IResolveFieldContext<object> context)
         {
             var rdbProvider = context.GetArgument<RdbProvider>("provider");
             var connectionString = context.GetArgument<string>("connectionString");

@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Agent.Services.Activities.WinForms.Input;
 using AlraLio.Agent.Services.Activities.WinForms.Type;
-using AlraLio.Agent.Services.Extensions;
 using AlraLio.Domain.Activities.WinForms.Contracts;
 using AlraLio.Domain.Activities.WinForms.Dtos;
 using AlraLio.Domain.Activities.WinForms.Entities;
@@ -51,7 +51,7 @@ namespace AlraLio.Agent.Services.Activities.WinForms
         /// Queues the script, then starts the run in the background and returns at once with the
         /// cancellation id rather than waiting for it to finish.
         /// </summary>
-        private object WinFormsRequest(ResolveFieldContext<object> context)
+        private object WinFormsRequest(IResolveFieldContext<object> context)
         {
             var scriptDto = context.GetArgument<WinFormsScriptActivityDto>("script");
 
@@ -91,7 +91,7 @@ namespace AlraLio.Agent.Services.Activities.WinForms
         /// Returns the id it was given even if no token source matches it, since a missing id is
         /// ignored.
         /// </summary>
-        private object CancelWinFormsRequest(ResolveFieldContext<object> context)
+        private object CancelWinFormsRequest(IResolveFieldContext<object> context)
         {
             var winFormsRequestId = context.GetArgument<Guid>("id");
 

@@ -1,4 +1,5 @@
 using System;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Agent.Services.Activities.WinForms.Type;
 using AlraLio.Domain.Activities.WinForms.Contracts;
@@ -31,7 +32,7 @@ namespace AlraLio.Agent.Services.Activities.WinForms
         /// Returns whatever the manager reports as the current request, which may be null when
         /// nothing is running.
         /// </summary>
-        public WinFormsRequestExecution GetCurrentExecution(ResolveFieldContext<object> context)
+        public WinFormsRequestExecution GetCurrentExecution(IResolveFieldContext<object> context)
         {
             return _winFormsRequestManager.GetCurrentRequest();
         }

@@ -34,7 +34,7 @@ namespace AlraLio.Providers.Caching.Activities.FixedActivities
             {
                 // One query fetches every fixed activity, so later lookups by kind need no further
                 // store access.
-                var fixedActivities = await _repository.Store.Where(x => x is FixedActivity).Cast<FixedActivity>().ToListAsync();
+                var fixedActivities = (await _repository.Store.ToListAsync()).OfType<FixedActivity>();
 
                 foreach (var fixedActivity in fixedActivities)
                 {

@@ -141,7 +141,7 @@ namespace AlraLio.Host.Services.Activities.Generics
             #endregion
         }
 
-        protected virtual IQueryable<ActivityHeader> GetHeadersBase(ResolveFieldContext<object> context)
+        protected virtual IQueryable<ActivityHeader> GetHeadersBase(IResolveFieldContext<object> context)
         {
             var userGroupIdIn = context.GetArgument<long[]>(USER_GROUP_ID_IN_ARG);
             return _services.AcessControl

@@ -1,4 +1,5 @@
 using GraphQL.Builders;
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Linq;
@@ -13,7 +14,6 @@ using AlraLio.Host.Services.Activities.Generics.Helpers;
 using AlraLio.Host.Services.Activities.Generics.Services;
 using AlraLio.Host.Services.Activities.Generics.Types;
 using AlraLio.Host.Services.Activities.Headers.Inputs;
-using AlraLio.Providers.GraphQL.Extensions;
 
 namespace AlraLio.Host.Services.Activities.Generics
 {
@@ -32,7 +32,7 @@ namespace AlraLio.Host.Services.Activities.Generics
         protected readonly IActivityMutationServices<TActivity, TBuilder> _services;
         protected readonly IAuthContextAccessor _authAccessor;
 
-        protected abstract void BuildActivity(ResolveFieldContext<object> context, TBuilder builder);
+        protected abstract void BuildActivity(IResolveFieldContext<object> context, TBuilder builder);
 
         protected CreateAndUpdateActivityMutation(IActivityMutationServices<TActivity, TBuilder> services,
                         IAuthContextAccessor authAccessor)
@@ -161,7 +161,7 @@ namespace AlraLio.Host.Services.Activities.Generics
         /// Static so it can be called inside the constructor's resolvers; it reads the activity
         /// argument again from the context rather than taking it as a parameter.
         /// </summary>
-        protected static void BuildActivityBase(ResolveFieldContext<object> context, TBuilder builder)
+        protected static void BuildActivityBase(IResolveFieldContext<object> context, TBuilder builder)
         {
             var activityInput = context.GetArgument<ActivityDto>(ACTIVITY_ARG);
 

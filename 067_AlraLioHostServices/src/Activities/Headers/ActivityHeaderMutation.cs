@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Linq;
@@ -58,7 +59,7 @@ namespace AlraLio.Host.Services.Activities.Headers
                 .Resolve(ctx => ctx.Source);
         }
 
-        private async Task<string> SetDisplayNameAsync(ResolveFieldContext<long> context)
+        private async Task<string> SetDisplayNameAsync(IResolveFieldContext<long> context)
         {
             // The check runs before the argument is read, so a user without modify rights never
             // reaches the edit.
@@ -76,7 +77,7 @@ namespace AlraLio.Host.Services.Activities.Headers
         /// Only delete rights are checked; the id is echoed back so the client can drop it from its
         /// cache.
         /// </summary>
-        private async Task<long> DeleteActivityHeaderAsync(ResolveFieldContext<long> context)
+        private async Task<long> DeleteActivityHeaderAsync(IResolveFieldContext<long> context)
         {
             await _accessControl.CheckCurrentUserCanDeleteAsync(context.Source);
 
@@ -85,7 +86,7 @@ namespace AlraLio.Host.Services.Activities.Headers
             return context.Source;
         }
 
-        private async Task<ActivityHeader> UpdateActivityHeaderAsync(ResolveFieldContext<long> context)
+        private async Task<ActivityHeader> UpdateActivityHeaderAsync(IResolveFieldContext<long> context)
         {
             var data = context.GetArgument<ActivityHeaderDto>("data");
             // A missing permissions list becomes an empty array, so the group access check below

@@ -1,10 +1,10 @@
+using GraphQL;
 using GraphQL.Types;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using AlraLio.Core.Domain.Repositories;
-using AlraLio.Core.Kernel.QueryOptions;
 using AlraLio.Domain.Activities.Entities;
 using AlraLio.Domain.Activities.Repositories;
 using AlraLio.Host.Services.Activities.Resources.Types;
@@ -55,7 +55,7 @@ namespace AlraLio.Host.Services.Activities.Resources
         /// <summary>
         /// Each filter argument may be absent; the chained extensions receive null in that case.
         /// </summary>
-        private PaginationResult GetResources(ResolveFieldContext<object> context)
+        private PaginationResult GetResources(IResolveFieldContext<object> context)
         {
 
             var displayNameContains = context.GetArgument<string>("displayNameContains");
@@ -81,7 +81,7 @@ namespace AlraLio.Host.Services.Activities.Resources
         /// Returns the display names of the activity headers whose activities reference the given
         /// resource.
         /// </summary>
-        private IEnumerable<string> GetUsedBy(ResolveFieldContext<object> context)
+        private IEnumerable<string> GetUsedBy(IResolveFieldContext<object> context)
         {
 
             // The argument is declared non-null, so a value is always present here.

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Linq;
@@ -40,7 +41,7 @@ namespace AlraLio.Host.Services.Activities.Resources
         /// Take runs before OrderBy, so the 50 rows kept are not chosen by display name; only those
         /// kept are then sorted.
         /// </summary>
-        private object GetAllHeadersFromFixedActivitiesTypes(ResolveFieldContext<object> context)
+        private object GetAllHeadersFromFixedActivitiesTypes(IResolveFieldContext<object> context)
         {
 
             // Materialized to a list so the type filter receives a concrete collection instead of

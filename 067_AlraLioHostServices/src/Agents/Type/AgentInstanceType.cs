@@ -1,4 +1,5 @@
 using System;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Agents.Entities;
 using AlraLio.Domain.Agents.Extensions;
@@ -15,6 +16,6 @@ namespace AlraLio.Host.Services.Agents.Type
             Field(x => x.Endpoints).Name(nameof(AgentInstance.Endpoints).ToCamelCase());
         }
 
-        private bool CheckIfAgentIsOnline(ResolveFieldContext<AgentInstance> context) => context.Source.IsOnline();
+        private bool CheckIfAgentIsOnline(IResolveFieldContext<AgentInstance> context) => context.Source.IsOnline();
     }
 }

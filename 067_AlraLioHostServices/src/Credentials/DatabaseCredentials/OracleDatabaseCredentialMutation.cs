@@ -1,4 +1,5 @@
 using GraphQL.Builders;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Core.Exceptions;
 using AlraLio.Domain.Auth.Services;
@@ -26,7 +27,7 @@ namespace AlraLio.Host.Services.Credentials.DatabaseCredentials
 
         }
 
-        protected override void BuildCredential(ResolveFieldContext<object> context, DatabaseCredentialBuilder builder)
+        protected override void BuildCredential(IResolveFieldContext<object> context, DatabaseCredentialBuilder builder)
         {
             var databaseCredentialDto = context.GetArgument<DatabaseCredentialDto>(CREDENTIAL_ARG);
 

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Credentials.Entities;
@@ -20,7 +21,7 @@ namespace AlraLio.Host.Services.Credentials.GitRepository
 
         }
 
-        protected override void BuildCredential(ResolveFieldContext<object> context, GitRepositoryCredentialBuilder builder)
+        protected override void BuildCredential(IResolveFieldContext<object> context, GitRepositoryCredentialBuilder builder)
         {
             var repositoryCredentialDto = context.GetArgument<GitRepositoryCredentialDto>(CREDENTIAL_ARG);
 

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Collections.Generic;
@@ -39,7 +40,7 @@ namespace AlraLio.Host.Services.Credentials.Types {
                 .Resolve(context => context.Source);
         }
 
-        private async Task<IEnumerable<CredentialUserGroupPermissions>> GetUserGroupPermissions(ResolveFieldContext<T> context) {
+        private async Task<IEnumerable<CredentialUserGroupPermissions>> GetUserGroupPermissions(IResolveFieldContext<T> context) {
             // A loaded but empty collection is returned as is; only null triggers the query.
             if (context.Source.UserGroupPermissions != null)
                 return context.Source.UserGroupPermissions;

@@ -1,7 +1,6 @@
 using GraphQL.Types;
 using System;
 using System.Security.Cryptography;
-using AlraLio.Core.GraphQL;
 using AlraLio.Domain.Credentials.Entities;
 using AlraLio.Domain.Identity.Services;
 

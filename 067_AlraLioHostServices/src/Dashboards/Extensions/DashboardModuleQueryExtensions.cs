@@ -1,4 +1,5 @@
 using GraphQL.Builders;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Dashboards.ValueObjects;
 using AlraLio.Host.Services.Dashboards.Types;
@@ -26,12 +27,12 @@ namespace AlraLio.Host.Services.Dashboards.Extensions
             return field.Argument<ListGraphType<GraphProjectExecutionResultFlagEnum>>(RESULT_STATUS_IN_ARG, "Resultados das execuções dos projetos");
         }
 
-        public static string GetQualityDashboardGraphProjectNameArgument(this ResolveFieldContext<object> context)
+        public static string GetQualityDashboardGraphProjectNameArgument(this IResolveFieldContext<object> context)
         {
             return context.GetArgument<string>(GRAPH_PROJECT_NAME_ARG);
         }
 
-        public static GraphProjectExecutionResultFlag[] GetQualityDashboardResultStatusInArgument(this ResolveFieldContext<object> context)
+        public static GraphProjectExecutionResultFlag[] GetQualityDashboardResultStatusInArgument(this IResolveFieldContext<object> context)
         {
             // Returns null when the argument is not supplied, and the cache query treats null as
             // no result filter.

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using AlraLio.Domain.Environments.Entities;
@@ -47,7 +48,7 @@ namespace AlraLio.Host.Services.Environments.Types
                 .Resolve(context => (context.Source, _userContext.Value.CurrentUser));
         }
 
-        private object GetUserGroupPermissions(ResolveFieldContext<EnvironmentSettings> context)
+        private object GetUserGroupPermissions(IResolveFieldContext<EnvironmentSettings> context)
         {
             if (context.Source.UserGroupPermissions != null)
                 return context.Source.UserGroupPermissions;

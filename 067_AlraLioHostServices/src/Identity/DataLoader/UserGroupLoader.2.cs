@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 
 using AlraLio.Core.Domain.Identity;
@@ -27,14 +28,16 @@ namespace AlraLio.Host.Services.Identity.DataLoader
         {
           return _dataLoader.Context
               .GetOrAddBatchLoader(GetKey(nameof(LoadMembersAsync)), GetMembersAsync)
-              .LoadAsync(instance);
+              .LoadAsync(instance)
+              .GetResultAsync();
         }
 
         public Task<IEnumerable<UserGroup>> LoadParentsByHidAsync(HierarchyId id)
         {
           return _dataLoader.Context
               .GetOrAddBatchLoader(GetKey(nameof(LoadParentsByHidAsync)), GetParentsAsync)
-              .LoadAsync(id);
+              .LoadAsync(id)
+              .GetResultAsync();
         }
 
         private async Task<IDictionary<UserGroup, IEnumerable<UserGroupMember>>> GetMembersAsync(IEnumerable<UserGroup> instances)

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 
 using AlraLio.Core.Domain.Repositories;
@@ -38,7 +39,8 @@ namespace AlraLio.Host.Services.Identity.DataLoader
 
                   return dict;
               })
-          .LoadAsync(userGroupId);
+          .LoadAsync(userGroupId)
+          .GetResultAsync();
     }
 
     public Task<UserGroupMember> LoadMembershipAsync(long userGroupId, long userId)
@@ -60,7 +62,17 @@ namespace AlraLio.Host.Services.Identity.DataLoader
 
                 return dict;
               })
-          .LoadAsync((userGroupId, userId));
+          .LoadAsync((userGroupId, userId))
+          .GetResultAsync();
+    }
+
+    public Task<IEnumerable<UserGroupMember>> LoadMembershipsByUserIdAsync(long id)
+    {
+      return _dataLoader.Context
+          .GetOrAddBatchLoader<long, IEnumerable<UserGroupMember>>(GetKey(nameof(LoadMembershipsByUserIdAsync)),
+              _accessControl.GetUserGroupMembershipMapByUserIdAsync)
+          .LoadAsync(id)
+          .GetResultAsync();
     }
   }
 }

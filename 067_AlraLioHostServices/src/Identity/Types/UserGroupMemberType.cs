@@ -1,8 +1,10 @@
 using System;
 using GraphQL.Resolvers;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Identity.Entities;
 using AlraLio.Host.Services.Helpers;
+using AlraLio.Providers.GraphQL.Helpers;
 using AlraLio.Providers.GraphQL.DataLoaders;
 
 namespace AlraLio.Host.Services.Identity.Types
@@ -47,7 +49,7 @@ namespace AlraLio.Host.Services.Identity.Types
                 .Resolve(context => context.Source.Permissions.CanEdit);
         }
 
-        private object GetUserGroup(ResolveFieldContext<UserGroupMember> context)
+        private object GetUserGroup(IResolveFieldContext<UserGroupMember> context)
         {
             // During a mutation the group already attached to the member is returned, so the
             // result reflects the object just changed; otherwise it falls through to the batched
@@ -62,7 +64,7 @@ namespace AlraLio.Host.Services.Identity.Types
             return _groups.Value.LoadByIdAsync(context.Source.UserGroupId);
         }
 
-        private object GetUser(ResolveFieldContext<UserGroupMember> context)
+        private object GetUser(IResolveFieldContext<UserGroupMember> context)
         {
             // Same rule as for the group: a non-null attached user wins only inside a mutation.
             if (context.Operation.IsMutation() && context.Source.User != null)

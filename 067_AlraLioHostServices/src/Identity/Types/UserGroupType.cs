@@ -9,6 +9,7 @@ using AlraLio.Domain.Identity.Services;
 using AlraLio.Domain.Identity.ValueObjects;
 using AlraLio.Host.Services.Identity.DataLoader;
 using AlraLio.Host.Services.Helpers;
+using AlraLio.Providers.GraphQL.Helpers;
 using AlraLio.Domain.Auth.Services;
 
 namespace AlraLio.Host.Services.Identity.Types

@@ -9,6 +9,7 @@ namespace AlraLio.Host.Services.Identity.Types
     using AlraLio.Domain.Identity.Entities;
     using AlraLio.Domain.Identity.Services;
     using AlraLio.Host.Services.Helpers;
+    using AlraLio.Providers.GraphQL.Helpers;
     using AlraLio.Host.Services.Identity.DataLoader;
 
     public class UserGroupWithoutParentType : ObjectGraphType<UserGroup>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Auth.Entities;
@@ -139,7 +140,7 @@ namespace AlraLio.Host.Services.Identity.Types
                 .Resolve(context => context.Source);
         }
 
-        private object GetAllUserEnvironments(ResolveFieldContext<User> context)
+        private object GetAllUserEnvironments(IResolveFieldContext<User> context)
         {
             // One environment can come back through several permission rows, so Distinct removes
             // repeats; ordering by Id keeps pages stable between requests.
@@ -156,7 +157,7 @@ namespace AlraLio.Host.Services.Identity.Types
             return PaginationHelpers.GetPaginationResult<User, EnvironmentSettings>(context, q);
         }
 
-        private object GetEnvironmentById(ResolveFieldContext<User> context)
+        private object GetEnvironmentById(IResolveFieldContext<User> context)
         {
             // A missing id falls back to 0, which matches only an environment whose id is 0.
             var environmentId = context.GetArgument("id", 0L);
@@ -172,7 +173,7 @@ namespace AlraLio.Host.Services.Identity.Types
                 .FirstOrDefault();
         }
 
-        private ICollection<Role> GetUserRoles(ResolveFieldContext<User> context)
+        private ICollection<Role> GetUserRoles(IResolveFieldContext<User> context)
         {
             // Materialized with ToList so the role query runs once per field resolution.
             return _userRoles.Value.Store

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using GraphQL.Utilities;
 using System;
@@ -12,19 +13,13 @@ using AlraLio.Domain.Playback.Repositories;
 using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Host.Services;
 using AlraLio.Host.Services.Identity;
-using AlraLio.Host.Services.Payback;
 using AlraLio.Host.Services.Playback.DataLoader;
 using AlraLio.Host.Services.Playback;
 using AlraLio.Host.Services.Schedules;
-using AlraLio.Host.Services.Groups;
-using AlraLio.Host.Services.Indicators;
 using AlraLio.Host.Services.Servers;
-using AlraLio.Host.Services.Application;
 using AlraLio.Host.Services.Dashboards;
 using AlraLio.Host.Services.Reports;
 using AlraLio.Host.Services.Environments;
-using AlraLio.Host.Services.Activities.DataLoader;
-using AlraLio.Providers.GraphQl.Domain.DataLoader;
 using AlraLio.Providers.GraphQL.DataLoaders;
 
 namespace AlraLio.Host.Services.Playback.DataLoader
@@ -72,7 +67,7 @@ namespace AlraLio.Host.Services.Playback.DataLoader
 
             // Requests made during the same resolution pass are gathered under one key and
             // answered by a single batch call to the repository.
-            return loader.LoadAsync(executionRequest);
+            return loader.LoadAsync(executionRequest).GetResultAsync();
         }
     }
 

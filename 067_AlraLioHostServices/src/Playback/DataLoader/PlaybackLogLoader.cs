@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,7 +65,7 @@ namespace AlraLio.Host.Services.Playback.DataLoader
 
                         return result;
                     })
-                .LoadAsync(playbackLog);
+                .LoadAsync(playbackLog).GetResultAsync();
         }
     }
 
@@ -86,7 +87,7 @@ namespace AlraLio.Host.Services.Playback.DataLoader
             return this._dataLoader
                 .Context
                 .GetOrAddBatchLoader(GetKey(nameof(LoadScheduleRequestAsync)), this.GetScheduleRequestAsync)
-                .LoadAsync(schedulePlaybackLog);
+                .LoadAsync(schedulePlaybackLog).GetResultAsync();
         }
 
         public Task<IEnumerable<SchedulePlaybackLogUserGroupPermissions>> LoadUserGroupPermissionsAsync(SchedulePlaybackLog schedulePlaybackLog)
@@ -94,7 +95,7 @@ namespace AlraLio.Host.Services.Playback.DataLoader
             return this._dataLoader
                 .Context
                 .GetOrAddBatchLoader(GetKey(nameof(LoadUserGroupPermissionsAsync)), this.GetUserGroupPermissionsAsync)
-                .LoadAsync(schedulePlaybackLog);
+                .LoadAsync(schedulePlaybackLog).GetResultAsync();
         }
 
         private async Task<IDictionary<SchedulePlaybackLog, IEnumerable<SchedulePlaybackLogUserGroupPermissions>>> GetUserGroupPermissionsAsync(IEnumerable<SchedulePlaybackLog> instances)

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +28,7 @@ namespace AlraLio.Host.Services.Playback.DataLoader
             return this._dataLoader
                 .Context
                 .GetOrAddBatchLoader(GetKey(nameof(LoadExecutionRequestsFromScheduleRequestAsync)), this.GetExecutionRequestsAsync)
-                .LoadAsync(scheduleRequest);
+                .LoadAsync(scheduleRequest).GetResultAsync();
         }
 
         private async Task<IDictionary<ScheduleRequest, IEnumerable<ExecutionRequest>>> GetExecutionRequestsAsync(IEnumerable<ScheduleRequest> instances)

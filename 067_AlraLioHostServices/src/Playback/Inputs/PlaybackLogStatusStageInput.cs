@@ -12,7 +12,7 @@ namespace AlraLio.Host.Services.Playback.Inputs
             Name = typeof(PlaybackLogStatusStageDto).Name;
             Field(x => x.Step);
             Field(x => x.Message);
-            Field<DateTimeGraphType>().Name("Timestamp");
+            Field<DateTimeGraphType>("Timestamp");
         }
     }
 }

@@ -1,5 +1,4 @@
 using GraphQL.Types;
-using AlraLio.Domain.Playback.ValueObjects.TestResult;
 using AlraLio.HostApi.Playback;
 using AlraLio.Host.Services.Playback.Inputs;
 using AlraLio.Host.Services.Playback.Types;
@@ -12,7 +11,7 @@ namespace AlraLio.Host.Services.Playback.Inputs
         {
             Name = typeof(PlaybackLogTestResultDto).Name;
             // dataJson is taken as opaque text here; nothing in this type parses it.
-            Field<StringGraphType>().Name("dataJson").Resolve(context => context.Source.DataJson);
+            Field<StringGraphType>("dataJson").Resolve(context => context.Source.DataJson);
             Field(x => x.Description);
             // Registered with a name and no nullable wrapper, so a result value can be left out.
             Field<PlaybackLogTestResultFlagEnum>("result");

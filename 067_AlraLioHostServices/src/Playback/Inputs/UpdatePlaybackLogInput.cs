@@ -11,9 +11,9 @@ namespace AlraLio.Host.Services.Playback.Inputs
         {
             // BagId is the only required field; Status and Tests can be left out when nothing in
             // that part changes.
-            Field<NonNullGraphType<StringGraphType>>().Name("BagId");
-            Field<UpdatePlaybackLogStatusInput>().Name("Status");
-            Field<UpdatePlaybackLogTestsInput>().Name("Tests");
+            Field<NonNullGraphType<StringGraphType>>("BagId");
+            Field<UpdatePlaybackLogStatusInput>("Status");
+            Field<UpdatePlaybackLogTestsInput>("Tests");
         }
     }
 } 

@@ -1,6 +1,5 @@
 using GraphQL.Types;
 using AlraLio.Domain.Playback.ValueObjects;
-using AlraLio.Domain.Playback.ValueObjects.TestResult;
 using AlraLio.HostApi.Playback;
 using AlraLio.Host.Services.Playback.Inputs;
 using AlraLio.Host.Services.Playback.Types;

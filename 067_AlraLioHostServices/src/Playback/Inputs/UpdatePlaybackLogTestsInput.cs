@@ -1,5 +1,4 @@
 using GraphQL.Types;
-using AlraLio.Domain.Playback.ValueObjects.TestResult;
 using AlraLio.HostApi.Playback;
 using AlraLio.Host.Services.Playback.Inputs;
 using AlraLio.Host.Services.Playback.Types;
@@ -12,8 +11,8 @@ namespace AlraLio.Host.Services.Playback.Inputs
         {
             // Test results named addTests are appended; result sets the overall outcome and may be
             // omitted.
-            Field<ListGraphType<PlaybackLogTestResultInput>>().Name("addTests");
-            Field<PlaybackLogTestResultFlagEnum>().Name("result");
+            Field<ListGraphType<PlaybackLogTestResultInput>>("addTests");
+            Field<PlaybackLogTestResultFlagEnum>("result");
         }
     }
 }

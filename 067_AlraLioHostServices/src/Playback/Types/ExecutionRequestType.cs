@@ -23,26 +23,24 @@ namespace AlraLio.Host.Services.Playback.Types
     {
         public ExecutionRequestType(IExecutionRequestLoader executionRequestLoader, IEntityLoader<User> users)
         {
-            this.Field<IdGraphType>().Name("id").Resolve(x => x.Source.Id);
+            this.Field<IdGraphType>("id").Resolve(x => x.Source.Id);
             this.Field(x=>x.ServerName);
             this.Field(x=>x.ActivitySerial);
             // Environment is passed through EnvironmentDisplayMapper before output, while
             // Parameters are returned as stored.
-            this.Field<ListGraphType<StringKeyValueType>>().Name("Environment").Resolve(x=> EnvironmentDisplayMapper.ToDisplayDictionary(x.Source.Environment));
-            this.Field<ListGraphType<StringKeyValueType>>().Name("Parameters").Resolve(x=> x.Source.Parameters);
-            this.Field<EnumerationGraphType<ExecutionRequestStatus>>().Name("Status").Resolve(x=>x.Source.Status);
-            this.Field<IdGraphType>().Name("UserId").Resolve(x => x.Source.UserId);
-            this.Field<ActivityType>().Name("activity").Description("Informações da atividade").Resolve(x => x.Source.GetActivity());
+            this.Field<ListGraphType<StringKeyValueType>>("Environment").Resolve(x=> EnvironmentDisplayMapper.ToDisplayDictionary(x.Source.Environment));
+            this.Field<ListGraphType<StringKeyValueType>>("Parameters").Resolve(x=> x.Source.Parameters);
+            this.Field<EnumerationGraphType<ExecutionRequestStatus>>("Status").Resolve(x=>x.Source.Status);
+            this.Field<IdGraphType>("UserId").Resolve(x => x.Source.UserId);
+            this.Field<ActivityType>("activity").Description("Informações da atividade").Resolve(x => x.Source.GetActivity());
             
             // Logs are fetched through the loader, so the logs for many requests in one query can
             // be batched instead of loaded one request at a time.
-            this.Field<ListGraphType<PlaybackLogType>, IEnumerable<PlaybackLog>>("default")
-                .Name("logs")
+            this.Field<ListGraphType<PlaybackLogType>, IEnumerable<PlaybackLog>>("logs")
                 .Description("Logs gerados pelo pedido de execução")
                 .ResolveAsync(ctx => executionRequestLoader.LoadPlaybackLogsFromExecutionRequestAsync(ctx.Source));
 
-            this.Field<UserType, User>("default")
-            .Name("user")
+            this.Field<UserType, User>("user")
             .Description("Usuário que fez o pedido de execução")
             .ResolveAsync(ctx =>
             {

@@ -14,7 +14,7 @@ namespace AlraLio.Host.Services.Playback.Types
             this.Field(x => x.Message);
             // Timestamp is resolved explicitly as a DateTimeGraphType, not inferred from the
             // expression.
-            this.Field<DateTimeGraphType>().Name("Timestamp").Resolve(x => x.Source.Timestamp);
+            this.Field<DateTimeGraphType>("Timestamp").Resolve(x => x.Source.Timestamp);
         }
     }
 }

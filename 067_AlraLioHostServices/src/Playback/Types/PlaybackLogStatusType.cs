@@ -10,18 +10,18 @@ namespace AlraLio.Host.Services.Playback.Types
             this.Name = nameof(PlaybackLogStatus);
             // Exposed through the enum graph type so clients receive enum names rather than
             // numbers.
-            this.Field<PlaybackLogStatusFlagEnum>().Name("currentStatus").Resolve(x => x.Source.CurrentStatus);
+            this.Field<PlaybackLogStatusFlagEnum>("currentStatus").Resolve(x => x.Source.CurrentStatus);
             this.Field(x => x.CurrentMessage);
             // Start and finish times are mapped explicitly to DateTimeGraphType.
-            this.Field<DateTimeGraphType>().Name("startedAt").Resolve(x => x.Source.StartedAt);
-            this.Field<DateTimeGraphType>().Name("finishedAt").Resolve(x => x.Source.FinishedAt);
+            this.Field<DateTimeGraphType>("startedAt").Resolve(x => x.Source.StartedAt);
+            this.Field<DateTimeGraphType>("finishedAt").Resolve(x => x.Source.FinishedAt);
             this.Field(x => x.CurrentStep);
             this.Field(x => x.TotalSteps);
             this.Field(x => x.Progress);
             // Stages and alerts are lists of nested object types; each element resolves through
             // its own graph type.
-            this.Field<ListGraphType<PlaybackLogStatusStageType>>().Name("stages").Resolve(x => x.Source.Stages);
-            this.Field<ListGraphType<PlaybackLogStatusAlertType>>().Name("alerts").Resolve(x => x.Source.Alerts);
+            this.Field<ListGraphType<PlaybackLogStatusStageType>>("stages").Resolve(x => x.Source.Stages);
+            this.Field<ListGraphType<PlaybackLogStatusAlertType>>("alerts").Resolve(x => x.Source.Alerts);
         }
     }
 }

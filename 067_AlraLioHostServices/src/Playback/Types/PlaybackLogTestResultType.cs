@@ -10,9 +10,9 @@ namespace AlraLio.Host.Services.Playback.Types
             this.Name = nameof(PlaybackLogTestResult);
 
             // DataJson is passed to clients as a plain string, not a structured object.
-            this.Field<StringGraphType>().Name("dataJson").Resolve(context => context.Source.DataJson);
-            this.Field<StringGraphType>().Name("description").Resolve(x => x.Source.Description);
-            this.Field<PlaybackLogTestResultFlagEnum>().Name("result").Resolve(x => x.Source.Result);
+            this.Field<StringGraphType>("dataJson").Resolve(context => context.Source.DataJson);
+            this.Field<StringGraphType>("description").Resolve(x => x.Source.Description);
+            this.Field<PlaybackLogTestResultFlagEnum>("result").Resolve(x => x.Source.Result);
         }
     }
 }

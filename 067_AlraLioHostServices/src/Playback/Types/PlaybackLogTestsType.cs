@@ -9,8 +9,8 @@ namespace AlraLio.Host.Services.Playback.Types
         {
             this.Name = nameof(PlaybackLogTests);
             // The overall result uses the same enum type as each item's result.
-            this.Field<PlaybackLogTestResultFlagEnum>().Name("result").Resolve(x => x.Source.Result);
-            this.Field<ListGraphType<PlaybackLogTestResultType>>().Name("items").Resolve(x => x.Source.Items);
+            this.Field<PlaybackLogTestResultFlagEnum>("result").Resolve(x => x.Source.Result);
+            this.Field<ListGraphType<PlaybackLogTestResultType>>("items").Resolve(x => x.Source.Items);
         }
     }
 }

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Collections.Generic;
@@ -48,13 +49,13 @@ namespace AlraLio.Host.Services.Playback.Types
         public PlaybackLogType()
         {
             Name = typeof(PlaybackLog).Name;
-            Field<IdGraphType>().Name("rootId")
+            Field<IdGraphType>("rootId")
                 .Resolve(x => x.Source.RootId);
-            Field<IdGraphType>().Name("id")
+            Field<IdGraphType>("id")
                 .Resolve(x => x.Source.Id);
             Field(x => x.ServerName);
 
-            Field<ListGraphType<PlaybackLogType>, IEnumerable<PlaybackLog>>().Name("children")
+            Field<ListGraphType<PlaybackLogType>, IEnumerable<PlaybackLog>>("children")
                 .Resolve(context =>
                 {
                     // Fills Source.Children from the repository before reading it; the empty list
@@ -63,21 +64,21 @@ namespace AlraLio.Host.Services.Playback.Types
                     return context.Source.Children?.ToList() ?? new List<PlaybackLog>();
                 });
 
-            Field<DateTimeGraphType>().Name("startedAt")
+            Field<DateTimeGraphType>("startedAt")
                 .Resolve(x => x.Source.StartedAt);
 
-            Field<DateTimeGraphType>().Name("finishedAt")
+            Field<DateTimeGraphType>("finishedAt")
                 .Resolve(x => x.Source.FinishedAt);
 
-            Field<TimeSpanSecondsGraphType>().Name("timeElapsed")
+            Field<TimeSpanSecondsGraphType>("timeElapsed")
                 .Resolve(x => x.Source.TimeElapsed);
 
-            Field<IdGraphType>().Name("activityId")
+            Field<IdGraphType>("activityId")
                 .Resolve(x => x.Source.ActivityId);
 
             // Prefers data already in hand before querying: loaded entity, then stored snapshot,
             // then the execution request, then a direct load.
-            Field<ActivityType, Activity>().Name("activity")
+            Field<ActivityType, Activity>("activity")
                 .Resolve(ctx =>
                 {
                     // 1. Use already loaded Activity (if any)
@@ -111,7 +112,7 @@ namespace AlraLio.Host.Services.Playback.Types
                     return ctx.Source.Activity;
                 });
 
-            Field<BooleanGraphType>().Name("activityExists")
+            Field<BooleanGraphType>("activityExists")
                 .Resolve(ctx =>
                 {
                     // Queries the store on each resolve rather than the loaded navigation, so it
@@ -123,19 +124,19 @@ namespace AlraLio.Host.Services.Playback.Types
 
             Field(x => x.Parameters);
 
-            Field<PlaybackLogStatusType>().Name("status")
+            Field<PlaybackLogStatusType>("status")
                 .Resolve(x => x.Source.Status);
 
-            Field<PlaybackLogResultFlagEnum>().Name("result")
+            Field<PlaybackLogResultFlagEnum>("result")
                 .Resolve(x => x.Source.Result);
 
-            Field<PlaybackLogTestsType>().Name("tests")
+            Field<PlaybackLogTestsType>("tests")
                 .Resolve(x => x.Source.Tests);
 
-            Field<IdGraphType>().Name("executionRequestId")
+            Field<IdGraphType>("executionRequestId")
                 .Resolve(x => x.Source.ExecutionRequestId);
 
-            Field<ExecutionRequestType, ExecutionRequest>().Name("executionRequest")
+            Field<ExecutionRequestType, ExecutionRequest>("executionRequest")
                 .Resolve(ctx =>
                 {
                     // Without an id there is nothing to load, so the field resolves to null
@@ -149,12 +150,12 @@ namespace AlraLio.Host.Services.Playback.Types
                     return ctx.Source.ExecutionRequest;
                 });
 
-            Field<ListGraphType<PlaybackLogUserGroupPermissionType>>().Name("userGroupPermissions")
+            Field<ListGraphType<PlaybackLogUserGroupPermissionType>>("userGroupPermissions")
                 .Resolve(GetUserGroupPermissions);
 
             // Passes the log itself on so the nested type can check the current user's rights
             // against its id.
-            Field<PlaybackLogUserMetaType, PlaybackLog>().Name("currentUser")
+            Field<PlaybackLogUserMetaType, PlaybackLog>("currentUser")
                     .Resolve(ctx => ctx.Source);
         }
 
@@ -162,7 +163,7 @@ namespace AlraLio.Host.Services.Playback.Types
         /// Returns permissions already on the entity; otherwise queries them by log id, giving an
         /// empty list when none exist.
         /// </summary>
-        private object GetUserGroupPermissions(ResolveFieldContext<PlaybackLog> context)
+        private object GetUserGroupPermissions(IResolveFieldContext<PlaybackLog> context)
         {
             if (context.Source.UserGroupPermissions != null)
                 return context.Source.UserGroupPermissions;

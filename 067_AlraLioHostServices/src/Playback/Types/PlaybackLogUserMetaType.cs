@@ -30,17 +30,17 @@ namespace AlraLio.Host.Services.Playback.Types
             // Each flag is resolved asynchronously per log by asking access control about the
             // current user and this log's id; the user context is lazy, so it is only created when
             // one of these fields is requested.
-            Field<BooleanGraphType, bool>().Name("canModify")
+            Field<BooleanGraphType, bool>("canModify")
                 .ResolveAsync(context =>
                     _accessControl.UserCanModifyAsync(_userContext.Value.CurrentUser, context.Source.Id)
                 );
 
-            Field<BooleanGraphType, bool>().Name("canDelete")
+            Field<BooleanGraphType, bool>("canDelete")
                 .ResolveAsync(context =>
                     _accessControl.UserCanDeleteAsync(_userContext.Value.CurrentUser, context.Source.Id)
                 );
 
-            Field<BooleanGraphType, bool>().Name("canManagePermissions")
+            Field<BooleanGraphType, bool>("canManagePermissions")
                 .ResolveAsync(context =>
                     _accessControl.UserCanManagePermissionsAsync(_userContext.Value.CurrentUser, context.Source.Id)
                 );

@@ -8,14 +8,10 @@ using AlraLio.Domain.Identity.Entities;
 using AlraLio.Domain.Playback.Entities;
 using AlraLio.Domain.Schedules.Entities;
 using AlraLio.Host.Services;
-using AlraLio.Host.Services.Application;
 using AlraLio.Host.Services.Dashboards;
 using AlraLio.Host.Services.Environments;
-using AlraLio.Host.Services.Groups;
 using AlraLio.Host.Services.Identity;
 using AlraLio.Host.Services.Identity.Types;
-using AlraLio.Host.Services.Indicators;
-using AlraLio.Host.Services.Payback;
 using AlraLio.Host.Services.Playback;
 using AlraLio.Host.Services.Playback.DataLoader;
 using AlraLio.Host.Services.Reports;
@@ -55,11 +51,10 @@ namespace AlraLio.Host.Services.Playback.Types
             // renames the schema type.
             this.Name = typeof(SchedulePlaybackLog).Name;
 
-            this.Field<IdGraphType>().Name("id").Resolve(x => x.Source.Id);
-            this.Field<IdGraphType>().Name("scheduleId").Resolve(x => x.Source.ScheduleId);
+            this.Field<IdGraphType>("id").Resolve(x => x.Source.Id);
+            this.Field<IdGraphType>("scheduleId").Resolve(x => x.Source.ScheduleId);
 
-            Field<ScheduleType, Schedule>("default")
-            .Name("schedule")
+            Field<ScheduleType, Schedule>("schedule")
             .ResolveAsync(x =>
             {
                 // Goes through the entity loader, so many logs that point at the same schedule
@@ -67,10 +62,9 @@ namespace AlraLio.Host.Services.Playback.Types
                 return _scheduleLoader.LoadByIdAsync(x.Source.ScheduleId);
             });
 
-            this.Field<IdGraphType>().Name("scheduleRequestId").Resolve(x => x.Source.ScheduleRequestId);
+            this.Field<IdGraphType>("scheduleRequestId").Resolve(x => x.Source.ScheduleRequestId);
 
-            Field<ScheduleRequestType, ScheduleRequest>("default")
-            .Name("scheduleRequest")
+            Field<ScheduleRequestType, ScheduleRequest>("scheduleRequest")
             .ResolveAsync(x =>
             {
                 // Resolved from the whole log rather than its ScheduleRequestId, leaving the
@@ -78,12 +72,11 @@ namespace AlraLio.Host.Services.Playback.Types
                 return _schedulePlaybackLogLoader.LoadScheduleRequestAsync(x.Source);
             });
 
-            this.Field<EnumerationGraphType<SchedulePlaybackLogResultStatusEnum>>().Name("result").Resolve(x => x.Source.Result);
-            this.Field<DateTimeGraphType>().Name("startedAt").Resolve(x => x.Source.StartedAt);
-            this.Field<DateTimeGraphType>().Name("finishedAt").Resolve(x => x.Source.FinishedAt);
+            this.Field<EnumerationGraphType<SchedulePlaybackLogResultStatusEnum>>("result").Resolve(x => x.Source.Result);
+            this.Field<DateTimeGraphType>("startedAt").Resolve(x => x.Source.StartedAt);
+            this.Field<DateTimeGraphType>("finishedAt").Resolve(x => x.Source.FinishedAt);
 
-            Field<ListGraphType<SchedulePlaybackLogUserGroupPermissionType>, IEnumerable<SchedulePlaybackLogUserGroupPermissions>>("default")
-            .Name("userGroupPermissions")
+            Field<ListGraphType<SchedulePlaybackLogUserGroupPermissionType>, IEnumerable<SchedulePlaybackLogUserGroupPermissions>>("userGroupPermissions")
             .ResolveAsync(x =>
             {
                 // Returns permissions per user group; each entry resolves its group through the

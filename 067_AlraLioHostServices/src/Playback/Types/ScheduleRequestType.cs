@@ -8,13 +8,9 @@ using AlraLio.Domain.Identity.Entities;
 using AlraLio.Domain.Playback.Entities;
 using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Host.Services;
-using AlraLio.Host.Services.Application;
 using AlraLio.Host.Services.Dashboards;
 using AlraLio.Host.Services.Environments;
-using AlraLio.Host.Services.Groups;
 using AlraLio.Host.Services.Identity;
-using AlraLio.Host.Services.Indicators;
-using AlraLio.Host.Services.Payback;
 using AlraLio.Host.Services.Playback;
 using AlraLio.Host.Services.Playback.DataLoader;
 using AlraLio.Host.Services.Reports;
@@ -46,12 +42,11 @@ namespace AlraLio.Host.Services.Playback.Types
         /// </summary>
         private ScheduleRequestType()
         {
-            this.Field<IdGraphType>().Name("id").Resolve(x => x.Source.Id);
+            this.Field<IdGraphType>("id").Resolve(x => x.Source.Id);
             // Names of servers that could not take the request, passed through as plain strings.
-            this.Field<ListGraphType<StringGraphType>>().Name("unavailableServers").Resolve(x => x.Source.UnavailableServers);
+            this.Field<ListGraphType<StringGraphType>>("unavailableServers").Resolve(x => x.Source.UnavailableServers);
 
-            Field<ListGraphType<ExecutionRequestType>, IEnumerable<ExecutionRequest>>("default")
-            .Name("executionRequests")
+            Field<ListGraphType<ExecutionRequestType>, IEnumerable<ExecutionRequest>>("executionRequests")
             .ResolveAsync(x =>
             {
                 // Batched through the schedule request loader, so listing many schedule requests
@@ -59,11 +54,10 @@ namespace AlraLio.Host.Services.Playback.Types
                 return _scheduleRequestLoader.LoadExecutionRequestsFromScheduleRequestAsync(x.Source);
             });
 
-            this.Field<EnumerationGraphType<ScheduleRequestStatusEnum>>().Name("status").Resolve(x => x.Source.Status);
-            this.Field<IdGraphType>().Name("userId").Resolve(x => x.Source.UserId);
+            this.Field<EnumerationGraphType<ScheduleRequestStatusEnum>>("status").Resolve(x => x.Source.Status);
+            this.Field<IdGraphType>("userId").Resolve(x => x.Source.UserId);
 
-            Field<AlraLio.Host.Services.Identity.Types.UserType, User>("default")
-                .Name("user")
+            Field<AlraLio.Host.Services.Identity.Types.UserType, User>("user")
                 .Description("Usuário que fez o pedido de execução")
                 .ResolveAsync(ctx => {
                     // UserId is passed without a null check, so whatever the loader does with a

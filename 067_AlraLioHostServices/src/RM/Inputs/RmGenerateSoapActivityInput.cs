@@ -13,53 +13,42 @@ namespace AlraLio.Host.Services.RM.Inputs
         {
             Name = "RmGenerateSoapActivityInput";
 
-            Field<NonNullGraphType<StringGraphType>>()
-                .Name("endpoint")
+            Field<NonNullGraphType<StringGraphType>>("endpoint")
                 .Description("Endpoint do serviço SOAP");
 
-            Field<NonNullGraphType<SoapMessageInput>>()
-                .Name("message")
+            Field<NonNullGraphType<SoapMessageInput>>("message")
                 .Description("Mensagem SOAP (Action e Envelope)");
 
             // Given in seconds; 30 applies when the client omits it.
-            Field<IntGraphType>()
-                .Name("timeout")
+            Field<IntGraphType>("timeout")
                 .Description("Tempo máximo de execução da requisição (em segundos)")
                 .DefaultValue(30);
 
             // Username, password and domain are all optional; the schema does not require them
             // together.
-            Field<StringGraphType>()
-                .Name("username")
+            Field<StringGraphType>("username")
                 .Description("Usuário para autenticação (opcional)");
 
-            Field<StringGraphType>()
-                .Name("password")
+            Field<StringGraphType>("password")
                 .Description("Senha para autenticação (opcional)");
 
-            Field<StringGraphType>()
-                .Name("domain")
+            Field<StringGraphType>("domain")
                 .Description("Domínio para autenticação (opcional)");
 
             // Endpoint, message and activityName are the only required fields.
-            Field<NonNullGraphType<StringGraphType>>()
-                .Name("activityName")
+            Field<NonNullGraphType<StringGraphType>>("activityName")
                 .Description("Nome da Atividade SOAP");
 
-            Field<StringGraphType>()
-                .Name("activityDescription")
+            Field<StringGraphType>("activityDescription")
                 .Description("Descrição da Atividade SOAP");
 
-            Field<StringGraphType>()
-                .Name("version")
+            Field<StringGraphType>("version")
                 .Description("Versão da Atividade SOAP");
 
-            Field<IdGraphType>()
-                .Name("userGroupId")
+            Field<IdGraphType>("userGroupId")
                 .Description("Grupo de Usuários da Atividade SOAP");
 
-            Field<StringGraphType>()
-                .Name("wsdl")
+            Field<StringGraphType>("wsdl")
                 .Description("Wsdl (Uri) da Atividade SOAP");
         }
     }

@@ -13,13 +13,11 @@ namespace AlraLio.Host.Services.RM.Inputs
             Name = "SoapMessageInput";
 
             // An omitted action defaults to the empty string, not null.
-            Field<StringGraphType>()
-                .Name("action")
+            Field<StringGraphType>("action")
                 .Description("Action do SOAP")
                 .DefaultValue("");
 
-            Field<NonNullGraphType<StringGraphType>>()
-                .Name("envelope")
+            Field<NonNullGraphType<StringGraphType>>("envelope")
                 .Description("Envelope SOAP XML");
         }
     }

@@ -13,19 +13,16 @@ namespace AlraLio.Host.Services.RM.Types
             Name = "RmGenerateSoapActivityResponse";
 
             // The long Id is exposed as a GraphQL ID, which is serialized as a string.
-            Field<IdGraphType>()
-                .Name("id")
+            Field<IdGraphType>("id")
                 .Description("Identificador da atividade gerada")
                 .Resolve(context => context.Source.Id);
 
 
-            Field<BooleanGraphType>()
-                .Name("success")
+            Field<BooleanGraphType>("success")
                 .Description("Indica se a operação foi bem-sucedida")
                 .Resolve(context => context.Source.Success);
 
-            Field<StringGraphType>()
-                .Name("message")
+            Field<StringGraphType>("message")
                 .Description("Mensagem de resposta")
                 .Resolve(context => context.Source.Message);
         }

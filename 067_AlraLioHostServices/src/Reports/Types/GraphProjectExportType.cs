@@ -16,26 +16,21 @@ namespace AlraLio.Host.Services.Reports.Types
     {
         public GraphProjectExportType()
         {
-            Field<IdGraphType>()
-                .Name("graphProjectId")
+            Field<IdGraphType>("graphProjectId")
                 .Resolve(x => x.Source.GraphProjectId);
 
-            Field<StringGraphType>()
-                .Name("graphProjectName")
+            Field<StringGraphType>("graphProjectName")
                 .Resolve(x => x.Source.GraphProjectName);
 
-            Field<StringGraphType>()
-                .Name("graphProjectVersion")
+            Field<StringGraphType>("graphProjectVersion")
                 .Resolve(x => x.Source.GraphProjectVersion);
 
             // The "default" name is replaced at once by Name; the typed overload only sets the
             // return type of the resolver.
-            Field<PlaybackLogType, PlaybackLog>("default")
-                .Name("lastPlaybackLog")
+            Field<PlaybackLogType, PlaybackLog>("lastPlaybackLog")
                 .Resolve(x => x.Source.LastPlaybackLog);
 
-            Field<TestCaseType, TestCase>("default")
-                .Name("testCase")
+            Field<TestCaseType, TestCase>("testCase")
                 .Resolve(x => x.Source.TestCase);
         }
     }

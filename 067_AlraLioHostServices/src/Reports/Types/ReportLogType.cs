@@ -13,17 +13,14 @@ namespace AlraLio.Host.Services.Reports.Types
     {
         public ReportLogType()
         {
-            Field<IdGraphType>()
-                .Name("id")
+            Field<IdGraphType>("id")
                 .Resolve(x => x.Source.Id);
 
             // The status is published as the ReportLogStatus enum names.
-            Field<EnumerationGraphType<ReportLogStatus>>()
-                .Name("status")
+            Field<EnumerationGraphType<ReportLogStatus>>("status")
                 .Resolve(x => x.Source.Status);
 
-            Field<StringGraphType>()
-                .Name("errorMessage")
+            Field<StringGraphType>("errorMessage")
                 .Resolve(x => x.Source.ErrorMessage);
         }
     }

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using System;
 using System.Collections.Generic;
@@ -22,28 +23,28 @@ namespace AlraLio.Host.Services.Schedules.DataLoader
         { }
 
         /// <summary>
-        /// GetKey() is used for every loader here; each batch loader must get its own cache key
-        /// from it, or the different value types would share one key and collide.
+        /// Each batch loader gets its own cache key from GetKey, or the different value types would
+        /// share one key and collide.
         /// </summary>
         public Task<IEnumerable<ScheduleActivity>> LoadScheduleActivitiesAsync(Schedule schedule) =>
-            _dataLoader.Context.GetOrAddBatchLoader(GetKey(), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleActivity>>>>)GetScheduleActivitiesAsync)
-                .LoadAsync(schedule);
+            _dataLoader.Context.GetOrAddBatchLoader(GetKey(nameof(LoadScheduleActivitiesAsync)), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleActivity>>>>)GetScheduleActivitiesAsync)
+                .LoadAsync(schedule).GetResultAsync();
 
         public Task<IEnumerable<ScheduleExecutionEnvironment>> LoadScheduleExecutionEnvironmentsAsync(Schedule schedule) =>
-            _dataLoader.Context.GetOrAddBatchLoader(GetKey(), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleExecutionEnvironment>>>>)GetScheduleExecutionEnvironmentsAsync)
-                .LoadAsync(schedule);
+            _dataLoader.Context.GetOrAddBatchLoader(GetKey(nameof(LoadScheduleExecutionEnvironmentsAsync)), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleExecutionEnvironment>>>>)GetScheduleExecutionEnvironmentsAsync)
+                .LoadAsync(schedule).GetResultAsync();
 
         public Task<IEnumerable<ScheduleNotification>> LoadScheduleNotificationTargetsAsync(Schedule schedule) =>
-            _dataLoader.Context.GetOrAddBatchLoader(GetKey(), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleNotification>>>>)GetScheduleNotificationTargetsAsync)
-                .LoadAsync(schedule);
+            _dataLoader.Context.GetOrAddBatchLoader(GetKey(nameof(LoadScheduleNotificationTargetsAsync)), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleNotification>>>>)GetScheduleNotificationTargetsAsync)
+                .LoadAsync(schedule).GetResultAsync();
 
         public Task<IEnumerable<ScheduleTrigger>> LoadScheduleTriggersAsync(Schedule schedule) =>
-            _dataLoader.Context.GetOrAddBatchLoader(GetKey(), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleTrigger>>>>)GetScheduleTriggersAsync)
-                .LoadAsync(schedule);
+            _dataLoader.Context.GetOrAddBatchLoader(GetKey(nameof(LoadScheduleTriggersAsync)), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleTrigger>>>>)GetScheduleTriggersAsync)
+                .LoadAsync(schedule).GetResultAsync();
 
         public Task<IEnumerable<ScheduleUserGroupPermissions>> LoadScheduleUserGroupPermissionsAsync(Schedule schedule) =>
-            _dataLoader.Context.GetOrAddBatchLoader(GetKey(), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleUserGroupPermissions>>>>)GetScheduleUserGroupPermissionsAsync)
-                .LoadAsync(schedule);
+            _dataLoader.Context.GetOrAddBatchLoader(GetKey(nameof(LoadScheduleUserGroupPermissionsAsync)), (Func<IEnumerable<Schedule>, Task<IDictionary<Schedule, IEnumerable<ScheduleUserGroupPermissions>>>>)GetScheduleUserGroupPermissionsAsync)
+                .LoadAsync(schedule).GetResultAsync();
 
         /// <summary>
         /// Each Get* method follows one pattern: the repository fills the navigation collection on

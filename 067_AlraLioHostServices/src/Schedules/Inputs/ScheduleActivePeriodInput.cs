@@ -10,11 +10,9 @@ namespace AlraLio.Host.Services.Schedules.Inputs
     {
         public ScheduleActivePeriodInput()
         {
-            Field<DateTimeGraphType>()
-                .Name("StartAt");
+            Field<DateTimeGraphType>("StartAt");
 
-            Field<DateTimeGraphType>()
-                .Name("EndAt");
+            Field<DateTimeGraphType>("EndAt");
         }
     }
 }

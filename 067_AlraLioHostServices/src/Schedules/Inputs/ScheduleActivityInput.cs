@@ -12,8 +12,7 @@ namespace AlraLio.Host.Services.Schedules.Inputs
         {
             Field(x => x.SortKey);
 
-            Field<IdGraphType>()
-                .Name("ActivityId");
+            Field<IdGraphType>("ActivityId");
         }
     }
 }

@@ -14,8 +14,7 @@ namespace AlraLio.Host.Services.Schedules.Inputs
             Field(x => x.When);
             Field(x => x.Interval);
 
-            Field<ScheduleActivePeriodInput>()
-                .Name("ActivePeriod");
+            Field<ScheduleActivePeriodInput>("ActivePeriod");
         }
     }
 }

@@ -10,11 +10,9 @@ namespace AlraLio.Host.Services.Schedules.Inputs
     {
         public ScheduleExecutionEnvironmentInput()
         {
-            Field<NonNullGraphType<IdGraphType>>()
-                .Name("EnvironmentId");
+            Field<NonNullGraphType<IdGraphType>>("EnvironmentId");
 
-            Field<NonNullGraphType<StringGraphType>>()
-                .Name("ServerName");
+            Field<NonNullGraphType<StringGraphType>>("ServerName");
         }
     }
 }

@@ -10,54 +10,39 @@ namespace AlraLio.Host.Services.Schedules.Inputs
     {
         public ScheduleInput()
         {
-            Field<NonNullGraphType<BooleanGraphType>>()
-                .Name("IsEnabled");
+            Field<NonNullGraphType<BooleanGraphType>>("IsEnabled");
 
-            Field<NonNullGraphType<StringGraphType>>()
-                .Name("DisplayName");
+            Field<NonNullGraphType<StringGraphType>>("DisplayName");
 
-            Field<NonNullGraphType<StringGraphType>>()
-                .Name("Description");
+            Field<NonNullGraphType<StringGraphType>>("Description");
 
-            Field<NonNullGraphType<StringGraphType>>()
-                .Name("Version");
+            Field<NonNullGraphType<StringGraphType>>("Version");
 
             // Every list is nullable, so a caller may omit any of them. How an omitted list
             // differs from an empty one is decided by the code that consumes ScheduleDto.
-            Field<ListGraphType<ScheduleOnceTriggerInput>>()
-                .Name("OnceTriggers");
+            Field<ListGraphType<ScheduleOnceTriggerInput>>("OnceTriggers");
 
-            Field<ListGraphType<ScheduleDailyTriggerInput>>()
-                .Name("DailyTriggers");
+            Field<ListGraphType<ScheduleDailyTriggerInput>>("DailyTriggers");
 
-            Field<ListGraphType<ScheduleWeeklyTriggerInput>>()
-                .Name("WeeklyTriggers");
+            Field<ListGraphType<ScheduleWeeklyTriggerInput>>("WeeklyTriggers");
 
             // Neither enum is non-null here, so both may be left out of the input.
-            Field<EnumerationGraphType<ScheduleExecutionModeDto>>()
-                .Name("ExecutionMode");
+            Field<EnumerationGraphType<ScheduleExecutionModeDto>>("ExecutionMode");
 
-            Field<EnumerationGraphType<ScheduleNotificationConditionDto>>()
-                .Name("NotificationCondition");
+            Field<EnumerationGraphType<ScheduleNotificationConditionDto>>("NotificationCondition");
 
-            Field<ListGraphType<ScheduleExecutionEnvironmentInput>>()
-                .Name("ExecutionEnvironments");
+            Field<ListGraphType<ScheduleExecutionEnvironmentInput>>("ExecutionEnvironments");
 
-            Field<ListGraphType<ScheduleActivityInput>>()
-                .Name("Activities");
+            Field<ListGraphType<ScheduleActivityInput>>("Activities");
 
-            Field<ListGraphType<ScheduleMailAddressNotificationInput>>()
-                .Name("MailAddressNotificationTargets");
+            Field<ListGraphType<ScheduleMailAddressNotificationInput>>("MailAddressNotificationTargets");
 
-            Field<ListGraphType<ScheduleUserNotificationInput>>()
-                .Name("UserNotificationTargets");
+            Field<ListGraphType<ScheduleUserNotificationInput>>("UserNotificationTargets");
 
-            Field<ListGraphType<ScheduleUserGroupNotificationInput>>()
-                .Name("UserGroupNotificationTargets");
+            Field<ListGraphType<ScheduleUserGroupNotificationInput>>("UserGroupNotificationTargets");
 
             // The permissions list is nullable like the others and can be left out.
-            Field<ListGraphType<ScheduleUserGroupPermissionsInput>>()
-                .Name("UserGroupPermissions");
+            Field<ListGraphType<ScheduleUserGroupPermissionsInput>>("UserGroupPermissions");
         }
     }
 }

@@ -10,8 +10,7 @@ namespace AlraLio.Host.Services.Schedules.Inputs
     {
         public ScheduleUserGroupNotificationInput()
         {
-            Field<NonNullGraphType<IdGraphType>>()
-                .Name("UserGroupId");
+            Field<NonNullGraphType<IdGraphType>>("UserGroupId");
         }
     }
 }

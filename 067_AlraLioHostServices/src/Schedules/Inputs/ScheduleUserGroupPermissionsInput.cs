@@ -13,7 +13,7 @@ namespace AlraLio.Host.Services.Schedules.Inputs
             Field(x => x.CanModify);
             // UserGroupId is declared as a nullable ID, so a permissions entry may omit the group
             // while the three flags are mapped from the DTO.
-            Field<IdGraphType>().Name(nameof(ScheduleUserGroupPermissionsDto.UserGroupId));
+            Field<IdGraphType>(nameof(ScheduleUserGroupPermissionsDto.UserGroupId));
         }
     }
 }

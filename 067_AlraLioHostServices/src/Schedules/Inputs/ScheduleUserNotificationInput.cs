@@ -10,7 +10,7 @@ namespace AlraLio.Host.Services.Schedules.Inputs
         {
             // The user ID is non-null, so a notification entry without a user is rejected before
             // it reaches a resolver.
-            Field<NonNullGraphType<IdGraphType>>().Name(nameof(ScheduleUserNotificationDto.UserId));
+            Field<NonNullGraphType<IdGraphType>>(nameof(ScheduleUserNotificationDto.UserId));
         }
     }
 }

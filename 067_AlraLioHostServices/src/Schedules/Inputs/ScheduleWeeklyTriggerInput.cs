@@ -11,9 +11,9 @@ namespace AlraLio.Host.Services.Schedules.Inputs
         {
             Field(x => x.When);
             // Days are exposed as the DayOfWeek enum names; the list itself may be null or empty.
-            Field<ListGraphType<EnumerationGraphType<DayOfWeek>>>().Name(nameof(ScheduleWeeklyTriggerDto.DaysOfWeek));
+            Field<ListGraphType<EnumerationGraphType<DayOfWeek>>>(nameof(ScheduleWeeklyTriggerDto.DaysOfWeek));
             // The active period is optional and reuses the shared period input type.
-            Field<ScheduleActivePeriodInput>().Name(nameof(ScheduleWeeklyTriggerDto.ActivePeriod));
+            Field<ScheduleActivePeriodInput>(nameof(ScheduleWeeklyTriggerDto.ActivePeriod));
         }
     }
 }

@@ -9,16 +9,14 @@ namespace AlraLio.Host.Services.Schedules.Types
         {
             
 
-            Field<StringGraphType>()
-                .Name(nameof(ScheduleActivePeriod.StartAt))
+            Field<StringGraphType>(nameof(ScheduleActivePeriod.StartAt))
                 .Resolve(x =>
                 {
                     // Dates only, as yyyy-MM-dd; the time part is dropped, e.g. 2024-03-05.
                     return x.Source.StartAt.ToString("yyyy-MM-dd");
                 });
 
-            Field<StringGraphType>()
-                .Name(nameof(ScheduleActivePeriod.EndAt))
+            Field<StringGraphType>(nameof(ScheduleActivePeriod.EndAt))
                 .Resolve(x =>
                 {
                     // A missing EndAt gives null, which means an open-ended period.

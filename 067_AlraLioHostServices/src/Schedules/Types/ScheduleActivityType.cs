@@ -11,16 +11,14 @@ namespace AlraLio.Host.Services.Schedules.Types
         public ScheduleActivityType(IEntityLoader<Activity> activities )
         {
 
-            Field<IdGraphType>()
-                .Name(nameof(ScheduleActivity.ActivityId))
+            Field<IdGraphType>(nameof(ScheduleActivity.ActivityId))
                 .Resolve(x => x.Source.ActivityId);
 
 
 
             // Loads through the entity loader so activities from many schedule activities are
             // fetched in one batch instead of one query each.
-            Field<ActivityType,Activity>("default")
-                .Name("activity")
+            Field<ActivityType,Activity>("activity")
                 .ResolveAsync(ctx =>
                 {
                     return activities.LoadByIdAsync(ctx.Source.ActivityId);

@@ -10,8 +10,7 @@ namespace AlraLio.Host.Services.Schedules.Types
         {
             
 
-            Field<StringGraphType>()
-                .Name(nameof(ScheduleDailyTrigger.When))
+            Field<StringGraphType>(nameof(ScheduleDailyTrigger.When))
                 .Resolve(x =>
                 {
                     // Gives a 24-hour HH:mm string; days and seconds of the TimeSpan are dropped,
@@ -19,16 +18,14 @@ namespace AlraLio.Host.Services.Schedules.Types
                     return $"{x.Source.When.Hours:00}:{x.Source.When.Minutes:00}";
                 });
 
-            Field<IntGraphType>()
-                .Name(nameof(ScheduleDailyTrigger.Interval))
+            Field<IntGraphType>(nameof(ScheduleDailyTrigger.Interval))
                 .Resolve(x =>
                 {
                     return x.Source.Interval;
                 });
 
             // Exposes the period as the nested period type, not as separate date strings.
-            Field<ScheduleActivePeriodType>()
-                .Name(nameof(ScheduleDailyTrigger.ActivePeriod))
+            Field<ScheduleActivePeriodType>(nameof(ScheduleDailyTrigger.ActivePeriod))
                 .Resolve(x =>
                 {
                     return x.Source.ActivePeriod;

@@ -11,12 +11,10 @@ namespace AlraLio.Host.Services.Schedules.Types
         public ScheduleExecutionEnvironmentType(IEntityLoader<EnvironmentSettings> environments)
         {
 
-            Field<IdGraphType>()
-                .Name(nameof(ScheduleExecutionEnvironment.EnvironmentId))
+            Field<IdGraphType>(nameof(ScheduleExecutionEnvironment.EnvironmentId))
                 .Resolve(x => x.Source.EnvironmentId);
 
-            Field<EnvironmentSettingsType>()
-                .Name("environment")
+            Field<EnvironmentSettingsType>("environment")
                 .Resolve(ctx =>
                 {
                     // Returns the loader task without await; GraphQL.NET awaits it, so the
@@ -25,8 +23,7 @@ namespace AlraLio.Host.Services.Schedules.Types
 
                 });
 
-            Field<StringGraphType>()
-                .Name("serverName")
+            Field<StringGraphType>("serverName")
                 .Resolve(ctx => {
 
                    

@@ -10,8 +10,7 @@ namespace AlraLio.Host.Services.Schedules.Types
            
 
             // Serialised as given, without format checks.
-            Field(x => x.MailAddress)
-                .Name(nameof(ScheduleMailAddressNotification.MailAddress));
+            Field(nameof(ScheduleMailAddressNotification.MailAddress), x => x.MailAddress);
         }
     }
 }

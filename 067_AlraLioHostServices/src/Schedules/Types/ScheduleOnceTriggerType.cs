@@ -9,8 +9,7 @@ namespace AlraLio.Host.Services.Schedules.Types
         {
             
 
-            Field<StringGraphType>()
-                .Name(nameof(ScheduleOnceTrigger.When))
+            Field<StringGraphType>(nameof(ScheduleOnceTrigger.When))
                 .Resolve(x =>
                 {
                     // Minute precision in 24-hour format; seconds are dropped, e.g. "2024-03-05

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Collections.Generic;
@@ -31,73 +32,61 @@ namespace AlraLio.Host.Services.Schedules.Types
 
         private ScheduleType()
         {
-            Field<IdGraphType, long>().Name("Id")
+            Field<IdGraphType, long>("Id")
                 .Resolve(x => x.Source.Id);
 
-            Field(x => x.IsEnabled).Name("IsEnabled")
+            Field("IsEnabled", x => x.IsEnabled)
                 .Resolve(x => x.Source.IsEnabled);
 
-            Field(x => x.DisplayName).Name("DisplayName")
+            Field("DisplayName", x => x.DisplayName)
                 .Resolve(x => x.Source.DisplayName);
 
-            Field(x => x.Description).Name("Description")
+            Field("Description", x => x.Description)
                 .Resolve(x => x.Source.Description);
 
-            Field(x => x.Version).Name("Version")
+            Field("Version", x => x.Version)
                 .Resolve(x => x.Source.Version);
 
             // All three trigger lists resolve from one loader call and are then split by runtime
             // type. A trigger of any other subtype appears in none of these fields.
-            Field<ListGraphType<ScheduleOnceTriggerType>, IEnumerable<ScheduleOnceTrigger>>()
-                .Name("OnceTriggers")
+            Field<ListGraphType<ScheduleOnceTriggerType>, IEnumerable<ScheduleOnceTrigger>>("OnceTriggers")
                 .ResolveAsync(x => GetScheduleTriggersAsync<ScheduleOnceTrigger>(x));
 
-            Field<ListGraphType<ScheduleDailyTriggerType>, IEnumerable<ScheduleDailyTrigger>>()
-                .Name("DailyTriggers")
+            Field<ListGraphType<ScheduleDailyTriggerType>, IEnumerable<ScheduleDailyTrigger>>("DailyTriggers")
                 .ResolveAsync(x => GetScheduleTriggersAsync<ScheduleDailyTrigger>(x));
 
-            Field<ListGraphType<ScheduleWeeklyTriggerType>, IEnumerable<ScheduleWeeklyTrigger>>()
-                .Name("WeeklyTriggers")
+            Field<ListGraphType<ScheduleWeeklyTriggerType>, IEnumerable<ScheduleWeeklyTrigger>>("WeeklyTriggers")
                 .ResolveAsync(x => GetScheduleTriggersAsync<ScheduleWeeklyTrigger>(x));
 
-            Field<EnumerationGraphType<ScheduleExecutionModeDto>>()
-                .Name("ExecutionMode")
+            Field<EnumerationGraphType<ScheduleExecutionModeDto>>("ExecutionMode")
                 .Resolve(x => x.Source.ExecutionMode);
 
-            Field<EnumerationGraphType<ScheduleNotificationConditionDto>>()
-                .Name("NotificationCondition")
+            Field<EnumerationGraphType<ScheduleNotificationConditionDto>>("NotificationCondition")
                 .Resolve(x => x.Source.NotificationCondition);
 
-            Field<ListGraphType<ScheduleExecutionEnvironmentType>, IEnumerable<ScheduleExecutionEnvironment>>()
-                .Name("ExecutionEnvironments")
+            Field<ListGraphType<ScheduleExecutionEnvironmentType>, IEnumerable<ScheduleExecutionEnvironment>>("ExecutionEnvironments")
                 .ResolveAsync(GetExecutionEnvironmentsAsync);
 
-            Field<ListGraphType<ScheduleActivityType>, IEnumerable<ScheduleActivity>>()
-                .Name("Activities")
+            Field<ListGraphType<ScheduleActivityType>, IEnumerable<ScheduleActivity>>("Activities")
                 .ResolveAsync(GetActivitiesAsync);
 
             // Notification targets follow the same pattern: one loader call, filtered per subtype.
             // An empty load gives empty lists, not null.
-            Field<ListGraphType<ScheduleMailAddressNotificationType>, IEnumerable<ScheduleMailAddressNotification>>()
-                .Name("MailAddressNotificationTargets")
+            Field<ListGraphType<ScheduleMailAddressNotificationType>, IEnumerable<ScheduleMailAddressNotification>>("MailAddressNotificationTargets")
                 .ResolveAsync(x => GetNotificationTargetsAsync<ScheduleMailAddressNotification>(x));
 
-            Field<ListGraphType<ScheduleUserNotificationType>, IEnumerable<ScheduleUserNotification>>()
-                .Name("UserNotificationTargets")
+            Field<ListGraphType<ScheduleUserNotificationType>, IEnumerable<ScheduleUserNotification>>("UserNotificationTargets")
                 .ResolveAsync(x => GetNotificationTargetsAsync<ScheduleUserNotification>(x));
 
-            Field<ListGraphType<ScheduleUserGroupNotificationType>, IEnumerable<ScheduleUserGroupNotification>>()
-                .Name("UserGroupNotificationTargets")
+            Field<ListGraphType<ScheduleUserGroupNotificationType>, IEnumerable<ScheduleUserGroupNotification>>("UserGroupNotificationTargets")
                 .ResolveAsync(x => GetNotificationTargetsAsync<ScheduleUserGroupNotification>(x));
 
             // Passes the schedule itself down, so ScheduleUserMetaType can run permission checks
             // against its Id.
-            Field<ScheduleUserMetaType, Schedule>()
-                .Name("currentUser")
+            Field<ScheduleUserMetaType, Schedule>("currentUser")
                 .Resolve(context => context.Source);
 
-            Field<ListGraphType<ScheduleUserGroupPermissionsType>, IEnumerable<ScheduleUserGroupPermissions>>()
-                .Name("UserGroupPermissions")
+            Field<ListGraphType<ScheduleUserGroupPermissionsType>, IEnumerable<ScheduleUserGroupPermissions>>("UserGroupPermissions")
                 .ResolveAsync(GetUserGroupPermissionsAsync);
         }
 
@@ -105,18 +94,18 @@ namespace AlraLio.Host.Services.Schedules.Types
         /// Filters the shared trigger load to subtype T, so OnceTriggers, DailyTriggers and
         /// WeeklyTriggers never overlap.
         /// </summary>
-        private async Task<IEnumerable<T>> GetScheduleTriggersAsync<T>(ResolveFieldContext<Schedule> arg)
+        private async Task<IEnumerable<T>> GetScheduleTriggersAsync<T>(IResolveFieldContext<Schedule> arg)
             where T : ScheduleTrigger
         {
             return (await _loader.LoadScheduleTriggersAsync(arg.Source)).OfType<T>();
         }
 
-        private Task<IEnumerable<ScheduleExecutionEnvironment>> GetExecutionEnvironmentsAsync(ResolveFieldContext<Schedule> arg)
+        private Task<IEnumerable<ScheduleExecutionEnvironment>> GetExecutionEnvironmentsAsync(IResolveFieldContext<Schedule> arg)
         {
             return _loader.LoadScheduleExecutionEnvironmentsAsync(arg.Source);
         }
 
-        private Task<IEnumerable<ScheduleActivity>> GetActivitiesAsync(ResolveFieldContext<Schedule> arg)
+        private Task<IEnumerable<ScheduleActivity>> GetActivitiesAsync(IResolveFieldContext<Schedule> arg)
         {
             return _loader.LoadScheduleActivitiesAsync(arg.Source);
         }
@@ -125,13 +114,13 @@ namespace AlraLio.Host.Services.Schedules.Types
         /// Filters the shared notification-target load to subtype T. Each field sees only its own
         /// kind of target.
         /// </summary>
-        private async Task<IEnumerable<T>> GetNotificationTargetsAsync<T>(ResolveFieldContext<Schedule> arg)
+        private async Task<IEnumerable<T>> GetNotificationTargetsAsync<T>(IResolveFieldContext<Schedule> arg)
             where T : ScheduleNotification
         {
             return (await _loader.LoadScheduleNotificationTargetsAsync(arg.Source)).OfType<T>();
         }
 
-        private Task<IEnumerable<ScheduleUserGroupPermissions>> GetUserGroupPermissionsAsync(ResolveFieldContext<Schedule> arg)
+        private Task<IEnumerable<ScheduleUserGroupPermissions>> GetUserGroupPermissionsAsync(IResolveFieldContext<Schedule> arg)
         {
             return _loader.LoadScheduleUserGroupPermissionsAsync(arg.Source);
         }

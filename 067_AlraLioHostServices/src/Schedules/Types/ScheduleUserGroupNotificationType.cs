@@ -13,14 +13,12 @@ namespace AlraLio.Host.Services.Schedules.Types
     {
         public ScheduleUserGroupNotificationType(IEntityLoader<UserGroup> userGroups)
         {
-            Field<IdGraphType>()
-                .Name("UserGroupId")
+            Field<IdGraphType>("UserGroupId")
                 .Resolve(x => x.Source.UserGroupId);
 
             // The group is fetched by id through the entity loader. If no group matches, the
             // result depends on LoadByIdAsync.
-            Field<UserGroupType, UserGroup>()
-                .Name("userGroup")
+            Field<UserGroupType, UserGroup>("userGroup")
                 .ResolveAsync(ctx => userGroups.LoadByIdAsync(ctx.Source.UserGroupId));
         }
     }

@@ -33,16 +33,13 @@ namespace AlraLio.Host.Services.Schedules.Types
         /// </summary>
         private ScheduleUserMetaType()
         {
-            Field<BooleanGraphType, bool>()
-                .Name("canDelete")
+            Field<BooleanGraphType, bool>("canDelete")
                 .ResolveAsync(context => _accessControl.UserCanDeleteAsync(_userContext.Value.CurrentUser, context.Source.Id));
 
-            Field<BooleanGraphType, bool>()
-                .Name("canManagePermissions")
+            Field<BooleanGraphType, bool>("canManagePermissions")
                 .ResolveAsync(context => _accessControl.UserCanManagePermissionsAsync(_userContext.Value.CurrentUser, context.Source.Id));
 
-            Field<BooleanGraphType, bool>()
-                .Name("canModify")
+            Field<BooleanGraphType, bool>("canModify")
                 .ResolveAsync(context => _accessControl.UserCanModifyAsync(_userContext.Value.CurrentUser, context.Source.Id));
         }
     }

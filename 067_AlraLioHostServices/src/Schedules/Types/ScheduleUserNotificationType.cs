@@ -13,13 +13,11 @@ namespace AlraLio.Host.Services.Schedules.Types
     {
         public ScheduleUserNotificationType(IEntityLoader<User> users)
         {
-            Field<IdGraphType>()
-                .Name("UserId")
+            Field<IdGraphType>("UserId")
                 .Resolve(x => x.Source.UserId);
 
             // The user is fetched by id through the entity loader.
-            Field<UserType, User>()
-                .Name("user")
+            Field<UserType, User>("user")
                 .ResolveAsync(ctx => users.LoadByIdAsync(ctx.Source.UserId));
         }
     }

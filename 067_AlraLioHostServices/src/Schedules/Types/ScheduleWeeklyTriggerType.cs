@@ -14,16 +14,13 @@ namespace AlraLio.Host.Services.Schedules.Types
         {
             // Output is hours and minutes, each padded to two digits. For example, 7h5m gives
             // "07:05". Seconds and any day component are dropped.
-            Field<StringGraphType>()
-                .Name("When")
+            Field<StringGraphType>("When")
                 .Resolve(x => $"{x.Source.When.Hours:00}:{x.Source.When.Minutes:00}");
 
-            Field<ListGraphType<EnumerationGraphType<DayOfWeek>>>()
-                .Name("DaysOfWeek")
+            Field<ListGraphType<EnumerationGraphType<DayOfWeek>>>("DaysOfWeek")
                 .Resolve(x => x.Source.DaysOfWeek);
 
-            Field<ScheduleActivePeriodType>()
-                .Name("ActivePeriod")
+            Field<ScheduleActivePeriodType>("ActivePeriod")
                 .Resolve(x => x.Source.ActivePeriod);
         }
     }

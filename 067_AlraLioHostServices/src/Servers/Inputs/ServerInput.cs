@@ -7,16 +7,13 @@ namespace AlraLio.Host.Services.Servers.Inputs
     {
         public ServerInput()
         {
-            Field<NonNullGraphType<StringGraphType>>()
-                .Name("Name");
+            Field<NonNullGraphType<StringGraphType>>("Name");
 
-            Field<StringGraphType>()
-                .Name("Description");
+            Field<StringGraphType>("Description");
 
             // The list itself is required, though it may be empty. On update, an empty list keeps
             // the current permissions.
-            Field<NonNullGraphType<ListGraphType<ServerUserGroupPermissionsInput>>>()
-                .Name("UserGroupPermissions");
+            Field<NonNullGraphType<ListGraphType<ServerUserGroupPermissionsInput>>>("UserGroupPermissions");
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Agents.Entities;
@@ -31,32 +32,26 @@ namespace AlraLio.Host.Services.Servers.Types
 
         public ServerType()
         {
-            Field<IdGraphType>()
-                .Name("Id")
+            Field<IdGraphType>("Id")
                 .Resolve(x => x.Source.Id);
 
-            Field<StringGraphType>()
-                .Name("Name")
+            Field<StringGraphType>("Name")
                 .Resolve(x => x.Source.Name);
 
-            Field<StringGraphType>()
-                .Name("Description")
+            Field<StringGraphType>("Description")
                 .Resolve(x => x.Source.Description);
 
-            Field<ListGraphType<ServerUserGroupPermissionsType>>()
-                .Name("UserGroupPermissions")
+            Field<ListGraphType<ServerUserGroupPermissionsType>>("UserGroupPermissions")
                 .Resolve(GetUserGroupPermissions);
 
             // Pairs the server with the requesting user so ServerUserMetaType can report that
             // user's rights on it.
-            Field<ServerUserMetaType, (Server server, User user)>()
-                 .Name("currentUser")
+            Field<ServerUserMetaType, (Server server, User user)>("currentUser")
                  .Resolve(context => (context.Source, _userContext.Value.CurrentUser));
 
             // The agent instance is looked up by the server's name, which is treated as a host
             // name or an IP address.
-            Field<AgentInstanceType, AgentInstance>()
-                 .Name("agentInstance")
+            Field<AgentInstanceType, AgentInstance>("agentInstance")
                  .ResolveAsync(context => _agents.LoadAgentByServerNameOrIPAddressAsync(context.Source.Name));
         }
 
@@ -64,7 +59,7 @@ namespace AlraLio.Host.Services.Servers.Types
         /// Uses the permissions already loaded on the entity. Only when they are null does it query
         /// the store by id. A loaded empty collection is returned as is.
         /// </summary>
-        private object GetUserGroupPermissions(ResolveFieldContext<Server> context)
+        private object GetUserGroupPermissions(IResolveFieldContext<Server> context)
         {
             if (context.Source.UserGroupPermissions != null)
                 return context.Source.UserGroupPermissions;

@@ -22,16 +22,13 @@ namespace AlraLio.Host.Services.Servers.Types
 
         public ServerUserMetaType()
         {
-            Field<BooleanGraphType, bool>()
-                .Name("canDelete")
+            Field<BooleanGraphType, bool>("canDelete")
                 .ResolveAsync(context => _accessControl.UserCanDeleteAsync(context.Source.user, context.Source.server.Id));
 
-            Field<BooleanGraphType, bool>()
-                .Name("canManagePermissions")
+            Field<BooleanGraphType, bool>("canManagePermissions")
                 .ResolveAsync(context => _accessControl.UserCanManagePermissionsAsync(context.Source.user, context.Source.server.Id));
 
-            Field<BooleanGraphType, bool>()
-                .Name("canModify")
+            Field<BooleanGraphType, bool>("canModify")
                 .ResolveAsync(context => _accessControl.UserCanModifyAsync(context.Source.user, context.Source.server.Id));
         }
     }

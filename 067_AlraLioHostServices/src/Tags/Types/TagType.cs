@@ -11,8 +11,7 @@ namespace AlraLio.Host.Services.Tags.Types
         public TagType()
         {
             // Id is exposed as GraphQL ID rather than a number.
-            Field<IdGraphType>()
-                .Name("id")
+            Field<IdGraphType>("id")
                 .Resolve(x => x.Source.Id);
 
             Field(x => x.Name);

@@ -17,12 +17,10 @@ namespace AlraLio.Host.Services.Templates.Types
             // type name, e.g. "TemplateOfTestCaseTypeType".
             Name = $"TemplateOf{typeof(TType).Name}Type";
 
-            Field<StringGraphType>()
-                .Name("displayName")
+            Field<StringGraphType>("displayName")
                 .Resolve(x => x.Source.Template.DisplayName);
 
-            Field<IdGraphType>()
-                .Name("id")
+            Field<IdGraphType>("id")
                 .Resolve(x => x.Source.Template.Id);
 
             Field<ListGraphType<TemplateUserGroupPermissionsType>, IEnumerable<TemplateUserGroupPermissions>>

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,22 +29,22 @@ namespace AlraLio.Host.Services.TestCases.DataLoader
             // so all LoadAsync calls in the same pass are gathered into one call of the fetch
             // method.
             return _dataLoader.Context
-                .GetOrAddBatchLoader<TestCase, ActivityHeader>(GetKey(), GetTestCaseActivityHeaderAsync)
-                .LoadAsync(testCase);
+                .GetOrAddBatchLoader<TestCase, ActivityHeader>(GetKey(nameof(LoadTestCaseActivityHeaderAsync)), GetTestCaseActivityHeaderAsync)
+                .LoadAsync(testCase).GetResultAsync();
         }
 
         public Task<IEnumerable<TestCaseStep>> LoadTestCaseStepsAsync(TestCase testCase)
         {
             return _dataLoader.Context
-                .GetOrAddBatchLoader<TestCase, IEnumerable<TestCaseStep>>(GetKey(), GetTestCaseStepsAsync)
-                .LoadAsync(testCase);
+                .GetOrAddBatchLoader<TestCase, IEnumerable<TestCaseStep>>(GetKey(nameof(LoadTestCaseStepsAsync)), GetTestCaseStepsAsync)
+                .LoadAsync(testCase).GetResultAsync();
         }
 
         public Task<IEnumerable<TestCaseUserGroupPermissions>> LoadTestCaseUserGroupPermissionsAsync(TestCase testCase)
         {
             return _dataLoader.Context
-                .GetOrAddBatchLoader<TestCase, IEnumerable<TestCaseUserGroupPermissions>>(GetKey(), GetTestCaseUserGroupPermissionsAsync)
-                .LoadAsync(testCase);
+                .GetOrAddBatchLoader<TestCase, IEnumerable<TestCaseUserGroupPermissions>>(GetKey(nameof(LoadTestCaseUserGroupPermissionsAsync)), GetTestCaseUserGroupPermissionsAsync)
+                .LoadAsync(testCase).GetResultAsync();
         }
 
         async Task<IDictionary<TestCase, ActivityHeader>> GetTestCaseActivityHeaderAsync(IEnumerable<TestCase> instances)

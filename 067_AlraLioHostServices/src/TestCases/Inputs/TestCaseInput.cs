@@ -11,15 +11,15 @@ namespace AlraLio.Host.Services.TestCases.Inputs
     {
         public TestCaseInput()
         {
-            Field<NonNullGraphType<StringGraphType>>().Name(nameof(TestCaseDto.Name));
-            Field<NonNullGraphType<StringGraphType>>().Name(nameof(TestCaseDto.Description));
-            Field<NonNullGraphType<EnumerationGraphType<CriticalityDto>>>().Name(nameof(TestCaseDto.Criticality));
-            Field<NonNullGraphType<StringGraphType>>().Name(nameof(TestCaseDto.PreConditions));
-            Field<NonNullGraphType<StringGraphType>>().Name(nameof(TestCaseDto.Result));
+            Field<NonNullGraphType<StringGraphType>>(nameof(TestCaseDto.Name));
+            Field<NonNullGraphType<StringGraphType>>(nameof(TestCaseDto.Description));
+            Field<NonNullGraphType<EnumerationGraphType<CriticalityDto>>>(nameof(TestCaseDto.Criticality));
+            Field<NonNullGraphType<StringGraphType>>(nameof(TestCaseDto.PreConditions));
+            Field<NonNullGraphType<StringGraphType>>(nameof(TestCaseDto.Result));
             // Optional; leaving it null saves the case without a project.
-            Field<IdGraphType>().Name(nameof(TestCaseDto.ActivityHeaderId));
-            Field<NonNullGraphType<ListGraphType<TestCaseStepInput>>>().Name(nameof(TestCaseDto.Steps));
-            Field<ListGraphType<TestCaseUserGroupPermissionsInput>>().Name(nameof(TestCaseDto.UserGroupPermissions));
+            Field<IdGraphType>(nameof(TestCaseDto.ActivityHeaderId));
+            Field<NonNullGraphType<ListGraphType<TestCaseStepInput>>>(nameof(TestCaseDto.Steps));
+            Field<ListGraphType<TestCaseUserGroupPermissionsInput>>(nameof(TestCaseDto.UserGroupPermissions));
         }
     }
 }

@@ -13,7 +13,7 @@ namespace AlraLio.Host.Services.TestCases.Inputs
             Field<bool>(x => x.CanDelete);
             Field<bool>(x => x.CanManagePermissions);
             Field<bool>(x => x.CanModify);
-            Field<IdGraphType>().Name(nameof(TestCaseUserGroupPermissionsDto.UserGroupId));
+            Field<IdGraphType>(nameof(TestCaseUserGroupPermissionsDto.UserGroupId));
         }
     }
 }

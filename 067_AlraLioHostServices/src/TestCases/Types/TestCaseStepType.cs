@@ -13,12 +13,10 @@ namespace AlraLio.Host.Services.TestCases.Types
     {
         public TestCaseStepType()
         {
-            Field<StringGraphType>()
-                .Name(nameof(TestCaseStep.Description))
+            Field<StringGraphType>(nameof(TestCaseStep.Description))
                 .Resolve(x => x.Source.Description);
 
-            Field<IntGraphType>()
-                .Name(nameof(TestCaseStep.Order))
+            Field<IntGraphType>(nameof(TestCaseStep.Order))
                 .Resolve(x => x.Source.Order);
         }
     }

@@ -1,9 +1,9 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using AlraLio.Domain.Activities.Entities;
-using AlraLio.Domain.Activities.Helpers;
 using AlraLio.Domain.TestCases.Entities;
 using AlraLio.Domain.TestCases.ValueObjects;
 using AlraLio.Host.Services.Activities.Headers.Types;
@@ -29,58 +29,47 @@ namespace AlraLio.Host.Services.TestCases.Types
         /// </summary>
         private TestCaseType() : base()
         {
-            Field<IdGraphType>()
-                .Name(nameof(TestCase.Id))
+            Field<IdGraphType>(nameof(TestCase.Id))
                 .Resolve(x => x.Source.Id);
-            Field<IdGraphType>()
-                .Name(nameof(TestCase.ActivityHeaderId))
+            Field<IdGraphType>(nameof(TestCase.ActivityHeaderId))
                 .Resolve(x => x.Source.ActivityHeaderId);
-            Field<StringGraphType>()
-                .Name(nameof(TestCase.Name))
+            Field<StringGraphType>(nameof(TestCase.Name))
                 .Resolve(x => x.Source.Name);
-            Field<StringGraphType>()
-                .Name(nameof(TestCase.Description))
+            Field<StringGraphType>(nameof(TestCase.Description))
                 .Resolve(x => x.Source.Description);
-            Field<EnumerationGraphType<Criticality>>()
-                .Name(nameof(TestCase.Criticality))
+            Field<EnumerationGraphType<Criticality>>(nameof(TestCase.Criticality))
                 .Resolve(x => x.Source.Criticality);
-            Field<StringGraphType>()
-                .Name(nameof(TestCase.PreConditions))
+            Field<StringGraphType>(nameof(TestCase.PreConditions))
                 .Resolve(x => x.Source.PreConditions);
-            Field<StringGraphType>()
-                .Name(nameof(TestCase.Result))
+            Field<StringGraphType>(nameof(TestCase.Result))
                 .Resolve(x => x.Source.Result);
 
-            Field<ListGraphType<TestCaseUserGroupPermissionsType>, IEnumerable<Domain.TestCases.Entities.TestCaseUserGroupPermissions>>()
-                .Name(nameof(TestCase.UserGroupPermissions))
+            Field<ListGraphType<TestCaseUserGroupPermissionsType>, IEnumerable<Domain.TestCases.Entities.TestCaseUserGroupPermissions>>(nameof(TestCase.UserGroupPermissions))
                 .ResolveAsync(GetUserGroupPermissionsAsync);
 
-            Field<ListGraphType<TestCaseStepType>, IEnumerable<TestCaseStep>>()
-                .Name(nameof(TestCase.Steps))
+            Field<ListGraphType<TestCaseStepType>, IEnumerable<TestCaseStep>>(nameof(TestCase.Steps))
                 .ResolveAsync(GetStepsAsync);
 
             // Passes the case itself down so the nested type can answer the current user's rights
             // for this case.
-            Field<TestCaseUserMetaType, TestCase>()
-                .Name("currentUser")
+            Field<TestCaseUserMetaType, TestCase>("currentUser")
                 .Resolve(context => context.Source);
             // Resolves to null when the case has no ActivityHeaderId.
-            Field<ActivityHeaderType, ActivityHeader>()
-                .Name(nameof(TestCase.ActivityHeader))
+            Field<ActivityHeaderType, ActivityHeader>(nameof(TestCase.ActivityHeader))
                 .ResolveAsync(GetActivityHeaderAsync);
         }
 
-        private Task<ActivityHeader> GetActivityHeaderAsync(GraphQL.Types.ResolveFieldContext<TestCase> arg)
+        private Task<ActivityHeader> GetActivityHeaderAsync(GraphQL.IResolveFieldContext<TestCase> arg)
         {
             return _loader.LoadTestCaseActivityHeaderAsync(arg.Source);
         }
 
-        private Task<IEnumerable<TestCaseStep>> GetStepsAsync(GraphQL.Types.ResolveFieldContext<TestCase> arg)
+        private Task<IEnumerable<TestCaseStep>> GetStepsAsync(GraphQL.IResolveFieldContext<TestCase> arg)
         {
             return _loader.LoadTestCaseStepsAsync(arg.Source);
         }
 
-        private Task<IEnumerable<Domain.TestCases.Entities.TestCaseUserGroupPermissions>> GetUserGroupPermissionsAsync(ResolveFieldContext<TestCase> arg)
+        private Task<IEnumerable<Domain.TestCases.Entities.TestCaseUserGroupPermissions>> GetUserGroupPermissionsAsync(IResolveFieldContext<TestCase> arg)
         {
             return _loader.LoadTestCaseUserGroupPermissionsAsync(arg.Source);
         }

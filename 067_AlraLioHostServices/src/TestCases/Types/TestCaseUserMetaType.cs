@@ -27,16 +27,13 @@ namespace AlraLio.Host.Services.TestCases.Types
 
         private TestCaseUserMetaType()
         {
-            Field<BooleanGraphType, bool>()
-                .Name("canDelete")
+            Field<BooleanGraphType, bool>("canDelete")
                 .ResolveAsync(context => _accessControl.UserCanDeleteAsync(_userContext.Value.CurrentUser, context.Source.Id));
 
-            Field<BooleanGraphType, bool>()
-                .Name("canManagePermissions")
+            Field<BooleanGraphType, bool>("canManagePermissions")
                 .ResolveAsync(context => _accessControl.UserCanManagePermissionsAsync(_userContext.Value.CurrentUser, context.Source.Id));
 
-            Field<BooleanGraphType, bool>()
-                .Name("canModify")
+            Field<BooleanGraphType, bool>("canModify")
                 .ResolveAsync(context => _accessControl.UserCanModifyAsync(_userContext.Value.CurrentUser, context.Source.Id));
         }
     }

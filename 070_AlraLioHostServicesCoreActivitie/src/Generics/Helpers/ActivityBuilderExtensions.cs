@@ -23,7 +23,7 @@ public static class ActivityBuilderExtensions
                     paramBuilder.Label = param.Label;
                     paramBuilder.Name = param.Name;
                     paramBuilder.Required = param.Required;
-                    paramBuilder.Type = param.Type;
+                    paramBuilder.Type = (AlraLio.Engine.Activities.Parameters.ActivityParameterType)param.Type;
                 });
             }
         }

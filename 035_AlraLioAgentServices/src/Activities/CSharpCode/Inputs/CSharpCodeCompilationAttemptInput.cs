@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GraphQL.Types;
 using AlraLio.Engine.Code.CSharp;
 
@@ -10,5 +11,8 @@ namespace AlraLio.Agent.Services.Activities.CSharpCode.Inputs
             Field(x => x.Source);
             Field<ListGraphType<AssemblyReferenceInput>>("References");
         }
+
+        // As in GraphQL.NET 2.x, the argument stays a dictionary until GetArgument converts it to the type asked for.
+        public override object ParseDictionary(IDictionary<string, object> value) => value;
     }
 }

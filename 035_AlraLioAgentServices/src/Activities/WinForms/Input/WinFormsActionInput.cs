@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GraphQL.Types;
 using Newtonsoft.Json;
 using AlraLio.Domain.Activities.WinForms.Entities;
@@ -9,12 +10,10 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Input
         public WinFormsActionInput()
         {
             Field<StringGraphType>()
-                .Name("value")
-                .Resolve(x => 
-                    JsonConvert.SerializeObject(x.Source, new JsonSerializerSettings {
-                    TypeNameHandling = TypeNameHandling.Objects,
-                    TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple
-                }));
+                .Name("value");
         }
+
+        // As in GraphQL.NET 2.x, the argument stays a dictionary until GetArgument converts it to the type asked for.
+        public override object ParseDictionary(IDictionary<string, object> value) => value;
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.WinForms.Entities;
 using AlraLio.Engine.WinForms;
@@ -9,24 +10,22 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Input
         public WinFormsScriptInput()
         {
             Field<ListGraphType<WinFormsActionInput>>()
-                .Name("Actions")
-                .Resolve(x => x.Source.Actions);
+                .Name("Actions");
 
             Field<WinFormsTimerInput>()
-                .Name("TimeBetweenActionsTimeoutTimer")
-                .Resolve(x => x.Source.TimeBetweenActionsTimeoutTimer);
+                .Name("TimeBetweenActionsTimeoutTimer");
 
             Field<WinFormsTimerInput>()
-                .Name("TimeBetweenWindowsTimeoutTimer")
-                .Resolve(x => x.Source.TimeBetweenWindowsTimeoutTimer);
+                .Name("TimeBetweenWindowsTimeoutTimer");
 
             Field<WinFormsTimerResourceUsageModifierInput>()
-                .Name("CpuUsageModifier")
-                .Resolve(x => x.Source.CpuUsageModifier);
+                .Name("CpuUsageModifier");
 
             Field<WinFormsTimerResourceUsageModifierInput>()
-                .Name("MemoryUsageModifier")
-                .Resolve(x => x.Source.MemoryUsageModifier);
+                .Name("MemoryUsageModifier");
         }
+
+        // As in GraphQL.NET 2.x, the argument stays a dictionary until GetArgument converts it to the type asked for.
+        public override object ParseDictionary(IDictionary<string, object> value) => value;
     }
 }

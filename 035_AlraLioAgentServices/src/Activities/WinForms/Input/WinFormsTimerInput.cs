@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.WinForms.ValueObjects;
 
@@ -8,15 +9,13 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Input
         public WinFormsTimerInput()
         {
             Field<EnumerationGraphType<WinFormsTimerStrategy>>()
-                .Name("Strategy")
-                .Resolve(x => x.Source.Strategy);
+                .Name("Strategy");
 
             Field<ListGraphType<IntGraphType>>()
-                .Name("values")
-                .Resolve(x =>
-                    x.Source.Strategy == WinFormsTimerStrategy.Random
-                        ? new[] {x.Source.Params["randomMinValue"], x.Source.Params["randomMaxValue"]}
-                        : new[] {x.Source.Params["staticValue"]});
+                .Name("values");
         }
+
+        // As in GraphQL.NET 2.x, the argument stays a dictionary until GetArgument converts it to the type asked for.
+        public override object ParseDictionary(IDictionary<string, object> value) => value;
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.WinForms.ValueObjects;
 
@@ -8,12 +9,13 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Input
         public WinFormsTimerResourceUsageModifierInput()
         {
             Field<IntGraphType>()
-                .Name("UsagePercent")
-                .Resolve(x => x.Source.UsagePercent);
+                .Name("UsagePercent");
 
             Field<IntGraphType>()
-                .Name("Multiplier")
-                .Resolve(x => x.Source.Multiplier);
+                .Name("Multiplier");
         }
+
+        // As in GraphQL.NET 2.x, the argument stays a dictionary until GetArgument converts it to the type asked for.
+        public override object ParseDictionary(IDictionary<string, object> value) => value;
     }
 }

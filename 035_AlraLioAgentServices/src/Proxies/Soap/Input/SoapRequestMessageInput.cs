@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using GraphQL.Types;
 using AlraLio.Engine.Soap;
 
@@ -11,5 +12,8 @@ namespace AlraLio.Agent.Services.Proxies.Soap.Input
             Field(x => x.Envelope);
             Field(x => x.Action);
         }
+
+        // As in GraphQL.NET 2.x, the argument stays a dictionary until GetArgument converts it to the type asked for.
+        public override object ParseDictionary(IDictionary<string, object> value) => value;
     }
 }

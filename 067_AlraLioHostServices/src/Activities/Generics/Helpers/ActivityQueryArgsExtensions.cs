@@ -21,7 +21,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
         {
             return field.Argument<StringGraphType>(DISPLAY_NAME_ARG, "Filtro pelo nome de exibição");
         }
-        public static string GetDisplayNameArgument(this ResolveFieldContext<object> context)
+        public static string GetDisplayNameArgument(this IResolveFieldContext<object> context)
         {
             // Every getter returns null when the argument is absent, so callers must treat null as
             // meaning no filter.
@@ -33,7 +33,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
         {
             return field.Argument<ListGraphType<StringGraphType>>(DISPLAY_NAME_IN_ARG, "Filtro por uma lista de nomes de exibição");
         }
-        public static IEnumerable<string> GetDisplayNameInArgument(this ResolveFieldContext<object> context)
+        public static IEnumerable<string> GetDisplayNameInArgument(this IResolveFieldContext<object> context)
         {
             return context.GetArgument<IEnumerable<string>>(DISPLAY_NAME_IN_ARG, null);
         }
@@ -47,7 +47,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
         /// Ids arrive as IdGraphType values and are read as long; a value that cannot convert fails
         /// when the argument is read.
         /// </summary>
-        public static IEnumerable<long> GetTagIdInArgument(this ResolveFieldContext<object> context)
+        public static IEnumerable<long> GetTagIdInArgument(this IResolveFieldContext<object> context)
         {
             return context.GetArgument<IEnumerable<long>>(TAG_ID_IN_ARG, null);
         }
@@ -57,7 +57,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
         {
             return field.Argument<ListGraphType<IdGraphType>>(ID_IN_ARG, "Filtro por uma lista de identificadores");
         }
-        public static IEnumerable<long> GetIdInArgument(this ResolveFieldContext<object> context)
+        public static IEnumerable<long> GetIdInArgument(this IResolveFieldContext<object> context)
         {
             return context.GetArgument<IEnumerable<long>>(ID_IN_ARG, null);
         }
@@ -69,7 +69,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
             // listed ids.
             return field.Argument<ListGraphType<IdGraphType>>(ID_NOT_IN_ARG, "Filtro por uma lista de identificadores");
         }
-        public static IEnumerable<long> GetIdNotInArgument(this ResolveFieldContext<object> context)
+        public static IEnumerable<long> GetIdNotInArgument(this IResolveFieldContext<object> context)
         {
             return context.GetArgument<IEnumerable<long>>(ID_NOT_IN_ARG, null);
         }
@@ -87,7 +87,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
         {
             return field.Argument<ListGraphType<IdGraphType>>(USER_GROUP_ID_IN_ARG, "Filtro por lista de grupos compartilhados");
         }
-        public static IEnumerable<long> GetUserGroupIdInArgument(this ResolveFieldContext<object> context)
+        public static IEnumerable<long> GetUserGroupIdInArgument(this IResolveFieldContext<object> context)
         {
             return context.GetArgument<IEnumerable<long>>(USER_GROUP_ID_IN_ARG, null);
         }
@@ -104,7 +104,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
         {
             return field.Argument<NonNullGraphType<ListGraphType<StringGraphType>>>(TYPE_IN_ARG, "Filtro de tipo de atividade");
         }
-        public static IEnumerable<string> GetTypeInArgument(this ResolveFieldContext<object> context)
+        public static IEnumerable<string> GetTypeInArgument(this IResolveFieldContext<object> context)
         {
             return context.GetArgument<IEnumerable<string>>(TYPE_IN_ARG, null);
         }
@@ -121,7 +121,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
         {
             return field.Argument<StringGraphType>(VERSION_ARG, "Filtro de versão");
         }
-        public static string GetVersionArgument(this ResolveFieldContext<object> context)
+        public static string GetVersionArgument(this IResolveFieldContext<object> context)
         {
             return context.GetArgument<string>(VERSION_ARG, null);
         }
@@ -131,7 +131,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
         {
             return field.Argument<ListGraphType<StringGraphType>>(VERSION_IN_ARG, "Filtro por lista de versões");
         }
-        public static IEnumerable<string> GetVersionInArgument(this ResolveFieldContext<object> context)
+        public static IEnumerable<string> GetVersionInArgument(this IResolveFieldContext<object> context)
         {
             return context.GetArgument<IEnumerable<string>>(VERSION_IN_ARG, null);
         }

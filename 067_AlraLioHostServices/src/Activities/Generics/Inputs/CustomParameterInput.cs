@@ -9,7 +9,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Inputs
     /// Input for one custom parameter; every field set through Field(x =&gt; ...) takes its
     /// nullability from the DTO property.
     /// </summary>
-    internal class CustomParameterInput : InputObjectGraphType<ActivityParameterDto>
+    internal class CustomParameterInput : InputObjectGraphType<CustomParameterDto>
     {
         public CustomParameterInput()
         {

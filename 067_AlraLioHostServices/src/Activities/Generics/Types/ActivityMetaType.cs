@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using AlraLio.Domain.Activities.ValueObjects;
@@ -29,7 +30,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Types
         /// <summary>
         /// A missing or null includeDocs argument counts as false.
         /// </summary>
-        private object GetParametersJsonTemplate(ResolveFieldContext<ActivityMeta> context)
+        private object GetParametersJsonTemplate(IResolveFieldContext<ActivityMeta> context)
         {
             var includeDocs = context.GetArgument<bool?>("includeDocs");
             return context.Source.Parameters.ToJsonTemplate(includeDocs ?? false);

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Collections.Generic;
@@ -71,7 +72,7 @@ namespace AlraLio.Host.Services.Activities.Headers.Types
                 .ResolveAsync(GetTestCaseAsync);
         }
 
-        private Task<Domain.TestCases.Entities.TestCase> GetTestCaseAsync(ResolveFieldContext<ActivityHeader> arg)
+        private Task<Domain.TestCases.Entities.TestCase> GetTestCaseAsync(IResolveFieldContext<ActivityHeader> arg)
         {
             return _loader.LoadTestCaseAsync(arg.Source);
         }
