@@ -250,7 +250,7 @@ namespace AlraLio.Host.Services
                     queryResult.AddRange(successfullyExecuted);
                 }
 
-                if (resultStatusIn.Any(x => x == GraphProjectExecutionResultFlag.Error))
+                if (resultStatusIn.Any(x => x == GraphProjectExecutionResultFlag.Failed))
                 {
                     var errorExecuted = executedMaster.Where(x => x.PlaybackLogResult == PlaybackLogResultFlag.Failed);
 

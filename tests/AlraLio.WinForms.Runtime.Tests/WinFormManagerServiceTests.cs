@@ -67,5 +67,34 @@ namespace AlraLio.WinForms.Runtime.Tests
             Assert.Equal("CustomersForm", await opened.Task.WaitAsync(TimeSpan.FromSeconds(15)));
             Assert.Equal(WinFormActionResult.SuccessCloseForm, (await client.CloseFormAsync("CustomersForm", 10000)).WinFormActionResult);
         }
+
+        [Fact]
+        public async Task The_plugins_fill_the_suite_controls_of_a_form_and_type_into_a_grid_cell()
+        {
+            using var client = new WinFormManagerServiceClient();
+            var opened = new TaskCompletionSource<string>();
+            client.FormOpeningReceived += (_, e) => opened.TrySetResult(e.winFormControlBase.Name);
+            Assert.Equal(WinFormActionResult.SuccessLeftClick, (await Click(client, "btnControles")).WinFormActionResult);
+            Assert.Equal("SuitesForm", await opened.Task.WaitAsync(TimeSpan.FromSeconds(15)));
+
+            async Task<WinFormControlBaseData[]> Read() => (await client.GetFormContentAsync("SuitesForm")).WinFormControlBaseData.AutomationControls;
+            TableCellControlData[] Cells(WinFormControlBaseData[] controls, string grid) =>
+                controls.Single(c => c.Name == grid).AutomationControls.OfType<TableControlData>().Single().ControlTableCells;
+
+            var controls = await Read();
+            Assert.Equal(new[] { "P-100", "P-200" }, Cells(controls, "gridPedidos").Select(c => c.Value));
+            Assert.Equal(new[] { "btnIncluir", "mnuArquivo" }, controls.Single(c => c.Name == "ucBarra").AutomationControls.Select(c => c.Name));
+
+            var bia = Cells(controls, "gridFuncionarios").Single(c => c.Value == "Bia");
+            var typed = await client.ExecuteActionWinFormAsync(new WinFormActionParams
+            {
+                Action = new WinFormTypeTextActionData { Text = "Beatriz", WinFormAction = WinFormAction.SetText, WinFormControlBase = bia },
+                CSharpCodeExecutionTime = ExecutionTimeEnum.Post,
+                Version = "3.0"
+            }, 10000);
+            Assert.Equal(WinFormActionResult.SuccessSetText, typed.WinFormActionResult);
+            Assert.Contains(Cells(await Read(), "gridFuncionarios"), c => c.Value == "Beatriz" && c.RowNumber == 1);
+            Assert.Equal(WinFormActionResult.SuccessCloseForm, (await client.CloseFormAsync("SuitesForm", 10000)).WinFormActionResult);
+        }
     }
 }

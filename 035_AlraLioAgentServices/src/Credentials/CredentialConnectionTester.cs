@@ -73,7 +73,7 @@ namespace AlraLio.Agent.Services.Credentials
                 SysdbaPassword = input.SysdbaPassword,
                 PluggableUsername = input.PluggableUsername,
                 PluggableUserPassword = input.PluggableUserPassword,
-                OracleTestMode = (OracleTestMode)input.OracleTestMode,
+                OracleTestMode = (Domain.Credentials.Rdb.Inputs.OracleTestMode)input.OracleTestMode,
                 ConnectionTimeoutSeconds = input.ConnectionTimeoutSeconds,
             };
 

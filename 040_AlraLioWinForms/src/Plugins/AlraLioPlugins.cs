@@ -60,7 +60,7 @@ namespace AlraLio.WinForms.Plugins
         private static List<object> _loadedPlugins;
         private readonly Type[] _types;
         private readonly StringBuilder _loadedErrors;
-        public const string PluginsDefaultFolder = @"AlraLio\AutomationPlugins";
+        public static readonly string PluginsDefaultFolder = Path.Combine("AlraLio", "AutomationPlugins");
 
 
         public string LoadedErrors { get { return _loadedErrors.ToString(); } }

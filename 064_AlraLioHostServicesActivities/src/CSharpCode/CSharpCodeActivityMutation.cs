@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System.Linq;
 using AlraLio.Domain.Activities.CSharpCode.Builder;
@@ -37,7 +38,7 @@ namespace AlraLio.Host.Services.Activities.CSharpCode
         /// Fills the builder from the "data" argument; the script source is read without a null
         /// check, so a request without a script fails here.
         /// </summary>
-        protected override void BuildActivity(ResolveFieldContext<object> context, CSharpCodeActivityBuilder builder)
+        protected override void BuildActivity(IResolveFieldContext<object> context, CSharpCodeActivityBuilder builder)
         {
             var input = context.GetArgument("data", (CSharpCodeActivityDto)null);
             builder.WithNewScript(script =>

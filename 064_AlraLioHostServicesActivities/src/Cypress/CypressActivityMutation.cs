@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 
 using AlraLio.Domain.Activities.Cypress.Builders;
@@ -22,7 +23,7 @@ namespace AlraLio.Host.Services.Activities.Cypress
         /// Rebuilds the whole activity from input: spec files and environment values are cleared
         /// first, so an update replaces them instead of appending.
         /// </summary>
-        protected override void BuildActivity(ResolveFieldContext<object> context, CypressActivityBuilder builder)
+        protected override void BuildActivity(IResolveFieldContext<object> context, CypressActivityBuilder builder)
         {
             var input = context.GetArgument<CypressActivityDto>("data");
 

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System.Linq;
 using AlraLio.Domain.Activities.Grouping.Builders;
@@ -27,7 +28,7 @@ namespace AlraLio.Host.Services.Activities.Grouping
         /// Replaces the items and does not merge them. Clear runs first, so a null or empty item
         /// list leaves the collection empty.
         /// </summary>
-        protected override void BuildActivity( ResolveFieldContext<object> context, CollectionActivityBuilder builder )
+        protected override void BuildActivity( IResolveFieldContext<object> context, CollectionActivityBuilder builder )
         {
             var data = context.GetArgument<CollectionActivityDto>( "data" );
             builder.Clear( );

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.Grouping.Builders;
 using AlraLio.Domain.Activities.Grouping.Entities;
@@ -26,7 +27,7 @@ namespace AlraLio.Host.Services.Activities.Grouping
         /// All five filter criteria are set on every call, so any criterion left out of the input
         /// is overwritten and not kept.
         /// </summary>
-        protected override void BuildActivity( ResolveFieldContext<object> context, FilterActivityBuilder builder )
+        protected override void BuildActivity( IResolveFieldContext<object> context, FilterActivityBuilder builder )
         {
             var dto = context.GetArgument<FilterActivityDto>( "data" );
             // Parameters is dereferenced without a check, so the input has to include it.

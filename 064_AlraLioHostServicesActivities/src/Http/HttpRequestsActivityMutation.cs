@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.Http.Builders;
 using AlraLio.Domain.Activities.Http.Entities;
@@ -33,7 +34,7 @@ namespace AlraLio.Host.Services.Activities.Http
         { 
         }
 
-        protected override void BuildActivity(ResolveFieldContext<object> context,
+        protected override void BuildActivity(IResolveFieldContext<object> context,
             HttpRequestsActivityBuilder builder)
         {
             var dto = context.GetArgument<HttpRequestsActivityDto>("data");

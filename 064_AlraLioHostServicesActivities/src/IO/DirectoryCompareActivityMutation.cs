@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.IO.Builders;
 using AlraLio.Domain.Activities.IO.Entities;
@@ -33,7 +34,7 @@ namespace AlraLio.Host.Services.Activities.IO
         /// Copies the "data" argument onto the builder; the base mutation decides whether it
         /// creates or updates.
         /// </summary>
-        protected override void BuildActivity(ResolveFieldContext<object> context,
+        protected override void BuildActivity(IResolveFieldContext<object> context,
             DirectoryCompareActivityBuilder builder)
         {
             var dto = context.GetArgument<DirectoryCompareActivityDto>("data");

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.IO.Builders;
 using AlraLio.Domain.Activities.IO.Entities;
@@ -33,7 +34,7 @@ namespace AlraLio.Host.Services.Activities.IO
         /// Only the two file paths come from the "data" argument; the base mutation handles the
         /// rest.
         /// </summary>
-        protected override void BuildActivity(ResolveFieldContext<object> context,
+        protected override void BuildActivity(IResolveFieldContext<object> context,
             FileCompareActivityBuilder builder)
         {
             var dto = context.GetArgument<FileCompareActivityDto>("data");

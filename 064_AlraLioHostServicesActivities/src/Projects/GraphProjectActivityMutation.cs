@@ -1,3 +1,4 @@
+using GraphQL;
 using System.Linq;
 using GraphQL.Types;
 using Microsoft.Extensions.DependencyInjection;
@@ -28,7 +29,7 @@ namespace AlraLio.Host.Services.Activities.Projects
             IActivityMutationServices<GraphProjectActivity, GraphProjectActivityBuilder> services, 
             IAuthContextAccessor authAccessor) : base (services, authAccessor){}
         
-        protected override void BuildActivity(ResolveFieldContext<object> context, GraphProjectActivityBuilder builder)
+        protected override void BuildActivity(IResolveFieldContext<object> context, GraphProjectActivityBuilder builder)
         {
             // The argument name must match the one the input type is registered under, or
             // GetArgument finds nothing.

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.Rdb.Builders;
 using AlraLio.Domain.Activities.Rdb.Entities;
@@ -19,7 +20,7 @@ namespace AlraLio.Host.Services.Activities.Rdb
         {
         }
 
-        protected override void BuildActivity(ResolveFieldContext<object> context, RdbCompareActivityBuilder builder)
+        protected override void BuildActivity(IResolveFieldContext<object> context, RdbCompareActivityBuilder builder)
         {
             var data = context.GetArgument<RdbCompareActivityDto>("data");
             builder

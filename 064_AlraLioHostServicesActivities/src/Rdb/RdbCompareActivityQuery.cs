@@ -38,13 +38,13 @@ namespace AlraLio.Host.Services.Activities.Rdb
             .Resolve(GetMockAsync);
         }
 
-        public RdbCompareValidateMockDto ValidateMock(ResolveFieldContext<object> context)
+        public RdbCompareValidateMockDto ValidateMock(IResolveFieldContext<object> context)
         {
             var mockValue = context.GetArgument<string>("mockValue");
             return _rdbComparer.ValidateMock(mockValue);
         }
 
-        public Task<RdbCompareMockDto> GetMockAsync(ResolveFieldContext<object> context)
+        public Task<RdbCompareMockDto> GetMockAsync(IResolveFieldContext<object> context)
         {
             var args = new RdbCompareGetMockInput
             {

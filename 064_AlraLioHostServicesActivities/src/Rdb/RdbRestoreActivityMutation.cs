@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.Rdb.Builders;
 using AlraLio.Domain.Activities.Rdb.Entities;
@@ -18,7 +19,7 @@ namespace AlraLio.Host.Services.Activities.Rdb
         {
         }
 
-        protected override void BuildActivity(ResolveFieldContext<object> context, RdbRestoreActivityBuilder builder)
+        protected override void BuildActivity(IResolveFieldContext<object> context, RdbRestoreActivityBuilder builder)
         {
             var data = context.GetArgument<RdbRestoreActivityDto>("data");
             builder

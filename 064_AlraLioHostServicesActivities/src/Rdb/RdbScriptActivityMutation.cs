@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.Rdb.Builders;
 using AlraLio.Domain.Activities.Rdb.Entities;
@@ -18,7 +19,7 @@ namespace AlraLio.Host.Services.Activities.Rdb
         {
         }
 
-        protected override void BuildActivity(ResolveFieldContext<object> context, RdbScriptActivityBuilder builder)
+        protected override void BuildActivity(IResolveFieldContext<object> context, RdbScriptActivityBuilder builder)
         {
             var data = context.GetArgument<RdbScriptActivityDto>("data");
             builder

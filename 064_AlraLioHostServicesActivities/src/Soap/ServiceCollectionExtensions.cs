@@ -1,3 +1,4 @@
+using GraphQL;
 using System;
 using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Domain.Activities.Soap.Builders;
@@ -45,7 +46,7 @@ namespace AlraLio.Host.Services.Activities.Soap
         /// Reads the "data" argument and rebuilds the request list from scratch, so an update
         /// replaces every stored request with those sent.
         /// </summary>
-        protected override void BuildActivity(GraphQL.Types.ResolveFieldContext<object> context, SoapRequestsActivityBuilder builder)
+        protected override void BuildActivity(IResolveFieldContext<object> context, SoapRequestsActivityBuilder builder)
         {
             var soapRequests = context.GetArgument<SoapRequestsActivityDto>("data");
             // Resets requests before adding, which stops repeated updates from appending

@@ -1,3 +1,4 @@
+using GraphQL;
 using System.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Domain.Activities.WinForms.Builders;
@@ -53,7 +54,7 @@ namespace AlraLio.Host.Services.Activities.WinForms
         /// Reads the "data" argument and rebuilds timers, resource modifiers and the full action
         /// list from it, so an update replaces the actions instead of merging them.
         /// </summary>
-        protected override void BuildActivity(ResolveFieldContext<object> context, WinFormsScriptActivityBuilder builder)
+        protected override void BuildActivity(IResolveFieldContext<object> context, WinFormsScriptActivityBuilder builder)
         {
             var winFormsScript = context.GetArgument<WinFormsScriptActivityDto>("data");
             builder.WithMemoryUsageModifier(winFormsScript.MemoryUsageModifier.ConvertToWinFormsTimerResourceUsageModifier())

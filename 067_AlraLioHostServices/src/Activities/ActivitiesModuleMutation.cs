@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Domain.Activities.Services;
 using AlraLio.Host.Services.Activities.Generics;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using AlraLio.Domain.Credentials.Entities;
 using AlraLio.Domain.Identity.Services;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Auth.Entities;

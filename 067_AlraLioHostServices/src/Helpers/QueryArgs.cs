@@ -76,7 +76,7 @@ namespace AlraLio.Host.Services.Helpers
     /// Registers the same "orderBy" name as AddOrderByArgument, so a field should use only one of
     /// the two.
     /// </summary>
-    public static FieldBuilder<TSource, TReturn> AddOrderByArgumentWithDefaultValues<TSource, TReturn>(this FieldBuilder<TSource, TReturn> field, string[] defaultValues)
+    public static FieldBuilder<TSource, TReturn> AddOrderByArgumentWithDefaultValues<TSource, TReturn>(this FieldBuilder<TSource, TReturn> field, params string[] defaultValues)
     {
       return field.Argument<ListGraphType<StringGraphType>, string[]>(QueryArgs.ORDERBY_ARG,
           "Lista de propriedades referências que será ordenada a lista",

@@ -85,7 +85,7 @@ namespace AlraLio.Host.Services.Identity
                                    foreach (var member in data.AddOrUpdateMembers)
                                    {
                                        _.WithAddOrUpdateMembership(member.UserId,
-                                                                   member.Roles);
+                                                                   (UserGroupMemberRoles)member.Roles);
                                    }
                                }
 
@@ -124,12 +124,12 @@ namespace AlraLio.Host.Services.Identity
                     {
                         if (x.UserId != _auth.Context.CurrentUser.Id)
                         {
-                            _.AddMember(x.UserId, x.Roles);
+                            _.AddMember(x.UserId, (UserGroupMemberRoles)x.Roles);
                         }
                     });
                 }
                 _.AddMember(_auth.Context.CurrentUser.Id,
-                            UserGroupMemberRoles.Ownership);
+                            UserGroupMemberRoles.Administrator);
             });
         }
     }

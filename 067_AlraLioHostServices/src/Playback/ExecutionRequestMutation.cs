@@ -1,7 +1,9 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Domain.Playback.Builders;
 using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Dtos.Playback;
 
 namespace AlraLio.Host.Services.Playback
@@ -19,7 +21,7 @@ namespace AlraLio.Host.Services.Playback
                     var id = context.GetArgument<long>("id");
                     var value = context.GetArgument<ExecutionRequestStatusDto>("value");
 
-                    await requestManager.EditAsync(id, req => req.SetStatus(value));
+                    await requestManager.EditAsync(id, req => req.SetStatus((ExecutionRequestStatus)value));
 
                     return (object)value;
                 });

@@ -102,7 +102,7 @@ namespace AlraLio.Host.Services.Playback
                         {
                             // Each field is optional. Fields left unset keep their stored values,
                             // so a caller can send only the ones that changed.
-                            if (data.Status.CurrentStatus.HasValue) _.CurrentStatus = data.Status.CurrentStatus.Value;
+                            if (data.Status.CurrentStatus.HasValue) _.CurrentStatus = (PlaybackLogStatusFlag)data.Status.CurrentStatus.Value;
                             if (data.Status.CurrentStep.HasValue) _.CurrentStep = data.Status.CurrentStep.Value;
                             if (data.Status.TotalSteps.HasValue) _.TotalSteps = data.Status.TotalSteps.Value;
 
@@ -130,14 +130,14 @@ namespace AlraLio.Host.Services.Playback
                         {
                             if (data.Tests.Result.HasValue)
                             {
-                                _.Result = data.Tests.Result.Value;
+                                _.Result = (PlaybackLogTestResultFlag)data.Tests.Result.Value;
                             }
 
                             if (!data.Tests.AddTests.IsNullOrEmpty())
                             {
                                 data.Tests.AddTests.ToList().ForEach(x =>
                                 {
-                                    _.AddItem(x.Result, x.Description, x.DataJson, data.BagId);
+                                    _.AddItem((PlaybackLogTestResultFlag)x.Result, x.Description, x.DataJson, data.BagId);
                                 });
                             }
                         });

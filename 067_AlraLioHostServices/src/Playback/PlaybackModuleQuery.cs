@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using GraphQL;
+using GraphQL.Execution;
 using GraphQL.Types;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Activities.Entities;
@@ -84,7 +85,7 @@ namespace AlraLio.Host.Services.Playback
 		{
 			var server = context.GetArgument<String>("serverName");
 			return _requests.Find(x => x.ServerName.Equals(server, StringComparison.InvariantCultureIgnoreCase)
-			                           && (x.Status == ExecutionRequestStatus.New || x.Status == ExecutionRequestStatus.Running));
+			                           && (x.Status == ExecutionRequestStatus.Enqueued || x.Status == ExecutionRequestStatus.Running));
 		}
 
 		private PlaybackLog GetPlaybackLogById(IResolveFieldContext<IAuthContext> context)
@@ -136,7 +137,7 @@ namespace AlraLio.Host.Services.Playback
 			{
 				query = query.Where(x => x.ParentId == parentId);
 				var currentOrderBy = context.GetOrderByParam();
-				context.Arguments["orderBy"] = currentOrderBy.ToList().Concat(new[] {"Id"});
+				context.Arguments["orderBy"] = new ArgumentValue(currentOrderBy.ToList().Concat(new[] {"Id"}), ArgumentSource.Literal);
 			}
 			else
 				query = query.WithGroupIn(userGroupIn).RootOnly(rootOnly);

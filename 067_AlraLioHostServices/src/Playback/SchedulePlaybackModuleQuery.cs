@@ -1,4 +1,5 @@
 using GraphQL;
+using GraphQL.Execution;
 using GraphQL.Types;
 using System.Linq;
 using AlraLio.Core.Domain.Repositories;
@@ -76,7 +77,7 @@ namespace AlraLio.Host.Services.Playback
             if (arg.GetArgument<string[]>("orderBy").IsNullOrEmpty())
             {
                 arg.Arguments.Remove("orderBy");
-                arg.Arguments.Add("orderBy", new[] { "-Id" });
+                arg.Arguments.Add("orderBy", new ArgumentValue(new[] { "-Id" }, ArgumentSource.Literal));
             }
         }
 
@@ -157,7 +158,7 @@ namespace AlraLio.Host.Services.Playback
                 // The version keys are removed from orderBy so pagination does not try to sort on
                 // a field the log itself lacks. For example, ["-version","-Id"] becomes ["-Id"].
                 context.Arguments.Remove("orderBy");
-                context.Arguments.Add("orderBy", orderArgs.Where(x => !x.Contains("version")));
+                context.Arguments.Add("orderBy", new ArgumentValue(orderArgs.Where(x => !x.Contains("version")), ArgumentSource.Literal));
             }
             return query;
         }
@@ -181,7 +182,7 @@ namespace AlraLio.Host.Services.Playback
                 context.Arguments.Remove("orderBy");
                 // Leaves only the keys that do not name displayName, so the later version step and
                 // the pagination see just those.
-                context.Arguments.Add("orderBy", orderArgs.Where(x => !x.Contains(SCHEDULE_DISPLAYNAME_ARG)));
+                context.Arguments.Add("orderBy", new ArgumentValue(orderArgs.Where(x => !x.Contains(SCHEDULE_DISPLAYNAME_ARG)), ArgumentSource.Literal));
             }
             return query;
         }

@@ -84,7 +84,7 @@ namespace AlraLio.Host.Services.RM
                         request.WithExpectedResponseStatusCode(200);
                     });
                     // A failed request stops the activity run.
-                    builder.SetOnRequestFail(ActivityConditionalBehaviorBasic.Stop);
+                    builder.SetOnRequestFail(ActivityConditionalBehaviorBasic.Error);
                 });
 
                 return new RmGenerateSoapActivityResponse

@@ -47,10 +47,10 @@ namespace AlraLio.Host.Services.Reports
 
         public ReportsModuleQuery()
         {
-            Field<ListGraphType<GraphProjectExportType>>("executions")
+            Field<ListGraphType<GraphProjectExportType>, IEnumerable<GraphProjectExportDto>>("executions")
                 .Description("Lista de execuções exportadas")
                 .Argument<ListGraphType<IdGraphType>>(GRAPH_PROJECTS_IDS_IN_ARG, "Ids dos projetos de teste")
-                .Resolve(GetGraphProjectsExportedItems);
+                .ResolveAsync(GetGraphProjectsExportedItems);
 
             Field<ReportLogType, ReportLog>("reportLog")
                  .Description("Log de relatório")

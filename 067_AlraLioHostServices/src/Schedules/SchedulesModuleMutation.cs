@@ -76,8 +76,8 @@ namespace AlraLio.Host.Services.Schedules
             builder.SetDisplayName(data.DisplayName);
             builder.SetDescription(data.Description);
             builder.SetEnabled(data.IsEnabled);
-            builder.SetExecutionMode(data.ExecutionMode);
-            builder.SetNotificationCondition(data.NotificationCondition);
+            builder.SetExecutionMode((ScheduleExecutionMode)data.ExecutionMode);
+            builder.SetNotificationCondition((ScheduleNotificationCondidtion)data.NotificationCondition);
 
             builder.ClearUserGroupPermissions();
 

@@ -1,4 +1,5 @@
 using GraphQL;
+using GraphQL.Execution;
 using GraphQL.Types;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -185,7 +186,7 @@ namespace AlraLio.Host.Services.Schedules
             // throw.
             if (oderBy.IsNullOrEmpty()) {
                 arg.Arguments.Remove("orderBy");
-                arg.Arguments.Add("orderBy", new[] { "-Id" });
+                arg.Arguments.Add("orderBy", new ArgumentValue(new[] { "-Id" }, ArgumentSource.Literal));
             }
         }
 

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System.Collections.Generic;
 using System.Linq;

@@ -12,6 +12,7 @@ using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Identity.Services;
 using AlraLio.Domain.TestCases.Builders;
 using AlraLio.Domain.TestCases.Entities;
+using AlraLio.Domain.TestCases.ValueObjects;
 using AlraLio.Dtos.Identity;
 using AlraLio.Dtos.TestCases;
 using AlraLio.Host.Services.TestCases.Inputs;
@@ -92,7 +93,7 @@ namespace AlraLio.Host.Services.TestCases
             {
                 builder.SetName(data.Name);
                 builder.SetDescription(data.Description);
-                builder.SetCriticality(data.Criticality);
+                builder.SetCriticality((Criticality)data.Criticality);
 
                 builder.SetPreConditions(data.PreConditions);
                 builder.SetResult(data.Result);
@@ -150,7 +151,7 @@ namespace AlraLio.Host.Services.TestCases
             {
                 builder.SetName(data.Name);
                 builder.SetDescription(data.Description);
-                builder.SetCriticality(data.Criticality);
+                builder.SetCriticality((Criticality)data.Criticality);
 
                 builder.SetPreConditions(data.PreConditions);
 

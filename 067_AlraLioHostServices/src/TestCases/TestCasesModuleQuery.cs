@@ -1,4 +1,5 @@
 using GraphQL;
+using GraphQL.Execution;
 using GraphQL.Resolvers;
 using GraphQL.Types;
 using Microsoft.EntityFrameworkCore;
@@ -59,7 +60,7 @@ namespace AlraLio.Host.Services.TestCases
                 // Remove before Add because the arguments dictionary would throw on a duplicate
                 // key.
                 arg.Arguments.Remove("orderBy");
-                arg.Arguments.Add("orderBy", new[] { $"-" + nameof(TestCase.Id) });
+                arg.Arguments.Add("orderBy", new ArgumentValue(new[] { $"-" + nameof(TestCase.Id) }, ArgumentSource.Literal));
             }
         }
 

@@ -19,5 +19,18 @@ namespace AlraLio.Core.Domain.Repositories
 
             return query.Where(x => ids.Contains(x.Id));
         }
+
+        /// <summary>
+        /// Null or empty ids exclude nothing.
+        /// </summary>
+        public static IQueryable<T> WithIdNotIn<T>(this IQueryable<T> query, IEnumerable<long> ids) where T : Entity
+        {
+            if (ids.IsNullOrEmpty())
+            {
+                return query;
+            }
+
+            return query.Where(x => !ids.Contains(x.Id));
+        }
     }
 }

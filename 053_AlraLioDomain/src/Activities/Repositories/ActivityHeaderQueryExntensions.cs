@@ -49,6 +49,52 @@ namespace AlraLio.Domain.Activities.Repositories
         }
 
         /// <summary>
+        /// Headers tagged with any of the tags; no ids applies no filter.
+        /// </summary>
+        public static IQueryable<ActivityHeader> WithTagsById(this IQueryable<ActivityHeader> query, IEnumerable<long> tagIds)
+        {
+            if (tagIds.IsNullOrEmpty()) return query;
+
+            return query.Where(x => x.Tags.Any(t => tagIds.Contains(t.TagId)));
+        }
+
+        /// <summary>
+        /// Headers that have a version named version; a null or empty version applies no filter.
+        /// </summary>
+        public static IQueryable<ActivityHeader> WithActivityAtVersion(this IQueryable<ActivityHeader> query, string version)
+        {
+            if (string.IsNullOrEmpty(version)) return query;
+
+            return query.Where(x => x.Versions.Any(v => v.Version == version));
+        }
+
+        public static IQueryable<ActivityHeader> WithActivityVersionIn(this IQueryable<ActivityHeader> query, IEnumerable<string> versions)
+        {
+            if (versions.IsNullOrEmpty()) return query;
+
+            return query.Where(x => x.Versions.Any(v => versions.Contains(v.Version)));
+        }
+
+        /// <summary>
+        /// Headers whose activities are of any of the type names (the stored discriminators); a group
+        /// name stands for every type of that group. No names applies no filter.
+        /// </summary>
+        public static IQueryable<ActivityHeader> WithActivityType(this IQueryable<ActivityHeader> query, IEnumerable<string> typeNames)
+        {
+            if (typeNames.IsNullOrEmpty()) return query;
+
+            var opts = new List<string>();
+            AddGroupTypesIfNecessary(typeNames, opts);
+
+            return query.Where(x => x.Versions.Any(v => opts.Contains(v.Discriminator)));
+        }
+
+        public static IQueryable<ActivityHeader> OfActivityType<T>(this IQueryable<ActivityHeader> query) where T : Activity
+        {
+            return query.Where(x => x.Versions.Any(v => v is T));
+        }
+
+        /// <summary>
         /// Names that are activity group names are replaced by the type names of every activity in
         /// that group. Any other name is copied into opts as it is.
         /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Activities.Entities;
@@ -22,6 +23,20 @@ namespace AlraLio.Domain.Activities.Repositories
             }
 
             return query.Where(x => x.Version == version);
+        }
+
+        /// <summary>
+        /// No versions leaves the query unfiltered.
+        /// </summary>
+        public static IQueryable<T> WithVersionIn<T>(this IQueryable<T> query, IEnumerable<string> versions)
+            where T : Activity
+        {
+            if (versions.IsNullOrEmpty())
+            {
+                return query;
+            }
+
+            return query.Where(x => versions.Contains(x.Version));
         }
 
         #endregion

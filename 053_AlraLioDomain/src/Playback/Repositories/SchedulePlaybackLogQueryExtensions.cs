@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Playback.ValueObjects;
 
 namespace AlraLio.Domain.Playback.Repositories
 {
@@ -15,6 +17,12 @@ namespace AlraLio.Domain.Playback.Repositories
 
             return query;
         }
+
+        /// <summary>
+        /// No results leaves the query unfiltered.
+        /// </summary>
+        public static IQueryable<SchedulePlaybackLog> WithResultIn(this IQueryable<SchedulePlaybackLog> query, IEnumerable<SchedulePlaybackLogResultStatusEnum> results) =>
+            results.IsNullOrEmpty() ? query : query.Where(x => results.Contains(x.Result));
 
         public static IQueryable<SchedulePlaybackLog> WithNotDeletedSchedules(this IQueryable<SchedulePlaybackLog> query)
         {

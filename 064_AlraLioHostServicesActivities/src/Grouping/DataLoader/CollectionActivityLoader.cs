@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using GraphQL;
 using GraphQL.DataLoader;
 using GraphQL.Types;
 
@@ -22,13 +23,13 @@ namespace AlraLio.Host.Services.Activities.Grouping.DataLoader
         /// </summary>
         public Task<IEnumerable<CollectionItem>> GetItemsAsync(CollectionActivity collection)
         {
-            return _dataLoader.Context.GetOrAddBatchLoader(GetKey(), async (IEnumerable<CollectionActivity> toLoad) =>
+            return _dataLoader.Context.GetOrAddBatchLoader(GetKey(nameof(GetItemsAsync)), async (IEnumerable<CollectionActivity> toLoad) =>
             {
                 // LoadItemsAsync fills Items on the passed entities, which is why the dictionary
                 // below reads value.Items afterwards.
                 await _repository.LoadItemsAsync(toLoad.ToArray());
                 return toLoad.ToDictionary(key => key, value => value.Items.AsEnumerable());
-            }).LoadAsync(collection);
+            }).LoadAsync(collection).GetResultAsync();
         }
     }
 }

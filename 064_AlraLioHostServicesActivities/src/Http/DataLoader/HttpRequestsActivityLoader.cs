@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
@@ -40,7 +41,7 @@ namespace AlraLio.Host.Services.Activities.Http.DataLoader
                     result[item] = item.Requests;
                 return result;
             } );
-            return dataLoader.LoadAsync( httpRequestsActivity );
+            return dataLoader.LoadAsync( httpRequestsActivity ).GetResultAsync();
         }
     }
 }

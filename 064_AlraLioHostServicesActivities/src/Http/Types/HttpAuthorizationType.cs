@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using System.Collections.Generic;
 using AlraLio.Domain.Activities.Http.ValueObjects;
@@ -17,7 +18,7 @@ namespace AlraLio.Host.Services.Activities.Http.Types
             Field<EnumerationGraphType<HttpAuthorizationTypeDto>>( ).Name( "type" ).Resolve( GetAuthenticationType );
             Field<ListGraphType<StringKeyValueType>>( ).Name( "params" ).Resolve( GetAuthenticationParams );
         }
-        private object GetAuthenticationParams( ResolveFieldContext<AuthorizationParameters> context )
+        private object GetAuthenticationParams( IResolveFieldContext<AuthorizationParameters> context )
         {
             if ( context.Source is BasicAuthorizationParameters )
             {
@@ -39,7 +40,7 @@ namespace AlraLio.Host.Services.Activities.Http.Types
         /// The type field and the params field must accept the same subclasses, or one resolves
         /// while the other throws.
         /// </summary>
-        private static object GetAuthenticationType( ResolveFieldContext<AuthorizationParameters> context )
+        private static object GetAuthenticationType( IResolveFieldContext<AuthorizationParameters> context )
         {
             if ( context.Source is BasicAuthorizationParameters )
             {

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -47,7 +48,7 @@ namespace AlraLio.Host.Services.Activities.Project.DataLoader
                         }
 
                         return result;
-                    }).LoadAsync(proj);
+                    }).LoadAsync(proj).GetResultAsync();
 
         public Task<IEnumerable<GraphProjectNode>> LoadNodesAsync(GraphProjectActivity proj) =>
             _dataLoader.Context.GetOrAddBatchLoader<GraphProjectActivity, IEnumerable<GraphProjectNode>>(GetKey("LoadNodesAsync"),
@@ -66,7 +67,7 @@ namespace AlraLio.Host.Services.Activities.Project.DataLoader
                         }
 
                         return result;
-                    }).LoadAsync(proj);
+                    }).LoadAsync(proj).GetResultAsync();
 
         public Task<IEnumerable<GraphProjectResource>> LoadResourcesAsync(GraphProjectActivity proj) =>
             _dataLoader.Context.GetOrAddBatchLoader<GraphProjectActivity, IEnumerable<GraphProjectResource>>(GetKey("LoadResourcesAsync"),
@@ -85,7 +86,7 @@ namespace AlraLio.Host.Services.Activities.Project.DataLoader
                         }
 
                         return result;
-                    }).LoadAsync(proj);
+                    }).LoadAsync(proj).GetResultAsync();
 
         public Task<IEnumerable<GraphProjectGarbageCollectorResource>> LoadGarbageCollectorResourcesAsync(GraphProjectActivity proj) =>
             _dataLoader.Context.GetOrAddBatchLoader<GraphProjectActivity, IEnumerable<GraphProjectGarbageCollectorResource>>(GetKey("LoadGarbageCollectorResourcesAsync"),
@@ -104,6 +105,6 @@ namespace AlraLio.Host.Services.Activities.Project.DataLoader
                         }
 
                         return result;
-                    }).LoadAsync(proj);
+                    }).LoadAsync(proj).GetResultAsync();
     }
 }

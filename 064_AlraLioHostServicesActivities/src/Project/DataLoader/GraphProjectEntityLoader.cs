@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using System;
 using System.Collections.Generic;
@@ -28,7 +29,7 @@ namespace AlraLio.Host.Services.Activities.Project.DataLoader
         public Task<T> LoadByUidAsync(Guid uid) =>
             _dataLoader.Context.GetOrAddBatchLoader(
                 _byUid,
-                new Func<IEnumerable<Guid>, Task<IDictionary<Guid, T>>>(GetManyByUidAsync)).LoadAsync(uid);
+                new Func<IEnumerable<Guid>, Task<IDictionary<Guid, T>>>(GetManyByUidAsync)).LoadAsync(uid).GetResultAsync();
 
         private Task<IDictionary<Guid, T>> GetManyByUidAsync(IEnumerable<Guid> uids)
         {

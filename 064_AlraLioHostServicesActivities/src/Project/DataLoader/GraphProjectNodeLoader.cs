@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using GraphQL;
 using GraphQL.DataLoader;
 using AlraLio.Domain.Activities.Project.Entities;
 using AlraLio.Providers.GraphQL.DataLoaders;
@@ -52,7 +53,7 @@ namespace AlraLio.Host.Services.Activities.Project.DataLoader
                         result[item] = item.ConsumeResources;
 
                     return result;
-                }).LoadAsync(node);
+                }).LoadAsync(node).GetResultAsync();
         }
 
         /// <summary>
@@ -80,7 +81,7 @@ namespace AlraLio.Host.Services.Activities.Project.DataLoader
                         result[item] = item.ProvideResources;
 
                     return result;
-                }).LoadAsync(node);
+                }).LoadAsync(node).GetResultAsync();
         }
     }
 }

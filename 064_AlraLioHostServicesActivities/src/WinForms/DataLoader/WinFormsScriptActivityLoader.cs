@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using GraphQL;
 using GraphQL.DataLoader;
 using Microsoft.EntityFrameworkCore;
 using AlraLio.Core.Domain.Repositories;
@@ -41,6 +42,6 @@ namespace AlraLio.Host.Services.Activities.WinForms.DataLoader
                     }
 
                     return (IDictionary<WinFormsScriptActivity, IEnumerable<WinFormsAction>>)result;
-                }).LoadAsync(winFormsScript);
+                }).LoadAsync(winFormsScript).GetResultAsync();
     }
 }

@@ -1,4 +1,5 @@
 using GraphQL.Resolvers;
+using GraphQL;
 using GraphQL.Types;
 using System;
 using System.Collections.Generic;

@@ -9,6 +9,7 @@ using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Activities.Entities;
 using AlraLio.Domain.Activities.Repositories;
 using AlraLio.Domain.Identity.Entities;
+using AlraLio.Domain.Identity.Services;
 using AlraLio.Domain.Templates.Entities;
 using AlraLio.Domain.Templates.Services;
 using AlraLio.Host.Services.Activities.Generics.Services;

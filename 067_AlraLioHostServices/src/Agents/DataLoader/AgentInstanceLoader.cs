@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using GraphQL;
 using GraphQL.DataLoader;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Agents.Entities;
@@ -18,8 +19,8 @@ namespace AlraLio.Host.Services.Agents.DataLoader
         public Task<AgentInstance> LoadAgentByServerNameOrIPAddressAsync(string serverName)
         {
             var loader = _dataLoader.Context.GetOrAddBatchLoader<string, AgentInstance>(
-                key: GetKey(),
-                batchLoader: async serverNames =>
+                loaderKey: GetKey(nameof(LoadAgentByServerNameOrIPAddressAsync)),
+                fetchFunc: async serverNames =>
                 {
                     var servers = serverNames.Select(x => x.ToLower()).ToArray();
                     var agents = await _repository.FindAsync(x => servers.Contains(x.ServerName.ToLower()) || serverNames.Contains(x.IpAddress));
@@ -30,7 +31,7 @@ namespace AlraLio.Host.Services.Agents.DataLoader
                     return dict;
                 });
 
-            return loader.LoadAsync(serverName);
+            return loader.LoadAsync(serverName).GetResultAsync();
         }
     }
 }

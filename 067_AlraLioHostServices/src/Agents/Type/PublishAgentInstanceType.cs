@@ -1,4 +1,5 @@
 using System;
+using GraphQL;
 using AlraLio.Domain.Agents.Entities;
 
 namespace AlraLio.Host.Services.Agents.Type

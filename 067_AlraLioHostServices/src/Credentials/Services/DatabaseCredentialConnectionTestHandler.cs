@@ -69,14 +69,14 @@ namespace AlraLio.Host.Services.Credentials.Services {
         };
 
         /// <summary>
-        /// An empty or whitespace PluggableName selects service-name mode; any other value selects
-        /// pluggable-database mode. For example, "  " gives ServiceName. PluggableName is still
+        /// An empty or whitespace PluggableName selects Container (service-name) mode; any other value selects
+        /// Pluggable mode. For example, "  " gives Container. PluggableName is still
         /// sent unchanged in both cases.
         /// </summary>
         private static AgentTestOracleConnectionInput BuildOracleAgentInput(OracleProviderCredential provider) {
             var mode = string.IsNullOrWhiteSpace(provider.PluggableName)
-                ? OracleTestMode.ServiceName
-                : OracleTestMode.PluggableDatabase;
+                ? OracleTestMode.Container
+                : OracleTestMode.Pluggable;
 
             return new AgentTestOracleConnectionInput {
                 Server = provider.Server,
@@ -149,8 +149,8 @@ namespace AlraLio.Host.Services.Credentials.Services {
         /// </summary>
         private static AgentTestOracleConnectionInput BuildRawOracleAgentInput(TestOracleConnectionInput input) {
             var mode = string.IsNullOrWhiteSpace(input.PluggableName)
-                ? OracleTestMode.ServiceName
-                : OracleTestMode.PluggableDatabase;
+                ? OracleTestMode.Container
+                : OracleTestMode.Pluggable;
 
             return new AgentTestOracleConnectionInput {
                 Server = input.Server,

@@ -85,7 +85,7 @@ namespace AlraLio.Host.Services.Dashboards.Services
             // becomes the last execution.
             var playbackLogsForGraphProjects = _playbackLogRepository.Store
                 .Where(x => graphProjectIds.Contains(x.ActivityId))
-                .Where(x => x.Result == Domain.Playback.ValueObjects.PlaybackLogResultFlag.Failed || x.Result == Domain.Playback.ValueObjects.PlaybackLogResultFlag.Passed);
+                .Where(x => x.Result == Domain.Playback.ValueObjects.PlaybackLogResultFlag.Failed || x.Result == Domain.Playback.ValueObjects.PlaybackLogResultFlag.Success);
             LoadPlaybackLogStatus(playbackLogsForGraphProjects);
             // Keeps the run with the latest StartedAt for each project. For example, runs started
             // at 10:00 and 11:00 leave the 11:00 one. ToList runs the grouping before
@@ -296,9 +296,9 @@ namespace AlraLio.Host.Services.Dashboards.Services
         {
             if (graphProjectExecution is ExecutedGraphProject executedGraphProject)
             {
-                if (executedGraphProject.PlaybackLogResult == Domain.Playback.ValueObjects.PlaybackLogResultFlag.Passed)
+                if (executedGraphProject.PlaybackLogResult == Domain.Playback.ValueObjects.PlaybackLogResultFlag.Success)
                 {
-                    return GraphProjectExecutionResultFlag.Passed;
+                    return GraphProjectExecutionResultFlag.Success;
                 }
                 // Every executed result other than Passed is treated as Failed. In practice this
                 // is only Failed, since other results are filtered out when runs are selected.

@@ -27,7 +27,7 @@ namespace AlraLio.Host.Services.Identity.DataLoader
         public Task<IEnumerable<UserGroupMember>> LoadMembersAsync(UserGroup instance)
         {
           return _dataLoader.Context
-              .GetOrAddBatchLoader(GetKey(nameof(LoadMembersAsync)), GetMembersAsync)
+              .GetOrAddBatchLoader<UserGroup, IEnumerable<UserGroupMember>>(GetKey(nameof(LoadMembersAsync)), GetMembersAsync)
               .LoadAsync(instance)
               .GetResultAsync();
         }
@@ -35,7 +35,7 @@ namespace AlraLio.Host.Services.Identity.DataLoader
         public Task<IEnumerable<UserGroup>> LoadParentsByHidAsync(HierarchyId id)
         {
           return _dataLoader.Context
-              .GetOrAddBatchLoader(GetKey(nameof(LoadParentsByHidAsync)), GetParentsAsync)
+              .GetOrAddBatchLoader<HierarchyId, IEnumerable<UserGroup>>(GetKey(nameof(LoadParentsByHidAsync)), GetParentsAsync)
               .LoadAsync(id)
               .GetResultAsync();
         }

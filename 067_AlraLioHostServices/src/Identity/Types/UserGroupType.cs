@@ -76,12 +76,12 @@ namespace AlraLio.Host.Services.Identity.Types
 
             Field<UserGroupType>()
                 .Name("parent")
-                .Resolve(context =>
+                .ResolveAsync(async context =>
                 {
                     // Root groups have no ParentId and resolve to null instead of calling the
                     // loader.
                     return context.Source.ParentId.HasValue
-                        ? _userGroups.Value.LoadByIdAsync(context.Source.ParentId.Value)
+                        ? await _userGroups.Value.LoadByIdAsync(context.Source.ParentId.Value)
                         : null;
                 });
 
@@ -95,14 +95,14 @@ namespace AlraLio.Host.Services.Identity.Types
 
             Field<ListGraphType<UserGroupMemberType>>()
                 .Name("members")
-                .Resolve(context =>
+                .ResolveAsync(async context =>
                 {
                     // During a mutation the entity's in-memory Members reflect changes made in the
                     // same request; the loader could return stale batched data. A null collection
                     // falls back to the loader.
                     return context.Operation.IsMutation() && context.Source.Members != null 
                         ? context.Source.Members
-                        : _userGroupMemberLoader.Value.LoadUserGroupMembersAsync(context.Source.Id);
+                        : await _userGroupMemberLoader.Value.LoadUserGroupMembersAsync(context.Source.Id);
                 });
 
             Field<ListGraphType<UserType>>()
@@ -135,11 +135,11 @@ namespace AlraLio.Host.Services.Identity.Types
 
             Field<ListGraphType<UserGroupType>>()
                 .Name("parents")
-                .Resolve(context =>
+                .ResolveAsync(async context =>
                 {
                     // Ancestors are resolved from the hierarchical path rather than by walking
                     // ParentId one level at a time.
-                    return _userGroups.Value.LoadParentsByHidAsync(context.Source.Hid);
+                    return await _userGroups.Value.LoadParentsByHidAsync(context.Source.Hid);
                 });
             
             Field<UserGroupAccessType, UserGroupAccess>("default")

@@ -61,7 +61,7 @@ namespace AlraLio.Host.Services.Identity.Types
             this
                 .Field<ListGraphType<UserGroupMemberType>>()
                 .Name("members")
-                .Resolve(context =>
+                .ResolveAsync(async context =>
                 {
                     // Only a mutation reuses the members already on the entity, since these come
                     // from the change itself. A query, or a group whose Members is null, goes
@@ -71,7 +71,7 @@ namespace AlraLio.Host.Services.Identity.Types
                         return context.Source.Members;
                     }
 
-                    return this._userGroupMemberLoader.Value.LoadUserGroupMembersAsync(context.Source.Id);
+                    return await this._userGroupMemberLoader.Value.LoadUserGroupMembersAsync(context.Source.Id);
                 });
 
             this

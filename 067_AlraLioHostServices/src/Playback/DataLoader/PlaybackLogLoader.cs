@@ -86,7 +86,7 @@ namespace AlraLio.Host.Services.Playback.DataLoader
         {
             return this._dataLoader
                 .Context
-                .GetOrAddBatchLoader(GetKey(nameof(LoadScheduleRequestAsync)), this.GetScheduleRequestAsync)
+                .GetOrAddBatchLoader<SchedulePlaybackLog, ScheduleRequest>(GetKey(nameof(LoadScheduleRequestAsync)), this.GetScheduleRequestAsync)
                 .LoadAsync(schedulePlaybackLog).GetResultAsync();
         }
 
@@ -94,7 +94,7 @@ namespace AlraLio.Host.Services.Playback.DataLoader
         {
             return this._dataLoader
                 .Context
-                .GetOrAddBatchLoader(GetKey(nameof(LoadUserGroupPermissionsAsync)), this.GetUserGroupPermissionsAsync)
+                .GetOrAddBatchLoader<SchedulePlaybackLog, IEnumerable<SchedulePlaybackLogUserGroupPermissions>>(GetKey(nameof(LoadUserGroupPermissionsAsync)), this.GetUserGroupPermissionsAsync)
                 .LoadAsync(schedulePlaybackLog).GetResultAsync();
         }
 

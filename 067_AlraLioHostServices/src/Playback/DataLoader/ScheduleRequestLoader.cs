@@ -27,7 +27,7 @@ namespace AlraLio.Host.Services.Playback.DataLoader
         {
             return this._dataLoader
                 .Context
-                .GetOrAddBatchLoader(GetKey(nameof(LoadExecutionRequestsFromScheduleRequestAsync)), this.GetExecutionRequestsAsync)
+                .GetOrAddBatchLoader<ScheduleRequest, IEnumerable<ExecutionRequest>>(GetKey(nameof(LoadExecutionRequestsFromScheduleRequestAsync)), this.GetExecutionRequestsAsync)
                 .LoadAsync(scheduleRequest).GetResultAsync();
         }
 

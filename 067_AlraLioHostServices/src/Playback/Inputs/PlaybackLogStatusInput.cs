@@ -14,17 +14,16 @@ namespace AlraLio.Host.Services.Playback.Inputs
 
             // Explicit names keep these fields camelCase; the expression-based Field calls derive
             // their names from the property.
-            Field<PlaybackLogStatusFlagEnum>("currentStatus").Resolve(x => x.Source.CurrentStatus);
+            Field<PlaybackLogStatusFlagEnum>("currentStatus");
             Field(x => x.CurrentMessage);
-            Field<DateTimeGraphType>("startedAt").Resolve(x => x.Source.StartedAt);
-            // This resolver reads StartedAt, not FinishedAt.
-            Field<DateTimeGraphType>("finishedAt").Resolve(x => x.Source.StartedAt);
+            Field<DateTimeGraphType>("startedAt");
+            Field<DateTimeGraphType>("finishedAt");
             Field(x => x.CurrentStep);
             Field(x => x.TotalSteps);
             Field(x => x.Progress);
             // Stages and alerts share the same field layout but go through separate input types.
-            Field<ListGraphType<PlaybackLogStatusStageInput>>("stages").Resolve(x => x.Source.Stages);
-            Field<ListGraphType<PlaybackLogStatusAlertInput>>("alerts").Resolve(x => x.Source.Alerts);
+            Field<ListGraphType<PlaybackLogStatusStageInput>>("stages");
+            Field<ListGraphType<PlaybackLogStatusAlertInput>>("alerts");
         }
     }
 }

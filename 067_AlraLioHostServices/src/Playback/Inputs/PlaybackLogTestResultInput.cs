@@ -11,7 +11,7 @@ namespace AlraLio.Host.Services.Playback.Inputs
         {
             Name = typeof(PlaybackLogTestResultDto).Name;
             // dataJson is taken as opaque text here; nothing in this type parses it.
-            Field<StringGraphType>("dataJson").Resolve(context => context.Source.DataJson);
+            Field<StringGraphType>("dataJson");
             Field(x => x.Description);
             // Registered with a name and no nullable wrapper, so a result value can be left out.
             Field<PlaybackLogTestResultFlagEnum>("result");

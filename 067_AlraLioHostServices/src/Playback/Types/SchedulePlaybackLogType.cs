@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using Mvc = Microsoft.AspNetCore.Mvc;
 using AlraLio.Domain.Identity.Entities;
 using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Domain.Schedules.Entities;
 using AlraLio.Host.Services;
 using AlraLio.Host.Services.Dashboards;

@@ -74,9 +74,9 @@ namespace AlraLio.Host.Services.RM.Services
 
             var responseXml = response.Data.ToString();
 
-            // Conversion uses the Find operation and the converter's record limit, so large
+            // Conversion uses the ReadView operation and the converter's record limit, so large
             // results may be cut.
-            return _rmXmlToJsonConverter.ConvertWithLimit(responseXml, RMOperations.Find);
+            return _rmXmlToJsonConverter.ConvertWithLimit(responseXml, RMOperations.ReadView);
         }
 
         /// <summary>

@@ -42,9 +42,9 @@ namespace AlraLio.Host.Services.RM.Services
             // Data is expected to hold the SOAP response XML as text once converted to a string.
             var responseData = response.Data.ToString();
 
-            // The operation name selects the GetReadViewResult element; an empty string comes back
+            // The operation name selects the ReadViewResult element; an empty string comes back
             // when that element is absent.
-            var responseDataContentJson = _rmConverterXmlToJson.Convert(responseData, RMOperations.GetReadView);
+            var responseDataContentJson = _rmConverterXmlToJson.Convert(responseData, RMOperations.ReadView);
 
             return responseDataContentJson;
         }

@@ -76,7 +76,7 @@ namespace AlraLio.Host.Services.RM.Services
             var document = XDocument.Parse(xmlData);
 
             // The result element is searched in this namespace, named after the operation plus
-            // "Result", e.g. GetReadViewResult.
+            // "Result", e.g. ReadViewResult.
             XNamespace ns = "http://www.valrelin.com/";
             var batchElement = document
                 .Descendants(ns + $"{rmOperation}Result")

@@ -25,8 +25,7 @@ namespace AlraLio.Host.Services.Reports.Types
             Field<StringGraphType>("graphProjectVersion")
                 .Resolve(x => x.Source.GraphProjectVersion);
 
-            // The "default" name is replaced at once by Name; the typed overload only sets the
-            // return type of the resolver.
+            // The typed overload only sets the return type of the resolver.
             Field<PlaybackLogType, PlaybackLog>("lastPlaybackLog")
                 .Resolve(x => x.Source.LastPlaybackLog);
 

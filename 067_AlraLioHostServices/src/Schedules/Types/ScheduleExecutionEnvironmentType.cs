@@ -14,8 +14,8 @@ namespace AlraLio.Host.Services.Schedules.Types
             Field<IdGraphType>(nameof(ScheduleExecutionEnvironment.EnvironmentId))
                 .Resolve(x => x.Source.EnvironmentId);
 
-            Field<EnvironmentSettingsType>("environment")
-                .Resolve(ctx =>
+            Field<EnvironmentSettingsType, EnvironmentSettings>("environment")
+                .ResolveAsync(ctx =>
                 {
                     // Returns the loader task without await; GraphQL.NET awaits it, so the
                     // environment is batched with other loads.

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -30,7 +31,7 @@ namespace AlraLio.Host.Services.Activities.Generics.DataLoader
             // collecting every LoadAsync call before running the batch.
             return _dataLoader
                 .Context
-                .GetOrAddBatchLoader(GetKey(), async (IEnumerable<Activity> toLoad) =>
+                .GetOrAddBatchLoader<Activity, ActivityHeader>(GetKey(nameof(LoadActivityHeaderAsync)), async (IEnumerable<Activity> toLoad) =>
                 {
                     // Distinct drops duplicate header ids, since several activities may share one
                     // header.
@@ -44,7 +45,8 @@ namespace AlraLio.Host.Services.Activities.Generics.DataLoader
                     // equality; an activity whose header is not found maps to null.
                     return toLoad.ToDictionary(key => key, value => headers.FirstOrDefault(x => x.Id == value.ActivityHeaderId));
                 })
-                .LoadAsync(activity);
+                .LoadAsync(activity)
+                .GetResultAsync();
         }
     }
 }

@@ -24,7 +24,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Helpers
                         param.Label = i.Label;
                         param.Name = i.Name;
                         param.Required = i.Required;
-                        param.Type = i.Type;
+                        param.Type = (AlraLio.Engine.Activities.Parameters.ActivityParameterType)i.Type;
                     });
 
             return builder;

@@ -33,7 +33,7 @@ namespace AlraLio.Host.Services.Activities.Generics.Types
         private object GetParametersJsonTemplate(IResolveFieldContext<ActivityMeta> context)
         {
             var includeDocs = context.GetArgument<bool?>("includeDocs");
-            return context.Source.Parameters.ToJsonTemplate(includeDocs ?? false);
+            return JsonParameters.ToJsonTemplate(context.Source.Parameters, includeDocs ?? false);
 
         }
     }

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.DataLoader;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
@@ -33,7 +34,7 @@ namespace AlraLio.Host.Services.Activities.Headers.DataLoader
                     // header; every header in the batch gets an entry, even if empty.
                     return toLoad.ToDictionary<ActivityHeader, ActivityHeader, IEnumerable<ActivityResource>>(key => key, value => value.Resources);
                 }
-            ).LoadAsync(instance);
+            ).LoadAsync(instance).GetResultAsync();
 
         public Task<IEnumerable<ActivityUserGroupPermissions>> LoadUserGroupPermissionsAsync(ActivityHeader instance)
         => _dataLoader.Context.GetOrAddBatchLoader<ActivityHeader, IEnumerable<ActivityUserGroupPermissions>>(GetKey(nameof(LoadUserGroupPermissionsAsync)), async (IEnumerable<ActivityHeader> toLoad)
@@ -43,7 +44,7 @@ namespace AlraLio.Host.Services.Activities.Headers.DataLoader
             await _repository.LoadUserGroupPermissionsAsync(toLoad);
             return toLoad.ToDictionary<ActivityHeader, ActivityHeader, IEnumerable<ActivityUserGroupPermissions>>(key => key, value => value.UserGroupPermissions);
         }
-      ).LoadAsync(instance);
+      ).LoadAsync(instance).GetResultAsync();
 
         public Task<TestCase> LoadTestCaseAsync(ActivityHeader instance)
         => _dataLoader.Context.GetOrAddBatchLoader<ActivityHeader, TestCase>(GetKey(nameof(LoadTestCaseAsync)), async (IEnumerable<ActivityHeader> toLoad)
@@ -53,7 +54,7 @@ namespace AlraLio.Host.Services.Activities.Headers.DataLoader
             // dictionary.
             return toLoad.ToDictionary(x => x, x => x.TestCase);
         }
-       ).LoadAsync(instance);
+       ).LoadAsync(instance).GetResultAsync();
 
         public Task<IEnumerable<Activity>> LoadVersionsAsync(ActivityHeader instance)
         => _dataLoader.Context.GetOrAddBatchLoader<ActivityHeader, IEnumerable<Activity>>(GetKey(nameof(LoadVersionsAsync)), async (IEnumerable<ActivityHeader> toLoad) =>
@@ -61,7 +62,7 @@ namespace AlraLio.Host.Services.Activities.Headers.DataLoader
             await _repository.LoadVersionsAsync(toLoad);
             return toLoad.ToDictionary<ActivityHeader, ActivityHeader, IEnumerable<Activity>>(key => key, value => value.Versions);
         }
-        ).LoadAsync(instance);
+        ).LoadAsync(instance).GetResultAsync();
 
         /// <summary>
         /// Projects only Id, Version and ActivityHeaderId, so full version entities are not loaded
@@ -86,6 +87,6 @@ namespace AlraLio.Host.Services.Activities.Headers.DataLoader
                 // empty sequence.
                 return toLoad.ToDictionary(key => key,
                     value => versions.Where(x => x.ActivityHeaderId == value.Id));
-            }).LoadAsync(instance);
+            }).LoadAsync(instance).GetResultAsync();
     }
 }

@@ -8,8 +8,7 @@ namespace AlraLio.Host.Services.Credentials.DatabaseCredentials.Types
         public DatabaseProviderCredentialType()
         {
             Field<StringGraphType>()
-                .Name("Server")
-                .Resolve(x => x.Source.Server);
+                .Name("Server");
         }
     }
 }

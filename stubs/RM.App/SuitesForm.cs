@@ -1,0 +1,71 @@
+// Stand-in for the vendor application's forms built on third-party control suites: a DevExpress
+// ribbon and grid, the vendor's own grid and time-clock toolbar, an Infragistics grid, a DlhSoft
+// task grid and an ICSharpCode text area, each read and driven by its control plug-in.
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DlhSoft.ProjectDataControlLibrary;
+using ICSharpCode.TextEditor;
+using Infragistics.Win.UltraWinGrid;
+using RM.Lib.WinForms.RMSXtraGrid;
+using RM.Pto.Batida.Grid;
+
+namespace RM.App
+{
+    public class SuitesForm : Form
+    {
+        public SuitesForm()
+        {
+            Name = "SuitesForm";
+            Text = "Controles";
+            Width = 640;
+            Height = 600;
+
+            var rbnPrincipal = new RibbonControl { Name = "rbnPrincipal", Height = 60 };
+            var grpArquivo = new RibbonPageGroup { Name = "grpArquivo", Text = "Arquivo" };
+            grpArquivo.ItemLinks.Add(new BarButtonItem { Name = "btnNovo", Caption = "Novo" });
+            var pageInicio = new RibbonPage { Name = "pageInicio", Text = "Início" };
+            pageInicio.Groups.Add(grpArquivo);
+            rbnPrincipal.Pages.Add(pageInicio);
+
+            var ucBarra = new PtoUcBarraFerramentas { Name = "ucBarra", Top = 60, Height = 30 };
+            var gridProdutos = Grid(new GridControl { Name = "gridProdutos", Top = 90 }, "Produto", "Parafuso", "Porca");
+            var gridFuncionarios = Grid(new RMSXtraGrid { Name = "gridFuncionarios", Top = 190 }, "Nome", "Ana", "Bia");
+
+            var colPedido = new UltraGridColumn("Pedido", 0);
+            var gridPedidos = new UltraGrid { Name = "gridPedidos", Top = 290, Width = 600, Height = 90 };
+            gridPedidos.Rows.Add(new UltraGridRow(new UltraGridCell(colPedido, "P-100")));
+            gridPedidos.Rows.Add(new UltraGridRow(new UltraGridCell(colPedido, "P-200")));
+
+            var gridTarefas = new TasksTreeGrid { Name = "gridTarefas", Top = 390, Width = 600, Height = 90, AllowUserToAddRows = false };
+            gridTarefas.Columns.Add("Tarefa", "Tarefa");
+            gridTarefas.Rows.Add("Projeto");
+            gridTarefas.Rows.Add("Entrega");
+
+            var txtScript = new TextArea { Name = "txtScript", Top = 490, Width = 600, Height = 60, Text = "mundo" };
+
+            Controls.AddRange(new Control[] { rbnPrincipal, ucBarra, gridProdutos, gridFuncionarios, gridPedidos, gridTarefas, txtScript });
+        }
+
+        /// <summary>A grid over a table of a code column and one named column holding the given values.</summary>
+        private static GridControl Grid(GridControl grid, string column, params string[] values)
+        {
+            var table = new DataTable();
+            table.Columns.Add("Codigo");
+            table.Columns.Add(column);
+            for (var i = 0; i < values.Length; i++)
+                table.Rows.Add((i + 1).ToString("00"), values[i]);
+            grid.DataSource = table;
+            grid.Width = 600;
+            grid.Height = 90;
+            var view = (GridView)grid.MainView;
+            view.Columns.Add(new GridColumn { Name = "colCodigo", FieldName = "Codigo", Caption = "Código" });
+            view.Columns.Add(new GridColumn { Name = "col" + column, FieldName = column, Caption = column });
+            return grid;
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
+using AlraLio.Core;
+using AlraLio.Core.UoW;
+using AlraLio.Providers.GraphQL;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace AlraLio.Agent.Services.Tests
+{
+    /// <summary>
+    /// Posts GraphQL requests to the Agent's controller as the Host does, over one container
+    /// composed as the Agent composes it (no database: the unit of work is a stand-in).
+    /// </summary>
+    public class AgentApiTests
+    {
+        private class NoUnitOfWork : IUnitOfWork
+        {
+            public bool IsSoftDeleteEnabled { get; set; }
+            public void SaveChanges() { }
+            public Task SaveChangesAsync() => Task.CompletedTask;
+        }
+
+        private static readonly IServiceProvider Agent = new ServiceCollection()
+            .AddLogging()
+            .AddAlraLioCore()
+            .AddAgentServices()
+            .AddScoped<IUnitOfWork, NoUnitOfWork>()
+            .BuildServiceProvider();
+
+        private static async Task<JObject> PostAsync(string query)
+        {
+            using var scope = Agent.CreateScope();
+            var context = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
+            var controller = ActivatorUtilities.CreateInstance<ApiController>(scope.ServiceProvider);
+            controller.ControllerContext = new ControllerContext { HttpContext = context };
+            var result = (ContentResult)await controller.Post(new GraphQLRequest { Query = query });
+            return JObject.Parse(result.Content);
+        }
+
+        [Fact]
+        public async Task Heartbeat_answers_the_current_time()
+        {
+            var body = await PostAsync("{ heartbeat }");
+
+            Assert.True(DateTime.UtcNow - (DateTime)body["data"]["heartbeat"] < TimeSpan.FromMinutes(1), body.ToString());
+        }
+
+        [Theory]
+        [InlineData("return 1 + 1;", true)]
+        [InlineData("return 1 +;", false)]
+        public async Task TryCompile_reports_success_or_the_compile_errors(string source, bool compiles)
+        {
+            var body = await PostAsync("{ activities { cSharpCode { tryCompile(request: { source: " + JToken.FromObject(source).ToString(Newtonsoft.Json.Formatting.None)
+                + " }) { isCompilationSuccessful compilationMessages } } } }");
+
+            var attempt = body["data"]["activities"]["cSharpCode"]["tryCompile"];
+            Assert.Equal(compiles, (bool)attempt["isCompilationSuccessful"]);
+            Assert.Equal(compiles, !attempt["compilationMessages"].Any());
+        }
+
+        [Fact]
+        public async Task Proxy_httpRequest_answers_the_response_of_the_requested_server()
+        {
+            var port = new Random().Next(20000, 40000);
+            using var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            var served = listener.GetContextAsync().ContinueWith(t =>
+            {
+                var ctx = t.Result;
+                var bytes = Encoding.UTF8.GetBytes(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery);
+                ctx.Response.StatusCode = 201;
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                ctx.Response.Close();
+            });
+
+            var body = await PostAsync("{ proxies { httpRequest(request: { url: \"http://127.0.0.1:" + port + "/items\", method: POST, query: [{ key: \"q\", value: \"1\" }] }) { statusCode body } } }");
+
+            await served;
+            var response = body["data"]["proxies"]["httpRequest"];
+            Assert.Equal(201, (int)response["statusCode"]);
+            Assert.Equal("POST /items?q=1", (string)response["body"]);
+        }
+    }
+}
