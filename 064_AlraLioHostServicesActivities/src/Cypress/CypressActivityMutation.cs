@@ -27,13 +27,13 @@ namespace AlraLio.Host.Services.Activities.Cypress
         {
             var input = context.GetArgument<CypressActivityDto>("data");
 
-            builder.SetRepositorySource(input.RepositorySource);
+            builder.SetRepositorySource((AlraLio.Domain.Activities.Cypress.Enums.RepositorySource)input.RepositorySource);
             builder.SetGitRepositoryCredentialId(input.GitRepositoryCredentialId);
             builder.SetLocalPath(input.LocalPath);
             // Parameters is declared non-null in the input type, so Headed and Browser can be read
             // without a null check.
             builder.SetHeaded(input.Parameters.Headed);
-            builder.SetBrowser(input.Parameters.Browser);
+            builder.SetBrowser((AlraLio.Domain.Activities.Cypress.Enums.WebBrowserEnum)input.Parameters.Browser);
 
             builder.ClearSpecFiles();
             // A null SpecFiles list leaves the activity with no spec files after the clear above.

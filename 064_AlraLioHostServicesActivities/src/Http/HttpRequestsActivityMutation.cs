@@ -58,7 +58,7 @@ namespace AlraLio.Host.Services.Activities.Http
                     req.Cookies = item.Cookies.ToDictionary();
                     req.ExpectedResponseStatusCode = item.ExpectedResponseStatusCode;
                     req.Headers = item.Headers.ToDictionary();
-                    req.Method = item.Method;
+                    req.Method = (AlraLio.Engine.Http.HttpMethod)item.Method;
                     req.Query = item.Query.ToDictionary();
                     req.Timeout = item.Timeout;
                     req.Url = item.Url;
@@ -68,7 +68,7 @@ namespace AlraLio.Host.Services.Activities.Http
 
             // The failure policy is set after the requests, applying to the sequence as a whole.
             builder
-                .SetOnRequestFail(dto.OnRequestFail);
+                .SetOnRequestFail((AlraLio.Domain.Activities.ValueObjects.ActivityConditionalBehaviorBasic)dto.OnRequestFail);
         }
     }
 }

@@ -55,7 +55,7 @@ namespace AlraLio.Host.Services.Activities.Projects
             data.Edges.ToList().ForEach(item => builder.WithNewEdge(edge =>
             {
                 edge.WithUid(item.Uid);
-                edge.WithCondition(item.Condition);
+                edge.WithCondition((AlraLio.Domain.Activities.Project.ValueObjects.GraphProjectEdgeCondition)item.Condition);
                 edge.WithDelay(item.Delay);
                 edge.WithSourceNodeUid(item.SourceNodeUid);
                 edge.WithTargetNodeUid(item.TargetNodeUid);

@@ -30,12 +30,12 @@ namespace AlraLio.Host.Services.Activities.Rdb
             .Argument<NonNullGraphType<StringGraphType>>("mockValue", "Valor do Mock para ser validado")
             .Resolve(ValidateMock);
 
-            Field<RdbCompareMockType>()
+            Field<RdbCompareMockType, RdbCompareMockDto>()
             .Name("getMock")
             .Argument<NonNullGraphType<StringGraphType>>("serverName", "Servidor que buscará o mock")
             .Argument<NonNullGraphType<StringGraphType>>("query", "Query para ser executado no banco")
             .Argument<NonNullGraphType<IdGraphType>>("databaseCredentialId", "Id da credencial de banco")
-            .Resolve(GetMockAsync);
+            .ResolveAsync(GetMockAsync);
         }
 
         public RdbCompareValidateMockDto ValidateMock(IResolveFieldContext<object> context)

@@ -25,7 +25,7 @@ namespace AlraLio.Host.Services.Activities.Rdb
             builder
                 .SetScript(data.Script)
                 .SetUseContextConnection(data.UseContextConnection)
-                .SetOnZeroOrLessAffectedRowsBehavior(data.OnZeroOrLessAffectedRowsBehavior)
+                .SetOnZeroOrLessAffectedRowsBehavior((AlraLio.Domain.Activities.ValueObjects.ActivityConditionalBehavior)data.OnZeroOrLessAffectedRowsBehavior)
                 .SetEnvironmentVariableName(data.EnvironmentVariableName)
                 .SetUseEnvironmentVariable(data.UseEnvironmentVariable)
                 .WithDatabaseCredentialId(data.DatabaseCredentialId);

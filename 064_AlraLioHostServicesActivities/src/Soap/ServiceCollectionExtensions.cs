@@ -73,7 +73,7 @@ namespace AlraLio.Host.Services.Activities.Soap
                 });
             // The failure policy is set after the requests and applies to the activity as a whole,
             // not to each request.
-            builder.SetOnRequestFail(soapRequests.OnRequestFail);
+            builder.SetOnRequestFail((AlraLio.Domain.Activities.ValueObjects.ActivityConditionalBehaviorBasic)soapRequests.OnRequestFail);
         }
     }
 }

@@ -11,10 +11,10 @@ namespace AlraLio.Host.Services.Activities.Rdb.Inputs
     {
         public RdbRestoreActivityInput()
         {
-            Field<GraphQL.Types.BooleanGraphType>(nameof(RdbRestoreActivityDto.UseFixedDatabaseName)).Description = "Se deve usar o nome fixo na base de dados";
-            Field<GraphQL.Types.StringGraphType>(nameof(RdbRestoreActivityDto.BackupFilePath)).Description = "Nome do caminho do arquivo de backup";
-            Field<GraphQL.Types.StringGraphType>(nameof(RdbRestoreActivityDto.SourcePdbName)).Description = "Nome do pdb de origem";
-            Field<GraphQL.Types.IdGraphType>(nameof(RdbRestoreActivityDto.DatabaseCredentialId)).Description = "Id da credencial de banco de dados";
+            Field<GraphQL.Types.BooleanGraphType>(nameof(RdbRestoreActivityDto.UseFixedDatabaseName)).Description("Se deve usar o nome fixo na base de dados");
+            Field<GraphQL.Types.StringGraphType>(nameof(RdbRestoreActivityDto.BackupFilePath)).Description("Nome do caminho do arquivo de backup");
+            Field<GraphQL.Types.StringGraphType>(nameof(RdbRestoreActivityDto.SourcePdbName)).Description("Nome do pdb de origem");
+            Field<GraphQL.Types.IdGraphType>(nameof(RdbRestoreActivityDto.DatabaseCredentialId)).Description("Id da credencial de banco de dados");
         }
     }
 }

@@ -81,7 +81,7 @@ namespace AlraLio.Host.Services.Activities.Rdb.Services
                 // SQL and the connection string never have to be escaped into it.
                 var graphQLInput = new GraphQLRequestInput { Query = graphQLQuery, Variables = new { provider = ParseDatabaseCredentialProvider(credential.Provider), connectionString = connectionString, query = input.Query } };
 
-                GraphQLResponse graphQLResponse = await handler.RequestAsync(graphQLInput);
+                IGraphQLResponseResource graphQLResponse = await handler.RequestAsync(graphQLInput);
 
                 // The path must match the field nesting in the query above: activities, rdb,
                 // getMock.
