@@ -35,10 +35,10 @@ namespace AlraLio.Host.Services.Activities.Cypress.Types
                     });
 
             // Domain value is exposed through the DTO enumeration, so both enums must keep
-            // matching member names.
+            // matching member values.
             Field<EnumerationGraphType<RepositorySourceDto>>()
                 .Name("RepositorySource")
-                .Resolve(x => x.Source.RepositorySource);
+                .Resolve(x => (RepositorySourceDto)x.Source.RepositorySource);
             Field<StringGraphType>()
                 .Name("LocalPath")
                 .Resolve(x => x.Source.LocalPath);

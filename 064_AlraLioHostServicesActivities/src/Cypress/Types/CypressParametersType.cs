@@ -10,11 +10,11 @@ namespace AlraLio.Host.Services.Activities.Cypress.Types
         public CypressParametersType()
         {
             Field(x => x.Headed);
-            // Browser is exposed through the WebBrowserDto enumeration, which must keep members
-            // matching the domain value.
+            // Browser is exposed through the WebBrowserDto enumeration, which must keep member
+            // values matching the domain value.
             Field<EnumerationGraphType<WebBrowserDto>>()
                 .Name("Browser")
-                .Resolve(x => x.Source.Browser);
+                .Resolve(x => (WebBrowserDto)x.Source.Browser);
             Field<ListGraphType<StringGraphType>>()
                 .Name("SpecFiles")
                 .Resolve(x => x.Source.SpecFiles);

@@ -23,7 +23,7 @@ namespace AlraLio.Host.Services.Activities.Grouping.DataLoader
         /// </summary>
         public Task<IEnumerable<CollectionItem>> GetItemsAsync(CollectionActivity collection)
         {
-            return _dataLoader.Context.GetOrAddBatchLoader(GetKey(nameof(GetItemsAsync)), async (IEnumerable<CollectionActivity> toLoad) =>
+            return _dataLoader.Context.GetOrAddBatchLoader<CollectionActivity, IEnumerable<CollectionItem>>(GetKey(nameof(GetItemsAsync)), async (IEnumerable<CollectionActivity> toLoad) =>
             {
                 // LoadItemsAsync fills Items on the passed entities, which is why the dictionary
                 // below reads value.Items afterwards.

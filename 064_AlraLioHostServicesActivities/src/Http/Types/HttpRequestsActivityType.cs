@@ -22,7 +22,7 @@ namespace AlraLio.Host.Services.Activities.Http.Types
             Field<ListGraphType<HttpRequestMessageType>, IEnumerable<HttpRequestMessage>>( )
                 .Name( "Requests" ).ResolveAsync( context => loader.LoadRequestMessageAsync( context.Source ) );
             // Controls what the activity does when a request fails.
-            Field<EnumerationGraphType<ActivityConditionalBehaviorBasicDto>>( ).Name( nameof(HttpRequestsActivity.OnRequestFail) ).Resolve( x => x.Source.OnRequestFail );
+            Field<EnumerationGraphType<ActivityConditionalBehaviorBasicDto>>( ).Name( nameof(HttpRequestsActivity.OnRequestFail) ).Resolve( x => (ActivityConditionalBehaviorBasicDto)x.Source.OnRequestFail );
         }
 
 

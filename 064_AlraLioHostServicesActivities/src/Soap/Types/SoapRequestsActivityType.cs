@@ -18,7 +18,7 @@ namespace AlraLio.Host.Services.Activities.Soap.Types
 
             Field<EnumerationGraphType<ActivityConditionalBehaviorBasicDto>>()
                 .Name("OnRequestFail")
-                .Resolve(x => x.Source.OnRequestFail);
+                .Resolve(x => (ActivityConditionalBehaviorBasicDto)x.Source.OnRequestFail);
         }
     }
 
