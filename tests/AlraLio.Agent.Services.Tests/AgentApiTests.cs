@@ -41,6 +41,7 @@ namespace AlraLio.Agent.Services.Tests
             var controller = ActivatorUtilities.CreateInstance<ApiController>(scope.ServiceProvider);
             controller.ControllerContext = new ControllerContext { HttpContext = context };
             var result = (ContentResult)await controller.Post(new GraphQLRequest { Query = query });
+            System.IO.File.AppendAllText("/tmp/agent035.log", query + "\n" + result.StatusCode + " " + result.Content + "\n");
             return JObject.Parse(result.Content);
         }
 

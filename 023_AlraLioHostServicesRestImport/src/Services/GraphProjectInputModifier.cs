@@ -86,7 +86,7 @@ namespace AlraLio.Host.Services.Rest.Import.Services
             {
                 // Only the inner exception is passed on, so an exception thrown directly without
                 // an inner one loses its details.
-                throw new NotAllowedException($"Falha ao configurar permissões do projeto Id Original {projectToImport.Project.Id}.", ex.InnerException);
+                throw new Domain.Identity.Services.NotAllowedException($"Falha ao configurar permissões do projeto Id Original {projectToImport.Project.Id}.", ex.InnerException);
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using AlraLio.Core.Domain.Extensions;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Domain.Activities.Entities;

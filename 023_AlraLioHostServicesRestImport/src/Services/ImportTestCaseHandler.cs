@@ -43,7 +43,7 @@ namespace AlraLio.Host.Services.Rest.Import.Services
                     builder.SetName(testCaseInput.Name)
                         .SetDescription(testCaseInput.Description)
                         .SetPreConditions(testCaseInput.PreConditions)
-                        .SetCriticality(testCaseInput.Criticality)
+                        .SetCriticality((Domain.TestCases.ValueObjects.Criticality)testCaseInput.Criticality)
                         .SetResult(testCaseInput.Result)
                         .AddOwnerUserGroupPermissions(userGroupPermissionId);
 

@@ -5,7 +5,7 @@ using AlraLio.Domain.Agents.Services;
 
 namespace AlraLio.Host.Agents
 {
-    public class AgentInstanceContextResolver : IAgentInstanceContext
+    public class AgentInstanceContextResolver : ICurrentAgentResolver
     {
         public const string HeaderKeyName = "X-TF-AgentToHostToken";
         private readonly IHttpContextAccessor _httpContext;
@@ -18,7 +18,7 @@ namespace AlraLio.Host.Agents
             _agents = agents ?? throw new ArgumentNullException(nameof(agents));
         }
 
-        public AgentInstance CurrentAgentInstance { get => GetCurrent(); }
+        public AgentInstance GetCurrentAgent() => GetCurrent();
 
         private AgentInstance GetCurrent()
         {
@@ -27,8 +27,8 @@ namespace AlraLio.Host.Agents
             if (_httpContext.HttpContext.Request.Headers.ContainsKey(HeaderKeyName))
             {
                 var hasValue = _httpContext.HttpContext.Request.Headers[HeaderKeyName];
-                // Blocks on the async lookup on each property read, so every access to
-                // CurrentAgentInstance runs a new resolution and holds the request thread until it
+                // Blocks on the async lookup on each call, so every GetCurrentAgent
+                // runs a new resolution and holds the request thread until it
                 // finishes.
                 return _agents.ResolveAsync(hasValue).GetAwaiter().GetResult();
             }

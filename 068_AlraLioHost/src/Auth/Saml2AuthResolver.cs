@@ -42,6 +42,7 @@ namespace AlraLio.Host.Auth
 
             if (samlResponse.Status != Saml2StatusCodes.Success)
                 throw new AuthenticationException($"SAML Response status: {samlResponse.Status}");
+            binding.Unbind(req, samlResponse);
 
             var principal = new ClaimsPrincipal(samlResponse.ClaimsIdentity);
             if (principal.Identity == null || !principal.Identity.IsAuthenticated)

@@ -58,6 +58,7 @@ namespace AlraLio.Host.Auth
             // A response whose status is not Success is refused before its claims are read.
             if (samlResponse.Status != Saml2StatusCodes.Success)
                 throw new AuthenticationException($"SAML Response status: {samlResponse.Status}");
+            binding.Unbind(request.ToGenericHttpRequest(), samlResponse);
             var principal = new ClaimsPrincipal(samlResponse.ClaimsIdentity);
             // A non-success status and an identity that is not authenticated fail with different
             // exception types, so callers that catch only AuthenticationException will not catch

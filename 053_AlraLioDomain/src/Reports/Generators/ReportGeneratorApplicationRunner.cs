@@ -20,7 +20,7 @@ namespace AlraLio.Domain.Reports.Generators
 
         public const string GRAPHQL_ROUTE_PATH = "graphql";
         public const string PLAYBACK_LOG_URL_TEMPLATE = "playback-logs/{playbackLogId}";
-        public const string REPORT_GENERATOR_APPLICATION_PATH = "ReportGenerator/AlraLio.Report.Generator.exe";
+        public const string REPORT_GENERATOR_APPLICATION_PATH = "ReportGenerator/AlraLio.Report.Generator"; // the built apphost (Windows adds .exe)
         /// <summary>
         /// Five minutes, in milliseconds.
         /// </summary>

@@ -10,7 +10,6 @@ using AlraLio.Dtos.IO;
 using AlraLio.Engine.Exports.Project.Dtos;
 using AlraLio.Domain.Export.Project.Contracts;
 using AlraLio.Engine.Imports.Services;
-using AlraLio.Host.Controllers.Base;
 using AlraLio.Host.Services.Rest.Import.Contracts;
 using AlraLio.Host.Services.Rest.Import.Inputs;
 using AlraLio.Host.Contracts.Rest.Import.Contracts;

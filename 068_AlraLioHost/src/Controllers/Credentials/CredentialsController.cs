@@ -44,7 +44,7 @@ namespace AlraLio.Host.Controllers.Credentials
         {
             try
             {
-                var result = await _connectionTestService.TestFromParametersAsync(input, serverNameForResponse: input?.ServerName);
+                var result = await _connectionTestService.TestFromParametersAsync(input, serverName: input?.ServerName);
 
                 return Ok(DefaultResponse.Success("Teste de conexão concluído.", result));
             }
@@ -59,7 +59,7 @@ namespace AlraLio.Host.Controllers.Credentials
         {
             try
             {
-                var result = await _connectionTestService.TestFromParametersAsync(input, serverNameForResponse: input?.ServerName);
+                var result = await _connectionTestService.TestFromParametersAsync(input, serverName: input?.ServerName);
 
                 return Ok(DefaultResponse.Success("Teste de conexão concluído.", result));
             }
@@ -74,7 +74,7 @@ namespace AlraLio.Host.Controllers.Credentials
         {
             try
             {
-                var result = await _connectionTestService.TestFromParametersAsync(input, serverNameForResponse: input?.ServerName);
+                var result = await _connectionTestService.TestFromParametersAsync(input, serverName: input?.ServerName);
 
                 return Ok(DefaultResponse.Success("Teste de conexão concluído.", result));
             }

@@ -1,0 +1,66 @@
+using System.Net;
+using System.Reflection;
+using Hangfire;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using AlraLio.Abstractions.Extensions;
+using AlraLio.Agent.Core;
+using AlraLio.Agent.Core.Agents;
+using AlraLio.Agent.Core.Playback.Jobs;
+using AlraLio.Agent.Instance.Authorization;
+using AlraLio.Agent.Services;
+using AlraLio.AgentUpdate.CrossCutting.IoC;
+using AlraLio.AgentUpdate.Domain.Jobs;
+using AlraLio.Core;
+using AlraLio.Engine.WinFormsRecorder;
+using AlraLio.HostApi.Client;
+using AlraLio.Providers.EfCore.SQLite;
+using AlraLio.Providers.Hangfire.LiteDB;
+
+var builder = WebApplication.CreateBuilder(args);
+var configuration = builder.Configuration;
+var services = builder.Services;
+// The Domain also registers the Host's exports, imports and report mail, which the Agent never resolves.
+builder.Host.UseDefaultServiceProvider(o => o.ValidateOnBuild = false);
+
+// "HostAddress" is the key the Host writes into the Agent's appsettings.json and the updater reads.
+services.Configure<AlraLioHostApiOptions>(o => o.Endpoint = configuration["HostAddress"]);
+services.Configure<AgentInstanceOptions>(configuration.GetSection("AgentInstance"));
+// Unset, the Agent publishes under its machine name and the version its updater compares.
+services.PostConfigure<AgentInstanceOptions>(o =>
+{
+    o.ServerName ??= Dns.GetHostName();
+    o.Version ??= Assembly.GetEntryAssembly().GetAssemblyVersion();
+});
+
+services
+    .AddAlraLioCore()
+    .AddAgentServices()
+    .AddAgentCore()
+    .AddHostApi()
+    .AddProvidersEfCoreSQLite(configuration.GetConnectionString("Agent"))
+    .AddProvidersHangfireLiteDB(configuration.GetConnectionString("Hangfire"))
+    .AddAgentUpdateServices(configuration);
+if (builder.Environment.IsDevelopment())
+    services.AddAutoUpdateDevelopmentServices();
+services.AddHangfireServer(o => o.Queues = new[] { "critical", "default" });
+services.AddSignalR();
+services.AddControllers().AddNewtonsoftJson();
+
+var app = builder.Build();
+
+app.UseMiddleware<HostAuthorizationMiddleware>();
+app.MapControllers();
+app.MapHub<ScriptRecordHub>("/scriptRecordHub");
+
+// Publishing renews the Agent's token and the queue is also pushed by the Host, so each runs every
+// minute; the first publish is not left waiting for the next minute.
+var jobs = app.Services.GetRequiredService<IRecurringJobManager>();
+jobs.AddOrUpdate<IAgentInstancePublisherJob>("agent-instance-publisher", j => j.Execute(), Cron.Minutely());
+jobs.AddOrUpdate<ISyncQueueJob>("sync-queue", j => j.Execute(), Cron.Minutely());
+jobs.AddOrUpdate<IAgentUpdateJob>("agent-update", j => j.Execute(), Cron.Minutely());
+app.Services.GetRequiredService<IBackgroundJobClient>().Enqueue<IAgentInstancePublisherJob>(j => j.Execute());
+
+app.Run();
