@@ -43,12 +43,15 @@ public static class ServiceCollectionExtensions
         
 		services.AddSingleton<IGraphQLMiddlewareCollection, AgentGraphQLMIddlewareCollection>();
 
-		// A new schema is built on every resolution. The resolver falls back to ActivatorUtilities
-		// for types not registered, so graph types without a registration can still be built from
-		// the container.
+		// A new schema is built on every resolution. A graph type joins only one schema, so graph
+		// types are always built anew through ActivatorUtilities (registered or not, singletons
+		// included), with their dependencies from the container; other types come from the container.
 		services.AddTransient<ISchema>(sp =>
 		{
-			var schema = new ApiSchema(new GraphQL.MicrosoftDI.SelfActivatingServiceProvider(sp));
+			var schema = new ApiSchema(new FuncServiceProvider(type =>
+			{
+				return typeof(IGraphType).IsAssignableFrom(type) ? ActivatorUtilities.CreateInstance(sp, type) : sp.GetService(type);
+			}));
 
 			return schema;
 		});

@@ -33,11 +33,11 @@ namespace AlraLio.Host.Services.Mails
         {
             base.Description = "Operações em emails";
 
-            this.Field<StringGraphType>(
+            this.FieldAsync<StringGraphType>(
                 "sendMail",
                 "Realizar envio de email",
                 new QueryArguments(new QueryArgument<NonNullGraphType<MailMessageInput>> { Name = "message" }),
-                this.SendMail);
+                async context => await this.SendMail(context));
         }
 
         private async Task<string> SendMail(IResolveFieldContext<object> context)

@@ -10,6 +10,7 @@ using AlraLio.Domain.Playback.Repositories;
 using AlraLio.Host.Services.Activities.Generics.Types;
 using AlraLio.Host.Services.Playback.DataLoader;
 using AlraLio.Providers.GraphQL.DataLoaders;
+using AlraLio.Providers.GraphQL.Types;
 using AlraLio.Domain.Activities.Serialization;
 using GraphQL.DataLoader;
 using AlraLio.Domain.Playback.Helpers;
@@ -120,9 +121,9 @@ namespace AlraLio.Host.Services.Playback.Types
                     return _activityRepository.Value.Store.Any(a => a.Id == ctx.Source.ActivityId);
                 });
 
-            Field(x => x.Environment);
+            Field<ListGraphType<StringKeyValueType>>().Name("Environment").Resolve(x => x.Source.Environment);
 
-            Field(x => x.Parameters);
+            Field<ListGraphType<StringKeyValueType>>().Name("Parameters").Resolve(x => x.Source.Parameters);
 
             Field<PlaybackLogStatusType>("status")
                 .Resolve(x => x.Source.Status);
