@@ -30,6 +30,7 @@ using AlraLio.Host.Agents;
 using AlraLio.Host.Auth;
 using AlraLio.Host.Core;
 using AlraLio.Host.Services.All;
+using AlraLio.Providers.AspNetCore;
 using AlraLio.Providers.AspNetCore.Identity.Services;
 using AlraLio.Providers.Caching;
 using AlraLio.Providers.EfCore;
@@ -79,7 +80,8 @@ services
     .AddAgentApi()
     .AddMemoryCache()
     .AddTransient<ICurrentAgentResolver, AgentInstanceContextResolver>()
-    .AddMediatR(c => c.AsScoped(), typeof(ShouldUpdateAgentQueryHandler).Assembly);
+    .AddMediatR(c => c.AsScoped(), typeof(ShouldUpdateAgentQueryHandler).Assembly)
+    .AddHttpContextServiceAccessor();
 services.AddHangfireServer();
 services.AddControllers().AddNewtonsoftJson();
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Reflection;
 using Hangfire;
@@ -14,10 +16,15 @@ using AlraLio.Agent.Services;
 using AlraLio.AgentUpdate.CrossCutting.IoC;
 using AlraLio.AgentUpdate.Domain.Jobs;
 using AlraLio.Core;
+using AlraLio.Core.Events;
 using AlraLio.Engine.WinFormsRecorder;
 using AlraLio.HostApi.Client;
 using AlraLio.Providers.EfCore.SQLite;
 using AlraLio.Providers.Hangfire.LiteDB;
+
+// Engines, event handlers and GraphQL modules are looked up among the loaded "AlraLio" assemblies.
+foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "AlraLio*.dll"))
+    Assembly.Load(AssemblyName.GetAssemblyName(file));
 
 var builder = WebApplication.CreateBuilder(args);
 var configuration = builder.Configuration;
@@ -50,6 +57,9 @@ services.AddSignalR();
 services.AddControllers().AddNewtonsoftJson();
 
 var app = builder.Build();
+
+// Requests taken from the Host are enqueued, and their status sent back, by event handlers (053, 054).
+app.Services.GetRequiredService<IEventBus>().AutoSubscribeEventHandlers();
 
 app.UseMiddleware<HostAuthorizationMiddleware>();
 app.MapControllers();

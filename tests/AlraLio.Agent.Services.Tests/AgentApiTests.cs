@@ -1,10 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using AlraLio.Core;
-using AlraLio.Core.UoW;
+using AlraLio.Providers.EfCore.SQLite;
 using AlraLio.Providers.GraphQL;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -16,22 +17,15 @@ namespace AlraLio.Agent.Services.Tests
 {
     /// <summary>
     /// Posts GraphQL requests to the Agent's controller as the Host does, over one container
-    /// composed as the Agent composes it (no database: the unit of work is a stand-in).
+    /// composed as the Agent composes it (its SQLite store on a temp file).
     /// </summary>
     public class AgentApiTests
     {
-        private class NoUnitOfWork : IUnitOfWork
-        {
-            public bool IsSoftDeleteEnabled { get; set; }
-            public void SaveChanges() { }
-            public Task SaveChangesAsync() => Task.CompletedTask;
-        }
-
         private static readonly IServiceProvider Agent = new ServiceCollection()
             .AddLogging()
             .AddAlraLioCore()
             .AddAgentServices()
-            .AddScoped<IUnitOfWork, NoUnitOfWork>()
+            .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-agent-{Guid.NewGuid():N}.sqlite")}")
             .BuildServiceProvider();
 
         private static async Task<JObject> PostAsync(string query)
@@ -54,8 +48,8 @@ namespace AlraLio.Agent.Services.Tests
         }
 
         [Theory]
-        [InlineData("return 1 + 1;", true)]
-        [InlineData("return 1 +;", false)]
+        [InlineData("public static class Snippet { public static int Run() => 1 + 1; }", true)]
+        [InlineData("public static class Snippet { public static int Run() => missing; }", false)]
         public async Task TryCompile_reports_success_or_the_compile_errors(string source, bool compiles)
         {
             var body = await PostAsync("{ activities { cSharpCode { tryCompile(request: { source: " + JToken.FromObject(source).ToString(Newtonsoft.Json.Formatting.None)

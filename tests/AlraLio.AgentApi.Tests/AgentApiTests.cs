@@ -52,6 +52,7 @@ namespace AlraLio.AgentApi.Tests
 
         public string RmHostUrl { get; private set; }
         public string AgentUrl { get; private set; }
+        public IServiceProvider Services => _agent.Services;
 
         public async Task InitializeAsync()
         {
@@ -166,8 +167,8 @@ namespace AlraLio.AgentApi.Tests
                 Request = new ProxyHttpRequestDto { Method = "POST", Url = $"http://127.0.0.1:{port}/items", Query = new[] { new StringKeyValueDto { Key = "q", Value = "1" } } }
             });
 
-            await served;
             Assert.True(response.IsSuccess, response.Message);
+            await served;
             var proxied = JsonConvert.DeserializeObject<HttpProxyResponseDto>(response.Data.ToString());
             Assert.Equal(201, proxied.StatusCode);
             Assert.Equal("POST /items?q=1", proxied.Body);

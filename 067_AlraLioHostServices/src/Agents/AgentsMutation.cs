@@ -19,10 +19,10 @@ namespace AlraLio.Host.Services.Agents
 
         AgentsMutation()
         {
-            Field<PublishAgentInstanceType>(
+            FieldAsync<PublishAgentInstanceType>(
                 name: "publishInstance",
                 arguments: new QueryArguments(new QueryArgument<NonNullGraphType<PublishAgentInstanceInput>>() { Name = "data" }),
-                resolve: context => PublishInstance(context));
+                resolve: async context => await PublishInstance(context));
         }
 
         private async System.Threading.Tasks.Task<AgentInstance> PublishInstance(IResolveFieldContext<object> context)

@@ -12,9 +12,11 @@ namespace AlraLio.AgentApi.Proxy
     /// </summary>
     public class ProxyApi : IProxyApi
     {
+        // Headers are not asked for: the Agent's httpRequest `headers` field ([StringKeyValue]) fails
+        // to resolve multi-valued headers, so HttpProxyResponseDto.Headers stays null.
         public Task<DefaultResponse> HttpRequestAsync(IGraphQLRequestHandler agent, HostHttpRequestInput input) =>
             AgentRequests.RequestAsync<JToken>(agent,
-                "query ($request: HttpRequestMessageInput!) { proxies { httpRequest(request: $request) { statusCode body headers } } }",
+                "query ($request: HttpRequestMessageInput!) { proxies { httpRequest(request: $request) { statusCode body } } }",
                 new { input.Request }, "proxies.httpRequest");
 
         public Task<DefaultResponse> SoapRequestAsync(IGraphQLRequestHandler agent, HostSoapRequestInput input) =>

@@ -42,7 +42,7 @@ namespace AlraLio.Domain.Activities.Project
                 .AddSingleton<IGarbageCollectionResourceEngineSearcher, GarbageCollectionResourceEngineSearcher>()
                 .AddTransient<IGraphProjectGarbageCollectorService, GraphProjectGarbageCollectorService>()
                 .AddSingleton(typeof(OnActivityDeletedCheckUsedByGraphProjectNode<>))
-                .AddSingleton<OnGraphProjectActivitiesChangedUpdateProvidedResources>()
+                .AddTransient<OnGraphProjectActivitiesChangedUpdateProvidedResources>()
                 .AddTransient<GraphProjectActivitySerializationLoader>()
                 .AddSingleton<GraphProjectActivityShouldNotHaveProjectRecurrency>()
                 .AddSingleton<GraphProjectShouldHaveOneNodeOrMore>()

@@ -1,3 +1,4 @@
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.Dtos.RM.Inputs;
 
@@ -32,8 +33,10 @@ namespace AlraLio.Host.Services.RM.Inputs
             Field<StringGraphType>("password")
                 .Description("Senha para autenticação (opcional)");
 
+            // Accepted but not read: the DTO has no Domain.
             Field<StringGraphType>("domain")
-                .Description("Domínio para autenticação (opcional)");
+                .Description("Domínio para autenticação (opcional)")
+                .NoClrMapping();
 
             // Endpoint, message and activityName are the only required fields.
             Field<NonNullGraphType<StringGraphType>>("activityName")

@@ -10,7 +10,8 @@ namespace AlraLio.Host.Services.RM.Inputs
     {
         public SoapMessageInput()
         {
-            Name = "SoapMessageInput";
+            // 064 names its activities' SOAP message input "SoapMessageInput"; one schema holds both.
+            Name = "RmSoapMessageInput";
 
             // An omitted action defaults to the empty string, not null.
             Field<StringGraphType>("action")

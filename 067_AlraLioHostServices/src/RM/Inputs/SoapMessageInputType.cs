@@ -7,6 +7,7 @@ namespace AlraLio.Host.Services.RM.Inputs
     {
         public SoapMessageInputType()
         {
+            Name = nameof(SoapMessageInputType);
             // Action may be null here, unlike SoapMessageInput, which defaults it to the empty
             // string.
             Field<string>(x => x.Action, true);

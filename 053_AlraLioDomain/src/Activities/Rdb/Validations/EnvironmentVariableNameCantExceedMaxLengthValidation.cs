@@ -18,7 +18,7 @@ internal class EnvironmentVariableNameCantExceedMaxLengthValidation : Validation
     {
         var items = new List<ValidationItem>
         {
-            new("EnvironmentVariableName", instance.EnvironmentVariableName.Length <= 64,
+            new("EnvironmentVariableName", (instance.EnvironmentVariableName?.Length ?? 0) <= 64,
                 "Para usar uma variável de ambiente é necessário nomeá-la e este nome precisa ter no máximo 64 caracteres.")
         };
         return new ValidationResult(items);

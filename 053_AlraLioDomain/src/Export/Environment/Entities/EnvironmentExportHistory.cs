@@ -13,8 +13,7 @@ namespace AlraLio.Domain.Export.Environment.Entities
         [Required]
         public bool MockVariablesValues { get; set; }
 
-        [Required]
-        public long EnvironmentSettingsId { get; set; }
+        public long? EnvironmentSettingsId { get; set; }
         public EnvironmentSettings EnvironmentSettings { get; set; }
     }
 }

@@ -24,7 +24,7 @@ namespace AlraLio.Domain.Export.Project.Entities
         /// <summary>
         /// Links the history entry to the exported graph project.
         /// </summary>
-        public long GraphProjectId { get; set; }
+        public long? GraphProjectId { get; set; }
         public GraphProjectActivity GraphProject { get; set; }
     }
 }

@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
+using AlraLio.Core.BackgroundJobs;
+using AlraLio.Core.Events;
+using AlraLio.Core.UoW;
+using AlraLio.Domain;
+using AlraLio.Domain.Activities.Events;
+using AlraLio.Domain.Activities.Services;
+using AlraLio.Domain.Dashboards.Services;
+using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Playback.Services;
+using AlraLio.Domain.Schedules.Events;
+using AlraLio.Dtos.Playback;
+using AlraLio.HostApi.Playback;
+using AlraLio.Providers.AspNetCore;
+using AlraLio.Providers.EfCore.SQLite;
+using AlraLio.Providers.IO;
+
+namespace AlraLio.Domain.Tests
+{
+    /// <summary>The Domain as the Host and the Agent compose it, on a temporary SQLite file, with the job backend and the Host API recorded.</summary>
+    public sealed class DomainFixture : IDisposable
+    {
+        public RecordingJobs Jobs { get; } = new RecordingJobs();
+        public RecordingPlaybackApi Api { get; } = new RecordingPlaybackApi();
+        public RecordingQueue Queue { get; } = new RecordingQueue();
+        public ServiceProvider Services { get; }
+
+        public DomainFixture()
+        {
+            Services = new ServiceCollection()
+                .AddDomainAll()
+                .AddDomainAllEngines()
+                .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-{Guid.NewGuid():N}.sqlite")}")
+                .AddIOServices()
+                .AddAspNetCoreProvider()
+                .AddSingleton<IBackgroundJobManager>(Jobs)
+                .AddSingleton<IPlaybackApi>(Api)
+                .AddSingleton<IPlaybackManager>(Queue)
+                .AddSingleton<ICancellationTokenSourceManager, TokenSources>()
+                // 067's dashboard cache, which the Host adds, is left out: its handlers do nothing here.
+                .AddSingleton(DispatchProxy.Create<IQualityDashboardMemoryCache, Nothing>())
+                .BuildServiceProvider();
+
+            var bus = Services.GetRequiredService<IEventBus>();
+            bus.AutoSubscribeEventHandlers();
+            bus.AutoSubscribeAtivitiesEventHandlers();
+            bus.AutoSubscribeScheduleTriggersEventHandlers();
+            // The shared resources the activity kinds declare, which graph project nodes look up.
+            InScope(sp => { sp.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain(); return 0; });
+        }
+
+        /// <summary>One request: the work runs in its own scope, then the unit of work is saved.</summary>
+        public T InScope<T>(Func<IServiceProvider, T> work) => InScopeAsync(sp => Task.FromResult(work(sp))).GetAwaiter().GetResult();
+
+        public async Task<T> InScopeAsync<T>(Func<IServiceProvider, Task<T>> work)
+        {
+            using var scope = Services.CreateScope();
+            var http = scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>();
+            http.HttpContext = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
+            try
+            {
+                var result = await work(scope.ServiceProvider);
+                scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChanges();
+                return result;
+            }
+            finally
+            {
+                http.HttpContext = null;
+            }
+        }
+
+        public void Dispose() => Services.Dispose();
+    }
+
+    public class RecordingJobs : IBackgroundJobManager
+    {
+        public List<(string Id, string Cron)> Recurring { get; } = new List<(string, string)>();
+
+        public void AddOrUpdateRecurringJob<T>(string recurringJobId, Expression<Action<T>> action, string cronExpression, TimeZoneInfo timeZone)
+            => Recurring.Add((recurringJobId, cronExpression));
+
+        public string Enqueue<T>(Expression<Func<T, Task>> action, string parentId = null) => throw new NotSupportedException();
+        public string Enqueue<T>(Expression<Action<T>> action, string parentId = null) => throw new NotSupportedException();
+        public bool DeleteJobById(string jobId) => throw new NotSupportedException();
+        public string Schedule<T>(Expression<Action<T>> action, DateTime when) => throw new NotSupportedException();
+        public void DeleteRecurringJobById(string recurrentJobId) => throw new NotSupportedException();
+    }
+
+    /// <summary>The Host's playback endpoints as the Agent calls them through 071.</summary>
+    public class RecordingPlaybackApi : IPlaybackApi
+    {
+        private long _lastId;
+        public ConcurrentDictionary<long, CreatePlaybackLogDto> Logs { get; } = new ConcurrentDictionary<long, CreatePlaybackLogDto>();
+        /// <summary>The status and tests of each pushed bag (the bag itself is reset and reused after a push).</summary>
+        public ConcurrentQueue<(long Id, UpdatePlaybackLogStatusBag Status, UpdatePlaybackLogTestsBag Tests)> Updates { get; } = new ConcurrentQueue<(long, UpdatePlaybackLogStatusBag, UpdatePlaybackLogTestsBag)>();
+
+        public Task<PlaybackLogDto> CreatePlaybackLogAsync(CreatePlaybackLogDto input)
+        {
+            var id = Interlocked.Increment(ref _lastId);
+            Logs[id] = input;
+            return Task.FromResult(new PlaybackLogDto { Id = id });
+        }
+
+        public Task<PlaybackLogDto> UpdatePlaybackLogAsync(long id, UpdatePlaybackLogBag input)
+        {
+            Updates.Enqueue((id, input.Status, input.Tests));
+            return Task.FromResult(new PlaybackLogDto { Id = id });
+        }
+
+        public Task UpdateExecutionStatusAsync(long id, ExecutionRequestStatusDto status) => Task.CompletedTask;
+        public Task<List<ExecutionRequestDto>> SyncQueueAsync(string serverName) => throw new NotSupportedException();
+    }
+
+    /// <summary>The Agent's queue: a request created there is enqueued for the playback job.</summary>
+    public class RecordingQueue : IPlaybackManager
+    {
+        public List<long> Enqueued { get; } = new List<long>();
+        public void Enqueue(ExecutionRequest req) => Enqueued.Add(req.Id);
+        public void Dequeue(ExecutionRequest req) => Enqueued.Remove(req.Id);
+    }
+
+    public class Nothing : DispatchProxy
+    {
+        protected override object Invoke(MethodInfo method, object[] args) => null;
+    }
+
+    public class TokenSources : ICancellationTokenSourceManager
+    {
+        private readonly ConcurrentDictionary<long, CancellationTokenSource> _sources = new ConcurrentDictionary<long, CancellationTokenSource>();
+        public void AddCancellationTokenSource(long requestId, CancellationTokenSource source) => _sources[requestId] = source;
+        public void RemoveCancellationTokenSource(long requestId) => _sources.TryRemove(requestId, out _);
+        public CancellationTokenSource GetCancellationTokenSource(long requestId) => _sources.GetValueOrDefault(requestId);
+    }
+}
