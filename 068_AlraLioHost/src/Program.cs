@@ -8,10 +8,10 @@ using ITfoxtec.Identity.Saml2;
 using MediatR;
 using Microsoft.AspNetCore.Authentication.JwtBearer;
 using Microsoft.AspNetCore.Builder;
-using Microsoft.Extensions.Hosting;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Options;
 using Microsoft.IdentityModel.Tokens;
 using AlraLio.AgentApi;
@@ -20,6 +20,7 @@ using AlraLio.Core;
 using AlraLio.Core.Events;
 using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.Events;
+using AlraLio.Domain.Activities.Services;
 using AlraLio.Domain.Agents.Services;
 using AlraLio.Domain.Auth.Services.Internal;
 using AlraLio.Domain.Reports.Events;
@@ -112,6 +113,7 @@ bus.AutoSubscribeReportRequestsEventHandlers();
 using (var scope = app.Services.CreateScope())
 {
     await scope.ServiceProvider.GetRequiredService<IPermissionsSynchronizer>().SyncCurrentDomainAsync();
+    scope.ServiceProvider.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain();
     await scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChangesAsync();
 }
 app.Services.GetRequiredService<IAgentInstanceSettingsManager>().Sync();

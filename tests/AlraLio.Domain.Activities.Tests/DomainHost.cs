@@ -25,7 +25,8 @@ namespace AlraLio.Domain.Activities.Tests
 {
     /// <summary>
     /// The Domain as the Host composes it (053 over 069 SQLite on a temp file, its event handlers
-    /// subscribed), with the seeded root user signed in; one scope per request.
+    /// subscribed, the activities' shared resources synchronized), with the seeded root user signed
+    /// in; one scope per request.
     /// </summary>
     internal sealed class DomainHost : IDisposable
     {

@@ -40,6 +40,7 @@ namespace AlraLio.Host.GraphQL.Tests
     {
         public ServiceProvider Services { get; }
         public string Token { get; }
+        public string DatabasePath { get; } = Path.Combine(Path.GetTempPath(), $"alralio-graphql-{Guid.NewGuid():N}.sqlite");
 
         public Host()
         {
@@ -49,7 +50,7 @@ namespace AlraLio.Host.GraphQL.Tests
             services.Configure<EndpointConfiguration>(x => x.Endpoint = "http://127.0.0.1:5080");
             services.Configure<JwtTokenConfiguration>(x => x.Secret = "a-test-secret-of-at-least-32-bytes!");
             Services = services
-                .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-{Guid.NewGuid():N}.sqlite")}")
+                .AddProvidersEfCoreSQLite($"Data Source={DatabasePath}")
                 .AddHostCore()
                 .AddHostServicesAll()
                 .AddProvidersHangfireLiteDB(Path.GetTempFileName())

@@ -84,7 +84,7 @@ namespace AlraLio.Host.Services.Playback
 		private object GetQueue(IResolveFieldContext<IAuthContext> context)
 		{
 			var server = context.GetArgument<String>("serverName");
-			return _requests.Find(x => x.ServerName.Equals(server, StringComparison.InvariantCultureIgnoreCase)
+			return _requests.Find(x => x.ServerName.ToLower() == server.ToLower()
 			                           && (x.Status == ExecutionRequestStatus.Enqueued || x.Status == ExecutionRequestStatus.Running));
 		}
 

@@ -41,7 +41,7 @@ namespace AlraLio.Domain.Activities.Project
                 .AddTransient<IGraphProjectResourcesGarbageCollectorIterator, GraphProjectResourcesGarbageCollectorIterator>()
                 .AddSingleton<IGarbageCollectionResourceEngineSearcher, GarbageCollectionResourceEngineSearcher>()
                 .AddTransient<IGraphProjectGarbageCollectorService, GraphProjectGarbageCollectorService>()
-                .AddSingleton(typeof(OnActivityDeletedCheckUsedByGraphProjectNode<>))
+                .AddTransient(typeof(OnActivityDeletedCheckUsedByGraphProjectNode<>))
                 .AddTransient<OnGraphProjectActivitiesChangedUpdateProvidedResources>()
                 .AddTransient<GraphProjectActivitySerializationLoader>()
                 .AddSingleton<GraphProjectActivityShouldNotHaveProjectRecurrency>()

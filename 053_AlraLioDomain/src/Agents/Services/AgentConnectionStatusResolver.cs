@@ -66,7 +66,7 @@ namespace AlraLio.Domain.Agents.Services
 
         private async Task<AgentInstance> GetAgentInstanceAsync(string serverName)
         {
-            var agent = await _agentRepository.FirstOrDefaultAsync(x => x.ServerName.Equals(serverName, StringComparison.InvariantCultureIgnoreCase));
+            var agent = await _agentRepository.FirstOrDefaultAsync(x => x.ServerName.ToLower() == serverName.ToLower());
 
             if (agent is null)
             {

@@ -133,7 +133,7 @@ namespace AlraLio.Host.Services.Activities.Rdb.Services
         {
             // Matches either the server name, ignoring case, or the exact IP address; the first
             // match wins if several agents qualify.
-            AgentInstance instance = _agents.FirstOrDefault(x => x.ServerName.Equals(serverName, StringComparison.InvariantCultureIgnoreCase) || x.IpAddress.Equals(serverName));
+            AgentInstance instance = _agents.FirstOrDefault(x => x.ServerName.ToLower() == serverName.ToLower() || x.IpAddress.Equals(serverName));
             if (instance == null)
                 throw new AgentUnavaliableException();
 
