@@ -144,6 +144,7 @@ namespace AlraLio.AutoUpdate
                 FileName = agentFileName,
                 WorkingDirectory = directoryPath,
                 UseShellExecute = true,
+                // "runas" (run elevated) is Windows' only; elsewhere the Agent is run as it is.
                 Verb = "runas",
                 CreateNoWindow = false,
                 WindowStyle = ProcessWindowStyle.Normal

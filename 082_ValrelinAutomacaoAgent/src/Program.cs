@@ -65,10 +65,10 @@ app.UseMiddleware<HostAuthorizationMiddleware>();
 app.MapControllers();
 app.MapHub<ScriptRecordHub>("/scriptRecordHub");
 
-// Publishing renews the Agent's token and the queue is also pushed by the Host, so each runs every
-// minute; the first publish is not left waiting for the next minute.
+// Each publish renews the token the Agent's other calls to the Host carry, so it runs at start (Hangfire
+// retries it until the Host answers) and then hourly; the queue and the updates are checked each minute.
 var jobs = app.Services.GetRequiredService<IRecurringJobManager>();
-jobs.AddOrUpdate<IAgentInstancePublisherJob>("agent-instance-publisher", j => j.Execute(), Cron.Minutely());
+jobs.AddOrUpdate<IAgentInstancePublisherJob>("agent-instance-publisher", j => j.Execute(), Cron.Hourly());
 jobs.AddOrUpdate<ISyncQueueJob>("sync-queue", j => j.Execute(), Cron.Minutely());
 jobs.AddOrUpdate<IAgentUpdateJob>("agent-update", j => j.Execute(), Cron.Minutely());
 app.Services.GetRequiredService<IBackgroundJobClient>().Enqueue<IAgentInstancePublisherJob>(j => j.Execute());

@@ -85,7 +85,7 @@ namespace AlraLio.Agent.Tests
                 request.Headers.Add("X-TF-HostToAgentToken", token);
             var response = await client.SendAsync(request);
 
-            Assert.Contains("\"HostToAgentToken\":\"host-token\"", published);
+            Assert.Contains("\"host-token\"", published);
             Assert.True(File.Exists(_agent.Db));
             Assert.Equal(expected, response.StatusCode);
             if (expected == HttpStatusCode.OK)

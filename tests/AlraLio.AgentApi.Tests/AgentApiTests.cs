@@ -19,7 +19,6 @@ using AlraLio.AgentApi.Credentials;
 using AlraLio.AgentApi.Proxy;
 using AlraLio.AgentApi.Rm;
 using AlraLio.Core;
-using AlraLio.Core.UoW;
 using AlraLio.Domain.Agents.Entities;
 using AlraLio.Domain.Agents.Services;
 using AlraLio.Dtos.AgentProxy.Inputs;
@@ -29,30 +28,23 @@ using AlraLio.Dtos.Generics;
 using AlraLio.Dtos.RM.Inputs;
 using AlraLio.Engine.GraphQL;
 using AlraLio.Engine.Http;
+using AlraLio.Providers.EfCore.SQLite;
 using RM.Host.Server;
 
 namespace AlraLio.AgentApi.Tests
 {
     /// <summary>
-    /// The RM.Host stand-in and an Agent (035's services and controllers behind 045's token check),
-    /// both on 127.0.0.1 in this process.
+    /// The RM.Host stand-in and an Agent (035's services and controllers behind 045's token check,
+    /// its SQLite store on a temp file), both on 127.0.0.1 in this process.
     /// </summary>
     public sealed class AgentFixture : IAsyncLifetime
     {
         public const string Token = "host-to-agent";
 
-        private class NoUnitOfWork : IUnitOfWork
-        {
-            public bool IsSoftDeleteEnabled { get; set; }
-            public void SaveChanges() { }
-            public Task SaveChangesAsync() => Task.CompletedTask;
-        }
-
         private WebApplication _rmHost, _agent;
 
         public string RmHostUrl { get; private set; }
         public string AgentUrl { get; private set; }
-        public IServiceProvider Services => _agent.Services;
 
         public async Task InitializeAsync()
         {
@@ -62,7 +54,8 @@ namespace AlraLio.AgentApi.Tests
 
             var builder = WebApplication.CreateBuilder();
             builder.WebHost.UseUrls("http://127.0.0.1:0");
-            builder.Services.AddAlraLioCore().AddAgentServices().AddScoped<IUnitOfWork, NoUnitOfWork>();
+            builder.Services.AddAlraLioCore().AddAgentServices()
+                .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-agent-{Guid.NewGuid():N}.sqlite")}");
             builder.Services.AddControllers().AddNewtonsoftJson().AddApplicationPart(typeof(ApiController).Assembly);
             _agent = builder.Build();
             _agent.UseMiddleware<HostAuthorizationMiddleware>();

@@ -14,6 +14,7 @@ using AlraLio.Core;
 using AlraLio.Core.Events;
 using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.Events;
+using AlraLio.Domain.Activities.Services;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Auth.Services.Internal;
 using AlraLio.Domain.Identity.ValueObjects;
@@ -24,6 +25,7 @@ using AlraLio.Engine.Imports;
 using AlraLio.Host.Core;
 using AlraLio.Host.Services;
 using AlraLio.Host.Services.All;
+using AlraLio.Providers.AspNetCore;
 using AlraLio.Providers.AspNetCore.Identity.Services;
 using AlraLio.Providers.Caching;
 using AlraLio.Providers.EfCore.SQLite;
@@ -60,6 +62,7 @@ namespace AlraLio.Host.GraphQL.Tests
                 .AddEngineExport()
                 .AddAgentApi()
                 .AddMemoryCache()
+                .AddHttpContextServiceAccessor()
                 .BuildServiceProvider();
             var bus = Services.GetRequiredService<IEventBus>();
             bus.AutoSubscribeEventHandlers();
@@ -69,6 +72,7 @@ namespace AlraLio.Host.GraphQL.Tests
             using (var scope = Services.CreateScope())
             {
                 scope.ServiceProvider.GetRequiredService<IPermissionsSynchronizer>().SyncCurrentDomainAsync().Wait();
+                scope.ServiceProvider.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain();
                 scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChanges();
             }
             Services.GetRequiredService<ISchema>().Initialize();

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using GraphQL;
 using GraphQL.Types;
@@ -21,10 +22,12 @@ namespace AlraLio.Host.GraphQL.Tests
             var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
             http.Request.Headers["Authorization"] = "Bearer " + _host.Token;
             scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext = http;
-            var o = new ExecutionOptions { Schema = scope.ServiceProvider.GetRequiredService<ISchema>(), Query = File.ReadAllText("/tmp/q/02.graphql"), RequestServices = scope.ServiceProvider };
+            var o = new ExecutionOptions { Schema = scope.ServiceProvider.GetRequiredService<ISchema>(), Query = File.ReadAllText("/tmp/q2.graphql"), RequestServices = scope.ServiceProvider };
             scope.ServiceProvider.GetRequiredService<IGraphQLMiddlewareCollection>().UseGraphQLMiddlewares(o);
             var r = await scope.ServiceProvider.GetRequiredService<IDocumentExecuter>().ExecuteAsync(o);
-            File.WriteAllText("/tmp/scratch2.txt", $"errors null: {r.Errors is null} count {r.Errors?.Count} {r.Errors?[0].Message} {r.Errors?[0].InnerException}");
+            var uow = scope.ServiceProvider.GetRequiredService<AlraLio.Core.UoW.IUnitOfWork>();
+            try { await uow.SaveChangesAsync(); File.WriteAllText("/tmp/scratch2.txt", $"ok {r.Errors?.Count} {r.Errors?[0].Message} {r.Errors?[0].InnerException}"); }
+            catch (System.Exception ex) { File.WriteAllText("/tmp/scratch2.txt", ex.ToString()); }
         }
     }
 }

@@ -37,9 +37,11 @@ namespace AlraLio.Host.Tests
             _host = host;
         }
 
-        private async Task<(HttpStatusCode, JObject)> GraphQLAsync(string query, bool withToken = true)
+        private async Task<(HttpStatusCode, JObject)> GraphQLAsync(string query, bool withToken = true, string agentToken = null)
         {
             var client = _host.CreateClient();
+            if (agentToken != null)
+                client.DefaultRequestHeaders.Add("X-TF-AgentToHostToken", agentToken);
             if (withToken)
             {
                 var token = _host.Services.GetRequiredService<ITokenGenerator>().GenerateToken(RootUser.UntrackedValue);
@@ -68,6 +70,18 @@ namespace AlraLio.Host.Tests
             // middleware's refusal is an ordinary GraphQL error (400).
             Assert.Equal(HttpStatusCode.BadRequest, status);
             Assert.Equal("Usuário não autenticado ou sem permissões.", (string)body["errors"][0]["message"]);
+        }
+
+        [Fact]
+        public async Task A_published_agent_is_known_by_its_token()
+        {
+            var (_, published) = await GraphQLAsync("mutation { agents { publishInstance(data: { serverName: \"agent-host-tests\", ipAddress: \"127.0.0.1\", hostToAgentToken: \"h\", version: \"1\", endpoints: [\"http://127.0.0.1:5090\"] }) { id agentToHostToken } } }", withToken: false);
+            var agent = published["data"]["agents"]["publishInstance"];
+
+            var (status, body) = await GraphQLAsync("{ currentAgentInstance { id } }", withToken: false, agentToken: (string)agent["agentToHostToken"]);
+
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal((string)agent["id"], (string)body["data"]["currentAgentInstance"]["id"]);
         }
 
         [Fact]

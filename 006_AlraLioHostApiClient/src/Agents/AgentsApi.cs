@@ -42,11 +42,11 @@ namespace AlraLio.HostApi.Client.Agents
             {
                 data = new
                 {
-                    data.ServerName,
-                    data.IpAddress,
-                    data.HostToAgentToken,
-                    data.Version,
-                    data.Endpoints
+                    serverName = data.ServerName,
+                    ipAddress = data.IpAddress,
+                    hostToAgentToken = data.HostToAgentToken,
+                    version = data.Version,
+                    endpoints = data.Endpoints
                 }
             })).GetValue<AgentInstanceDto>("agents.publishInstance");
         }

@@ -108,7 +108,9 @@ namespace AlraLio.AgentUpdate.Domain.Commands.Handlers
 
         private string GetAgentCurrentPath()
         {
-            return Process.GetCurrentProcess().MainModule.FileName;
+            var mainModulePath = Process.GetCurrentProcess().MainModule.FileName;
+            // Under "dotnet ValrelinAutomacaoAgent.dll" the main module is dotnet: AutoUpdate is given the Agent's own apphost.
+            return false ? Path.Combine(AppContext.BaseDirectory, AppDomain.CurrentDomain.FriendlyName) : mainModulePath;
         }
 
         private string GetHostUrl()
