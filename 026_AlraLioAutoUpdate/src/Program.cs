@@ -145,7 +145,7 @@ namespace AlraLio.AutoUpdate
                 WorkingDirectory = directoryPath,
                 UseShellExecute = true,
                 // "runas" (run elevated) is Windows' only; elsewhere the Agent is run as it is.
-                Verb = "runas",
+                Verb = OperatingSystem.IsWindows() ? "runas" : "open",
                 CreateNoWindow = false,
                 WindowStyle = ProcessWindowStyle.Normal
             };

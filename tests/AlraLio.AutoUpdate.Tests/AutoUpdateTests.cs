@@ -126,7 +126,7 @@ namespace AlraLio.AutoUpdate.Tests
             var autoUpdate = Directory.GetFiles(_dir, "AlraLio.AutoUpdate.exe", SearchOption.AllDirectories).Single();
             Assert.Equal("MZ AutoUpdate", File.ReadAllText(autoUpdate));
             Assert.True(SpinWait.SpinUntil(() => File.Exists(log) && File.ReadAllText(log).EndsWith('\n'), 5000));
-            Assert.Equal($"{autoUpdate} {Path.Combine(AppContext.BaseDirectory, "testhost")} {_hostUrl}\n", File.ReadAllText(log));
+            Assert.Equal($"{autoUpdate} {Process.GetCurrentProcess().MainModule.FileName} {_hostUrl}\n", File.ReadAllText(log));
         }
 
         [Fact]

@@ -108,9 +108,7 @@ namespace AlraLio.AgentUpdate.Domain.Commands.Handlers
 
         private string GetAgentCurrentPath()
         {
-            var mainModulePath = Process.GetCurrentProcess().MainModule.FileName;
-            // Under "dotnet ValrelinAutomacaoAgent.dll" the main module is dotnet: AutoUpdate is given the Agent's own apphost.
-            return false ? Path.Combine(AppContext.BaseDirectory, AppDomain.CurrentDomain.FriendlyName) : mainModulePath;
+            return Process.GetCurrentProcess().MainModule.FileName;
         }
 
         private string GetHostUrl()
