@@ -67,7 +67,7 @@ namespace AlraLio.Agent.Services.Tests
             using var listener = new HttpListener();
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             listener.Start();
-            var served = listener.GetContextAsync().ContinueWith(t =>
+            _ = listener.GetContextAsync().ContinueWith(t =>
             {
                 var ctx = t.Result;
                 var bytes = Encoding.UTF8.GetBytes(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery);
@@ -78,7 +78,6 @@ namespace AlraLio.Agent.Services.Tests
 
             var body = await PostAsync("{ proxies { httpRequest(request: { url: \"http://127.0.0.1:" + port + "/items\", method: POST, query: [{ key: \"q\", value: \"1\" }] }) { statusCode body } } }");
 
-            await served;
             var response = body["data"]["proxies"]["httpRequest"];
             Assert.Equal(201, (int)response["statusCode"]);
             Assert.Equal("POST /items?q=1", (string)response["body"]);

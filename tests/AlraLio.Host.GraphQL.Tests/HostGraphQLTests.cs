@@ -75,7 +75,6 @@ namespace AlraLio.Host.GraphQL.Tests
                 scope.ServiceProvider.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain();
                 scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChanges();
             }
-            Services.GetRequiredService<ISchema>().Initialize();
             Token = Services.GetRequiredService<ITokenGenerator>().GenerateToken(RootUser.UntrackedValue);
         }
 

@@ -73,7 +73,8 @@ namespace AlraLio.Agent.Services.Proxies
                 req.Description = request.Description;
             });
             builder.SetOnRequestFail(ActivityConditionalBehaviorBasic.Error);
-            HttpRequestsActivity activity = builder.Build();
+            // The activity is only run here, never stored: the stored activity's rules (header, version) don't apply.
+            HttpRequestsActivity activity = builder.Build(skipValidations: true);
 
             IExecutionPlan<HttpRequestsActivity> plan = _executor.Prepare(activity, new EnvironmentSettingsInput(), new ServerInput());
             await plan.ExecuteAsync();
