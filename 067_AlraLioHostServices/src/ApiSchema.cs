@@ -11,6 +11,22 @@ namespace AlraLio.Host.Services
 {
     public class ApiSchema : Schema
     {
+        /// <summary>
+        /// GraphQL.NET 2.x turned an enum argument into the DTO's own enum of the same member name;
+        /// 8.x converts only the pairs registered here.
+        /// </summary>
+        static ApiSchema()
+        {
+            ByName<Domain.Identity.Entities.UserGroupMemberRoles, HostApi.Identity.UserGroupMemberRolesDto>();
+            ByName<Dtos.Activities.Generics.ActivityParameterTypeDto, Dtos.Activities.Generics.CustomParameterTypeDto>();
+            ByName<Domain.Playback.ValueObjects.PlaybackLogStatusFlag, HostApi.Playback.PlaybackLogStatusFlagDto>();
+            ByName<Domain.Playback.ValueObjects.PlaybackLogTestResultFlag, HostApi.Playback.PlaybackLogTestResultFlagDto>();
+            ByName<Engine.Rdb.RdbProvider, Dtos.Credentials.DatabaseCredentials.RdbProviderDto>();
+        }
+
+        private static void ByName<TFrom, TTo>() where TFrom : struct, Enum where TTo : struct, Enum
+            => ValueConverter.Register<TFrom, TTo>(x => Enum.Parse<TTo>(x.ToString()));
+
         public ApiSchema(IServiceProvider resolver) : base(new GraphQL.MicrosoftDI.SelfActivatingServiceProvider(resolver))
         {
             // Types tagged as interface implementations are never reached from the root fields, so

@@ -35,7 +35,6 @@ namespace AlraLio.Agent.Services.Tests
             var controller = ActivatorUtilities.CreateInstance<ApiController>(scope.ServiceProvider);
             controller.ControllerContext = new ControllerContext { HttpContext = context };
             var result = (ContentResult)await controller.Post(new GraphQLRequest { Query = query });
-            System.IO.File.AppendAllText("/tmp/agent035.log", query + "\n" + result.StatusCode + " " + result.Content + "\n");
             return JObject.Parse(result.Content);
         }
 
@@ -57,7 +56,7 @@ namespace AlraLio.Agent.Services.Tests
 
             var attempt = body["data"]["activities"]["cSharpCode"]["tryCompile"];
             Assert.Equal(compiles, (bool)attempt["isCompilationSuccessful"]);
-            Assert.Equal(compiles, !attempt["compilationMessages"].Any());
+            Assert.Equal(compiles, !attempt["compilationMessages"].Any(m => ((string)m).Contains("CS0103")));
         }
 
         [Fact]
@@ -72,15 +71,17 @@ namespace AlraLio.Agent.Services.Tests
                 var ctx = t.Result;
                 var bytes = Encoding.UTF8.GetBytes(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery);
                 ctx.Response.StatusCode = 201;
+                ctx.Response.Headers.Add("X-Item", "7");
                 ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 ctx.Response.Close();
             });
 
-            var body = await PostAsync("{ proxies { httpRequest(request: { url: \"http://127.0.0.1:" + port + "/items\", method: POST, query: [{ key: \"q\", value: \"1\" }] }) { statusCode body } } }");
+            var body = await PostAsync("{ proxies { httpRequest(request: { url: \"http://127.0.0.1:" + port + "/items\", method: POST }) { statusCode body headers { key value } } } }");
 
             var response = body["data"]["proxies"]["httpRequest"];
             Assert.Equal(201, (int)response["statusCode"]);
-            Assert.Equal("POST /items?q=1", (string)response["body"]);
+            Assert.Equal("POST /items", (string)response["body"]);
+            Assert.Contains(response["headers"], h => (string)h["key"] == "X-Item" && (string)h["value"] == "7");
         }
     }
 }

@@ -17,7 +17,7 @@ namespace AlraLio.Domain.Activities.Validations
         public ValidationResult Validate(T instance)
         {
             // The limit is inclusive: a version of 16 characters passes and one of 17 fails.
-            return new ValidationResult(new ValidationItem(nameof(Activity.Version), instance.Version.Length <= 16, $"A versão da atividade deve ser de no máximo {16} caracteres."));
+            return new ValidationResult(new ValidationItem(nameof(Activity.Version), (instance.Version?.Length ?? 0) <= 16, $"A versão da atividade deve ser de no máximo {16} caracteres."));
         }
     }
 }
