@@ -20,7 +20,7 @@ namespace AlraLio.Engine.Http
         /// </summary>
         IDictionary<string, IEnumerable<string>> Headers { get; set; }
         /// <summary>
-        /// Accepted here, though the request handler never reads this value.
+        /// Appended to the Url's query string, each key and value escaped.
         /// </summary>
         IDictionary<string, string> Query { get; set; }
         IDictionary<string, string> Cookies { get; set; }

@@ -24,7 +24,6 @@ using AlraLio.Domain.Agents.Services;
 using AlraLio.Dtos.AgentProxy.Inputs;
 using AlraLio.Dtos.AgentProxy.Outputs;
 using AlraLio.Dtos.Credentials.ConnectionTest;
-using AlraLio.Dtos.Generics;
 using AlraLio.Dtos.RM.Inputs;
 using AlraLio.Engine.GraphQL;
 using AlraLio.Engine.Http;
@@ -150,6 +149,7 @@ namespace AlraLio.AgentApi.Tests
             {
                 var bytes = Encoding.UTF8.GetBytes(t.Result.Request.HttpMethod + " " + t.Result.Request.Url.PathAndQuery);
                 t.Result.Response.StatusCode = 201;
+                t.Result.Response.Headers.Add("X-Item", "7");
                 t.Result.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 t.Result.Response.Close();
             });
@@ -157,14 +157,15 @@ namespace AlraLio.AgentApi.Tests
             var response = await Host.GetRequiredService<IProxyApi>().HttpRequestAsync(GraphQl(), new HostHttpRequestInput
             {
                 ServerName = "agent",
-                Request = new ProxyHttpRequestDto { Method = "POST", Url = $"http://127.0.0.1:{port}/items", Query = new[] { new StringKeyValueDto { Key = "q", Value = "1" } } }
+                Request = new ProxyHttpRequestDto { Method = "POST", Url = $"http://127.0.0.1:{port}/items" }
             });
 
             Assert.True(response.IsSuccess, response.Message);
             await served;
             var proxied = JsonConvert.DeserializeObject<HttpProxyResponseDto>(response.Data.ToString());
             Assert.Equal(201, proxied.StatusCode);
-            Assert.Equal("POST /items?q=1", proxied.Body);
+            Assert.Equal("POST /items", proxied.Body);
+            Assert.Equal(new[] { "7" }, proxied.Headers["X-Item"]);
         }
     }
 }

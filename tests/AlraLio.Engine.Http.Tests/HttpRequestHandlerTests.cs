@@ -24,7 +24,7 @@ namespace AlraLio.Engine.Http.Tests
             var baseAddress = LocalServer.Serve(async ctx =>
             {
                 var h = ctx.Request.Headers;
-                seen = $"{ctx.Request.HttpMethod} {ctx.Request.Url.AbsolutePath} {h["X-Default"]} {h["X-Step"]} {h["Cookie"]} {h["Content-Type"]} "
+                seen = $"{ctx.Request.HttpMethod} {ctx.Request.Url.PathAndQuery} {h["X-Default"]} {h["X-Step"]} {h["Cookie"]} {h["Content-Type"]} "
                     + await new StreamReader(ctx.Request.InputStream).ReadToEndAsync();
                 ctx.Response.Headers["X-Reply"] = "r";
                 await LocalServer.Write(ctx, status, "answer");
@@ -34,13 +34,14 @@ namespace AlraLio.Engine.Http.Tests
             var response = await handler.ExecuteAsync(new HttpRequestInput
             {
                 Method = HttpMethod.Post,
-                Url = "api/items",
+                Url = "api/items?page=1",
+                Query = new Dictionary<string, string> { ["q"] = "a b" },
                 Headers = new Dictionary<string, IEnumerable<string>> { ["X-Step"] = new[] { "s" } },
                 Cookies = new Dictionary<string, string> { ["a"] = "1", ["b"] = "2" },
                 Body = new HttpRequestInputBody { MediaType = "application/json", Content = "{\"x\":1}" }
             });
 
-            Assert.Equal("POST /api/items d s a=1; b=2 application/json; charset=utf-8 {\"x\":1}", seen);
+            Assert.Equal("POST /api/items?page=1&q=a%20b d s a=1; b=2 application/json; charset=utf-8 {\"x\":1}", seen);
             Assert.Equal((status, success, "answer", "r"), (response.StatusCode, response.IsSuccessStatusCode, response.Body, response.Headers["X-Reply"].Single()));
         }
 

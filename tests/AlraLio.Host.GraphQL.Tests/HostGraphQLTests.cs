@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using GraphQL;
@@ -20,6 +21,7 @@ using AlraLio.Domain.Auth.Services.Internal;
 using AlraLio.Domain.Identity.ValueObjects;
 using AlraLio.Domain.Reports.Events;
 using AlraLio.Domain.Schedules.Events;
+using AlraLio.Domain.Tags.Services;
 using AlraLio.Engine.Exports;
 using AlraLio.Engine.Imports;
 using AlraLio.Host.Core;
@@ -79,7 +81,7 @@ namespace AlraLio.Host.GraphQL.Tests
         }
 
         /// <summary>Posts a document to 067's ApiController as the route /graphql gets it.</summary>
-        public async Task<(int Status, JObject Body)> SendAsync(string query, bool withToken = true)
+        public async Task<(int Status, JObject Body)> SendAsync(string query, bool withToken = true, JObject variables = null)
         {
             using var scope = Services.CreateScope();
             var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
@@ -90,7 +92,7 @@ namespace AlraLio.Host.GraphQL.Tests
             var controller = new ApiController(provider.GetRequiredService<ISchema>(), provider.GetRequiredService<IDocumentExecuter>(),
                 provider.GetRequiredService<DataLoaderDocumentListener>(), provider.GetRequiredService<IUnitOfWork>(), null,
                 provider.GetRequiredService<IGraphQLMiddlewareCollection>()) { ControllerContext = new ControllerContext { HttpContext = http } };
-            var result = (ContentResult)await controller.Post(new GraphQLRequest { Query = query });
+            var result = (ContentResult)await controller.Post(new GraphQLRequest { Query = query, Variables = variables });
             File.AppendAllText("/tmp/gql.log", query + "\n" + result.Content + "\n\n");
             return (result.StatusCode.Value, JObject.Parse(result.Content));
         }
@@ -100,16 +102,182 @@ namespace AlraLio.Host.GraphQL.Tests
 
     public class HostGraphQLTests : IClassFixture<Host>
     {
+        private const string Permissions = "userGroupPermissions: [{ userGroupId: 1, canDelete: true, canManagePermissions: true, canModify: true }]";
+        private const string WinFormsTimeout = @"{\""$type\"":\""AlraLio.Domain.Activities.WinForms.Entities.WinFormsTimeoutAction, AlraLio.Domain\"",\""timeout\"":1}";
         private readonly Host _host;
         public HostGraphQLTests(Host host) => _host = host;
 
-        [Fact]
-        public async Task Query_answers_the_signed_in_user()
+        private async Task<JToken> DataAsync(string query, JObject variables = null)
         {
-            var (status, body) = await _host.SendAsync("{ backendVersion currentUser { email } }");
+            var (status, body) = await _host.SendAsync(query, variables: variables);
+            Assert.True(status == 200, body.ToString());
+            return body["data"];
+        }
 
-            Assert.Equal("", body.ToString());
-            Assert.Equal(200, status);
+        private async Task<string> CreateActivityAsync(string kind, string data)
+        {
+            var created = await DataAsync($@"mutation {{ activities {{ {kind} {{ create(header: {{ displayName: ""{kind}"",
+                userGroupPermissions: [{{ userGroupId: 1, canClone: true, canDuplicate: true, canDelete: true, canManagePermissions: true, canModify: true }}] }},
+                data: {{ description: ""d"", version: ""1.0"", {data} }}) {{ id }} }} }} }}");
+            return (string)created["activities"][kind]["create"]["id"];
+        }
+
+        private async Task<string> CreateCredentialAsync() => (string)(await DataAsync(Credential))["credentials"]["sqlServerDatabaseCredential"]["create"]["id"];
+
+        private const string Credential = "mutation { credentials { sqlServerDatabaseCredential { create(data: { displayName: \"db\", " + Permissions
+            + ", provider: SQL_SERVER, sqlServerProviderCredential: { server: \"127.0.0.1\", databaseName: \"app\", username: \"sa\", password: \"pw\" } }) { id } } } }";
+
+        [Theory]
+        [InlineData("fileCompareActivity", "leftFilePath: \"/a\", rightFilePath: \"/b\"", "leftFilePath rightFilePath", "{\"leftFilePath\":\"/a\",\"rightFilePath\":\"/b\"}")]
+        [InlineData("directoryCompareActivity", "leftDirectoryPath: \"/a\", rightDirectoryPath: \"/b\", includeSubDirectories: true, fileSearchPattern: \"*.txt\"", "includeSubDirectories fileSearchPattern", "{\"includeSubDirectories\":true,\"fileSearchPattern\":\"*.txt\"}")]
+        [InlineData("httpRequestsActivity", "requests: [{ url: \"http://h/x\", method: POST }], onRequestFail: ALERT", "requests { url method } onRequestFail", "{\"requests\":[{\"url\":\"http://h/x\",\"method\":\"POST\"}],\"onRequestFail\":\"ALERT\"}")]
+        [InlineData("soapRequestsActivity", "requests: [{ endpoint: \"http://h/s\", message: { envelope: \"<e/>\" } }], onRequestFail: LOG", "requests { endpoint } onRequestFail", "{\"requests\":[{\"endpoint\":\"http://h/s\"}],\"onRequestFail\":\"LOG\"}")]
+        [InlineData("rdbScriptActivity", "script: \"select 1\", databaseCredentialId: CREDENTIAL, useContextConnection: false, useEnvironmentVariable: false", "script databaseCredential { displayName }", "{\"script\":\"select 1\",\"databaseCredential\":{\"displayName\":\"db\"}}")]
+        [InlineData("rdbCompareActivity", "query: \"select 1\", databaseCredentialId: CREDENTIAL, useContext: false, mockValue: \"[]\"", "query useContext", "{\"query\":\"select 1\",\"useContext\":false}")]
+        [InlineData("rdbRestoreActivity", "backupFilePath: \"/x.bak\", sourcePdbName: \"pdb\", databaseCredentialId: CREDENTIAL, useFixedDatabaseName: true", "backupFilePath sourcePdbName", "{\"backupFilePath\":\"/x.bak\",\"sourcePdbName\":\"pdb\"}")]
+        [InlineData("cSharpCodeActivity", "script: { source: \"return 1;\" }", "script { source }", "{\"script\":{\"source\":\"return 1;\"}}")]
+        [InlineData("cypressActivity", "repositorySource: LOCAL, localPath: \"/suite\", parameters: { headed: true, browser: FIREFOX, specFiles: [\"a.cy.js\"] }", "repositorySource parameters { browser specFiles }", "{\"repositorySource\":\"LOCAL\",\"parameters\":{\"browser\":\"FIREFOX\",\"specFiles\":[\"a.cy.js\"]}}")]
+        [InlineData("winFormsScriptActivity", "actions: [{ value: \"" + WinFormsTimeout + "\" }], timeBetweenActionsTimeoutTimer: { strategy: STATIC, values: [1] }, timeBetweenWindowsTimeoutTimer: { strategy: RANDOM, values: [1, 2] }, cpuUsageModifier: { usagePercent: 50, multiplier: 2 }, memoryUsageModifier: { usagePercent: 60, multiplier: 3 }", "timeBetweenWindowsTimeoutTimer { strategy values } memoryUsageModifier { usagePercent }", "{\"timeBetweenWindowsTimeoutTimer\":{\"strategy\":\"RANDOM\",\"values\":[1,2]},\"memoryUsageModifier\":{\"usagePercent\":60}}")]
+        [InlineData("collectionActivity", "items: [{ index: 0, activityId: ACTIVITY }]", "items { index }", "{\"items\":[{\"index\":0}]}")]
+        [InlineData("filterActivity", "parameters: { displayNameIn: [\"x\"], typeIn: [], idIn: [], idNotIn: [], tagIdIn: [] }", "parameters { displayNameIn }", "{\"parameters\":{\"displayNameIn\":[\"x\"]}}")]
+        [InlineData("graphProjectActivity", "rootNodeUid: \"6f1c1b1e-0000-4000-8000-000000000001\", nodes: [{ uid: \"6f1c1b1e-0000-4000-8000-000000000001\", activityId: ACTIVITY, ignoreResult: false }], edges: [], finalizeResourcesOnFinish: true, ignoreResultOnResourcesFinish: false", "rootNodeUid finalizeResourcesOnFinish", "{\"rootNodeUid\":\"6f1c1b1e-0000-4000-8000-000000000001\",\"finalizeResourcesOnFinish\":true}")]
+        public async Task Activity_of_each_kind_is_created_and_read_back(string kind, string data, string selection, string expected)
+        {
+            if (data.Contains("CREDENTIAL"))
+                data = data.Replace("CREDENTIAL", await CreateCredentialAsync());
+            if (data.Contains("ACTIVITY"))
+                data = data.Replace("ACTIVITY", await CreateActivityAsync("fileCompareActivity", "leftFilePath: \"/a\", rightFilePath: \"/b\""));
+            var id = await CreateActivityAsync(kind, data);
+
+            var read = await DataAsync($"{{ activities {{ {kind} {{ get(id: {id}) {{ header {{ displayName }} {selection} }} }} }} }}");
+
+            var activity = (JObject)read["activities"][kind]["get"];
+            Assert.Equal(kind, (string)activity["header"]["displayName"]);
+            activity.Remove("header");
+            Assert.Equal(expected, activity.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        [Theory]
+        [InlineData(Credential, "credentials.sqlServerDatabaseCredential.create.id",
+            "{ credentials { databaseCredential { get(id: ID) { displayName provider providerCredential { server ... on SqlServerProviderCredential { databaseName } } } } } }",
+            "{\"displayName\":\"db\",\"provider\":\"SQL_SERVER\",\"providerCredential\":{\"server\":\"127.0.0.1\",\"databaseName\":\"app\"}}")]
+        [InlineData("mutation { credentials { gitRepositoryCredential { create(data: { displayName: \"git\", " + Permissions + ", repositoryUrl: \"https://git/r.git\", personalAccessToken: \"pat\" }) { id } } } }",
+            "credentials.gitRepositoryCredential.create.id", "{ credentials { gitRepositoryCredential { get(id: ID) { displayName repositoryUrl } } } }", "{\"displayName\":\"git\",\"repositoryUrl\":\"https://git/r.git\"}")]
+        [InlineData("mutation { environments { createEnvironment(data: { displayName: \"env\", workDirectory: \"/w\", custom: [{ key: \"k\", value: \"v\" }], " + Permissions + " }) { id } } }",
+            "environments.createEnvironment.id", "{ environments { environment(id: ID) { displayName workDirectory custom { key value } } } }", "{\"displayName\":\"env\",\"workDirectory\":\"/w\",\"custom\":[{\"key\":\"k\",\"value\":\"v\"}]}")]
+        [InlineData("mutation { servers { createServer(data: { name: \"srv\", description: \"s\", " + Permissions + " }) { id } } }",
+            "servers.createServer.id", "{ servers { server(id: ID) { name description } } }", "{\"name\":\"srv\",\"description\":\"s\"}")]
+        [InlineData("mutation { testCases { createTestCase(data: { name: \"tc\", description: \"d\", criticality: HIGH, preConditions: \"p\", result: \"r\", steps: [{ description: \"s1\", order: 1 }], " + Permissions + " }) { id } } }",
+            "testCases.createTestCase.id", "{ testCases { testCase(id: ID) { name criticality steps { description order } } } }", "{\"name\":\"tc\",\"criticality\":\"HIGH\",\"steps\":[{\"description\":\"s1\",\"order\":1}]}")]
+        public async Task Registry_entry_is_created_and_read_back(string create, string idPath, string read, string expected)
+        {
+            var id = (string)(await DataAsync(create)).SelectToken(idPath);
+
+            var entry = ((JObject)await DataAsync(read.Replace("ID", id))).Descendants().OfType<JProperty>().Last(x => x.Value is JObject).Value;
+
+            Assert.Equal(expected, entry.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        [Fact]
+        public async Task Tags_are_listed_by_name()
+        {
+            using (var scope = _host.Services.CreateScope())
+            {
+                await scope.ServiceProvider.GetRequiredService<ITagManager>().GetOrCreateAsync("smoke-tag");
+                scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChanges();
+            }
+
+            var tags = await DataAsync("{ tags { list(query: \"smoke\") { total items { name } } } }");
+
+            Assert.Equal("smoke-tag", (string)tags.SelectToken("tags.list.items[0].name"));
+        }
+
+        [Fact]
+        public async Task User_group_is_created_with_its_members_roles()
+        {
+            var id = (string)(await DataAsync("mutation { identity { createUserGroup(data: { displayName: \"qa\", description: \"d\", parentId: 1, mailAddresses: [\"qa@x\"], members: [{ userId: 1, roles: ADMINISTRATOR }] }) { id } } }"))
+                .SelectToken("identity.createUserGroup.id");
+
+            var group = (await DataAsync($"{{ currentUser {{ userGroup(id: {id}) {{ displayName mailAddresses members {{ userId roles }} currentUser {{ role canEdit }} }} }} }}"))["currentUser"]["userGroup"];
+
+            Assert.Equal("{\"displayName\":\"qa\",\"mailAddresses\":[\"qa@x\"],\"members\":[{\"userId\":1,\"roles\":\"ADMINISTRATOR\"}],\"currentUser\":{\"role\":\"ADMINISTRATOR\",\"canEdit\":true}}",
+                group.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        [Fact]
+        public async Task Schedule_is_created_over_an_activity_and_an_environment()
+        {
+            var activity = await CreateActivityAsync("fileCompareActivity", "leftFilePath: \"/a\", rightFilePath: \"/b\"");
+            var environment = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"sched-env\", " + Permissions + " }) { id } } }")).SelectToken("environments.createEnvironment.id");
+
+            var id = (string)(await DataAsync($@"mutation {{ schedules {{ createSchedule(data: {{ isEnabled: true, displayName: ""nightly"", description: ""d"", version: ""1.0"",
+                onceTriggers: [{{ whenDate: ""2030-01-01T00:00:00Z"", whenTime: ""10:00"" }}], executionMode: SEQUENTIAL_AT_ONE_ENVIRONMENT, notificationCondition: ON_ERROR,
+                executionEnvironments: [{{ environmentId: {environment}, serverName: ""srv"" }}], activities: [{{ sortKey: 0, activityId: {activity} }}], {Permissions} }}) {{ id }} }} }}"))
+                .SelectToken("schedules.createSchedule.id");
+
+            var schedule = (await DataAsync($"{{ schedules {{ schedule(id: {id}) {{ displayName executionMode notificationCondition executionEnvironments {{ serverName }} activities {{ activityId }} }} }} }}"))["schedules"]["schedule"];
+
+            Assert.Equal($"{{\"displayName\":\"nightly\",\"executionMode\":\"SEQUENTIAL_AT_ONE_ENVIRONMENT\",\"notificationCondition\":\"ON_ERROR\",\"executionEnvironments\":[{{\"serverName\":\"srv\"}}],\"activities\":[{{\"activityId\":\"{activity}\"}}]}}",
+                schedule.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        /// <summary>The Agent's own documents (006 PlaybackApi), with their variables.</summary>
+        [Fact]
+        public async Task Playback_log_is_created_and_updated_by_the_agent_and_read_back()
+        {
+            var activity = await CreateActivityAsync("fileCompareActivity", "leftFilePath: \"/a\", rightFilePath: \"/b\"");
+            var id = (string)(await DataAsync("mutation ($data: CreatePlaybackLogInput!) { playback { createLog(data: $data) {id} } }", JObject.Parse(
+                "{ data: { activityId: '" + activity + "', environment: [{ key: 'E', value: '1' }], serverName: 'srv', parameters: [{ key: 'P', value: '2' }], parentId: null, executionRequestId: null } }")))
+                .SelectToken("playback.createLog.id");
+            await DataAsync("mutation ($id: ID!, $data: UpdatePlaybackLogInput!) { playback { updateLog(id: $id, data: $data) {id} } }", JObject.Parse(
+                "{ id: '" + id + "', data: { bagId: 'b1', status: { addStages: [], addAlerts: [], currentStatus: 'RUNNING', currentStep: 1, totalSteps: 2 }, tests: { result: 'SUCCESS', addTests: [{ dataJson: '{}', description: 't', result: 'SUCCESS' }] } } }"));
+
+            var log = (await DataAsync($"{{ playback {{ playbackLog(id: {id}) {{ serverName environment {{ key value }} parameters {{ key value }} status {{ currentStatus }} }} }} }}"))["playback"]["playbackLog"];
+
+            Assert.Equal("{\"serverName\":\"srv\",\"environment\":[{\"key\":\"E\",\"value\":\"1\"}],\"parameters\":[{\"key\":\"P\",\"value\":\"2\"}],\"status\":{\"currentStatus\":\"RUNNING\"}}",
+                log.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        [Fact]
+        public async Task Dashboard_sums_the_executions_of_a_version()
+        {
+            var dashboard = await DataAsync("{ dashboard { executionsResult(version: \"9.9\", userGroupIdIn: [1]) { success failed notExecuted } executions(version: \"9.9\", userGroupIdIn: [1]) { total } } }");
+
+            Assert.Equal("{\"executionsResult\":{\"success\":0,\"failed\":0,\"notExecuted\":0},\"executions\":{\"total\":0}}", dashboard["dashboard"].ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        [Fact]
+        public async Task Without_a_token_a_field_answers_the_authentication_error()
+        {
+            var (status, body) = await _host.SendAsync("{ backendVersion }", withToken: false);
+
+            Assert.Equal(400, status);
+            Assert.Equal("Usuário não autenticado ou sem permissões.", (string)body["errors"].Single()["message"]);
+            Assert.Equal(JTokenType.Null, body["data"]["backendVersion"].Type);
+        }
+
+        [Theory]
+        [InlineData("{ __schema { queryType { name } } }", null, "__schema.queryType.name", "ApiQuery")]
+        [InlineData("mutation ($data: PublishAgentInstanceInput!) { agents { publishInstance(data: $data) { serverName agentToHostToken } } }",
+            "{ data: { serverName: 'agent-1', ipAddress: '127.0.0.1', hostToAgentToken: 'h2a', version: '1.0.0', endpoints: ['http://127.0.0.1:5090'] } }", "agents.publishInstance.serverName", "agent-1")]
+        public async Task Bypassed_fields_answer_without_a_token(string query, string variables, string path, string expected)
+        {
+            var (status, body) = await _host.SendAsync(query, withToken: false, variables: variables == null ? null : JObject.Parse(variables));
+
+            Assert.True(status == 200, body.ToString());
+            Assert.Equal(expected, (string)body["data"].SelectToken(path));
+        }
+
+        [Theory]
+        [InlineData("filterActivity", "parameters: { displayNameIn: [\"x\"] }", "Erro ao tentar resolver o campo activities.filterActivity.create.")]
+        [InlineData("collectionActivity", "items: []", "A coleção deve possuir um ou mais items")]
+        public async Task A_failing_resolver_answers_the_GraphQL_error_shape(string kind, string data, string message)
+        {
+            var (status, body) = await _host.SendAsync($@"mutation {{ activities {{ {kind} {{ create(header: {{ displayName: ""x"" }}, data: {{ description: ""d"", version: ""1.0"", {data} }}) {{ id }} }} }} }}");
+
+            Assert.Equal(400, status);
+            Assert.Equal(message, (string)body["errors"][0]["message"]);
+            Assert.Equal(JTokenType.Null, body["data"]["activities"][kind]["create"].Type);
         }
     }
 }

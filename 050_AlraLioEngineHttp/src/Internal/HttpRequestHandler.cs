@@ -23,6 +23,9 @@ namespace AlraLio.Engine.Http.Internal
             // A relative Url needs a BaseAddress; without one it must be absolute or the Uri
             // constructor throws.
             var url = _httpClient.BaseAddress != null ? new Uri(_httpClient.BaseAddress, input.Url) : new Uri(input.Url);
+            if (input.Query != null && input.Query.Count > 0)
+                url = new UriBuilder(url) { Query = string.Join("&", new[] { url.Query.TrimStart('?') }.Where(q => q.Length > 0)
+                    .Concat(input.Query.Select(q => Uri.EscapeDataString(q.Key) + "=" + Uri.EscapeDataString(q.Value ?? "")))) }.Uri;
             var request = new HttpRequestMessage
             {
                 RequestUri = url,

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using AlraLio.Core.Api;
@@ -12,12 +13,19 @@ namespace AlraLio.AgentApi.Proxy
     /// </summary>
     public class ProxyApi : IProxyApi
     {
-        // Headers are not asked for: the Agent's httpRequest `headers` field ([StringKeyValue]) fails
-        // to resolve multi-valued headers, so HttpProxyResponseDto.Headers stays null.
-        public Task<DefaultResponse> HttpRequestAsync(IGraphQLRequestHandler agent, HostHttpRequestInput input) =>
-            AgentRequests.RequestAsync<JToken>(agent,
-                "query ($request: HttpRequestMessageInput!) { proxies { httpRequest(request: $request) { statusCode body } } }",
+        public async Task<DefaultResponse> HttpRequestAsync(IGraphQLRequestHandler agent, HostHttpRequestInput input)
+        {
+            var response = await AgentRequests.RequestAsync<JToken>(agent,
+                "query ($request: HttpRequestMessageInput!) { proxies { httpRequest(request: $request) { statusCode body headers { key value } } } }",
                 new { input.Request }, "proxies.httpRequest");
+
+            // The Agent sends each header as one key/value pair (its values joined); the Host reads a
+            // dictionary of header values.
+            if (response.Data is JObject data && data["headers"] is JArray headers)
+                data["headers"] = new JObject(headers.Select(h => new JProperty((string)h["key"], new JArray(h["value"]))));
+
+            return response;
+        }
 
         public Task<DefaultResponse> SoapRequestAsync(IGraphQLRequestHandler agent, HostSoapRequestInput input) =>
             AgentRequests.RequestAsync<JToken>(agent,
