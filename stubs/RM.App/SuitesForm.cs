@@ -18,16 +18,20 @@ namespace RM.App
 {
     public class SuitesForm : Form
     {
+        // A field, as the designer keeps it: 028 finds a form's ribbon among its fields.
+        private readonly RibbonControl rbnPrincipal;
+
         public SuitesForm()
         {
             Name = "SuitesForm";
             Text = "Controles";
             Width = 640;
-            Height = 600;
+            Height = 630;
 
-            var rbnPrincipal = new RibbonControl { Name = "rbnPrincipal", Height = 60 };
+            rbnPrincipal = new RibbonControl { Name = "rbnPrincipal", Height = 60 };
             var grpArquivo = new RibbonPageGroup { Name = "grpArquivo", Text = "Arquivo" };
-            grpArquivo.ItemLinks.Add(new BarButtonItem { Name = "btnNovo", Caption = "Novo" });
+            var btnNovo = new BarButtonItem { Name = "btnNovo", Caption = "Novo" };
+            grpArquivo.ItemLinks.Add(btnNovo);
             var pageInicio = new RibbonPage { Name = "pageInicio", Text = "Início" };
             pageInicio.Groups.Add(grpArquivo);
             rbnPrincipal.Pages.Add(pageInicio);
@@ -48,7 +52,13 @@ namespace RM.App
 
             var txtScript = new TextArea { Name = "txtScript", Top = 490, Width = 600, Height = 60, Text = "mundo" };
 
-            Controls.AddRange(new Control[] { rbnPrincipal, ucBarra, gridProdutos, gridFuncionarios, gridPedidos, gridTarefas, txtScript });
+            // What the ribbon's Novo and a double-clicked order did: Novo names the focused product.
+            var lblAcao = new Label { Name = "lblAcao", Top = 550, Width = 600 };
+            var viewProdutos = (GridView)gridProdutos.MainView;
+            btnNovo.ItemClick += (s, e) => lblAcao.Text = "Novo " + viewProdutos.GetRowCellValue(viewProdutos.FocusedRowHandle, viewProdutos.Columns[1]);
+            gridPedidos.DoubleClickRow += (s, e) => lblAcao.Text = "Pedido " + e.Row.Cells[0].Text;
+
+            Controls.AddRange(new Control[] { rbnPrincipal, ucBarra, gridProdutos, gridFuncionarios, gridPedidos, gridTarefas, txtScript, lblAcao });
         }
 
         /// <summary>A grid over a table of a code column and one named column holding the given values.</summary>

@@ -40,16 +40,16 @@ namespace AlraLio.Agent.Core.Tests
         }
 
         [Theory]
-        [InlineData(ExecutionRequestStatus.Running, true)]
-        [InlineData(ExecutionRequestStatus.Done, false)]
-        public void StatusChanges_ArePushedToTheHost_ExceptDone(ExecutionRequestStatus status, bool pushed)
+        [InlineData(ExecutionRequestStatus.Running)]
+        [InlineData(ExecutionRequestStatus.Done)] // the host's queue serves a request until it is Done
+        public void StatusChanges_ArePushedToTheHost(ExecutionRequestStatus status)
         {
             var api = new FakeHostApi();
 
             new OnExecutionRequestModifiedUpdateHostStatus(api).Execute(
                 new EntityModified<ExecutionRequest> { Entity = new ExecutionRequest { Id = 5, Status = status } });
 
-            Assert.Equal(pushed ? new[] { "5 " + status } : new string[0], api.Statuses.Select(s => s.Id + " " + s.Status));
+            Assert.Equal(new[] { "5 " + status }, api.Statuses.Select(s => s.Id + " " + s.Status));
         }
     }
 }

@@ -127,8 +127,9 @@ namespace AlraLio.Domain.Activities.Tests
                 .WithNewEdges().WithNewResources().WithNewGarbageCollectorResources(), error);
             if (error != null)
                 return;
-            // The created events told the dashboard and gave the project what its node's activity provides.
+            // The created and deleted events told the dashboard; the created ones gave the project what its node's activity provides.
             Assert.Equal(new[] { project.Id }, _domain.Dashboard.Added);
+            Assert.Equal(new[] { project.Id }, _domain.Dashboard.Removed);
             _domain.Get<IRepository<GraphProjectActivity>>().LoadCustomResources(project);
             Assert.Contains(project.CustomResources.OfType<ActivityResourceProvider>(), x => x.Alias == "file-compare-result");
         }

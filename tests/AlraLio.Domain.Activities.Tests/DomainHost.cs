@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Core.Domain.Builders;
 using AlraLio.Core.Domain.Repositories;
@@ -41,11 +42,12 @@ namespace AlraLio.Domain.Activities.Tests
         public class DashboardCache : IQualityDashboardMemoryCache
         {
             public List<long> Added { get; } = new List<long>();
+            public List<long> Removed { get; } = new List<long>();
             public void AddGraphProjectIdToMemoryCache(long id) => Added.Add(id);
             public void Load() => throw new NotSupportedException();
             public void CreateOrUpdateGraphProjectExecution(PlaybackLog playbackLog) => throw new NotSupportedException();
             public void UpdateGraphProjectInfoInMemoryCache(long id) => throw new NotSupportedException();
-            public void RemoveGraphProjectFromMemoryCache(long id) => throw new NotSupportedException();
+            public void RemoveGraphProjectFromMemoryCache(long id) => Removed.Add(id);
             public IEnumerable<GraphProjectExecution> GetLastGraphProjectExecutions(string version) => throw new NotSupportedException();
             public IEnumerable<GraphProjectExecution> GetLastGraphProjectExecutions(string version, IEnumerable<long> groupIdIn) => throw new NotSupportedException();
             public IEnumerable<GraphProjectExecution> GetLastGraphProjectExecutions(string version, IEnumerable<long> groupIdIn, string graphProjectName, IEnumerable<GraphProjectExecutionResultFlag> resultStatusIn) => throw new NotSupportedException();
@@ -97,7 +99,9 @@ namespace AlraLio.Domain.Activities.Tests
 
         /// <summary>
         /// With no error expected, the activity is saved and, through the created event, logged in its
-        /// history (both read back in a new scope, the activity returned); otherwise the build fails with that message.
+        /// history (both read back in a new scope, the activity returned); then edited and deleted as the
+        /// Host's update and delete mutations do (067, 064), each change read back and logged in a new scope.
+        /// Otherwise the build fails with that message.
         /// </summary>
         public TActivity Check<TActivity, TBuilder>(Action<TBuilder> build, string error)
             where TActivity : Activity, new()
@@ -111,11 +115,36 @@ namespace AlraLio.Domain.Activities.Tests
             }
 
             var id = Create<TActivity, TBuilder>(build).Id;
+            NewScope();
+            Assert.True(Logged(id, ActivityHistoryTypes.Created));
+            var activity = Assert.IsType<TActivity>(Get<IRepository<TActivity>>().Find(id));
+
+            // The Host's update gives the kind's own rows again; here they are loaded as stored.
+            foreach (var rows in ((DbContext)Get<IUnitOfWork>()).Entry(activity).Collections)
+                rows.Load();
+            Get<IActivityManager<TActivity, TBuilder>>().EditAsync(id, b => b.WithDescription("edited")).GetAwaiter().GetResult();
+            Save();
+            NewScope();
+            Assert.Equal("edited", Get<IRepository<TActivity>>().Find(id).Description);
+            Assert.True(Logged(id, ActivityHistoryTypes.Modified));
+
+            Get<IRepository<Activity>>().Remove(id);
+            Save();
+            NewScope();
+            Assert.Null(Get<IRepository<TActivity>>().Find(id));
+            Assert.NotNull(Get<IUnitOfWork>().SoftDelete(false, () => Get<IRepository<TActivity>>().Find(id)).DeletedAt);
+            Assert.True(Logged(id, ActivityHistoryTypes.Deleted));
+            return activity;
+        }
+
+        private void NewScope()
+        {
             _scope.Dispose();
             _scope = _services.CreateScope();
-            Assert.True(Get<IRepository<ActivityHistory>>().Any(x => x.ActivityId == id && x.Type == ActivityHistoryTypes.Created && x.AuthorId == RootUser.Id));
-            return Assert.IsType<TActivity>(Get<IRepository<TActivity>>().Find(id));
         }
+
+        private bool Logged(long id, ActivityHistoryTypes type) =>
+            Get<IRepository<ActivityHistory>>().Any(x => x.ActivityId == id && x.Type == type && x.AuthorId == RootUser.Id);
 
         public void Dispose()
         {

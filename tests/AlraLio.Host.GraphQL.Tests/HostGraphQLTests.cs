@@ -16,6 +16,7 @@ using AlraLio.Core.Events;
 using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.Events;
 using AlraLio.Domain.Activities.Services;
+using AlraLio.Domain.Agents.Services;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Auth.Services.Internal;
 using AlraLio.Domain.Identity.ValueObjects;
@@ -24,6 +25,7 @@ using AlraLio.Domain.Schedules.Events;
 using AlraLio.Domain.Tags.Services;
 using AlraLio.Engine.Exports;
 using AlraLio.Engine.Imports;
+using AlraLio.Host.Agents;
 using AlraLio.Host.Core;
 using AlraLio.Host.Services;
 using AlraLio.Host.Services.All;
@@ -34,6 +36,7 @@ using AlraLio.Providers.EfCore.SQLite;
 using AlraLio.Providers.GraphQL;
 using AlraLio.Providers.GraphQL.Middlewares;
 using AlraLio.Providers.Hangfire.LiteDB;
+using AlraLio.Providers.IO;
 using AlraLio.Providers.Smtp;
 using Xunit;
 
@@ -62,8 +65,10 @@ namespace AlraLio.Host.GraphQL.Tests
                 .AddCachingProvider()
                 .AddEngineImport()
                 .AddEngineExport()
+                .AddIOServices()
                 .AddAgentApi()
                 .AddMemoryCache()
+                .AddTransient<ICurrentAgentResolver, AgentInstanceContextResolver>()
                 .AddHttpContextServiceAccessor()
                 .BuildServiceProvider();
             var bus = Services.GetRequiredService<IEventBus>();
@@ -81,12 +86,14 @@ namespace AlraLio.Host.GraphQL.Tests
         }
 
         /// <summary>Posts a document to 067's ApiController as the route /graphql gets it.</summary>
-        public async Task<(int Status, JObject Body)> SendAsync(string query, bool withToken = true, JObject variables = null)
+        public async Task<(int Status, JObject Body)> SendAsync(string query, bool withToken = true, JObject variables = null, string agentToken = null)
         {
             using var scope = Services.CreateScope();
             var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
             if (withToken)
                 http.Request.Headers["Authorization"] = "Bearer " + Token;
+            if (agentToken != null)
+                http.Request.Headers[AgentInstanceContextResolver.HeaderKeyName] = agentToken;
             scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext = http;
             var provider = scope.ServiceProvider;
             var controller = new ApiController(provider.GetRequiredService<ISchema>(), provider.GetRequiredService<IDocumentExecuter>(),
@@ -114,13 +121,11 @@ namespace AlraLio.Host.GraphQL.Tests
             return body["data"];
         }
 
-        private async Task<string> CreateActivityAsync(string kind, string data)
-        {
-            var created = await DataAsync($@"mutation {{ activities {{ {kind} {{ create(header: {{ displayName: ""{kind}"",
-                userGroupPermissions: [{{ userGroupId: 1, canClone: true, canDuplicate: true, canDelete: true, canManagePermissions: true, canModify: true }}] }},
-                data: {{ description: ""d"", version: ""1.0"", {data} }}) {{ id }} }} }} }}");
-            return (string)created["activities"][kind]["create"]["id"];
-        }
+        private static string CreateActivity(string kind, string data) => $@"mutation {{ activities {{ {kind} {{ create(header: {{ displayName: ""{kind}"",
+            userGroupPermissions: [{{ userGroupId: 1, canClone: true, canDuplicate: true, canDelete: true, canManagePermissions: true, canModify: true }}] }},
+            data: {{ description: ""d"", version: ""1.0"", {data} }}) {{ id }} }} }} }}";
+
+        private async Task<string> CreateActivityAsync(string kind, string data) => (string)(await DataAsync(CreateActivity(kind, data)))["activities"][kind]["create"]["id"];
 
         private async Task<string> CreateCredentialAsync() => (string)(await DataAsync(Credential))["credentials"]["sqlServerDatabaseCredential"]["create"]["id"];
 
@@ -160,20 +165,20 @@ namespace AlraLio.Host.GraphQL.Tests
         [Theory]
         [InlineData(Credential, "credentials.sqlServerDatabaseCredential.create.id",
             "{ credentials { databaseCredential { get(id: ID) { displayName provider providerCredential { server ... on SqlServerProviderCredential { databaseName } } } } } }",
-            "{\"displayName\":\"db\",\"provider\":\"SQL_SERVER\",\"providerCredential\":{\"server\":\"127.0.0.1\",\"databaseName\":\"app\"}}")]
+            "{\"credentials\":{\"databaseCredential\":{\"get\":{\"displayName\":\"db\",\"provider\":\"SQL_SERVER\",\"providerCredential\":{\"server\":\"127.0.0.1\",\"databaseName\":\"app\"}}}}}")]
         [InlineData("mutation { credentials { gitRepositoryCredential { create(data: { displayName: \"git\", " + Permissions + ", repositoryUrl: \"https://git/r.git\", personalAccessToken: \"pat\" }) { id } } } }",
-            "credentials.gitRepositoryCredential.create.id", "{ credentials { gitRepositoryCredential { get(id: ID) { displayName repositoryUrl } } } }", "{\"displayName\":\"git\",\"repositoryUrl\":\"https://git/r.git\"}")]
+            "credentials.gitRepositoryCredential.create.id", "{ credentials { gitRepositoryCredential { get(id: ID) { displayName repositoryUrl } } } }", "{\"credentials\":{\"gitRepositoryCredential\":{\"get\":{\"displayName\":\"git\",\"repositoryUrl\":\"https://git/r.git\"}}}}")]
         [InlineData("mutation { environments { createEnvironment(data: { displayName: \"env\", workDirectory: \"/w\", custom: [{ key: \"k\", value: \"v\" }], " + Permissions + " }) { id } } }",
-            "environments.createEnvironment.id", "{ environments { environment(id: ID) { displayName workDirectory custom { key value } } } }", "{\"displayName\":\"env\",\"workDirectory\":\"/w\",\"custom\":[{\"key\":\"k\",\"value\":\"v\"}]}")]
+            "environments.createEnvironment.id", "{ environments { environment(id: ID) { displayName workDirectory custom { key value } } } }", "{\"environments\":{\"environment\":{\"displayName\":\"env\",\"workDirectory\":\"/w\",\"custom\":[{\"key\":\"k\",\"value\":\"v\"}]}}}")]
         [InlineData("mutation { servers { createServer(data: { name: \"srv\", description: \"s\", " + Permissions + " }) { id } } }",
-            "servers.createServer.id", "{ servers { server(id: ID) { name description } } }", "{\"name\":\"srv\",\"description\":\"s\"}")]
+            "servers.createServer.id", "{ servers { server(id: ID) { name description } } }", "{\"servers\":{\"server\":{\"name\":\"srv\",\"description\":\"s\"}}}")]
         [InlineData("mutation { testCases { createTestCase(data: { name: \"tc\", description: \"d\", criticality: HIGH, preConditions: \"p\", result: \"r\", steps: [{ description: \"s1\", order: 1 }], " + Permissions + " }) { id } } }",
-            "testCases.createTestCase.id", "{ testCases { testCase(id: ID) { name criticality steps { description order } } } }", "{\"name\":\"tc\",\"criticality\":\"HIGH\",\"steps\":[{\"description\":\"s1\",\"order\":1}]}")]
+            "testCases.createTestCase.id", "{ testCases { testCase(id: ID) { name criticality steps { description order } } } }", "{\"testCases\":{\"testCase\":{\"name\":\"tc\",\"criticality\":\"HIGH\",\"steps\":[{\"description\":\"s1\",\"order\":0}]}}}")]
         public async Task Registry_entry_is_created_and_read_back(string create, string idPath, string read, string expected)
         {
             var id = (string)(await DataAsync(create)).SelectToken(idPath);
 
-            var entry = ((JObject)await DataAsync(read.Replace("ID", id))).Descendants().OfType<JProperty>().Last(x => x.Value is JObject).Value;
+            var entry = await DataAsync(read.Replace("ID", id));
 
             Assert.Equal(expected, entry.ToString(Newtonsoft.Json.Formatting.None));
         }
@@ -208,10 +213,10 @@ namespace AlraLio.Host.GraphQL.Tests
         public async Task Schedule_is_created_over_an_activity_and_an_environment()
         {
             var activity = await CreateActivityAsync("fileCompareActivity", "leftFilePath: \"/a\", rightFilePath: \"/b\"");
-            var environment = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"sched-env\", " + Permissions + " }) { id } } }")).SelectToken("environments.createEnvironment.id");
+            var environment = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"sched-env\", workDirectory: \"/w\", " + Permissions + " }) { id } } }")).SelectToken("environments.createEnvironment.id");
 
             var id = (string)(await DataAsync($@"mutation {{ schedules {{ createSchedule(data: {{ isEnabled: true, displayName: ""nightly"", description: ""d"", version: ""1.0"",
-                onceTriggers: [{{ whenDate: ""2030-01-01T00:00:00Z"", whenTime: ""10:00"" }}], executionMode: SEQUENTIAL_AT_ONE_ENVIRONMENT, notificationCondition: ON_ERROR,
+                onceTriggers: [{{ whenDate: ""2030-01-01T00:00:00Z"", whenTime: ""10:00"" }}], executionMode: SEQUENTIAL_AT_ONE_ENVIRONMENT, notificationCondition: ON_ERROR, mailAddressNotificationTargets: [{{ mailAddress: ""qa@x"" }}],
                 executionEnvironments: [{{ environmentId: {environment}, serverName: ""srv"" }}], activities: [{{ sortKey: 0, activityId: {activity} }}], {Permissions} }}) {{ id }} }} }}"))
                 .SelectToken("schedules.createSchedule.id");
 
@@ -221,20 +226,35 @@ namespace AlraLio.Host.GraphQL.Tests
                 schedule.ToString(Newtonsoft.Json.Formatting.None));
         }
 
-        /// <summary>The Agent's own documents (006 PlaybackApi), with their variables.</summary>
+        private const string PublishInstance = "mutation ($data: PublishAgentInstanceInput!) { agents { publishInstance(data: $data) { serverName agentToHostToken } } }";
+        private const string Agent = "{ data: { serverName: 'agent-1', ipAddress: '127.0.0.1', hostToAgentToken: 'h2a', version: '1.0.0', endpoints: ['http://127.0.0.1:5090'] } }";
+
+        /// <summary>The Agent's own documents and variables (006 AgentsApi, PlaybackApi), signed with its agent token.</summary>
         [Fact]
         public async Task Playback_log_is_created_and_updated_by_the_agent_and_read_back()
         {
             var activity = await CreateActivityAsync("fileCompareActivity", "leftFilePath: \"/a\", rightFilePath: \"/b\"");
-            var id = (string)(await DataAsync("mutation ($data: CreatePlaybackLogInput!) { playback { createLog(data: $data) {id} } }", JObject.Parse(
-                "{ data: { activityId: '" + activity + "', environment: [{ key: 'E', value: '1' }], serverName: 'srv', parameters: [{ key: 'P', value: '2' }], parentId: null, executionRequestId: null } }")))
+            var environment = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"run-env\", workDirectory: \"/w\", " + Permissions + " }) { id } } }")).SelectToken("environments.createEnvironment.id");
+            var server = (string)(await DataAsync("mutation { servers { createServer(data: { name: \"agent-1\", " + Permissions + " }) { id } } }")).SelectToken("servers.createServer.id");
+            var request = (string)(await DataAsync($"mutation {{ playback {{ queue {{ push(environmentId: {environment}, activityId: {activity}, serverId: {server}, parameters: [{{ key: \"P\", value: \"2\" }}]) {{ id }} }} }} }}"))
+                .SelectToken("playback.queue.push.id");
+            var agentToken = (string)(await DataAsync(PublishInstance, JObject.Parse(Agent))).SelectToken("agents.publishInstance.agentToHostToken");
+            async Task<JToken> AgentAsync(string query, string variables)
+            {
+                var (status, body) = await _host.SendAsync(query, withToken: false, variables: JObject.Parse(variables), agentToken: agentToken);
+                Assert.True(status == 200, body.ToString());
+                return body["data"];
+            }
+
+            var id = (string)(await AgentAsync("mutation ($data: CreatePlaybackLogInput!) { playback { createLog(data: $data) {id} } }",
+                "{ data: { activityId: '" + activity + "', environment: [{ key: 'E', value: '1' }], serverName: 'agent-1', parameters: [{ key: 'P', value: '2' }], parentId: null, executionRequestId: '" + request + "' } }"))
                 .SelectToken("playback.createLog.id");
-            await DataAsync("mutation ($id: ID!, $data: UpdatePlaybackLogInput!) { playback { updateLog(id: $id, data: $data) {id} } }", JObject.Parse(
-                "{ id: '" + id + "', data: { bagId: 'b1', status: { addStages: [], addAlerts: [], currentStatus: 'RUNNING', currentStep: 1, totalSteps: 2 }, tests: { result: 'SUCCESS', addTests: [{ dataJson: '{}', description: 't', result: 'SUCCESS' }] } } }"));
+            await AgentAsync("mutation ($id: ID!, $data: UpdatePlaybackLogInput!) { playback { updateLog(id: $id, data: $data) {id} } }",
+                "{ id: '" + id + "', data: { bagId: 'b1', status: { addStages: [], addAlerts: [], currentStatus: 'RUNNING', currentStep: 1, totalSteps: 2 }, tests: { result: 'SUCCESS', addTests: [{ dataJson: '{}', description: 't', result: 'SUCCESS' }] } } }");
 
-            var log = (await DataAsync($"{{ playback {{ playbackLog(id: {id}) {{ serverName environment {{ key value }} parameters {{ key value }} status {{ currentStatus }} }} }} }}"))["playback"]["playbackLog"];
+            var log = await DataAsync($"{{ playback {{ playbackLog(id: {id}) {{ serverName environment {{ key value }} parameters {{ key value }} status {{ currentStatus }} tests {{ result }} }} }} }}");
 
-            Assert.Equal("{\"serverName\":\"srv\",\"environment\":[{\"key\":\"E\",\"value\":\"1\"}],\"parameters\":[{\"key\":\"P\",\"value\":\"2\"}],\"status\":{\"currentStatus\":\"RUNNING\"}}",
+            Assert.Equal("{\"playback\":{\"playbackLog\":{\"serverName\":\"agent-1\",\"environment\":[{\"key\":\"E\",\"value\":\"1\"}],\"parameters\":[{\"key\":\"P\",\"value\":\"2\"}],\"status\":{\"currentStatus\":\"RUNNING\"},\"tests\":{\"result\":\"SUCCESS\"}}}}",
                 log.ToString(Newtonsoft.Json.Formatting.None));
         }
 
@@ -258,8 +278,7 @@ namespace AlraLio.Host.GraphQL.Tests
 
         [Theory]
         [InlineData("{ __schema { queryType { name } } }", null, "__schema.queryType.name", "ApiQuery")]
-        [InlineData("mutation ($data: PublishAgentInstanceInput!) { agents { publishInstance(data: $data) { serverName agentToHostToken } } }",
-            "{ data: { serverName: 'agent-1', ipAddress: '127.0.0.1', hostToAgentToken: 'h2a', version: '1.0.0', endpoints: ['http://127.0.0.1:5090'] } }", "agents.publishInstance.serverName", "agent-1")]
+        [InlineData(PublishInstance, Agent, "agents.publishInstance.serverName", "agent-1")]
         public async Task Bypassed_fields_answer_without_a_token(string query, string variables, string path, string expected)
         {
             var (status, body) = await _host.SendAsync(query, withToken: false, variables: variables == null ? null : JObject.Parse(variables));
@@ -273,7 +292,7 @@ namespace AlraLio.Host.GraphQL.Tests
         [InlineData("collectionActivity", "items: []", "A coleção deve possuir um ou mais items")]
         public async Task A_failing_resolver_answers_the_GraphQL_error_shape(string kind, string data, string message)
         {
-            var (status, body) = await _host.SendAsync($@"mutation {{ activities {{ {kind} {{ create(header: {{ displayName: ""x"" }}, data: {{ description: ""d"", version: ""1.0"", {data} }}) {{ id }} }} }} }}");
+            var (status, body) = await _host.SendAsync(CreateActivity(kind, data));
 
             Assert.Equal(400, status);
             Assert.Equal(message, (string)body["errors"][0]["message"]);

@@ -24,6 +24,7 @@ namespace AlraLio.Host.GraphQL.Tests
             scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext = http;
             var o = new ExecutionOptions { Schema = scope.ServiceProvider.GetRequiredService<ISchema>(), Query = File.ReadAllText("/tmp/q2.graphql"), RequestServices = scope.ServiceProvider };
             scope.ServiceProvider.GetRequiredService<IGraphQLMiddlewareCollection>().UseGraphQLMiddlewares(o);
+            foreach (var pre in Directory.GetFiles("/tmp/qpre").OrderBy(x => x)) await scope.ServiceProvider.GetRequiredService<IDocumentExecuter>().ExecuteAsync(new ExecutionOptions { Schema = o.Schema, Query = File.ReadAllText(pre), RequestServices = scope.ServiceProvider });
             var r = await scope.ServiceProvider.GetRequiredService<IDocumentExecuter>().ExecuteAsync(o);
             var uow = scope.ServiceProvider.GetRequiredService<AlraLio.Core.UoW.IUnitOfWork>();
             try { await uow.SaveChangesAsync(); File.WriteAllText("/tmp/scratch2.txt", $"ok {r.Errors?.Count} {r.Errors?[0].Message} {r.Errors?[0].InnerException}"); }

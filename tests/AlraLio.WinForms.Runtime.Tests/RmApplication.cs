@@ -5,12 +5,13 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using WinFormsApi;
 
 namespace AlraLio.WinForms.Runtime.Tests
 {
     /// <summary>
     /// The RM.exe stand-in (stubs/RM.App), started under xvfb-run and mono for the tests of a class;
-    /// ready once its WinFormManager service accepts connections on port 5000.
+    /// ready once its WinFormManager service on port 5000 lists the main form.
     /// </summary>
     public sealed class RmApplication : IDisposable
     {
@@ -32,6 +33,13 @@ namespace AlraLio.WinForms.Runtime.Tests
                 catch (SocketException) when (DateTime.UtcNow < deadline && !_process.HasExited)
                 {
                 }
+            }
+            // The service opens before the main form shows: wait until the form is listed too.
+            for (var deadline = DateTime.UtcNow.AddSeconds(60); DateTime.UtcNow < deadline; Thread.Sleep(500))
+            {
+                using var client = new WinFormManagerServiceClient();
+                if (client.GetAllFormsAsync().GetAwaiter().GetResult().Any(f => f.Name == "MainForm"))
+                    break;
             }
         }
 

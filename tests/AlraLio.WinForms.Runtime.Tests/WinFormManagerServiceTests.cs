@@ -94,6 +94,31 @@ namespace AlraLio.WinForms.Runtime.Tests
             }, 10000);
             Assert.Equal(WinFormActionResult.SuccessSetText, typed.WinFormActionResult);
             Assert.Contains(Cells(await Read(), "gridFuncionarios"), c => c.Value == "Beatriz" && c.RowNumber == 1);
+
+            // Clicks go to the plug-ins by the item's type: a DevExpress grid cell and the ribbon's
+            // Novo to 028 (the cell on to 008), an UltraGrid cell to 051. Novo names the focused product.
+            async Task<WinFormActionResult> Act(WinFormAction action, WinFormControlBaseData control) =>
+                (await client.ExecuteActionWinFormAsync(new WinFormActionParams
+                {
+                    Action = new WinFormActionData { WinFormAction = action, WinFormControlBase = control },
+                    CSharpCodeExecutionTime = ExecutionTimeEnum.Post,
+                    Version = "3.0"
+                }, 10000)).WinFormActionResult;
+            async Task<string> Acao(string expected)
+            {
+                string text = null;
+                for (var i = 0; i < 20 && text != expected; i++, await Task.Delay(250))
+                    text = (await Read()).Single(c => c.Name == "lblAcao").Text;
+                return text;
+            }
+            var novo = controls.Single(c => c.Name == "rbnPrincipal").AutomationControls.Single().AutomationControls.Single().AutomationControls.Single();
+            Assert.Equal("btnNovo", novo.Name);
+
+            Assert.Equal(WinFormActionResult.SuccessLeftClick, await Act(WinFormAction.LeftClick, Cells(controls, "gridProdutos").Single(c => c.Value == "Porca")));
+            Assert.Equal(WinFormActionResult.SuccessLeftClick, await Act(WinFormAction.LeftClick, novo));
+            Assert.Equal("Novo Porca", await Acao("Novo Porca"));
+            Assert.Equal(WinFormActionResult.SuccessDoubleLeftClick, await Act(WinFormAction.DoubleLeftClick, Cells(controls, "gridPedidos").Single(c => c.Value == "P-200")));
+            Assert.Equal("Pedido P-200", await Acao("Pedido P-200"));
             Assert.Equal(WinFormActionResult.SuccessCloseForm, (await client.CloseFormAsync("SuitesForm", 10000)).WinFormActionResult);
         }
     }

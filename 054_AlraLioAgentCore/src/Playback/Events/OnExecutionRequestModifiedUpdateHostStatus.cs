@@ -18,13 +18,11 @@ namespace AlraLio.Agent.Core.Playback.Events
         }
 
         /// <summary>
-        /// Pushes every status change to the host except Done.
+        /// Pushes every status change to the host, Done included: the host's queue keeps serving a
+        /// request to the agent until it is Done.
         /// </summary>
         public void Execute(EntityModified<ExecutionRequest> args)
         {
-            if (args.Entity.Status == ExecutionRequestStatus.Done)
-                return;
-
             // The returned task is not awaited, so a failed host update is not observed here.
             _alraLioApi.Playback.UpdateExecutionStatusAsync(args.Entity.Id, (ExecutionRequestStatusDto)args.Entity.Status);
         }
