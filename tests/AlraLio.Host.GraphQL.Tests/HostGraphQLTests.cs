@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -229,16 +233,43 @@ namespace AlraLio.Host.GraphQL.Tests
         private const string PublishInstance = "mutation ($data: PublishAgentInstanceInput!) { agents { publishInstance(data: $data) { serverName agentToHostToken } } }";
         private const string Agent = "{ data: { serverName: 'agent-1', ipAddress: '127.0.0.1', hostToAgentToken: 'h2a', version: '1.0.0', endpoints: ['http://127.0.0.1:5090'] } }";
 
-        /// <summary>The Agent's own documents and variables (006 AgentsApi, PlaybackApi), signed with its agent token.</summary>
+        /// <summary>Stand-in for the Agent's /graphql: answers the Host's heartbeat and queue push with data and keeps what it got.</summary>
+        private static (string Endpoint, List<string> Received) StartAgent()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var endpoint = $"http://127.0.0.1:{((IPEndPoint)free.LocalEndpoint).Port}";
+            free.Stop();
+            var listener = new HttpListener { Prefixes = { endpoint + "/graphql/" } };
+            listener.Start();
+            var received = new List<string>();
+            _ = Task.Run(async () =>
+            {
+                while (true)
+                {
+                    var context = await listener.GetContextAsync();
+                    lock (received)
+                        received.Add(new StreamReader(context.Request.InputStream).ReadToEnd());
+                    await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes("{\"data\":{}}"));
+                    context.Response.Close();
+                }
+            });
+            return (endpoint, received);
+        }
+
+        /// <summary>A user queues a run on the Agent's server; the Agent logs it with its own documents and variables (006 PlaybackApi), signed with its agent token.</summary>
         [Fact]
         public async Task Playback_log_is_created_and_updated_by_the_agent_and_read_back()
         {
             var activity = await CreateActivityAsync("fileCompareActivity", "leftFilePath: \"/a\", rightFilePath: \"/b\"");
             var environment = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"run-env\", workDirectory: \"/w\", " + Permissions + " }) { id } } }")).SelectToken("environments.createEnvironment.id");
             var server = (string)(await DataAsync("mutation { servers { createServer(data: { name: \"agent-1\", " + Permissions + " }) { id } } }")).SelectToken("servers.createServer.id");
+            var (endpoint, received) = StartAgent();
+            var agentToken = (string)(await DataAsync(PublishInstance, JObject.Parse(Agent.Replace("http://127.0.0.1:5090", endpoint))))
+                .SelectToken("agents.publishInstance.agentToHostToken");
             var request = (string)(await DataAsync($"mutation {{ playback {{ queue {{ push(environmentId: {environment}, activityId: {activity}, serverId: {server}, parameters: [{{ key: \"P\", value: \"2\" }}]) {{ id }} }} }} }}"))
                 .SelectToken("playback.queue.push.id");
-            var agentToken = (string)(await DataAsync(PublishInstance, JObject.Parse(Agent))).SelectToken("agents.publishInstance.agentToHostToken");
+            Assert.Contains(received, x => x.Contains("push(data: $data)") && x.Contains(request));
             async Task<JToken> AgentAsync(string query, string variables)
             {
                 var (status, body) = await _host.SendAsync(query, withToken: false, variables: JObject.Parse(variables), agentToken: agentToken);
@@ -246,15 +277,19 @@ namespace AlraLio.Host.GraphQL.Tests
                 return body["data"];
             }
 
+            await AgentAsync("mutation ($id: ID!, $value: ExecutionRequestStatusDto!) { playback { executionRequest { setStatus(id: $id, value: $value) } } }", "{ id: '" + request + "', value: 'RUNNING' }");
+            var queue = await AgentAsync("query ($serverName: String!) { playback { queue(serverName: $serverName) {id status activitySerial environment {key value} parameters {key value} } } }", "{ serverName: 'agent-1' }");
+            Assert.Equal("[{\"key\":\"P\",\"value\":\"2\"}]", queue.SelectToken("playback.queue[0].parameters").ToString(Newtonsoft.Json.Formatting.None));
+
             var id = (string)(await AgentAsync("mutation ($data: CreatePlaybackLogInput!) { playback { createLog(data: $data) {id} } }",
                 "{ data: { activityId: '" + activity + "', environment: [{ key: 'E', value: '1' }], serverName: 'agent-1', parameters: [{ key: 'P', value: '2' }], parentId: null, executionRequestId: '" + request + "' } }"))
                 .SelectToken("playback.createLog.id");
             await AgentAsync("mutation ($id: ID!, $data: UpdatePlaybackLogInput!) { playback { updateLog(id: $id, data: $data) {id} } }",
-                "{ id: '" + id + "', data: { bagId: 'b1', status: { addStages: [], addAlerts: [], currentStatus: 'RUNNING', currentStep: 1, totalSteps: 2 }, tests: { result: 'SUCCESS', addTests: [{ dataJson: '{}', description: 't', result: 'SUCCESS' }] } } }");
+                "{ id: '" + id + "', data: { bagId: '" + Guid.NewGuid() + "', status: { addStages: [], addAlerts: [], currentStatus: 'RUNNING', currentStep: 1, totalSteps: 2 }, tests: { result: 'SUCCESS', addTests: [{ dataJson: '{}', description: 't', result: 'SUCCESS' }] } } }");
 
-            var log = await DataAsync($"{{ playback {{ playbackLog(id: {id}) {{ serverName environment {{ key value }} parameters {{ key value }} status {{ currentStatus }} tests {{ result }} }} }} }}");
+            var log = await DataAsync($"{{ playback {{ playbackLog(id: {id}) {{ serverName environment {{ key value }} parameters {{ key value }} status {{ currentStatus }} tests {{ result }} executionRequest {{ status }} }} }} }}");
 
-            Assert.Equal("{\"playback\":{\"playbackLog\":{\"serverName\":\"agent-1\",\"environment\":[{\"key\":\"E\",\"value\":\"1\"}],\"parameters\":[{\"key\":\"P\",\"value\":\"2\"}],\"status\":{\"currentStatus\":\"RUNNING\"},\"tests\":{\"result\":\"SUCCESS\"}}}}",
+            Assert.Equal("{\"playback\":{\"playbackLog\":{\"serverName\":\"agent-1\",\"environment\":[{\"key\":\"E\",\"value\":\"1\"}],\"parameters\":[{\"key\":\"P\",\"value\":\"2\"}],\"status\":{\"currentStatus\":\"RUNNING\"},\"tests\":{\"result\":\"SUCCESS\"},\"executionRequest\":{\"status\":\"RUNNING\"}}}}",
                 log.ToString(Newtonsoft.Json.Formatting.None));
         }
 

@@ -23,16 +23,16 @@ namespace AlraLio.Host.GraphQL.Tests
             await _host.SendAsync("{ backendVersion }");
             var schema = _host.Services.GetRequiredService<ISchema>();
             var sb = new StringBuilder();
-            foreach (var t in schema.AllTypes.OfType<IInputObjectGraphType>())
+            foreach (var t in schema.AllTypes.OfType<IComplexGraphType>())
             {
-                var bt = t.GetType(); while (bt != null && !(bt.IsGenericType && bt.GetGenericTypeDefinition() == typeof(InputObjectGraphType<>))) bt = bt.BaseType;
+                var bt = t.GetType(); while (bt != null && !(bt.IsGenericType && bt.GetGenericTypeDefinition() == typeof(ComplexGraphType<>))) bt = bt.BaseType;
                 if (bt == null) continue;
                 var clr = bt.GetGenericArguments()[0];
                 foreach (var f in t.Fields)
                 {
                     var gt = Unwrap(f.ResolvedType);
                     var p = clr.GetProperties().FirstOrDefault(x => string.Equals(x.Name, f.Name, StringComparison.OrdinalIgnoreCase));
-                    if (p == null) { sb.AppendLine($"NOPROP {t.Name}.{f.Name} ({clr.Name})"); continue; }
+                    if (p == null) { if (gt != null && gt.BaseType != null && gt.IsGenericType) sb.AppendLine($"NOPROP-ENUM? {t.Name}.{f.Name} ({clr.Name}) {gt.Name}"); continue; }
                     var pt = UnwrapClr(p.PropertyType);
                     var eb = gt; while (eb != null && !(eb.IsGenericType && eb.GetGenericTypeDefinition() == typeof(EnumerationGraphType<>))) eb = eb.BaseType;
                     if (eb != null && eb.GetGenericArguments()[0] != pt) sb.AppendLine($"ENUM {t.Name}.{f.Name}: {eb.GetGenericArguments()[0].FullName} -> {pt.FullName}");

@@ -59,10 +59,10 @@ namespace AlraLio.Host.Services.Schedules.Types
                 .ResolveAsync(x => GetScheduleTriggersAsync<ScheduleWeeklyTrigger>(x));
 
             Field<EnumerationGraphType<ScheduleExecutionModeDto>>("ExecutionMode")
-                .Resolve(x => x.Source.ExecutionMode);
+                .Resolve(x => (ScheduleExecutionModeDto)x.Source.ExecutionMode);
 
             Field<EnumerationGraphType<ScheduleNotificationConditionDto>>("NotificationCondition")
-                .Resolve(x => x.Source.NotificationCondition);
+                .Resolve(x => (ScheduleNotificationConditionDto)x.Source.NotificationCondition);
 
             Field<ListGraphType<ScheduleExecutionEnvironmentType>, IEnumerable<ScheduleExecutionEnvironment>>("ExecutionEnvironments")
                 .ResolveAsync(GetExecutionEnvironmentsAsync);
