@@ -1,8 +1,13 @@
+using System.Collections.Specialized;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using System.Web;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
@@ -23,10 +28,14 @@ namespace AlraLio.Host.Tests
         public class Host : WebApplicationFactory<Program>
         {
             public string DatabasePath { get; } = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sqlite");
+            public string IdpDirectory { get; } = Path.Combine(Path.GetTempPath(), "host-tests-idp-" + Path.GetRandomFileName());
 
             protected override void ConfigureWebHost(IWebHostBuilder builder)
             {
                 builder.UseSetting("ConnectionStrings:Sqlite", "Data Source=" + DatabasePath);
+                // The Host trusts the stand-in IdP's certificate, made here.
+                SamlIdp.IdpCertificate.LoadOrCreate(IdpDirectory);
+                builder.UseSetting("Saml2:SignatureValidationCertificateFile", Path.Combine(IdpDirectory, "idp.crt"));
             }
         }
 
@@ -37,16 +46,19 @@ namespace AlraLio.Host.Tests
             _host = host;
         }
 
-        private async Task<(HttpStatusCode, JObject)> GraphQLAsync(string query, bool withToken = true, string agentToken = null)
+        private HttpClient Client(bool withToken = true, string token = null)
         {
-            var client = _host.CreateClient();
+            var client = _host.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+            if (withToken)
+                client.DefaultRequestHeaders.Add("Authorization", "Bearer " + (token ?? _host.Services.GetRequiredService<ITokenGenerator>().GenerateToken(RootUser.UntrackedValue)));
+            return client;
+        }
+
+        private async Task<(HttpStatusCode, JObject)> GraphQLAsync(string query, bool withToken = true, string agentToken = null, string token = null)
+        {
+            var client = Client(withToken, token);
             if (agentToken != null)
                 client.DefaultRequestHeaders.Add("X-TF-AgentToHostToken", agentToken);
-            if (withToken)
-            {
-                var token = _host.Services.GetRequiredService<ITokenGenerator>().GenerateToken(RootUser.UntrackedValue);
-                client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
-            }
             var response = await client.PostAsync("graphql", new StringContent(new JObject { ["query"] = query }.ToString(), Encoding.UTF8, "application/json"));
             return (response.StatusCode, JObject.Parse(await response.Content.ReadAsStringAsync()));
         }
@@ -117,6 +129,101 @@ namespace AlraLio.Host.Tests
             var bytes = await client.GetByteArrayAsync("agent/zip");
 
             Assert.Equal(new byte[] { 1, 2, 3 }, bytes);
+        }
+
+        private async Task<JToken> DataAsync(string query)
+        {
+            var (status, body) = await GraphQLAsync(query);
+            Assert.True(status == HttpStatusCode.OK && body["errors"] == null, body.ToString());
+            return body["data"];
+        }
+
+        private const string Permissions = "userGroupPermissions: [{ userGroupId: 1, canClone: true, canDuplicate: true, canDelete: true, canManagePermissions: true, canModify: true }]";
+
+        private async Task<JToken> CreateActivityAsync(string kind, string displayName, string data) =>
+            (await DataAsync($@"mutation {{ activities {{ {kind} {{ create(header: {{ displayName: ""{displayName}"", {Permissions} }},
+                data: {{ description: ""d"", version: ""1.0"", {data} }}) {{ id header {{ id }} }} }} }} }}"))["activities"][kind]["create"];
+
+        [Fact]
+        public async Task Signing_in_through_the_IdP_gives_a_token_that_graphql_takes()
+        {
+            var idpRequest = new ITfoxtec.Identity.Saml2.Http.HttpRequest { Method = "GET", Query = new NameValueCollection() };
+            string postContent = new SamlIdp.SamlResponseIssuer("urn:saml-idp-stand-in", SamlIdp.IdpCertificate.LoadOrCreate(_host.IdpDirectory), "http://127.0.0.1:5080/auth", "urn:alralio:host")
+                .Issue(idpRequest, "ana@example.com", "Ana", "Silva").PostContent;
+            var form = Regex.Matches(postContent, "name=\"(\\w+)\" value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+
+            var response = await Client(withToken: false).PostAsync("auth", new FormUrlEncodedContent(form));
+            Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+            Assert.Equal("/callback-auth", response.Headers.Location.AbsolutePath);
+            var (status, body) = await GraphQLAsync("{ currentUser { displayName } }", token: HttpUtility.ParseQueryString(response.Headers.Location.Query)["access_token"]);
+
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal("Ana Silva", (string)body["data"]["currentUser"]["displayName"]);
+        }
+
+        [Fact]
+        public async Task An_activity_is_created_updated_read_and_deleted()
+        {
+            var id = (string)(await CreateActivityAsync("fileCompareActivity", "round-trip", "leftFilePath: \"/a\", rightFilePath: \"/b\""))["id"];
+            await DataAsync($"mutation {{ activities {{ fileCompareActivity {{ update(id: {id}, data: {{ description: \"d\", version: \"1.0\", leftFilePath: \"/c\", rightFilePath: \"/b\" }}) {{ id }} }} }} }}");
+            var get = $"{{ activities {{ fileCompareActivity {{ get(id: {id}) {{ leftFilePath }} }} }} }}";
+            var updated = await DataAsync(get);
+
+            await DataAsync($"mutation {{ activities {{ activity(id: {id}) {{ delete }} }} }}");
+            var (_, deleted) = await GraphQLAsync(get);
+
+            Assert.Equal("/c", (string)updated["activities"]["fileCompareActivity"]["get"]["leftFilePath"]);
+            Assert.Null(deleted.SelectToken("data.activities.fileCompareActivity.get")?.ToObject<object>());
+        }
+
+        // The export's zip holds one .json per exported entity; the import takes those files.
+        private async Task<MultipartFormDataContent> ExportAsync(string route, JObject input, string fileField, params (string, string)[] fields)
+        {
+            var exported = await Client().PostAsync(route, new StringContent(input.ToString(), Encoding.UTF8, "application/json"));
+            Assert.True(exported.IsSuccessStatusCode, await exported.Content.ReadAsStringAsync());
+            var form = new MultipartFormDataContent();
+            using var zip = new ZipArchive(await exported.Content.ReadAsStreamAsync());
+            foreach (var entry in zip.Entries)
+            {
+                using var reader = new StreamReader(entry.Open());
+                form.Add(new StringContent(reader.ReadToEnd()), fileField, entry.Name);
+            }
+            foreach (var (name, value) in fields)
+                form.Add(new StringContent(value), name);
+            return form;
+        }
+
+        private async Task ImportAsync(string route, MultipartFormDataContent form)
+        {
+            var imported = await Client().PostAsync(route, form);
+            Assert.True(imported.IsSuccessStatusCode, await imported.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task An_exported_graph_project_is_imported_and_listed()
+        {
+            var node = (string)(await CreateActivityAsync("fileCompareActivity", "gp-node", "leftFilePath: \"/a\", rightFilePath: \"/b\""))["id"];
+            var project = await CreateActivityAsync("graphProjectActivity", "gp-exported", "rootNodeUid: \"6f1c1b1e-0000-4000-8000-000000000001\", nodes: [{ uid: \"6f1c1b1e-0000-4000-8000-000000000001\", activityId: " + node + ", ignoreResult: false }], edges: [], finalizeResourcesOnFinish: true, ignoreResultOnResourcesFinish: false");
+            var form = await ExportAsync("api/activity/graph-project/export", JObject.Parse("{ exportInput: {}, projects: [{ activityHeaderId: " + project["header"]["id"] + " }] }"), "Files", ("UserGroupPermissionId", "1"), ("Version", "1.0"));
+            await DataAsync($"mutation {{ activities {{ activity(id: {project["id"]}) {{ delete }} }} }}");
+
+            await ImportAsync("api/activity/graph-project/import", form);
+
+            var list = await DataAsync("{ activities { activityList(displayName: \"gp-exported\") { total } } }");
+            Assert.Equal(1, (int)list["activities"]["activityList"]["total"]);
+        }
+
+        [Fact]
+        public async Task An_exported_environment_is_imported_and_listed()
+        {
+            var id = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"env-exported\", workDirectory: \"/w\", " + Permissions.Replace("canClone: true, canDuplicate: true, ", "") + " }) { id } } }")).SelectToken("environments.createEnvironment.id");
+            var form = await ExportAsync("api/environment/export", new JObject { ["environmentIds"] = new JArray(long.Parse(id)) }, "File", ("ImportMode", "Create"), ("UserGroupPermissionId", "1"));
+            await DataAsync($"mutation {{ environments {{ deleteEnvironment(id: {id}) }} }}");
+
+            await ImportAsync("api/environment/import", form);
+
+            var list = await DataAsync("{ environments { environmentList(displayName: \"env-exported\") { total } } }");
+            Assert.Equal(1, (int)list["environments"]["environmentList"]["total"]);
         }
     }
 }
