@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading.Tasks;
 using GraphQL;
 using GraphQL.DataLoader;
@@ -46,12 +46,14 @@ using Xunit;
 
 namespace AlraLio.Host.GraphQL.Tests
 {
-    /// <summary>The Host's composition (068 Program.cs) over a fresh SQLite file, its schema initialized once.</summary>
+    /// <summary>
+    /// The Host's composition (068 Program.cs) over a fresh SQLite file. The schema is left to the first request to
+    /// initialize, as in the Host, so the field middlewares given through the execution options reach it.
+    /// </summary>
     public class Host : IDisposable
     {
         public ServiceProvider Services { get; }
         public string Token { get; }
-        public string DatabasePath { get; } = Path.Combine(Path.GetTempPath(), $"alralio-graphql-{Guid.NewGuid():N}.sqlite");
 
         public Host()
         {
@@ -61,7 +63,7 @@ namespace AlraLio.Host.GraphQL.Tests
             services.Configure<EndpointConfiguration>(x => x.Endpoint = "http://127.0.0.1:5080");
             services.Configure<JwtTokenConfiguration>(x => x.Secret = "a-test-secret-of-at-least-32-bytes!");
             Services = services
-                .AddProvidersEfCoreSQLite($"Data Source={DatabasePath}")
+                .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-graphql-{Guid.NewGuid():N}.sqlite")}")
                 .AddHostCore()
                 .AddHostServicesAll()
                 .AddProvidersHangfireLiteDB(Path.GetTempFileName())
@@ -104,7 +106,6 @@ namespace AlraLio.Host.GraphQL.Tests
                 provider.GetRequiredService<DataLoaderDocumentListener>(), provider.GetRequiredService<IUnitOfWork>(), null,
                 provider.GetRequiredService<IGraphQLMiddlewareCollection>()) { ControllerContext = new ControllerContext { HttpContext = http } };
             var result = (ContentResult)await controller.Post(new GraphQLRequest { Query = query, Variables = variables });
-            File.AppendAllText("/tmp/gql.log", query + "\n" + result.Content + "\n\n");
             return (result.StatusCode.Value, JObject.Parse(result.Content));
         }
 
@@ -231,7 +232,6 @@ namespace AlraLio.Host.GraphQL.Tests
         }
 
         private const string PublishInstance = "mutation ($data: PublishAgentInstanceInput!) { agents { publishInstance(data: $data) { serverName agentToHostToken } } }";
-        private const string Agent = "{ data: { serverName: 'agent-1', ipAddress: '127.0.0.1', hostToAgentToken: 'h2a', version: '1.0.0', endpoints: ['http://127.0.0.1:5090'] } }";
 
         /// <summary>Stand-in for the Agent's /graphql: answers the Host's heartbeat and queue push with data and keeps what it got.</summary>
         private static (string Endpoint, List<string> Received) StartAgent()
@@ -265,7 +265,7 @@ namespace AlraLio.Host.GraphQL.Tests
             var environment = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"run-env\", workDirectory: \"/w\", " + Permissions + " }) { id } } }")).SelectToken("environments.createEnvironment.id");
             var server = (string)(await DataAsync("mutation { servers { createServer(data: { name: \"agent-1\", " + Permissions + " }) { id } } }")).SelectToken("servers.createServer.id");
             var (endpoint, received) = StartAgent();
-            var agentToken = (string)(await DataAsync(PublishInstance, JObject.Parse(Agent.Replace("http://127.0.0.1:5090", endpoint))))
+            var agentToken = (string)(await DataAsync(PublishInstance, JObject.Parse("{ data: { serverName: 'agent-1', ipAddress: '127.0.0.1', hostToAgentToken: 'h2a', version: '1.0.0', endpoints: ['" + endpoint + "'] } }")))
                 .SelectToken("agents.publishInstance.agentToHostToken");
             var request = (string)(await DataAsync($"mutation {{ playback {{ queue {{ push(environmentId: {environment}, activityId: {activity}, serverId: {server}, parameters: [{{ key: \"P\", value: \"2\" }}]) {{ id }} }} }} }}"))
                 .SelectToken("playback.queue.push.id");
@@ -313,7 +313,7 @@ namespace AlraLio.Host.GraphQL.Tests
 
         [Theory]
         [InlineData("{ __schema { queryType { name } } }", null, "__schema.queryType.name", "ApiQuery")]
-        [InlineData(PublishInstance, Agent, "agents.publishInstance.serverName", "agent-1")]
+        [InlineData(PublishInstance, "{ data: { serverName: 'agent-2', ipAddress: '127.0.0.2', hostToAgentToken: 'h2a', version: '1.0.0', endpoints: [] } }", "agents.publishInstance.serverName", "agent-2")]
         public async Task Bypassed_fields_answer_without_a_token(string query, string variables, string path, string expected)
         {
             var (status, body) = await _host.SendAsync(query, withToken: false, variables: variables == null ? null : JObject.Parse(variables));
