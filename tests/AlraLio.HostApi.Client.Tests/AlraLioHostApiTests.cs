@@ -1,4 +1,6 @@
+using System.IO;
 using System.Threading.Tasks;
+using AlraLio.HostApi.Playback;
 using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Engine.GraphQL;
 using AlraLio.Engine.Tests;
@@ -30,6 +32,25 @@ namespace AlraLio.HostApi.Client.Tests
             Assert.True(agent.IsOnline);
             Assert.Equal("/graphql", path);
             Assert.Equal("second", token);
+        }
+
+        /// <summary>A partly successful log goes out as the Host's enum value, PARTIAL_SUCCESS.</summary>
+        [Fact]
+        public async Task UpdateLog_SendsResultsInTheHostsEnumCase()
+        {
+            string body = null;
+            var prefix = LocalServer.Serve(async c =>
+            {
+                body = await new StreamReader(c.Request.InputStream).ReadToEndAsync();
+                await LocalServer.Write(c, 200, "{\"data\":{\"playback\":{\"updateLog\":{\"id\":\"1\"}}}}");
+            });
+            var api = new ServiceCollection().AddHttpClient().AddEngineGraphQL().AddHostApi()
+                .Configure<AlraLioHostApiOptions>(o => o.Endpoint = prefix)
+                .BuildServiceProvider().GetRequiredService<IAlraLioHostApi>();
+
+            await api.Playback.UpdatePlaybackLogAsync(1, new UpdatePlaybackLogBag { Tests = { Result = PlaybackLogTestResultFlagDto.PartialSuccess } });
+
+            Assert.Contains("\"result\":\"PARTIAL_SUCCESS\"", body);
         }
     }
 }

@@ -66,8 +66,8 @@ namespace AlraLio.HostApi.Client.Playback
                     },
                     tests = new
                     {
-                        result = input.Tests.Result?.ToString().ToUpper(),
-                        addTests = input.Tests.AddTests.Select(x => new { dataJson = x.DataJson, description = x.Description, result = x.Result.ToString().ToUpper() })
+                        result = ToEnumValue(input.Tests.Result),
+                        addTests = input.Tests.AddTests.Select(x => new { dataJson = x.DataJson, description = x.Description, result = ToEnumValue(x.Result) })
                     }
                 }
             };
@@ -76,6 +76,9 @@ namespace AlraLio.HostApi.Client.Playback
             // value.
             return (await _requests.RequestAsync(query, variables)).GetValue<PlaybackLogDto>("playback.updateLog");
         }
+
+        // The Host's enum values are the member names in constant case (PartialSuccess -> PARTIAL_SUCCESS).
+        private static string ToEnumValue(Enum value) => value == null ? null : System.Text.RegularExpressions.Regex.Replace(value.ToString(), "(?<=[a-z0-9])(?=[A-Z])", "_").ToUpperInvariant();
 
         public async Task UpdateExecutionStatusAsync(long id, ExecutionRequestStatusDto status)
         {
