@@ -8,7 +8,7 @@ namespace AlraLio.Domain.Activities.Http.Engine
         /// <summary>
         /// True when the host name could not be resolved, at any depth of the inner exceptions.
         /// </summary>
-        private static bool IsServerNotFound(Exception exception)
+        internal static bool IsServerNotFound(Exception exception)
         {
             for (var e = exception; e != null; e = e.InnerException)
             {

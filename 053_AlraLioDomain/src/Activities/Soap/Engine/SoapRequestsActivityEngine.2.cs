@@ -1,25 +1,14 @@
 using System;
-using System.Net.Sockets;
+using AlraLio.Domain.Activities.Http.Engine;
 
 namespace AlraLio.Domain.Activities.Soap.Engine
 {
     public partial class SoapRequestsActivityEngine
     {
         /// <summary>
-        /// True when the host name could not be resolved, at any depth of the inner exceptions.
+        /// True when the host name could not be resolved, at any depth of the inner exceptions
+        /// (the same rule as the HTTP requests engine).
         /// </summary>
-        private static bool IsServerNotFound(Exception exception)
-        {
-            for (var e = exception; e != null; e = e.InnerException)
-            {
-                if (e is SocketException socket && socket.SocketErrorCode == SocketError.HostNotFound)
-                    return true;
-
-                if (e is System.Net.Http.HttpRequestException http && http.HttpRequestError == System.Net.Http.HttpRequestError.NameResolutionError)
-                    return true;
-            }
-
-            return false;
-        }
+        private static bool IsServerNotFound(Exception exception) => HttpRequestsActivityEngine.IsServerNotFound(exception);
     }
 }
