@@ -34,6 +34,7 @@ using AlraLio.Domain.Schedules.Builders;
 using AlraLio.Domain.Schedules.Entities;
 using AlraLio.Domain.Schedules.ValueObjects;
 using AlraLio.Engine.Exports.Project.Dtos;
+using AlraLio.Dtos.Playback;
 using AlraLio.HostApi.Playback;
 
 namespace AlraLio.Domain.Tests
@@ -178,6 +179,49 @@ namespace AlraLio.Domain.Tests
                 Assert.Equal(PlaybackLogStatusFlagDto.Completed, updates.Last(x => x.Status.CurrentStatus.HasValue).Status.CurrentStatus);
                 Assert.Equal(PlaybackLogTestResultFlagDto.Success, updates.Last(x => x.Tests.Result.HasValue).Tests.Result);
             }
+        }
+
+        private class OneStep : AlraLio.Engine.Activities.IActivity
+        {
+            public long Id => 1;
+            public string Version => "1";
+        }
+
+        /// <summary>The Host holds the first push while the test adds a result on another thread.</summary>
+        private class HeldPlaybackApi : IPlaybackApi
+        {
+            public readonly System.Threading.SemaphoreSlim Pushing = new System.Threading.SemaphoreSlim(0), Release = new System.Threading.SemaphoreSlim(0);
+            public readonly RecordingPlaybackApi Recorded = new RecordingPlaybackApi();
+            public Task<PlaybackLogDto> CreatePlaybackLogAsync(CreatePlaybackLogDto input) => Recorded.CreatePlaybackLogAsync(input);
+            public Task<PlaybackLogDto> UpdatePlaybackLogAsync(long id, UpdatePlaybackLogBag input)
+            {
+                // As sent over HTTP: the bag as it stands when the push starts.
+                var sent = JsonConvert.DeserializeObject<UpdatePlaybackLogBag>(JsonConvert.SerializeObject(input));
+                if (Recorded.Updates.IsEmpty) { Pushing.Release(); Release.Wait(); }
+                return Recorded.UpdatePlaybackLogAsync(id, sent);
+            }
+            public Task UpdateExecutionStatusAsync(long id, ExecutionRequestStatusDto status) => Task.CompletedTask;
+            public Task<List<ExecutionRequestDto>> SyncQueueAsync(string serverName) => throw new NotSupportedException();
+        }
+
+        [Fact]
+        public async Task PlaybackLogContext_KeepsAResultAddedWhileATickIsPushing()
+        {
+            var api = new HeldPlaybackApi();
+            var context = new AlraLio.Engine.Activities.Context.ActivityContext<OneStep>(new OneStep(),
+                new AlraLio.Engine.Activities.Environments.EnvironmentSettingsInput(), new AlraLio.Engine.Activities.Servers.ServerInput("SRV01"));
+            var log = new PlaybackLogContext(api, context, System.Reflection.DispatchProxy.Create<IActivitySerializer, Nothing>());
+            context.Status.AddStage(1, "running");
+
+            // The 5-second tick is pushing the running status when the activity adds its result.
+            await api.Pushing.WaitAsync(TimeSpan.FromSeconds(20));
+            var adding = Task.Run(() => context.Tests.AddSuccess("passed"));
+            await Task.Delay(300);
+            api.Release.Release();
+            await adding;
+            log.Dispose();
+
+            Assert.Equal(PlaybackLogTestResultFlagDto.Success, api.Recorded.Updates.Last(x => x.Tests.Result.HasValue).Tests.Result);
         }
 
         [Fact]

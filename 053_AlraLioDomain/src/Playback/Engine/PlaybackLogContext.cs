@@ -55,7 +55,7 @@ namespace AlraLio.Domain.Playback.Engine
 
             _timer = new Timer(5000);
             // Runs on a timer thread; the lock keeps pushes and the reset of the bag from
-            // overlapping with another tick. Event handlers write the bag without this lock.
+            // overlapping with another tick, the flush or the event handlers' writes.
             _timer.Elapsed += (sender, e) =>
             {
                 lock (UpdateBag)
@@ -118,51 +118,63 @@ namespace AlraLio.Domain.Playback.Engine
 
             ActivityContext.Status.Change += (sender, e) =>
             {
-                UpdateBag.Status.CurrentStep = e.CurrentStep;
-                UpdateBag.Status.TotalSteps = e.TotalSteps;
-                UpdateBag.Status.CurrentStatus = GetCurrentStatus(e);
+                lock (UpdateBag)
+                {
+                    UpdateBag.Status.CurrentStep = e.CurrentStep;
+                    UpdateBag.Status.TotalSteps = e.TotalSteps;
+                    UpdateBag.Status.CurrentStatus = GetCurrentStatus(e);
+                }
             };
 
             ActivityContext.Status.AlertCreated += (sender, e) =>
             {
-                UpdateBag.Status.AddAlerts.Add(new PlaybackLogStatusAlertDto()
+                lock (UpdateBag)
                 {
-                    Message = e.Item2.Message,
-                    Step = e.Item2.Step,
-                    Timestamp = e.Item2.Timestamp
-                });
+                    UpdateBag.Status.AddAlerts.Add(new PlaybackLogStatusAlertDto()
+                    {
+                        Message = e.Item2.Message,
+                        Step = e.Item2.Step,
+                        Timestamp = e.Item2.Timestamp
+                    });
 
-                // Alerts also carry a status snapshot, so step and status are refreshed with each
-                // alert.
-                UpdateBag.Status.CurrentStep = e.Item1.CurrentStep;
-                UpdateBag.Status.TotalSteps = e.Item1.TotalSteps;
-                UpdateBag.Status.CurrentStatus = GetCurrentStatus(e.Item1);
+                    // Alerts also carry a status snapshot, so step and status are refreshed with each
+                    // alert.
+                    UpdateBag.Status.CurrentStep = e.Item1.CurrentStep;
+                    UpdateBag.Status.TotalSteps = e.Item1.TotalSteps;
+                    UpdateBag.Status.CurrentStatus = GetCurrentStatus(e.Item1);
+                }
             };
 
             ActivityContext.Status.StageCreated += (sender, e) =>
             {
-                UpdateBag.Status.AddStages.Add(new PlaybackLogStatusStageDto()
+                lock (UpdateBag)
                 {
-                    Message = e.Item2.Message,
-                    Step = e.Item2.Step,
-                    Timestamp = e.Item2.Timestamp
-                });
+                    UpdateBag.Status.AddStages.Add(new PlaybackLogStatusStageDto()
+                    {
+                        Message = e.Item2.Message,
+                        Step = e.Item2.Step,
+                        Timestamp = e.Item2.Timestamp
+                    });
 
-                UpdateBag.Status.CurrentStep = e.Item1.CurrentStep;
-                UpdateBag.Status.TotalSteps = e.Item1.TotalSteps;
-                UpdateBag.Status.CurrentStatus = GetCurrentStatus(e.Item1);
+                    UpdateBag.Status.CurrentStep = e.Item1.CurrentStep;
+                    UpdateBag.Status.TotalSteps = e.Item1.TotalSteps;
+                    UpdateBag.Status.CurrentStatus = GetCurrentStatus(e.Item1);
+                }
             };
 
             ActivityContext.Tests.ResultAdded += (sender, e) =>
             {
-                UpdateBag.Tests.AddTests.Add(new PlaybackLogTestResultDto()
+                lock (UpdateBag)
                 {
-                    DataJson = e.Item2.DataJson,
-                    Description = e.Item2.Description,
-                    Result = (PlaybackLogTestResultFlagDto)e.Item2.Result
-                });
+                    UpdateBag.Tests.AddTests.Add(new PlaybackLogTestResultDto()
+                    {
+                        DataJson = e.Item2.DataJson,
+                        Description = e.Item2.Description,
+                        Result = (PlaybackLogTestResultFlagDto)e.Item2.Result
+                    });
 
-                UpdateBag.Tests.Result = (PlaybackLogTestResultFlagDto)e.Item1.Result;
+                    UpdateBag.Tests.Result = (PlaybackLogTestResultFlagDto)e.Item1.Result;
+                }
             };
         }
 
@@ -233,6 +245,7 @@ namespace AlraLio.Domain.Playback.Engine
                 StopLoggin();
 
                 // Retries until the bag is empty; if the host keeps failing, this loop never ends.
+                lock (UpdateBag)
                 while (!UpdateBag.IsEmpty())
                 {
                     PushLog();
