@@ -36,13 +36,13 @@ namespace AlraLio.Domain.Tests
 
         private const string Passes = "context.Tests.AddSuccess(\"ok\");", Errs = "context.Tests.AddError(\"diferente\");", Throws = "throw new System.InvalidOperationException(\"saldo negativo\");";
 
-        private long NewCode(string name, string body) => _domain.InScope(sp =>
+        private long NewCode(string name, string body, string members = null) => _domain.InScope(sp =>
             Get<IActivityManager<CSharpCodeActivity, CSharpCodeActivityBuilder>>(sp).Create(b =>
             {
                 b.WithNewHeader(h => h.SetDisplayName(name).AddoOwnerUserGroupPermissions(AllUserGroup.Id));
                 b.WithVersion("1").WithDescription(name);
                 b.WithNewScript(s => s.WithSource("using AlraLio.Engine.Activities; using AlraLio.Domain.Activities.CSharpCode.Contracts; "
-                    + "public class Step : ICSharpCodeAction { public void Execute(IActivityContext context) { " + body + " } }"));
+                    + "public class Step : ICSharpCodeAction { " + (members ?? "public void Execute(IActivityContext context) { " + body + " }") + " }"));
             }).Id);
 
         private long NewCollection(params long[] items) => _domain.InScope(sp =>
@@ -81,11 +81,11 @@ namespace AlraLio.Domain.Tests
         {
             var requestId = _domain.InScope(sp =>
             {
-                var environmentId = Get<IManager<EnvironmentSettings, EnvironmentBuilder>>(sp).Create(b => b.SetDisplayName("hml").SetWorkDirectory("/tmp").AddOwnerUserGroupPermissions(AllUserGroup.Id));
+                var environment = Get<IManager<EnvironmentSettings, EnvironmentBuilder>>(sp).Create(b => b.SetDisplayName("hml").SetWorkDirectory("/tmp").AddOwnerUserGroupPermissions(AllUserGroup.Id));
                 sp.GetRequiredService<AlraLio.Core.UoW.IUnitOfWork>().SaveChanges();
                 var serial = Get<IActivityMetaReader>(sp).GetMeta(Get<IRepository<AlraLio.Domain.Activities.Entities.Activity>>(sp).Find(activityId)).Serial;
                 return Get<IManager<ExecutionRequest, ExecutionRequestBuilder>>(sp).Create(r => r.SetActivitySerial(serial)
-                    .SetEnvironment(Get<IEnvironmentKeysSerializer>(sp).Serialize(environmentId.Id).Result).SetParameters(new Dictionary<string, string>()).SetServerName("SRV01")).Id;
+                    .SetEnvironment(Get<IEnvironmentKeysSerializer>(sp).Serialize(environment.Id).Result).SetParameters(new Dictionary<string, string>()).SetServerName("SRV01")).Id;
             });
             await _domain.InScopeAsync(async sp => { await Get<IPlaybackEngine>(sp).ExecuteAsync(requestId); return 0; });
 
@@ -145,6 +145,24 @@ namespace AlraLio.Domain.Tests
 
             Assert.Equal(new[] { collection, errs, passes, onError }, logs.Skip(1).Select(x => x.ActivityId));
             Assert.Equal((PlaybackLogStatusFlagDto.Completed, PlaybackLogTestResultFlagDto.Error), (logs[1].Status, logs[1].Result));
+        }
+
+        /// <summary>Needs Debian's chromium and chromium-driver (/usr/bin/chromium, /usr/bin/chromedriver): without them it fails, it is never skipped.</summary>
+        [Fact]
+        public async Task CSharpCode_DrivesAHeadlessChromiumThroughTheSeleniumEngine()
+        {
+            var page = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".html");
+            System.IO.File.WriteAllText(page, "<html><body><p id=\"saudacao\">Olá</p></body></html>");
+            var code = NewCode("selenium", null, "private readonly AlraLio.Engine.Selenium.ISeleniumWebDriverManager _web; "
+                + "public Step(AlraLio.Engine.Selenium.ISeleniumWebDriverManager web) { _web = web; } "
+                + "public void Execute(IActivityContext context) { var options = new OpenQA.Selenium.Chrome.ChromeOptions { BinaryLocation = \"/usr/bin/chromium\" }; "
+                + "options.AddArguments(\"--headless=new\", \"--no-sandbox\", \"--disable-dev-shm-usage\"); _web.SetupChromeDriver(\"/usr/bin\", options); "
+                + "try { _web.GoToUrl(\"file://" + page + "\"); var text = _web.WaitByElementIdUntilElementExists(\"saudacao\", 30).Text; "
+                + "if (text == \"Olá\") context.Tests.AddSuccess(text); else context.Tests.AddError(text); } finally { _web.Quit(); } }");
+
+            var log = Assert.Single(await RunAsync(code));
+
+            Assert.True((PlaybackLogStatusFlagDto.Completed, PlaybackLogTestResultFlagDto.Success) == (log.Status, log.Result), log.Message);
         }
     }
 }
