@@ -3,15 +3,25 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
+using AlraLio.Core.BackgroundJobs;
 using AlraLio.Core.Domain.Builders;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Core.Domain.Services;
+using AlraLio.Core.Events;
+using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.Entities;
+using AlraLio.Domain.Activities.Events;
 using AlraLio.Domain.Activities.IO.Builders;
 using AlraLio.Domain.Activities.IO.Entities;
+using AlraLio.Domain.Activities.Rdb.Builders;
+using AlraLio.Domain.Activities.Rdb.Entities;
 using AlraLio.Domain.Activities.Services;
+using AlraLio.Domain.Credentials.DatabaseCredentials.Builders;
+using AlraLio.Domain.Credentials.DatabaseCredentials.Entities;
+using AlraLio.Dtos.Credentials.DatabaseCredentials;
 using AlraLio.Domain.Environments.Builders;
 using AlraLio.Domain.Environments.Entities;
 using AlraLio.Domain.Environments.Serialization;
@@ -19,15 +29,56 @@ using AlraLio.Domain.Identity.ValueObjects;
 using AlraLio.Domain.Playback.Builders;
 using AlraLio.Domain.Playback.Engine;
 using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Playback.Services;
+using AlraLio.Engine.Rdb;
+using AlraLio.Providers.AspNetCore;
+using AlraLio.Providers.EfCore.SQLite;
+using AlraLio.Providers.IO;
+using AlraLio.Providers.Rdb;
 using AlraLio.Domain.Activities.Builders;
 using AlraLio.HostApi.Playback;
 
 namespace AlraLio.Domain.Tests
 {
+    /// <summary>DomainFixture's composition with what the Agent's 035 adds for RDB activities (037's engine, 016's error messages).</summary>
+    public sealed class AgentDomainFixture : IDisposable
+    {
+        public RecordingPlaybackApi Api { get; } = new RecordingPlaybackApi();
+        public ServiceProvider Services { get; }
+
+        public AgentDomainFixture()
+        {
+            Services = new ServiceCollection().AddDomainAll().AddDomainAllEngines().AddEngineRdb().AddRdbServices()
+                .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-{Guid.NewGuid():N}.sqlite")}")
+                .AddIOServices().AddAspNetCoreProvider()
+                .AddSingleton<IBackgroundJobManager>(new RecordingJobs()).AddSingleton<IPlaybackApi>(Api).AddSingleton<IPlaybackManager>(new RecordingQueue())
+                .AddSingleton<ICancellationTokenSourceManager, TokenSources>()
+                .AddSingleton(System.Reflection.DispatchProxy.Create<AlraLio.Domain.Dashboards.Services.IQualityDashboardMemoryCache, Nothing>())
+                .BuildServiceProvider();
+            var bus = Services.GetRequiredService<IEventBus>();
+            bus.AutoSubscribeEventHandlers();
+            bus.AutoSubscribeAtivitiesEventHandlers();
+            InScope(sp => { sp.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain(); return 0; });
+        }
+
+        public T InScope<T>(Func<IServiceProvider, T> work) => InScopeAsync(sp => Task.FromResult(work(sp))).GetAwaiter().GetResult();
+
+        public async Task<T> InScopeAsync<T>(Func<IServiceProvider, Task<T>> work)
+        {
+            using var scope = Services.CreateScope();
+            scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
+            var result = await work(scope.ServiceProvider);
+            scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChanges();
+            return result;
+        }
+
+        public void Dispose() => Services.Dispose();
+    }
+
     /// <summary>File/directory compare, RDB and Cypress activities queued and run by the Agent's PlaybackEngine, their logs as the Host gets them.</summary>
     public class PlaybackIoRdbCypressTests : IDisposable
     {
-        private readonly DomainFixture _domain = new DomainFixture();
+        private readonly AgentDomainFixture _domain = new AgentDomainFixture();
         private readonly string _temp = Directory.CreateTempSubdirectory("alralio-s3-").FullName;
 
         public void Dispose()
@@ -102,6 +153,35 @@ namespace AlraLio.Domain.Tests
             Assert.Equal(new[] { "changed.txt: Different", "right-only.txt: ExistsOnlyAtRight", "sub/left-only.txt: ExistsOnlyAtLeft" },
                 log.Stages.Where(x => x.Contains(".txt: ")).OrderBy(x => x, StringComparer.Ordinal));
             Assert.Equal(new[] { $"Error: Os diretórios \"{a}\" e \"{b}\" devem ter os mesmos arquivos" }, log.Tests);
+        }
+
+        /// <summary>
+        /// No SQL Server here: the credential points at a local listener that closes each connection, so the run stops where
+        /// ADO.NET opens the connection (pre-login handshake) instead of retrying a closed port for the 120 s connect timeout.
+        /// </summary>
+        [Theory]
+        [InlineData("script")]
+        [InlineData("compare")]
+        [InlineData("restore")]
+        public async Task Rdb_RunsUpToTheConnectionOpen_AndLogsTheProvidersFailure(string kind)
+        {
+            using var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            server.Start();
+            _ = Task.Run(async () => { while (true) (await server.AcceptTcpClientAsync()).Close(); });
+            var port = ((System.Net.IPEndPoint)server.LocalEndpoint).Port;
+            var credential = _domain.InScope(sp => Get<IManager<DatabaseCredential, DatabaseCredentialBuilder>>(sp).Create(b =>
+            {
+                b.WithSqlServerCredential(new SqlServerProviderCredentialDto { Server = $"127.0.0.1,{port}", DatabaseName = "app", Username = "sa", Password = "pw" });
+                b.WithDisplayName("db").AddOwnerUserGroupPermissions(AllUserGroup.Id);
+            }).Id);
+            var id = kind == "script" ? Create<RdbScriptActivity, RdbScriptActivityBuilder>(b => b.SetScript("update t set a = 1").WithDatabaseCredentialId(credential))
+                : kind == "compare" ? Create<RdbCompareActivity, RdbCompareActivityBuilder>(b => b.WithQuery("select 1 as a").WithMockValue("<NewDataSet />").WithDatabaseCredentialId(credential))
+                : Create<RdbRestoreActivity, RdbRestoreActivityBuilder>(b => b.WithBackupFilePath("/tmp/app.bak").SetUseFixedDatabaseName(true).WithDatabaseCredentialId(credential));
+
+            var log = await RunAsync(id);
+
+            Assert.Equal(PlaybackLogStatusFlagDto.Failed, log.Status);
+            Assert.Contains(log.Stages, x => x.StartsWith("Erro na operação SQL: A connection was successfully established with the server, but then an error occurred during the pre-login handshake"));
         }
     }
 }
