@@ -49,10 +49,18 @@ namespace AlraLio.Engine.Applications
             _standardOutput = standardOutput;
             _standardError = standardError;
 
-            // Read once here, so they stay available after the process exits or is disposed.
+            // Read once here, so they stay available after the process exits or is disposed. On
+            // Linux a process that already exited (e.g. "git --version") has nothing left to read
+            // them from, so they stay unset.
             Pid = process.Id;
-            ProcessName = process.ProcessName;
-            StartTime = _process.StartTime;
+            try
+            {
+                ProcessName = process.ProcessName;
+                StartTime = _process.StartTime;
+            }
+            catch (InvalidOperationException) when (process.HasExited)
+            {
+            }
         }
 
         /// <summary>

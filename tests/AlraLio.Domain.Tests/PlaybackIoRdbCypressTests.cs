@@ -21,6 +21,8 @@ using AlraLio.Domain.Activities.Rdb.Entities;
 using AlraLio.Domain.Activities.Services;
 using AlraLio.Domain.Credentials.DatabaseCredentials.Builders;
 using AlraLio.Domain.Credentials.DatabaseCredentials.Entities;
+using AlraLio.Domain.Credentials.GitRepository.Builders;
+using AlraLio.Domain.Credentials.GitRepository.Entities;
 using AlraLio.Dtos.Credentials.DatabaseCredentials;
 using AlraLio.Domain.Environments.Builders;
 using AlraLio.Domain.Environments.Entities;
@@ -36,6 +38,9 @@ using AlraLio.Providers.EfCore.SQLite;
 using AlraLio.Providers.IO;
 using AlraLio.Providers.Rdb;
 using AlraLio.Domain.Activities.Builders;
+using AlraLio.Domain.Activities.Cypress.Builders;
+using AlraLio.Domain.Activities.Cypress.Entities;
+using AlraLio.Domain.Activities.Cypress.Enums;
 using AlraLio.HostApi.Playback;
 
 namespace AlraLio.Domain.Tests
@@ -80,9 +85,13 @@ namespace AlraLio.Domain.Tests
     {
         private readonly AgentDomainFixture _domain = new AgentDomainFixture();
         private readonly string _temp = Directory.CreateTempSubdirectory("alralio-s3-").FullName;
+        private readonly string _path = Environment.GetEnvironmentVariable("PATH");
 
         public void Dispose()
         {
+            foreach (var name in new[] { "CYPRESS_INSTALL_BINARY", "npm_config_prefer_offline", "GIT_CONFIG_COUNT", "GIT_CONFIG_KEY_0", "GIT_CONFIG_VALUE_0" })
+                Environment.SetEnvironmentVariable(name, null);
+            Environment.SetEnvironmentVariable("PATH", _path);
             _domain.Dispose();
             Directory.Delete(_temp, true);
         }
@@ -112,7 +121,7 @@ namespace AlraLio.Domain.Tests
             var updates = _domain.Api.Updates.ToList();
             return (updates.LastOrDefault(x => x.Status.CurrentStatus.HasValue).Status?.CurrentStatus, updates.LastOrDefault(x => x.Tests.Result.HasValue).Tests?.Result,
                 updates.SelectMany(x => x.Status.AddStages.Concat(x.Status.AddAlerts)).Select(x => x.Message).ToArray(),
-                updates.SelectMany(x => x.Tests.AddTests).Select(x => $"{x.Result}: {x.Description}").ToArray());
+                updates.SelectMany(x => x.Tests.AddTests).Select(x => $"{x.Result}: {x.Description}" + (x.DataJson == null ? "" : " " + x.DataJson)).ToArray());
         }
 
         private string Write(string relativePath, string content)
@@ -182,6 +191,49 @@ namespace AlraLio.Domain.Tests
 
             Assert.Equal(PlaybackLogStatusFlagDto.Failed, log.Status);
             Assert.Contains(log.Stages, x => x.StartsWith("Erro na operação SQL: A connection was successfully established with the server, but then an error occurred during the pre-login handshake"));
+        }
+
+        private static void Run(string directory, string file, params string[] args)
+        {
+            using var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(file, args) { WorkingDirectory = directory });
+            process.WaitForExit();
+            Assert.Equal(0, process.ExitCode);
+        }
+
+        /// <summary>
+        /// The activity clones its credential's HTTPS repository (the only kind it takes, with a token): git's url.insteadOf sends
+        /// that URL to a local bare repository. npm installs cypress (CYPRESS_INSTALL_BINARY=0), mochawesome and mochawesome-merge
+        /// from the registry (or npm's cache); stubs/cypress's npx stands in for Cypress's binary.
+        /// </summary>
+        [Theory]
+        [InlineData("cypress/e2e/pass.cy.js", "Success: Execução do cypress finalizada", "\"TestTitle\":\"opens\"")]
+        [InlineData("cypress/e2e/fail.cy.js", "Error: 1 falha(s) em 2 teste(s)", "\"TestTitle\":\"accepts the password\"")]
+        public async Task Cypress_ClonesTheGitRepository_RunsTheSpec_AndLogsItsTests(string spec, string expected, string test)
+        {
+            var source = Path.Combine(_temp, "suite");
+            Write("suite/package.json", "{ \"name\": \"suite\", \"version\": \"1.0.0\", \"private\": true }");
+            Write("suite/cypress/e2e/pass.cy.js", "describe('home', () => {\n  it('opens', () => { cy.visit('/'); });\n});\n");
+            Write("suite/cypress/e2e/fail.cy.js", "describe('login', () => {\n  it('accepts the password', () => { throw new Error('expected 200 to equal 401'); });\n  it('shows the form', () => { cy.get('form'); });\n});\n");
+            Run(source, "git", "init", "-q", "-b", "main");
+            Run(source, "git", "add", ".");
+            Run(source, "git", "-c", "user.name=qa", "-c", "user.email=qa@mail.example", "commit", "-qm", "suite");
+            Run(_temp, "git", "clone", "-q", "--bare", source, "suite.git");
+            var stubs = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/cypress"));
+            foreach (var (name, value) in new[] { ("PATH", stubs + Path.PathSeparator + _path), ("CYPRESS_INSTALL_BINARY", "0"), ("npm_config_prefer_offline", "true"),
+                ("GIT_CONFIG_COUNT", "1"), ("GIT_CONFIG_KEY_0", $"url.file://{_temp}/suite.git.insteadOf"), ("GIT_CONFIG_VALUE_0", "https://pat@git.example/qa/suite.git") })
+                Environment.SetEnvironmentVariable(name, value);
+            var credential = _domain.InScope(sp => Get<IManager<GitRepositoryCredential, GitRepositoryCredentialBuilder>>(sp).Create(b =>
+            {
+                b.WithRepositoryUrl("https://git.example/qa/suite.git").WithBranch("main").WithPersonalAccessToken("pat");
+                b.WithDisplayName("git").AddOwnerUserGroupPermissions(AllUserGroup.Id);
+            }).Id);
+            var id = Create<CypressActivity, CypressActivityBuilder>(b => b.SetRepositorySource(RepositorySource.Git).SetGitRepositoryCredentialId(credential)
+                .SetBrowser(WebBrowserEnum.Electron).SetSpecFiles(new[] { spec }));
+
+            var log = await RunAsync(id);
+
+            Assert.True(PlaybackLogStatusFlagDto.Completed == log.Status, string.Join("\n", log.Stages.Concat(log.Tests)));
+            Assert.Contains(log.Tests, x => x.StartsWith(expected) && x.Contains(test));
         }
     }
 }
