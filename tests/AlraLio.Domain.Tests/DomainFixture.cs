@@ -23,6 +23,8 @@ using AlraLio.HostApi.Playback;
 using AlraLio.Providers.AspNetCore;
 using AlraLio.Providers.EfCore.SQLite;
 using AlraLio.Providers.IO;
+using AlraLio.Engine.Rdb;
+using AlraLio.Providers.Rdb;
 
 namespace AlraLio.Domain.Tests
 {
@@ -39,6 +41,9 @@ namespace AlraLio.Domain.Tests
             Services = new ServiceCollection()
                 .AddDomainAll()
                 .AddDomainAllEngines()
+                // What the Agent's 035 adds for RDB activities (037's engine, 016's error messages).
+                .AddEngineRdb()
+                .AddRdbServices()
                 .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-{Guid.NewGuid():N}.sqlite")}")
                 .AddIOServices()
                 .AddAspNetCoreProvider()

@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
-using AlraLio.Core.BackgroundJobs;
 using AlraLio.Core.Domain.Builders;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Core.Domain.Services;
-using AlraLio.Core.Events;
-using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.Entities;
-using AlraLio.Domain.Activities.Events;
 using AlraLio.Domain.Activities.IO.Builders;
 using AlraLio.Domain.Activities.IO.Entities;
 using AlraLio.Domain.Activities.Rdb.Builders;
@@ -32,11 +27,6 @@ using AlraLio.Domain.Playback.Builders;
 using AlraLio.Domain.Playback.Engine;
 using AlraLio.Domain.Playback.Entities;
 using AlraLio.Domain.Playback.Services;
-using AlraLio.Engine.Rdb;
-using AlraLio.Providers.AspNetCore;
-using AlraLio.Providers.EfCore.SQLite;
-using AlraLio.Providers.IO;
-using AlraLio.Providers.Rdb;
 using AlraLio.Domain.Activities.Builders;
 using AlraLio.Domain.Activities.Cypress.Builders;
 using AlraLio.Domain.Activities.Cypress.Entities;
@@ -45,45 +35,10 @@ using AlraLio.HostApi.Playback;
 
 namespace AlraLio.Domain.Tests
 {
-    /// <summary>DomainFixture's composition with what the Agent's 035 adds for RDB activities (037's engine, 016's error messages).</summary>
-    public sealed class AgentDomainFixture : IDisposable
-    {
-        public RecordingPlaybackApi Api { get; } = new RecordingPlaybackApi();
-        public ServiceProvider Services { get; }
-
-        public AgentDomainFixture()
-        {
-            Services = new ServiceCollection().AddDomainAll().AddDomainAllEngines().AddEngineRdb().AddRdbServices()
-                .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-{Guid.NewGuid():N}.sqlite")}")
-                .AddIOServices().AddAspNetCoreProvider()
-                .AddSingleton<IBackgroundJobManager>(new RecordingJobs()).AddSingleton<IPlaybackApi>(Api).AddSingleton<IPlaybackManager>(new RecordingQueue())
-                .AddSingleton<ICancellationTokenSourceManager, TokenSources>()
-                .AddSingleton(System.Reflection.DispatchProxy.Create<AlraLio.Domain.Dashboards.Services.IQualityDashboardMemoryCache, Nothing>())
-                .BuildServiceProvider();
-            var bus = Services.GetRequiredService<IEventBus>();
-            bus.AutoSubscribeEventHandlers();
-            bus.AutoSubscribeAtivitiesEventHandlers();
-            InScope(sp => { sp.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain(); return 0; });
-        }
-
-        public T InScope<T>(Func<IServiceProvider, T> work) => InScopeAsync(sp => Task.FromResult(work(sp))).GetAwaiter().GetResult();
-
-        public async Task<T> InScopeAsync<T>(Func<IServiceProvider, Task<T>> work)
-        {
-            using var scope = Services.CreateScope();
-            scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
-            var result = await work(scope.ServiceProvider);
-            scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChanges();
-            return result;
-        }
-
-        public void Dispose() => Services.Dispose();
-    }
-
     /// <summary>File/directory compare, RDB and Cypress activities queued and run by the Agent's PlaybackEngine, their logs as the Host gets them.</summary>
     public class PlaybackIoRdbCypressTests : IDisposable
     {
-        private readonly AgentDomainFixture _domain = new AgentDomainFixture();
+        private readonly DomainFixture _domain = new DomainFixture();
         private readonly string _temp = Directory.CreateTempSubdirectory("alralio-s3-").FullName;
         private readonly string _path = Environment.GetEnvironmentVariable("PATH");
 
