@@ -23,6 +23,7 @@ using AlraLio.Domain.Activities.Events;
 using AlraLio.Domain.Activities.Services;
 using AlraLio.Domain.Agents.Services;
 using AlraLio.Domain.Auth.Services.Internal;
+using AlraLio.Domain.Dashboards.Services;
 using AlraLio.Domain.Reports.Events;
 using AlraLio.Domain.Schedules.Events;
 using AlraLio.Engine.Exports;
@@ -115,6 +116,8 @@ using (var scope = app.Services.CreateScope())
     await scope.ServiceProvider.GetRequiredService<IPermissionsSynchronizer>().SyncCurrentDomainAsync();
     scope.ServiceProvider.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain();
     await scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChangesAsync();
+    // The quality dashboard and the reports' executions are answered from this cache, built once here.
+    scope.ServiceProvider.GetRequiredService<IQualityDashboardMemoryCache>().Load();
 }
 app.Services.GetRequiredService<IAgentInstanceSettingsManager>().Sync();
 

@@ -90,7 +90,8 @@ namespace AlraLio.Host.Services.Dashboards.Services
             // Keeps the run with the latest StartedAt for each project. For example, runs started
             // at 10:00 and 11:00 leave the 11:00 one. ToList runs the grouping before
             // ToDictionary, and each project has one entry, so the keys cannot collide.
-            return playbackLogsForGraphProjects.GroupBy(x => x.ActivityId)
+            // StartedAt is read from the loaded status, so the grouping runs in memory.
+            return playbackLogsForGraphProjects.AsEnumerable().GroupBy(x => x.ActivityId)
                                                .Select(x => x.OrderByDescending(y => y.StartedAt).FirstOrDefault())
                                                .ToList()
                                                .ToDictionary(x => x.ActivityId);
