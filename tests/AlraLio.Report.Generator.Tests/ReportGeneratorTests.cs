@@ -16,7 +16,7 @@ namespace AlraLio.Report.Generator.Tests
     /// <summary>Starts the generator as the Host does: one argument string from the Host's builder, in the generator's folder.</summary>
     public class ReportGeneratorTests
     {
-        private static (ReportOutputDto Output, string[] Lines) Run(string arguments)
+        internal static (ReportOutputDto Output, string[] Lines) Run(string arguments)
         {
             var dir = AppContext.BaseDirectory;
             var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(dir, "AlraLio.Report.Generator.dll")}\" {arguments}")
