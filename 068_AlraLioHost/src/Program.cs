@@ -21,6 +21,7 @@ using AlraLio.Core.Events;
 using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.Events;
 using AlraLio.Domain.Activities.Services;
+using AlraLio.Domain.Activities.FixedActivities.Services;
 using AlraLio.Domain.Agents.Services;
 using AlraLio.Domain.Auth.Services.Internal;
 using AlraLio.Domain.Reports.Events;
@@ -114,6 +115,7 @@ using (var scope = app.Services.CreateScope())
 {
     await scope.ServiceProvider.GetRequiredService<IPermissionsSynchronizer>().SyncCurrentDomainAsync();
     scope.ServiceProvider.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain();
+    scope.ServiceProvider.GetRequiredService<IFixedActivitiesSynchronizer>().SyncCurrentDomain();
     await scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChangesAsync();
 }
 app.Services.GetRequiredService<IAgentInstanceSettingsManager>().Sync();
