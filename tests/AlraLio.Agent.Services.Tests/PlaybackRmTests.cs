@@ -1,30 +1,30 @@
+using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq.Expressions;
 using System.Linq;
-using System.Net.Sockets;
 using System.Net;
-using System.Threading.Tasks;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
-using System;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
+using AlraLio.Core;
 using AlraLio.Core.BackgroundJobs;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Core.Events;
 using AlraLio.Core.UoW;
-using AlraLio.Core;
 using AlraLio.Domain.Activities.Entities;
-using AlraLio.Domain.Activities.Events;
 using AlraLio.Domain.Activities.FixedActivities.Entities;
 using AlraLio.Domain.Activities.FixedActivities.Services;
 using AlraLio.Domain.Activities.Project.Builders;
 using AlraLio.Domain.Activities.Project.Entities;
 using AlraLio.Domain.Activities.Project.ValueObjects;
 using AlraLio.Domain.Activities.Services;
+using AlraLio.Domain.Dashboards.Services;
 using AlraLio.Domain.Environments.Builders;
 using AlraLio.Domain.Environments.Entities;
 using AlraLio.Domain.Environments.Serialization;
@@ -33,7 +33,6 @@ using AlraLio.Domain.Playback.Builders;
 using AlraLio.Domain.Playback.Engine;
 using AlraLio.Domain.Playback.Entities;
 using AlraLio.Domain.Playback.Services;
-using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Dtos.Playback;
 using AlraLio.HostApi.Playback;
 using AlraLio.Providers.EfCore.SQLite;
@@ -41,10 +40,10 @@ using AlraLio.Providers.EfCore.SQLite;
 namespace AlraLio.Agent.Services.Tests
 {
     /// <summary>
-    /// The Agent's composition (082: AddAlraLioCore, AddAgentServices, SQLite) with the Host's playback log API,
-    /// the job backend and the queue recorded, as the Domain tests' fixture has them.
+    /// The Agent's composition (082: AddAlraLioCore, AddAgentServices, SQLite) with the Host's playback log API
+    /// recorded; the queue, the job backend and the cancellation sources (054) do nothing here.
     /// </summary>
-    public sealed class AgentDomainFixture : IDisposable, IPlaybackApi, IPlaybackManager, IBackgroundJobManager, ICancellationTokenSourceManager
+    public sealed class AgentDomainFixture : IDisposable, IPlaybackApi
     {
         private long _lastId;
         public ConcurrentQueue<(long Id, PlaybackLogStatusFlagDto? Status, string Messages)> Updates { get; } = new ConcurrentQueue<(long, PlaybackLogStatusFlagDto?, string)>();
@@ -54,10 +53,11 @@ namespace AlraLio.Agent.Services.Tests
         {
             Services = new ServiceCollection().AddLogging().AddAlraLioCore().AddAgentServices()
                 .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-{Guid.NewGuid():N}.sqlite")}")
-                .AddSingleton<IPlaybackApi>(this).AddSingleton<IPlaybackManager>(this).AddSingleton<IBackgroundJobManager>(this)
-                .AddSingleton<ICancellationTokenSourceManager>(this)
+                .AddSingleton<IPlaybackApi>(this)
+                .AddSingleton(DispatchProxy.Create<IPlaybackManager, Nothing>()).AddSingleton(DispatchProxy.Create<IBackgroundJobManager, Nothing>())
+                .AddSingleton(DispatchProxy.Create<ICancellationTokenSourceManager, Nothing>())
                 // The Host's dashboard cache (067): its handlers do nothing here.
-                .AddSingleton(System.Reflection.DispatchProxy.Create<AlraLio.Domain.Dashboards.Services.IQualityDashboardMemoryCache, Nothing>())
+                .AddSingleton(DispatchProxy.Create<IQualityDashboardMemoryCache, Nothing>())
                 .BuildServiceProvider();
             Services.GetRequiredService<IEventBus>().AutoSubscribeEventHandlers();
             InScope(sp => { sp.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain(); return 0; });
@@ -87,22 +87,11 @@ namespace AlraLio.Agent.Services.Tests
 
         public Task UpdateExecutionStatusAsync(long id, ExecutionRequestStatusDto status) => Task.CompletedTask;
         public Task<List<ExecutionRequestDto>> SyncQueueAsync(string serverName) => throw new NotSupportedException();
-        public void Enqueue(ExecutionRequest req) { }
-        public void Dequeue(ExecutionRequest req) { }
-        public void AddOrUpdateRecurringJob<TJob>(string id, Expression<Action<TJob>> action, string cron, TimeZoneInfo timeZone) { }
-        public string Enqueue<TJob>(Expression<Func<TJob, Task>> action, string parentId = null) => throw new NotSupportedException();
-        public string Enqueue<TJob>(Expression<Action<TJob>> action, string parentId = null) => throw new NotSupportedException();
-        public bool DeleteJobById(string jobId) => throw new NotSupportedException();
-        public string Schedule<TJob>(Expression<Action<TJob>> action, DateTime when) => throw new NotSupportedException();
-        public void DeleteRecurringJobById(string id) => throw new NotSupportedException();
-        public void AddCancellationTokenSource(long requestId, CancellationTokenSource source) { }
-        public void RemoveCancellationTokenSource(long requestId) { }
-        public CancellationTokenSource GetCancellationTokenSource(long requestId) => null;
     }
 
-    public class Nothing : System.Reflection.DispatchProxy
+    public class Nothing : DispatchProxy
     {
-        protected override object Invoke(System.Reflection.MethodInfo method, object[] args) => null;
+        protected override object Invoke(MethodInfo method, object[] args) => null;
     }
 
     /// <summary>
