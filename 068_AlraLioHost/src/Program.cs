@@ -21,6 +21,7 @@ using AlraLio.Core.Events;
 using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.Events;
 using AlraLio.Domain.Activities.Services;
+using AlraLio.Domain.Activities.FixedActivities.Services;
 using AlraLio.Domain.Agents.Services;
 using AlraLio.Domain.Auth.Services.Internal;
 using AlraLio.Domain.Dashboards.Services;
@@ -115,6 +116,7 @@ using (var scope = app.Services.CreateScope())
 {
     await scope.ServiceProvider.GetRequiredService<IPermissionsSynchronizer>().SyncCurrentDomainAsync();
     scope.ServiceProvider.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain();
+    scope.ServiceProvider.GetRequiredService<IFixedActivitiesSynchronizer>().SyncCurrentDomain();
     await scope.ServiceProvider.GetRequiredService<IUnitOfWork>().SaveChangesAsync();
     // The quality dashboard and the reports' executions are answered from this cache, built once here.
     scope.ServiceProvider.GetRequiredService<IQualityDashboardMemoryCache>().Load();
