@@ -1,10 +1,12 @@
+using System.Collections.Generic;
+using GraphQL;
 using GraphQL.Types;
 using AlraLio.HostApi.Playback;
 
 namespace AlraLio.Host.Services.Playback.Inputs
 {
     /// <summary>
-    /// Reuses the stage fields; only the schema name differs so alerts and stages appear as
+    /// Reuses the stage fields under its own schema name, so alerts and stages appear as
     /// separate input types.
     /// </summary>
     internal class PlaybackLogStatusAlertInput: PlaybackLogStatusStageInput
@@ -13,5 +15,8 @@ namespace AlraLio.Host.Services.Playback.Inputs
         {
             Name = typeof(PlaybackLogStatusAlertDto).Name;
         }
+
+        // Parsed as the alert DTO, so it fits the bag's AddAlerts list.
+        public override object ParseDictionary(IDictionary<string, object> value) => value.ToObject(typeof(PlaybackLogStatusAlertDto), this);
     }
 }
