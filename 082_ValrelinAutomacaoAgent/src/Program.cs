@@ -17,6 +17,7 @@ using AlraLio.AgentUpdate.CrossCutting.IoC;
 using AlraLio.AgentUpdate.Domain.Jobs;
 using AlraLio.Core;
 using AlraLio.Core.Events;
+using AlraLio.Engine.Mails;
 using AlraLio.Engine.WinFormsRecorder;
 using AlraLio.HostApi.Client;
 using AlraLio.Providers.EfCore.SQLite;
@@ -50,6 +51,8 @@ services
     .AddProvidersEfCoreSQLite(configuration.GetConnectionString("Agent"))
     .AddProvidersHangfireLiteDB(configuration.GetConnectionString("Hangfire"))
     .AddAgentUpdateServices(configuration);
+// C# code actions send mail through the Host (007), taking the service in their constructor.
+services.AddTransient<IMailDeliveryService, MailDeliveryService>();
 if (builder.Environment.IsDevelopment())
     services.AddAutoUpdateDevelopmentServices();
 services.AddHangfireServer(o => o.Queues = new[] { "critical", "default" });
