@@ -6,13 +6,13 @@ namespace AlraLio.HostApi.Client.Mails
     public static class MailAttachmentDtoExtensions
     {
         /// <summary>
-        /// Projects the attachment into an anonymous object holding only DataUri and Filename.
+        /// Projects the attachment into an anonymous object holding only dataUri and filename.
         /// </summary>
         public static object ToDynamic(this MailAttachmentDto dto)
         {
             dynamic data = new {
-                dto.DataUri,
-                dto.Filename
+                dataUri = dto.DataUri,
+                filename = dto.Filename
             };
 
             return data;

@@ -13,13 +13,13 @@ namespace AlraLio.HostApi.Client.Mails
         public static object ToDynamic(this MailMessageDto dto)
         {
             dynamic data = new {
-                dto.Subject,
-                dto.HtmlContent,
-                ReplyTo = dto.ReplyTo?.ToDynamic(),
-                To = GetMailAddresses(dto.To),
-                Cc = GetMailAddresses(dto.Cc),
-                Bcc = GetMailAddresses(dto.Bcc),
-                Attachments = GetMailAttachments(dto.Attachments)
+                subject = dto.Subject,
+                htmlContent = dto.HtmlContent,
+                replyTo = dto.ReplyTo?.ToDynamic(),
+                to = GetMailAddresses(dto.To),
+                cc = GetMailAddresses(dto.Cc),
+                bcc = GetMailAddresses(dto.Bcc),
+                attachments = GetMailAttachments(dto.Attachments)
             };
 
             return data;
