@@ -62,7 +62,15 @@ namespace AlraLio.Domain.Playback.Engine
 
             _cancellationTokenSourceManager.AddCancellationTokenSource(request.Id, cts);
 
-            await ExecuteAsync(request, cts.Token);
+            // Removed also when the run throws, so the job's retry can register it again.
+            try
+            {
+                await ExecuteAsync(request, cts.Token);
+            }
+            finally
+            {
+                _cancellationTokenSourceManager.RemoveCancellationTokenSource(request.Id);
+            }
         }
 
         /// <summary>
@@ -97,8 +105,7 @@ namespace AlraLio.Domain.Playback.Engine
                 await executionPlan.ExecuteAsync();
             }
 
-            // If ExecuteAsync throws, status stays Running and the token source is not removed,
-            // since these steps are skipped.
+            // If ExecuteAsync throws, status stays Running, since these steps are skipped.
             req.Status = ExecutionRequestStatus.Done;
             _unitOfWork.SaveChanges();
 
