@@ -22,14 +22,14 @@ namespace AlraLio.Agent.Core.Playback.Services
         }
 
         /// <summary>
-        /// Replaces a handle left for the same request id by an earlier attempt that threw (the job is retried).
+        /// Throws ArgumentException if a handle for the same request id is already stored.
         /// </summary>
         public void AddCancellationTokenSource(long requestId, CancellationTokenSource cancellationTokenSource)
         {
             // Read, modify, write back. Two callers doing this at the same time can overwrite each
             // other's change.
             var tokenSources = GetCancellationTokenSources();
-            tokenSources[requestId] = cancellationTokenSource;
+            tokenSources.Add(requestId, cancellationTokenSource);
             SetCancellationTokenSources(tokenSources);
         }
 
