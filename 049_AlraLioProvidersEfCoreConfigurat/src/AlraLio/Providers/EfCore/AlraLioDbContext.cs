@@ -25,7 +25,15 @@ namespace AlraLio.Providers.EfCore
     /// </summary>
     public class AlraLioDbContext : DbContext, IUnitOfWork
     {
-        void IUnitOfWork.SaveChanges() => base.SaveChanges();
+        void IUnitOfWork.SaveChanges()
+        {
+            // Called by an event handler while an outer DetectChanges runs, EF Core skips detecting
+            // again; what the handler changed is flagged here instead.
+            foreach (var property in ChangeTracker.Entries().Where(e => e.State == EntityState.Unchanged || e.State == EntityState.Modified).SelectMany(e => e.Properties)
+                         .Where(p => !p.IsModified && !p.Metadata.GetValueComparer().Equals(p.OriginalValue, p.CurrentValue)).ToList())
+                property.IsModified = true;
+            base.SaveChanges();
+        }
 
         #region Soft Delete
 
