@@ -12,10 +12,13 @@ using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using Hangfire;
+using Hangfire.Storage;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Identity.ValueObjects;
 using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Schedules.Entities;
 
 namespace AlraLio.Host.Tests
 {
@@ -91,14 +94,14 @@ namespace AlraLio.Host.Tests
         }
 
         /// <summary>A schedule of one activity on the given servers (the first one online) and its id.</summary>
-        private async Task<string> ScheduleAsync(string name, string triggers, params string[] servers)
+        private async Task<string> ScheduleAsync(string name, string enabledAndTriggers, params string[] servers)
         {
             await DataAsync("mutation { agents { publishInstance(data: { serverName: \"" + servers[0] + "\", ipAddress: \"127.0.0.1\", hostToAgentToken: \"h\", version: \"1\", endpoints: [\"" + _host.AgentUrl + "\"] }) { id } } }");
             var environment = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"" + name + "\", workDirectory: \"/tmp\", custom: [], " + Permissions + " }) { id } } }")).SelectToken("$..id");
             var activity = (string)(await DataAsync("mutation { activities { fileCompareActivity { create(header: { displayName: \"" + name + "\", " + Permissions.Replace("[{", "[{ canClone: true, canDuplicate: true,") + " }, data: { description: \"d\", version: \"1\", leftFilePath: \"/a\", rightFilePath: \"/b\" }) { id } } } }")).SelectToken("$..id");
             var environments = string.Join(", ", servers.Select(s => "{ environmentId: " + environment + ", serverName: \"" + s + "\" }"));
-            return (string)(await DataAsync("mutation { schedules { createSchedule(data: { isEnabled: true, displayName: \"" + name + "\", description: \"d\", version: \"1\", executionMode: SEQUENTIAL_AT_EVERY_ENVIRONMENT, notificationCondition: NONE, "
-                + triggers + ", executionEnvironments: [" + environments + "], activities: [{ activityId: " + activity + ", sortKey: 0 }], " + Permissions + " }) { id } } }")).SelectToken("$..id");
+            return (string)(await DataAsync("mutation { schedules { createSchedule(data: { displayName: \"" + name + "\", description: \"d\", version: \"1\", executionMode: SEQUENTIAL_AT_EVERY_ENVIRONMENT, notificationCondition: NONE, "
+                + enabledAndTriggers + ", executionEnvironments: [" + environments + "], activities: [{ activityId: " + activity + ", sortKey: 0 }], " + Permissions + " }) { id } } }")).SelectToken("$..id");
         }
 
         /// <summary>The execution requests the Host holds, once done(them) or after the polling limit.</summary>
@@ -118,17 +121,36 @@ namespace AlraLio.Host.Tests
         [Fact]
         public async Task Run_now_fires_through_Hangfire_queues_the_online_server_and_ends_Done_with_its_log()
         {
-            var id = await ScheduleAsync("run-now", "dailyTriggers: [{ when: \"03:00\", interval: 0, activePeriod: { startAt: \"2020-01-01T00:00:00\" } }]", "sched-online", "sched-offline");
+            var id = await ScheduleAsync("run-now", "isEnabled: true, dailyTriggers: [{ when: \"03:00\", interval: 0, activePeriod: { startAt: \"2020-01-01T00:00:00\" } }]", "sched-online", "sched-offline");
 
             await DataAsync("mutation { schedules { trigger(id: " + id + ") } }");
 
-            var request = await RequestsAsync(r => r.Any()).ContinueWith(t => t.Result.Single());
+            var request = (await RequestsAsync(r => r.Any())).Single();
             Assert.Equal("sched-online", request.ServerName);
             await DataAsync("mutation { playback { executionRequest { setStatus(id: " + request.Id + ", value: DONE) } } }");
             var logs = await UntilAsync("{ schedulePlaybacks { schedulePlaybackLogList(scheduleIdIn: [" + id + "]) { items { scheduleRequest { status unavailableServers } } } } }",
                 d => d.SelectToken("$..items").Any());
             Assert.Equal("DONE", (string)logs.SelectToken("$..scheduleRequest.status"));
             Assert.Equal(new[] { "sched-offline" }, logs.SelectToken("$..unavailableServers").ToObject<string[]>());
+        }
+    
+        // A one-shot trigger is a delayed job at its time (the server's local time); a recurring one a
+        // recurring job with its cron, read in Brazil's zone; a disabled schedule's triggers get none.
+        [Theory]
+        [InlineData("isEnabled: true, onceTriggers: [{ whenDate: \"{tomorrow}T00:00:00\", whenTime: \"10:30\" }]", "at {tomorrow} 10:30")]
+        [InlineData("isEnabled: true, weeklyTriggers: [{ when: \"10:30\", daysOfWeek: [MONDAY, FRIDAY], activePeriod: { startAt: \"2020-01-01T00:00:00\" } }]", "0 30 10 * * 1,5 E. South America Standard Time")]
+        [InlineData("isEnabled: false, onceTriggers: [{ whenDate: \"{tomorrow}T00:00:00\", whenTime: \"10:30\" }]", "")]
+        public async Task A_trigger_asks_Hangfire_for_its_job(string enabledAndTriggers, string job)
+        {
+            var tomorrow = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
+            var id = long.Parse(await ScheduleAsync("triggers", enabledAndTriggers.Replace("{tomorrow}", tomorrow), "sched-jobs"));
+
+            using var scope = _host.Services.CreateScope();
+            var jobId = scope.ServiceProvider.GetRequiredService<IRepository<ScheduleTrigger>>().Find(x => x.ScheduleId == id).Single().BackgroundJobId;
+            var storage = _host.Services.GetRequiredService<JobStorage>();
+            var scheduled = storage.GetMonitoringApi().ScheduledJobs(0, 100).Where(x => x.Key == jobId).Select(x => $"at {x.Value.EnqueueAt.ToLocalTime():yyyy-MM-dd HH:mm}");
+            var recurring = storage.GetConnection().GetRecurringJobs(new[] { jobId ?? "" }).Where(x => x.Cron != null).Select(x => x.Cron + " " + x.TimeZoneId);
+            Assert.Equal(job.Replace("{tomorrow}", tomorrow), string.Concat(scheduled.Concat(recurring)));
         }
     }
 }

@@ -23,8 +23,7 @@ namespace AlraLio.Domain.Schedules.Services
         {
             _scheduleTriggerRepository = scheduleTriggerRepository ?? throw new ArgumentNullException(nameof(scheduleTriggerRepository));
             _backgroundJobManager = backgroundJobManager ?? throw new ArgumentNullException(nameof(backgroundJobManager));
-            // Every recurring cron and every once time is read in this one zone, not in the
-            // server's local zone.
+            // Every recurring cron is read in this one zone, not in the server's local zone.
             _currentTimeZone = TimeZoneInfo.FindSystemTimeZoneById("E. South America Standard Time");
         }
 
@@ -47,9 +46,9 @@ namespace AlraLio.Domain.Schedules.Services
 
         public void AddBackgroundJobTriggerFromOnceTrigger(ScheduleOnceTrigger onceTrigger)
         {
-            // The once-trigger time is converted to this zone before it is handed to the
-            // scheduler.
-            var when = TimeZoneInfo.ConvertTime(onceTrigger.When, _currentTimeZone);
+            // The once-trigger time is the server's local time, as its validation reads it and as
+            // the scheduler reads it.
+            var when = onceTrigger.When;
 
             var id = _backgroundJobManager.Schedule<IScheduleRequestManager>(
                 action: _ => _.CreateScheduleRequestFromTrigger(onceTrigger.Id, 1),
