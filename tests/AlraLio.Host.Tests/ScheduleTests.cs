@@ -119,21 +119,23 @@ namespace AlraLio.Host.Tests
         }
 
         [Fact]
-        public async Task Run_now_fires_through_Hangfire_queues_the_online_server_and_ends_Done_with_its_log()
+        public async Task Run_now_fires_through_Hangfire_queues_the_online_server_and_each_run_ends_Done_with_its_log()
         {
             var id = await ScheduleAsync("run-now", "isEnabled: true, dailyTriggers: [{ when: \"03:00\", interval: 0, activePeriod: { startAt: \"2020-01-01T00:00:00\" } }]", "sched-online", "sched-offline");
 
             await DataAsync("mutation { schedules { trigger(id: " + id + ") } }");
+            await DataAsync("mutation { schedules { trigger(id: " + id + ") } }");
 
-            var request = (await RequestsAsync(r => r.Any())).Single();
-            Assert.Equal("sched-online", request.ServerName);
-            await DataAsync("mutation { playback { executionRequest { setStatus(id: " + request.Id + ", value: DONE) } } }");
-            var logs = await UntilAsync("{ schedulePlaybacks { schedulePlaybackLogList(scheduleIdIn: [" + id + "]) { items { scheduleRequest { status unavailableServers } } } } }",
-                d => d.SelectToken("$..items").Any());
-            Assert.Equal("DONE", (string)logs.SelectToken("$..scheduleRequest.status"));
-            Assert.Equal(new[] { "sched-offline" }, logs.SelectToken("$..unavailableServers").ToObject<string[]>());
+            var requests = await RequestsAsync(r => r.Length == 2);
+            Assert.Equal(new[] { "sched-online", "sched-online" }, requests.Select(r => r.ServerName));
+            foreach (var request in requests)
+                await DataAsync("mutation { playback { executionRequest { setStatus(id: " + request.Id + ", value: DONE) } } }");
+            var logs = await UntilAsync("{ schedulePlaybacks { schedulePlaybackLogList(scheduleIdIn: [" + id + "]) { items { schedule { id } scheduleRequest { status unavailableServers } } } } }",
+                d => d.SelectToken("$..items").Count() == 2);
+            Assert.Equal(new[] { "DONE", "DONE" }, logs.SelectTokens("$..scheduleRequest.status").Select(s => (string)s));
+            Assert.All(logs.SelectTokens("$..unavailableServers"), s => Assert.Equal(new[] { "sched-offline" }, s.ToObject<string[]>()));
         }
-    
+
         // A one-shot trigger is a delayed job at its time (the server's local time); a recurring one a
         // recurring job with its cron, read in Brazil's zone; a disabled schedule's triggers get none.
         [Theory]

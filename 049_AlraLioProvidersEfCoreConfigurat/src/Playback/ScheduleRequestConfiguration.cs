@@ -22,7 +22,7 @@ public class ScheduleRequestConfiguration : IEntityTypeConfiguration<ScheduleReq
     builder.Property(x => x.Status).HasColumnName(nameof(ScheduleRequest.Status)).HasConversion<string>().HasMaxLength(30).IsRequired();
 
     builder.HasOne(x => x.Schedule)
-           .WithOne()
+           .WithMany()
            .OnDelete(DeleteBehavior.Cascade);
 
     builder.HasMany(x => x.ExecutionRequests)
@@ -39,8 +39,8 @@ public class ScheduleRequestConfiguration : IEntityTypeConfiguration<ScheduleReq
     // The request holds the user key and is required, so deleting the user cascades to delete the
     // request.
     builder.HasOne(x => x.User)
-           .WithOne()
-           .HasForeignKey<ScheduleRequest>(x => x.UserId)
+           .WithMany()
+           .HasForeignKey(x => x.UserId)
            .IsRequired()
            .OnDelete(DeleteBehavior.Cascade);
 
