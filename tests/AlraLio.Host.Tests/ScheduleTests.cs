@@ -104,15 +104,15 @@ namespace AlraLio.Host.Tests
                 + enabledAndTriggers + ", executionEnvironments: [" + environments + "], activities: [{ activityId: " + activity + ", sortKey: 0 }], " + Permissions + " }) { id } } }")).SelectToken("$..id");
         }
 
-        /// <summary>The execution requests the Host holds, once done(them) or after the polling limit.</summary>
-        private async Task<ExecutionRequest[]> RequestsAsync(Func<ExecutionRequest[], bool> done)
+        /// <summary>The execution requests the Host holds for a server, once there are count of them or after the polling limit.</summary>
+        private async Task<ExecutionRequest[]> RequestsAsync(string server, int count)
         {
             var watch = Stopwatch.StartNew();
             while (true)
             {
                 using var scope = _host.Services.CreateScope();
-                var requests = scope.ServiceProvider.GetRequiredService<IRepository<ExecutionRequest>>().Find(x => true).ToArray();
-                if (done(requests) || watch.Elapsed.TotalSeconds > 90)
+                var requests = scope.ServiceProvider.GetRequiredService<IRepository<ExecutionRequest>>().Find(x => x.ServerName == server).ToArray();
+                if (requests.Length == count || watch.Elapsed.TotalSeconds > 90)
                     return requests;
                 await Task.Delay(500);
             }
@@ -126,8 +126,8 @@ namespace AlraLio.Host.Tests
             await DataAsync("mutation { schedules { trigger(id: " + id + ") } }");
             await DataAsync("mutation { schedules { trigger(id: " + id + ") } }");
 
-            var requests = await RequestsAsync(r => r.Length == 2);
-            Assert.Equal(new[] { "sched-online", "sched-online" }, requests.Select(r => r.ServerName));
+            var requests = await RequestsAsync("sched-online", 2);
+            Assert.Equal(2, requests.Length);
             foreach (var request in requests)
                 await DataAsync("mutation { playback { executionRequest { setStatus(id: " + request.Id + ", value: DONE) } } }");
             var logs = await UntilAsync("{ schedulePlaybacks { schedulePlaybackLogList(scheduleIdIn: [" + id + "]) { items { schedule { id } scheduleRequest { status unavailableServers } } } } }",

@@ -46,8 +46,7 @@ namespace AlraLio.Domain.Schedules.Services
 
         public void AddBackgroundJobTriggerFromOnceTrigger(ScheduleOnceTrigger onceTrigger)
         {
-            // The once-trigger time is the server's local time, as its validation reads it and as
-            // the scheduler reads it.
+            // The once-trigger time is the server's local time, as its validation and the scheduler read it.
             var when = onceTrigger.When;
 
             var id = _backgroundJobManager.Schedule<IScheduleRequestManager>(
