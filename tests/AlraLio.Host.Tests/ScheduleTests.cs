@@ -20,6 +20,10 @@ using AlraLio.Domain.Identity.ValueObjects;
 using AlraLio.Domain.Playback.Entities;
 using AlraLio.Domain.Schedules.Entities;
 
+// Each Host here starts Hangfire, whose storage is process-wide (JobStorage.Current), and fills
+// process-wide caches as it starts: the test classes' Hosts run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlraLio.Host.Tests
 {
     /// <summary>
