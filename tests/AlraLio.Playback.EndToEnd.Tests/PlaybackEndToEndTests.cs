@@ -17,6 +17,10 @@ using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Identity.ValueObjects;
 using AlraLio.Providers.EfCore;
 
+// Each Host here starts Hangfire, whose storage is process-wide (JobStorage.Current), and fills
+// process-wide caches as it starts: the test classes' Hosts run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlraLio.Playback.EndToEnd.Tests
 {
     /// <summary>
