@@ -37,6 +37,10 @@ using AlraLio.Dtos.Playback;
 using AlraLio.HostApi.Playback;
 using AlraLio.Providers.EfCore.SQLite;
 
+// Activity resources are synced through process-wide caches (ActivityMetaResolver), as the Host and
+// the Agent do once at start: the test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlraLio.Agent.Services.Tests
 {
     /// <summary>

@@ -26,6 +26,10 @@ using AlraLio.Providers.IO;
 using AlraLio.Engine.Rdb;
 using AlraLio.Providers.Rdb;
 
+// Each fixture syncs the activity resources through process-wide caches (ActivityMetaResolver) as
+// the Host and the Agent do once at start: the test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlraLio.Domain.Tests
 {
     /// <summary>The Domain as the Host and the Agent compose it, on a temporary SQLite file, with the job backend and the Host API recorded.</summary>

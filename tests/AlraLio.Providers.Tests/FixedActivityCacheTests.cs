@@ -6,6 +6,10 @@ using AlraLio.Domain.Activities.FixedActivities.Services;
 using AlraLio.Providers.Caching.Activities.FixedActivities;
 using Xunit;
 
+// Activity resources are synced through process-wide caches (ActivityMetaResolver), as the Host and
+// the Agent do once at start: the test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlraLio.Providers.Tests
 {
     public class FixedActivityCacheTests
