@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Threading;
 using Hangfire;
 using Hangfire.States;
@@ -8,6 +10,10 @@ using AlraLio.Agent.Core.Playback.Events;
 using AlraLio.Agent.Core.Playback.Services;
 using AlraLio.Core.BackgroundJobs;
 using AlraLio.Core.Domain.Events;
+using AlraLio.Core.Domain.Repositories;
+using AlraLio.Core.UoW;
+using AlraLio.Domain.Activities.Services;
+using AlraLio.Engine.Activities;
 using AlraLio.Domain.Playback.Engine;
 using AlraLio.Domain.Playback.Entities;
 using AlraLio.Domain.Playback.ValueObjects;
@@ -50,6 +56,21 @@ namespace AlraLio.Agent.Core.Tests
                 new EntityModified<ExecutionRequest> { Entity = new ExecutionRequest { Id = 5, Status = status } });
 
             Assert.Equal(new[] { "5 " + status }, api.Statuses.Select(s => s.Id + " " + s.Status));
+        }
+
+        [Fact]
+        public async Task A_run_that_throws_gives_back_its_cancellation_source_so_the_jobs_retry_runs_it_again()
+        {
+            var request = new ExecutionRequest { Id = 9 };
+            var engine = new PlaybackEngine(Stub<IRepository<ExecutionRequest>>.Of((method, args) => Task.FromResult(request)),
+                new FakeHostApi(), Stub<IActivitySerializer>.Of((method, args) => null), Stub<IActivityExecutor>.Of((method, args) => null),
+                Stub<IUnitOfWork>.Of((method, args) => 0), new CancellationTokenSourceManager(new MemoryCache(new MemoryCacheOptions())));
+
+            var first = await Record.ExceptionAsync(() => engine.ExecuteAsync(request.Id));
+            var retry = await Record.ExceptionAsync(() => engine.ExecuteAsync(request.Id));
+
+            // The retry fails as the run did, not on a cancellation source left registered.
+            Assert.Equal(first.GetType(), retry.GetType());
         }
     }
 }
