@@ -11,7 +11,16 @@ using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Core.BackgroundJobs;
 using AlraLio.Core.Events;
 using AlraLio.Core.UoW;
+using AlraLio.Core.Domain.Repositories;
+using AlraLio.Core.Domain.Services;
 using AlraLio.Domain;
+using AlraLio.Domain.Activities.Entities;
+using AlraLio.Domain.Environments.Builders;
+using AlraLio.Domain.Environments.Entities;
+using AlraLio.Domain.Environments.Serialization;
+using AlraLio.Domain.Identity.ValueObjects;
+using AlraLio.Domain.Playback.Builders;
+using AlraLio.Domain.Playback.Engine;
 using AlraLio.Domain.Activities.Events;
 using AlraLio.Domain.Activities.Services;
 using AlraLio.Domain.Dashboards.Services;
@@ -65,6 +74,22 @@ namespace AlraLio.Domain.Tests
             bus.AutoSubscribeScheduleTriggersEventHandlers();
             // The shared resources the activity kinds declare, which graph project nodes look up.
             InScope(sp => { sp.GetRequiredService<IActivityResourceSynchronizer>().SyncCurrentDomain(); return 0; });
+        }
+
+        /// <summary>
+        /// Queues the activity for a new environment working in the given folder, as the Host's push
+        /// does, and runs it as the Agent's job; what reached the Host's log is in Api.
+        /// </summary>
+        public async Task RunAsync(long activityId, string workDirectory = "/tmp")
+        {
+            var environmentId = InScope(sp => sp.GetRequiredService<IManager<EnvironmentSettings, EnvironmentBuilder>>()
+                .Create(b => b.SetDisplayName("homologation").SetWorkDirectory(workDirectory).AddOwnerUserGroupPermissions(AllUserGroup.Id)).Id);
+            var requestId = InScope(sp => sp.GetRequiredService<IManager<ExecutionRequest, ExecutionRequestBuilder>>().Create(r => r
+                .SetActivitySerial(sp.GetRequiredService<IActivityMetaReader>().GetMeta(sp.GetRequiredService<IRepository<Activity>>().Find(activityId)).Serial)
+                .SetEnvironment(sp.GetRequiredService<IEnvironmentKeysSerializer>().Serialize(environmentId).Result)
+                .SetParameters(new Dictionary<string, string>()).SetServerName("SRV01")).Id);
+
+            await InScopeAsync(async sp => { await sp.GetRequiredService<IPlaybackEngine>().ExecuteAsync(requestId); return 0; });
         }
 
         /// <summary>One request: the work runs in its own scope, then the unit of work is saved.</summary>

@@ -79,15 +79,7 @@ namespace AlraLio.Domain.Tests
         /// <summary>Queues the activity as the Host's push does and runs it as the Agent's job; returns the last status/test result of each log by activity id, the root's first.</summary>
         private async Task<List<(long ActivityId, PlaybackLogStatusFlagDto? Status, PlaybackLogTestResultFlagDto? Result, string Message)>> RunAsync(long activityId)
         {
-            var requestId = _domain.InScope(sp =>
-            {
-                var environment = Get<IManager<EnvironmentSettings, EnvironmentBuilder>>(sp).Create(b => b.SetDisplayName("hml").SetWorkDirectory("/tmp").AddOwnerUserGroupPermissions(AllUserGroup.Id));
-                sp.GetRequiredService<AlraLio.Core.UoW.IUnitOfWork>().SaveChanges();
-                var serial = Get<IActivityMetaReader>(sp).GetMeta(Get<IRepository<AlraLio.Domain.Activities.Entities.Activity>>(sp).Find(activityId)).Serial;
-                return Get<IManager<ExecutionRequest, ExecutionRequestBuilder>>(sp).Create(r => r.SetActivitySerial(serial)
-                    .SetEnvironment(Get<IEnvironmentKeysSerializer>(sp).Serialize(environment.Id).Result).SetParameters(new Dictionary<string, string>()).SetServerName("SRV01")).Id;
-            });
-            await _domain.InScopeAsync(async sp => { await Get<IPlaybackEngine>(sp).ExecuteAsync(requestId); return 0; });
+            await _domain.RunAsync(activityId);
 
             return _domain.Api.Logs.OrderBy(x => x.Key).Select(log =>
             {

@@ -64,14 +64,7 @@ namespace AlraLio.Domain.Tests
         /// <summary>Queues the activity as playback.queue.push does and runs it as the Agent's job; returns what the Host got for its log.</summary>
         private async Task<(PlaybackLogStatusFlagDto? Status, PlaybackLogTestResultFlagDto? Result, string[] Stages, string[] Tests)> RunAsync(long activityId)
         {
-            var environmentId = _domain.InScope(sp => Get<IManager<EnvironmentSettings, EnvironmentBuilder>>(sp).Create(b => b.SetDisplayName("e").SetWorkDirectory(_temp).AddOwnerUserGroupPermissions(AllUserGroup.Id)).Id);
-            var requestId = _domain.InScope(sp =>
-            {
-                var serial = Get<IActivityMetaReader>(sp).GetMeta(Get<IRepository<Activity>>(sp).Find(activityId)).Serial;
-                return Get<IManager<ExecutionRequest, ExecutionRequestBuilder>>(sp).Create(r => r.SetActivitySerial(serial)
-                    .SetEnvironment(Get<IEnvironmentKeysSerializer>(sp).Serialize(environmentId).Result).SetParameters(new Dictionary<string, string>()).SetServerName("SRV01")).Id;
-            });
-            await _domain.InScopeAsync(async sp => { await Get<IPlaybackEngine>(sp).ExecuteAsync(requestId); return 0; });
+            await _domain.RunAsync(activityId, _temp);
 
             var updates = _domain.Api.Updates.ToList();
             return (updates.LastOrDefault(x => x.Status.CurrentStatus.HasValue).Status?.CurrentStatus, updates.LastOrDefault(x => x.Tests.Result.HasValue).Tests?.Result,

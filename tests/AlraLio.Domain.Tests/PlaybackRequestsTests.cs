@@ -86,17 +86,10 @@ namespace AlraLio.Domain.Tests
 
         private static T Get<T>(IServiceProvider sp) => sp.GetRequiredService<T>();
 
-        /// <summary>Queues the activity as the Host's push does and runs it as the Agent's job; returns what reached the Host's log.</summary>
+        /// <summary>Runs the activity as the Agent's job (DomainFixture.RunAsync); returns what reached the Host's log.</summary>
         private async Task<List<UpdatePlaybackLogStatusBag>> RunAsync(Activity activity)
         {
-            var environmentId = _domain.InScope(sp => Get<IManager<EnvironmentSettings, EnvironmentBuilder>>(sp)
-                .Create(b => b.SetDisplayName("homologation").SetWorkDirectory("/tmp").AddOwnerUserGroupPermissions(AllUserGroup.Id)).Id);
-            var requestId = _domain.InScope(sp => Get<IManager<ExecutionRequest, ExecutionRequestBuilder>>(sp).Create(r => r
-                .SetActivitySerial(Get<IActivityMetaReader>(sp).GetMeta(activity).Serial)
-                .SetEnvironment(Get<IEnvironmentKeysSerializer>(sp).Serialize(environmentId).Result)
-                .SetParameters(new Dictionary<string, string>()).SetServerName("SRV01")).Id);
-
-            await _domain.InScopeAsync(async sp => { await Get<IPlaybackEngine>(sp).ExecuteAsync(requestId); return requestId; });
+            await _domain.RunAsync(activity.Id);
 
             return _domain.Api.Updates.Select(x => x.Status).ToList();
         }
