@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.SignalR;
-using System.Threading.Tasks;
 
 namespace AlraLio.Engine.WinFormsRecorder
 {
@@ -13,14 +12,6 @@ namespace AlraLio.Engine.WinFormsRecorder
         public HubEventEmitter(IHubContext<ScriptRecordHub> hubContext)
         {
             _hubContext = hubContext;
-        }
-
-        /// <summary>
-        /// Sends the named event (an <see cref="IScriptRecordEvents"/> member) to every connected client.
-        /// </summary>
-        public Task EmitAsync(string eventName, params object[] args)
-        {
-            return _hubContext.Clients.All.SendCoreAsync(eventName, args);
         }
     }
 }

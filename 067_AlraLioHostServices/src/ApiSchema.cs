@@ -12,8 +12,8 @@ namespace AlraLio.Host.Services
     public class ApiSchema : Schema
     {
         /// <summary>
-        /// GraphQL.NET 2.x turned an enum argument into the DTO's own enum of the same member name;
-        /// 8.x converts only the pairs registered here.
+        /// An enum argument of the domain's enum type is read into the DTO's own enum of the same member
+        /// name, for the pairs registered here.
         /// </summary>
         static ApiSchema()
         {

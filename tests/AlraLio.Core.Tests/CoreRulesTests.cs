@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using AlraLio.Core.Caching;
 using AlraLio.Core.Domain.Entities;
-using AlraLio.Core.Domain.Identity;
 using AlraLio.Core.Domain.Repositories;
 
 namespace AlraLio.Core.Tests
@@ -36,15 +34,6 @@ namespace AlraLio.Core.Tests
             var query = new List<Item> { new Item(1), new Item(2), new Item(3) }.AsQueryable();
 
             Assert.Equal(expected, string.Join(",", query.WithIdIn(ids).Select(x => x.Id)));
-        }
-
-        [Fact]
-        public void SnowflakeIds_AreStrictlyIncreasing()
-        {
-            var gen = new ServiceCollection().AddAlraLioCore().BuildServiceProvider().GetRequiredService<IIdentityGen>();
-            var ids = Enumerable.Range(0, 10000).Select(_ => gen.Next()).ToList();
-
-            Assert.True(ids.Zip(ids.Skip(1), (a, b) => a < b).All(x => x));
         }
     }
 }

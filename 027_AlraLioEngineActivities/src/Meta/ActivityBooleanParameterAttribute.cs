@@ -18,7 +18,7 @@ namespace AlraLio.Engine.Activities.Meta
         }
 
         /// <summary>
-        /// False marks a value users are not meant to change; nothing reads it yet.
+        /// False marks a value users are not meant to change.
         /// </summary>
         public bool CanEdit { get; set; }
 

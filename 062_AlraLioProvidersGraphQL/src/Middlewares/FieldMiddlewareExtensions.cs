@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 namespace AlraLio.Providers.GraphQL.Middlewares
 {
     /// <summary>
-    /// Field middlewares given through the execution options, as GraphQL.NET 2.x took them: they reach the schema
+    /// Field middlewares given through the execution options: they reach the schema
     /// only while it is not initialized. A middleware type is a class with a
     /// Resolve(IResolveFieldContext, FieldMiddlewareDelegate) method, built from the request services.
     /// </summary>

@@ -31,7 +31,7 @@ namespace AlraLio.Providers.GraphQL.Types
         {
             var (page, pageSize) = context.GetPaginationParams();
             var orderBy = context.GetOrderByParam<TContext>();
-            // GraphQL.NET 8 reuses the context once the resolver returns: the order is read now, not when items are.
+            // The order is read while the resolver runs, as the context is not kept after it returns.
             var orderedQuery = context.OrderBy(query);
             return new PaginationResult(
                 () => orderedQuery.Skip((page - 1) * pageSize).Take(pageSize).ToList(),

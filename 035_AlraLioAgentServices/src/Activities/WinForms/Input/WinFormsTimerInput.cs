@@ -15,7 +15,7 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Input
                 .Name("values");
         }
 
-        // As in GraphQL.NET 2.x, the argument stays a dictionary until GetArgument converts it to the type asked for.
+        // The argument stays a dictionary until GetArgument converts it to the type asked for.
         public override object ParseDictionary(IDictionary<string, object> value) => value;
     }
 }
