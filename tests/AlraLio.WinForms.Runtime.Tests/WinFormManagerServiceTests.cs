@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using AlraLio.Engine.WinForms;
+using AlraLio.Engine.WinForms.Abstractions;
 using WinFormsApi;
 using Xunit;
 
@@ -31,6 +33,29 @@ namespace AlraLio.WinForms.Runtime.Tests
             Assert.Contains(content.WinFormControlBaseData.AutomationControls, c => c.Name == "txtNome" && c.Type == "System.Windows.Forms.TextBox");
 
             Assert.Equal(WinFormActionResult.ErrorFormNotFound, (await client.GetFormContentAsync("NoSuchForm")).WinFormActionResult);
+        }
+
+        private class FormAction : IWinFormsFormActionInput
+        {
+            public string TargetName { get; set; }
+            public FormBehavior Behavior { get; set; }
+            public int SortKey => 0;
+            public IWinFormsActionCodeInput Code => null;
+        }
+
+        [Fact]
+        public async Task A_form_not_found_reaches_the_Agents_client_with_the_runtimes_message()
+        {
+            var executor = new WinFormsActionExecutor();
+            executor.StartNew();
+
+            var content = await executor.GetFormContentAsync("FormQueNaoExiste");
+            Assert.True(content.IsError);
+            Assert.Equal("Form FormQueNaoExiste nao encontrado.", content.Log);
+
+            var goTo = await executor.ExecuteAsync(new FormAction { Behavior = FormBehavior.GoToForm, TargetName = "FormQueNaoExiste" }, 1);
+            Assert.Equal("Form não encontrado", goTo.ActionCommandResult);
+            Assert.StartsWith("O Form desta ação não foi encontrado.Nome do Form: FormQueNaoExiste.", goTo.Log);
         }
 
         [Fact]

@@ -24,13 +24,13 @@ namespace AlraLio.Engine.WinForms.Extensions
 
         /// <summary>
         /// The result reuses the base conversion and then attaches the returned control, serialized
-        /// as JSON.
+        /// as JSON; a result without a control (an error, a closed last form) keeps no JSON.
         /// </summary>
         public static WinFormsActionResult ToWinFormsActionResult(this WinFormActionResultWithData result)
         {
             var baseInstance = ((WinFormActionResultBaseData)result).ToWinFormsActionResult();
-            var winFormsControlInput = result.WinFormControlBaseData.FromApiControl();
-            baseInstance.WinFormControlJson = (winFormsControlInput as WinFormsControl).Serialize();
+            var winFormsControlInput = result.WinFormControlBaseData?.FromApiControl();
+            baseInstance.WinFormControlJson = (winFormsControlInput as WinFormsControl)?.Serialize();
 
             return baseInstance;
         }
