@@ -1,6 +1,6 @@
 // Stand-in for the vendor application's forms built on third-party control suites: a DevExpress
-// ribbon and grid, the vendor's own grid and time-clock toolbar, an Infragistics grid, a DlhSoft
-// task grid and an ICSharpCode text area, each read and driven by its control plug-in.
+// ribbon and grid, the vendor's own grid, an Infragistics grid, a DlhSoft task grid and an
+// ICSharpCode text area, each read and driven by its control plug-in.
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -12,7 +12,6 @@ using DlhSoft.ProjectDataControlLibrary;
 using ICSharpCode.TextEditor;
 using Infragistics.Win.UltraWinGrid;
 using RM.Lib.WinForms.RMSXtraGrid;
-using RM.Pto.Batida.Grid;
 
 namespace RM.App
 {
@@ -36,7 +35,6 @@ namespace RM.App
             pageInicio.Groups.Add(grpArquivo);
             rbnPrincipal.Pages.Add(pageInicio);
 
-            var ucBarra = new PtoUcBarraFerramentas { Name = "ucBarra", Top = 60, Height = 30 };
             var gridProdutos = Grid(new GridControl { Name = "gridProdutos", Top = 90 }, "Produto", "Parafuso", "Porca");
             var gridFuncionarios = Grid(new RMSXtraGrid { Name = "gridFuncionarios", Top = 190 }, "Nome", "Ana", "Bia");
 
@@ -58,7 +56,7 @@ namespace RM.App
             btnNovo.ItemClick += (s, e) => lblAcao.Text = "Novo " + viewProdutos.GetRowCellValue(viewProdutos.FocusedRowHandle, viewProdutos.Columns[1]);
             gridPedidos.DoubleClickRow += (s, e) => lblAcao.Text = "Pedido " + e.Row.Cells[0].Text;
 
-            Controls.AddRange(new Control[] { rbnPrincipal, ucBarra, gridProdutos, gridFuncionarios, gridPedidos, gridTarefas, txtScript, lblAcao });
+            Controls.AddRange(new Control[] { rbnPrincipal, gridProdutos, gridFuncionarios, gridPedidos, gridTarefas, txtScript, lblAcao });
         }
 
         /// <summary>A grid over a table of a code column and one named column holding the given values.</summary>

@@ -10,9 +10,12 @@ namespace RM.Pto.Batida.Grid
     {
         private readonly Bar barFerramentas = new Bar { BarName = "Ferramentas" };
 
+        /// <summary>The "Incluir" button, for the form holding the toolbar to handle its click.</summary>
+        public BarButtonItem BtnIncluir { get; } = new BarButtonItem { Name = "btnIncluir", Caption = "Incluir" };
+
         public PtoUcBarraFerramentas()
         {
-            barFerramentas.ItemLinks.Add(new BarButtonItem { Name = "btnIncluir", Caption = "Incluir" });
+            barFerramentas.ItemLinks.Add(BtnIncluir);
             var mnuArquivo = new BarSubItem { Name = "mnuArquivo", Caption = "Arquivo" };
             mnuArquivo.ItemLinks.Add(new BarButtonItem { Caption = "Salvar Como" });
             barFerramentas.ItemLinks.Add(mnuArquivo);

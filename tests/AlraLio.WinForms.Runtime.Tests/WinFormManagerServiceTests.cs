@@ -108,7 +108,6 @@ namespace AlraLio.WinForms.Runtime.Tests
 
             var controls = await Read();
             Assert.Equal(new[] { "P-100", "P-200" }, Cells(controls, "gridPedidos").Select(c => c.Value));
-            Assert.Equal(new[] { "btnIncluir", "mnuArquivo" }, controls.Single(c => c.Name == "ucBarra").AutomationControls.Select(c => c.Name));
 
             var bia = Cells(controls, "gridFuncionarios").Single(c => c.Value == "Bia");
             var typed = await client.ExecuteActionWinFormAsync(new WinFormActionParams
@@ -145,6 +144,34 @@ namespace AlraLio.WinForms.Runtime.Tests
             Assert.Equal(WinFormActionResult.SuccessDoubleLeftClick, await Act(WinFormAction.DoubleLeftClick, Cells(controls, "gridPedidos").Single(c => c.Value == "P-200")));
             Assert.Equal("Pedido P-200", await Acao("Pedido P-200"));
             Assert.Equal(WinFormActionResult.SuccessCloseForm, (await client.CloseFormAsync("SuitesForm", 10000)).WinFormActionResult);
+        }
+
+        [Fact]
+        public async Task The_time_clock_toolbar_lists_its_links_and_a_click_runs_its_handler()
+        {
+            using var client = new WinFormManagerServiceClient();
+            var opened = new TaskCompletionSource<string>();
+            client.FormOpeningReceived += (_, e) => opened.TrySetResult(e.winFormControlBase.Name);
+            Assert.Equal(WinFormActionResult.SuccessLeftClick, (await Click(client, "btnPonto")).WinFormActionResult);
+            Assert.Equal("TimeClockForm", await opened.Task.WaitAsync(TimeSpan.FromSeconds(15)));
+
+            async Task<WinFormControlBaseData[]> Read() => (await client.GetFormContentAsync("TimeClockForm")).WinFormControlBaseData.AutomationControls;
+            var links = (await Read()).Single(c => c.Name == "ucBarra").AutomationControls;
+            Assert.Equal(new[] { "btnIncluir", "mnuArquivo" }, links.Select(c => c.Name));
+
+            // 033 records the links with DevExpress types: the click goes to 028, which finds the toolbar's bar.
+            var clicked = await client.ExecuteActionWinFormAsync(new WinFormActionParams
+            {
+                Action = new WinFormActionData { WinFormAction = WinFormAction.LeftClick, WinFormControlBase = links[0] },
+                CSharpCodeExecutionTime = ExecutionTimeEnum.Post,
+                Version = "3.0"
+            }, 10000);
+            Assert.Equal(WinFormActionResult.SuccessLeftClick, clicked.WinFormActionResult);
+            string text = null;
+            for (var i = 0; i < 20 && text != "Incluir"; i++, await Task.Delay(250))
+                text = (await Read()).Single(c => c.Name == "lblAcao").Text;
+            Assert.Equal("Incluir", text);
+            Assert.Equal(WinFormActionResult.SuccessCloseForm, (await client.CloseFormAsync("TimeClockForm", 10000)).WinFormActionResult);
         }
     }
 }
