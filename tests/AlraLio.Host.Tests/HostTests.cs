@@ -176,6 +176,16 @@ namespace AlraLio.Host.Tests
             Assert.Null(deleted.SelectToken("data.activities.fileCompareActivity.get")?.ToObject<object>());
         }
 
+        [Fact]
+        public async Task A_groups_members_answer_their_user_and_group()
+        {
+            var group = await DataAsync("{ currentUser { userGroup(id: 1) { displayName members { user { displayName } userGroup { displayName } } } } }");
+
+            var members = group.SelectToken("currentUser.userGroup.members");
+            Assert.Contains(members, m => (string)m["user"]["displayName"] == RootUser.UntrackedValue.DisplayName);
+            Assert.All(members, m => Assert.Equal((string)group.SelectToken("currentUser.userGroup.displayName"), (string)m["userGroup"]["displayName"]));
+        }
+
         // The export's zip holds one .json per exported entity; the import takes those files.
         private async Task<MultipartFormDataContent> ExportAsync(string route, JObject input, string fileField, params (string, string)[] fields)
         {

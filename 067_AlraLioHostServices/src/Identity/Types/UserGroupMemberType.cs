@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using GraphQL.Resolvers;
 using GraphQL;
 using GraphQL.Types;
@@ -35,8 +36,8 @@ namespace AlraLio.Host.Services.Identity.Types
             Field(x => x.UserGroupId);
             Field(x => x.UserId);
 
-            Field<UserType>().Name("user").Resolve(GetUser);
-            Field<UserGroupType>().Name("userGroup").Resolve(GetUserGroup);
+            Field<UserType>().Name("user").ResolveAsync(GetUser);
+            Field<UserGroupType>().Name("userGroup").ResolveAsync(GetUserGroup);
 
             Field<UserGroupMemberRolesEnum>().Name("roles").Resolve(x => x.Source.Roles);
 
@@ -49,7 +50,7 @@ namespace AlraLio.Host.Services.Identity.Types
                 .Resolve(context => context.Source.Permissions.CanEdit);
         }
 
-        private object GetUserGroup(IResolveFieldContext<UserGroupMember> context)
+        private async Task<object> GetUserGroup(IResolveFieldContext<UserGroupMember> context)
         {
             // During a mutation the group already attached to the member is returned, so the
             // result reflects the object just changed; otherwise it falls through to the batched
@@ -59,12 +60,11 @@ namespace AlraLio.Host.Services.Identity.Types
                 return context.Source.UserGroup;
             }
 
-            // Returns a pending load keyed by UserGroupId, letting many members share one batched
-            // query.
-            return _groups.Value.LoadByIdAsync(context.Source.UserGroupId);
+            // Loaded by UserGroupId through the entity loader.
+            return await _groups.Value.LoadByIdAsync(context.Source.UserGroupId);
         }
 
-        private object GetUser(IResolveFieldContext<UserGroupMember> context)
+        private async Task<object> GetUser(IResolveFieldContext<UserGroupMember> context)
         {
             // Same rule as for the group: a non-null attached user wins only inside a mutation.
             if (context.Operation.IsMutation() && context.Source.User != null)
@@ -72,7 +72,7 @@ namespace AlraLio.Host.Services.Identity.Types
                 return context.Source.User;
             }
 
-            return _users.Value.LoadByIdAsync(context.Source.UserId);
+            return await _users.Value.LoadByIdAsync(context.Source.UserId);
         }
     }
 }
