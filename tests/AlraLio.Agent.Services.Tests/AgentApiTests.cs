@@ -5,6 +5,8 @@ using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using AlraLio.Core;
+using AlraLio.Domain.Activities.WinForms.Contracts;
+using AlraLio.Domain.Activities.WinForms.Entities;
 using AlraLio.Providers.EfCore.SQLite;
 using AlraLio.Providers.GraphQL;
 using Microsoft.AspNetCore.Http;
@@ -57,6 +59,16 @@ namespace AlraLio.Agent.Services.Tests
             var attempt = body["data"]["activities"]["cSharpCode"]["tryCompile"];
             Assert.Equal(compiles, (bool)attempt["isCompilationSuccessful"]);
             Assert.Equal(compiles, !attempt["compilationMessages"].Any(m => ((string)m).Contains("CS0103")));
+        }
+
+        [Fact]
+        public async Task The_current_winForms_execution_answers_its_error_flag_as_errorMessage()
+        {
+            Agent.GetRequiredService<IWinFormsRequestManager>().AddNewRequest(new WinFormsRequestExecution());
+
+            var body = await PostAsync("{ activities { winForms { currentExecution { hasError errorMessage } } } }");
+
+            Assert.Equal("False", (string)body.SelectToken("data.activities.winForms.currentExecution.errorMessage"));
         }
 
         [Fact]

@@ -186,6 +186,16 @@ namespace AlraLio.Host.Tests
             Assert.All(members, m => Assert.Equal((string)group.SelectToken("currentUser.userGroup.displayName"), (string)m["userGroup"]["displayName"]));
         }
 
+        [Fact]
+        public async Task An_rdb_script_answers_its_context_connection_flag_as_a_string()
+        {
+            var id = (string)(await CreateActivityAsync("rdbScriptActivity", "rdb-host-tests", "script: \"select 1\", useContextConnection: true, useEnvironmentVariable: false"))["id"];
+
+            var read = await DataAsync($"{{ activities {{ rdbScriptActivity {{ get(id: {id}) {{ useContextConnection }} }} }} }}");
+
+            Assert.Equal("True", (string)read.SelectToken("activities.rdbScriptActivity.get.useContextConnection"));
+        }
+
         // The export's zip holds one .json per exported entity; the import takes those files.
         private async Task<MultipartFormDataContent> ExportAsync(string route, JObject input, string fileField, params (string, string)[] fields)
         {

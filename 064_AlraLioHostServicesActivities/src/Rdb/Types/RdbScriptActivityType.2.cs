@@ -28,7 +28,7 @@ namespace AlraLio.Host.Services.Activities.Rdb.Types
 
             Field<StringGraphType>().Name(nameof(RdbScriptActivity.Script)).Resolve(x => x.Source.Script);
             // Exposed as a string field, while UseEnvironmentVariable is exposed as a boolean.
-            Field<StringGraphType>().Name(nameof(RdbScriptActivity.UseContextConnection)).Resolve(x => x.Source.UseContextConnection);
+            Field<StringGraphType>().Name(nameof(RdbScriptActivity.UseContextConnection)).Resolve(x => x.Source.UseContextConnection.ToString());
             Field<StringGraphType>().Name(nameof(RdbScriptActivity.EnvironmentVariableName)).Resolve(x => x.Source.EnvironmentVariableName);
             Field<BooleanGraphType>().Name(nameof(RdbScriptActivity.UseEnvironmentVariable)).Resolve(x => x.Source.UseEnvironmentVariable);
         }

@@ -21,7 +21,7 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Type
 
             Field<StringGraphType>()
               .Name("errorMessage")
-              .Resolve(x => x.Source.HasError);
+              .Resolve(x => x.Source.HasError.ToString());
 
 
             Field<WinFormsRequestActionResultType>()
