@@ -196,6 +196,17 @@ namespace AlraLio.Host.Tests
             Assert.Equal("True", (string)read.SelectToken("activities.rdbScriptActivity.get.useContextConnection"));
         }
 
+        [Fact]
+        public async Task An_environment_is_not_deleted_by_a_group_that_may_only_modify_it()
+        {
+            var id = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"env-modify-only\", workDirectory: \"/w\", userGroupPermissions: [{ userGroupId: 1, canDelete: false, canManagePermissions: true, canModify: true }] }) { id } } }")).SelectToken("environments.createEnvironment.id");
+
+            var (_, body) = await GraphQLAsync($"mutation {{ environments {{ deleteEnvironment(id: {id}) }} }}");
+
+            Assert.Equal("NOT_ALLOWED", (string)body.SelectToken("errors[0].extensions.code"));
+            Assert.Equal(1, (int)(await DataAsync("{ environments { environmentList(displayName: \"env-modify-only\") { total } } }")).SelectToken("environments.environmentList.total"));
+        }
+
         // The export's zip holds one .json per exported entity; the import takes those files.
         private async Task<MultipartFormDataContent> ExportAsync(string route, JObject input, string fileField, params (string, string)[] fields)
         {

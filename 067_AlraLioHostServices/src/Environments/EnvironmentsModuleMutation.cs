@@ -52,7 +52,7 @@ namespace AlraLio.Host.Services.Environments
         {
             var id = context.GetArgument<long>("id");
 
-            await _accessControl.CheckCurrentUserCanModifyAsync(id);
+            await _accessControl.CheckCurrentUserCanDeleteAsync(id);
 
             _environments.Repository.Remove(id);
 
