@@ -176,6 +176,37 @@ namespace AlraLio.Host.Tests
             Assert.Null(deleted.SelectToken("data.activities.fileCompareActivity.get")?.ToObject<object>());
         }
 
+        [Fact]
+        public async Task A_groups_members_answer_their_user_and_group()
+        {
+            var group = await DataAsync("{ currentUser { userGroup(id: 1) { displayName members { user { displayName } userGroup { displayName } } } } }");
+
+            var members = group.SelectToken("currentUser.userGroup.members");
+            Assert.Contains(members, m => (string)m["user"]["displayName"] == RootUser.UntrackedValue.DisplayName);
+            Assert.All(members, m => Assert.Equal((string)group.SelectToken("currentUser.userGroup.displayName"), (string)m["userGroup"]["displayName"]));
+        }
+
+        [Fact]
+        public async Task An_rdb_script_answers_its_context_connection_flag_as_a_string()
+        {
+            var id = (string)(await CreateActivityAsync("rdbScriptActivity", "rdb-host-tests", "script: \"select 1\", useContextConnection: true, useEnvironmentVariable: false"))["id"];
+
+            var read = await DataAsync($"{{ activities {{ rdbScriptActivity {{ get(id: {id}) {{ useContextConnection }} }} }} }}");
+
+            Assert.Equal("True", (string)read.SelectToken("activities.rdbScriptActivity.get.useContextConnection"));
+        }
+
+        [Fact]
+        public async Task An_environment_is_not_deleted_by_a_group_that_may_only_modify_it()
+        {
+            var id = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"env-modify-only\", workDirectory: \"/w\", userGroupPermissions: [{ userGroupId: 1, canDelete: false, canManagePermissions: true, canModify: true }] }) { id } } }")).SelectToken("environments.createEnvironment.id");
+
+            var (_, body) = await GraphQLAsync($"mutation {{ environments {{ deleteEnvironment(id: {id}) }} }}");
+
+            Assert.Equal("NOT_ALLOWED", (string)body.SelectToken("errors[0].extensions.code"));
+            Assert.Equal(1, (int)(await DataAsync("{ environments { environmentList(displayName: \"env-modify-only\") { total } } }")).SelectToken("environments.environmentList.total"));
+        }
+
         // The export's zip holds one .json per exported entity; the import takes those files.
         private async Task<MultipartFormDataContent> ExportAsync(string route, JObject input, string fileField, params (string, string)[] fields)
         {
