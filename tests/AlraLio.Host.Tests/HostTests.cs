@@ -214,6 +214,27 @@ namespace AlraLio.Host.Tests
         }
 
         [Fact]
+        public async Task A_graph_project_update_replaces_its_nodes_and_edges_and_its_export_imports_again()
+        {
+            var node = (string)(await CreateActivityAsync("fileCompareActivity", "gp-update-node", "leftFilePath: \"/a\", rightFilePath: \"/b\""))["id"];
+            string Graph(int n) => $"rootNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n}\", nodes: [{{ uid: \"7f1c1b1e-0000-4000-8000-00000000000{n}\", activityId: {node} }}, {{ uid: \"7f1c1b1e-0000-4000-8000-00000000000{n + 1}\", activityId: {node} }}], "
+                + $"edges: [{{ uid: \"7f1c1b1e-0000-4000-8000-00000000001{n}\", sourceNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n}\", targetNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n + 1}\", condition: ALL }}], finalizeResourcesOnFinish: true, ignoreResultOnResourcesFinish: false";
+            var project = await CreateActivityAsync("graphProjectActivity", "gp-updated", Graph(1));
+            string Update(int n) => $"mutation {{ activities {{ graphProjectActivity {{ update(id: {project["id"]}, data: {{ description: \"d\", version: \"1.0\", {Graph(n)} }}) {{ id }} }} }} }}";
+
+            await DataAsync(Update(1));
+            await DataAsync(Update(3));
+            var read = await DataAsync($"{{ activities {{ graphProjectActivity {{ get(id: {project["id"]}) {{ nodes {{ uid }} edges {{ uid }} }} }} }} }}");
+            var form = await ExportAsync("api/activity/graph-project/export", JObject.Parse("{ exportInput: {}, projects: [{ activityHeaderId: " + project["header"]["id"] + " }] }"), "Files", ("UserGroupPermissionId", "1"), ("Version", "1.0"));
+            await ImportAsync("api/activity/graph-project/import", form);
+
+            var nodes = read.SelectToken("activities.graphProjectActivity.get.nodes").Select(x => (string)x["uid"]).OrderBy(x => x);
+            Assert.Equal(new[] { "7f1c1b1e-0000-4000-8000-000000000003", "7f1c1b1e-0000-4000-8000-000000000004" }, nodes);
+            Assert.Equal("7f1c1b1e-0000-4000-8000-000000000013", (string)read.SelectToken("activities.graphProjectActivity.get.edges[0].uid"));
+            Assert.Single(read.SelectToken("activities.graphProjectActivity.get.edges"));
+        }
+
+        [Fact]
         public async Task An_exported_environment_is_imported_and_listed()
         {
             var id = (string)(await DataAsync("mutation { environments { createEnvironment(data: { displayName: \"env-exported\", workDirectory: \"/w\", " + Permissions.Replace("canClone: true, canDuplicate: true, ", "") + " }) { id } } }")).SelectToken("environments.createEnvironment.id");

@@ -24,7 +24,8 @@ namespace AlraLio.Providers.EfCore.Configuration.Activities.Project
 
             builder.Property(x => x.Uid)
                 .HasColumnName($"Uid")
-                .IsRequired(true);
+                .IsRequired(true)
+                .ValueGeneratedNever();
 
             builder.Property(x => x.Condition)
                 .HasColumnName($"Condition")
@@ -47,18 +48,18 @@ namespace AlraLio.Providers.EfCore.Configuration.Activities.Project
                 .HasColumnName($"{nameof(GraphProjectEdge.Delay)}")
                 .IsRequired(false);
 
-            // Restrict on both node links means a node cannot be deleted while an edge still
-            // references it. This also avoids multiple cascade paths alongside the project
-            // cascade.
+            // Neither node link cascades, so the database refuses to delete a node while an edge
+            // still references it, and there are no multiple cascade paths alongside the project
+            // cascade. EF leaves tracked edges as they are when a node is deleted.
             builder.HasOne(x => x.SourceNode)
                 .WithMany(x => x.TargetEdges)
                 .HasForeignKey(x => x.SourceNodeUid)
-                .OnDelete(DeleteBehavior.Restrict);
+                .OnDelete(DeleteBehavior.ClientNoAction);
 
             builder.HasOne(x => x.TargetNode)
                 .WithMany(x => x.SourceEdges)
                 .HasForeignKey(x => x.TargetNodeUid)
-                .OnDelete(DeleteBehavior.Restrict);
+                .OnDelete(DeleteBehavior.ClientNoAction);
 
             // Deleting a project also deletes its edges.
             builder.HasOne(x => x.Project)

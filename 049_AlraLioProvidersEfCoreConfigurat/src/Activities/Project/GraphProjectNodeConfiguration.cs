@@ -17,7 +17,8 @@ public class GraphProjectNodeConfiguration : IEntityTypeConfiguration<GraphProje
 
         builder.Property(x => x.Uid)
             .HasColumnName("Uid")
-            .IsRequired();
+            .IsRequired()
+            .ValueGeneratedNever();
 
         builder.Property(x => x.ProjectId)
             .HasColumnName("ProjectId");
