@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Core.Domain.Builders;
@@ -27,7 +28,8 @@ namespace AlraLio.Domain.Templates.Services
         private static readonly System.Lazy<IDictionary<Type, Type>> _builderMap = new System.Lazy<IDictionary<Type, Type>>(() => 
         {
             var builderTypes = AppDomain.CurrentDomain.GetAssemblies()
-                .SelectMany(x => x.GetTypes())
+                // An assembly whose types do not all load on this runtime gives the ones that do.
+                .SelectMany(x => { try { return x.GetTypes(); } catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null).ToArray(); } })
                 .Where(x => !x.IsGenericType)
                 .Where(x => x.GetAllBaseTypes().Any(y => y.IsGenericType && y.GetGenericTypeDefinition() == typeof(Core.Domain.Builders.Builder<>)))
                 .Where(x => x.GetInterfaces().Any(y => y.IsGenericType && y.GetGenericTypeDefinition() == typeof(ITemplateBuilder<>)));
@@ -73,9 +75,9 @@ namespace AlraLio.Domain.Templates.Services
                 templateBuilder.OfType<T>();
             });
 
-            // Data is validated only after the template has been created, so a validation failure
-            // here comes after Create has already run.
-            var data = dataBuilder.Build(skipValidations: false);
+            // Template data has no header of its own, so it is built without the activity's
+            // validations.
+            var data = dataBuilder.Build(skipValidations: true);
 
             return new TemplateDataPair<T>
             {
@@ -94,7 +96,7 @@ namespace AlraLio.Domain.Templates.Services
             return new TemplateDataPair<T>()
             {
                 Template = template,
-                Data = builder.FromTemplate(template).Build(skipValidations: false)
+                Data = builder.FromTemplate(template).Build(skipValidations: true)
             };
         }
 
@@ -105,8 +107,7 @@ namespace AlraLio.Domain.Templates.Services
             where T : new()
             where TBuilder : Core.Domain.Builders.Builder<T>, ITemplateBuilder<T>
         {
-            // Same ordering as CreateTemplate; the template is edited before the data is
-            // validated.
+            // Same ordering as CreateTemplate; the template is edited before the data is built.
             var dataBuilder = GetNewBuilder<T, TBuilder>();
             dataAction(dataBuilder);
 
@@ -117,7 +118,7 @@ namespace AlraLio.Domain.Templates.Services
                 templateBuilder.OfType<T>();
             });
 
-            var data = dataBuilder.Build(skipValidations: false);
+            var data = dataBuilder.Build(skipValidations: true);
 
             return new TemplateDataPair<T>
             {

@@ -6,6 +6,7 @@ using AlraLio.Domain.Activities.Builders;
 using AlraLio.Domain.Activities.Entities;
 using AlraLio.Domain.Auth.Services;
 using AlraLio.Domain.Templates.Builders;
+using AlraLio.Dtos.Activities.Generics;
 using AlraLio.Dtos.Templates;
 using AlraLio.Host.Services.Activities.Generics.Services;
 using AlraLio.Host.Services.Templates.Inputs;
@@ -55,6 +56,7 @@ namespace AlraLio.Host.Services.Activities.Generics
                       (TBuilder activity) =>
                       {
                           BuildActivityBase(context, activity);
+                          activity.WithVersion(context.GetArgument<ActivityDto>(ACTIVITY_ARG).Version);
                           BuildActivity(context, activity);
                       },
                       template =>
