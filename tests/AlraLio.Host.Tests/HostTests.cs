@@ -245,17 +245,18 @@ namespace AlraLio.Host.Tests
         }
 
         [Fact]
-        public async Task A_graph_project_update_replaces_its_nodes_and_edges_and_its_export_imports_again()
+        public async Task A_graph_project_update_replaces_its_nodes_edges_and_resources_and_its_export_imports_again()
         {
             var node = (string)(await CreateActivityAsync("fileCompareActivity", "gp-update-node", "leftFilePath: \"/a\", rightFilePath: \"/b\""))["id"];
             string Graph(int n) => $"rootNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n}\", nodes: [{{ uid: \"7f1c1b1e-0000-4000-8000-00000000000{n}\", activityId: {node} }}, {{ uid: \"7f1c1b1e-0000-4000-8000-00000000000{n + 1}\", activityId: {node} }}], "
-                + $"edges: [{{ uid: \"7f1c1b1e-0000-4000-8000-00000000001{n}\", sourceNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n}\", targetNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n + 1}\", condition: ALL }}], finalizeResourcesOnFinish: true, ignoreResultOnResourcesFinish: false";
+                + $"edges: [{{ uid: \"7f1c1b1e-0000-4000-8000-00000000001{n}\", sourceNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n}\", targetNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n + 1}\", condition: ALL }}], resources: [{{ uid: \"7f1c1b1e-0000-4000-8000-00000000002{n}\", providerNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n}\", consumerNodeUid: \"7f1c1b1e-0000-4000-8000-00000000000{n + 1}\" }}], "
+                + $"garbageCollectorResources: [{{ uid: \"7f1c1b1e-0000-4000-8000-00000000003{n}\", projectResourceUid: \"7f1c1b1e-0000-4000-8000-00000000002{n}\", ignoreResult: false, canDispose: true }}], finalizeResourcesOnFinish: true, ignoreResultOnResourcesFinish: false";
             var project = await CreateActivityAsync("graphProjectActivity", "gp-updated", Graph(1));
             string Update(int n) => $"mutation {{ activities {{ graphProjectActivity {{ update(id: {project["id"]}, data: {{ description: \"d\", version: \"1.0\", {Graph(n)} }}) {{ id }} }} }} }}";
 
             await DataAsync(Update(1));
             await DataAsync(Update(3));
-            var read = await DataAsync($"{{ activities {{ graphProjectActivity {{ get(id: {project["id"]}) {{ nodes {{ uid }} edges {{ uid }} }} }} }} }}");
+            var read = await DataAsync($"{{ activities {{ graphProjectActivity {{ get(id: {project["id"]}) {{ nodes {{ uid }} edges {{ uid }} resources {{ uid }} }} }} }} }}");
             var form = await ExportAsync("api/activity/graph-project/export", JObject.Parse("{ exportInput: {}, projects: [{ activityHeaderId: " + project["header"]["id"] + " }] }"), "Files", ("UserGroupPermissionId", "1"), ("Version", "1.0"));
             await ImportAsync("api/activity/graph-project/import", form);
 
@@ -263,6 +264,7 @@ namespace AlraLio.Host.Tests
             Assert.Equal(new[] { "7f1c1b1e-0000-4000-8000-000000000003", "7f1c1b1e-0000-4000-8000-000000000004" }, nodes);
             Assert.Equal("7f1c1b1e-0000-4000-8000-000000000013", (string)read.SelectToken("activities.graphProjectActivity.get.edges[0].uid"));
             Assert.Single(read.SelectToken("activities.graphProjectActivity.get.edges"));
+            Assert.Equal("7f1c1b1e-0000-4000-8000-000000000023", (string)Assert.Single(read.SelectToken("activities.graphProjectActivity.get.resources"))["uid"]);
         }
 
         [Fact]

@@ -18,18 +18,20 @@ public class GraphProjectGarbageCollectorResourceConfiguration : IEntityTypeConf
 
         builder.Property(x => x.Uid)
             .HasColumnName("Uid")
-            .IsRequired();
+            .IsRequired()
+            .ValueGeneratedNever();
 
         builder.Property(x => x.ProjectResourceUid)
             .HasColumnName("ProjectResourceUid")
             .IsRequired();
 
-        // The foreign key sits on GraphProjectResource, so the resource row points here. Restrict
-        // blocks deleting this row while a resource still points to it.
+        // The foreign key sits on GraphProjectResource, so the resource row points here. The link
+        // does not cascade: the database blocks deleting this row while a resource still points
+        // to it, and EF leaves a tracked resource as it is.
         builder.HasOne(x => x.ProjectResource)
             .WithOne(x => x.GarbageCollectorResource)
             .HasForeignKey<GraphProjectResource>(x => x.GarbageCollectorResourceUid)
-            .OnDelete(DeleteBehavior.Restrict)
+            .OnDelete(DeleteBehavior.ClientNoAction)
             .IsRequired(false);
 
         builder.Property(x => x.ProjectId)

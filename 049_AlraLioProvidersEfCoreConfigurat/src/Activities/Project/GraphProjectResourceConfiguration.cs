@@ -17,7 +17,8 @@ public class GraphProjectResourceConfiguration : IEntityTypeConfiguration<GraphP
 
         builder.Property(x => x.Uid)
             .HasColumnName("Uid")
-            .IsRequired();
+            .IsRequired()
+            .ValueGeneratedNever();
 
         builder.Property(x => x.ConsumerNodeUid)
             .HasColumnName("ConsumerNodeUid");
@@ -25,17 +26,18 @@ public class GraphProjectResourceConfiguration : IEntityTypeConfiguration<GraphP
         builder.Property(x => x.ProviderNodeUid)
             .HasColumnName("ProviderNodeUid");
 
-        // Restrict on both node links leaves the project cascade as the only delete path into this
-        // table. A node still linked by a resource cannot be deleted on its own.
+        // Neither node link cascades, which leaves the project cascade as the only delete path into
+        // this table. A node still linked by a resource cannot be deleted on its own; EF leaves
+        // tracked resources as they are when a node is deleted.
         builder.HasOne(x => x.ConsumerNode)
             .WithMany(x => x.ConsumeResources)
             .HasForeignKey(x => x.ConsumerNodeUid)
-            .OnDelete(DeleteBehavior.Restrict);
+            .OnDelete(DeleteBehavior.ClientNoAction);
 
         builder.HasOne(x => x.ProviderNode)
             .WithMany(x => x.ProvideResources)
             .HasForeignKey(x => x.ProviderNodeUid)
-            .OnDelete(DeleteBehavior.Restrict);
+            .OnDelete(DeleteBehavior.ClientNoAction);
 
         // Deleting the project deletes its resources.
         builder.HasOne(x => x.Project)
