@@ -268,11 +268,12 @@ namespace AlraLio.Host.Tests
         }
 
         [Fact]
-        public async Task A_template_is_created_from_a_csharp_activity_listed_read_its_permissions_set_an_activity_made_from_it_and_deleted()
+        public async Task A_template_is_created_from_a_csharp_activity_updated_listed_read_its_permissions_set_an_activity_made_from_it_and_deleted()
         {
             var created = await DataAsync("mutation { activities { cSharpCodeActivity { createTemplate(template: { displayName: \"tpl\", userGroupPermissions: [{ userGroupId: 1, canDelete: true, canModify: true, canManagePermissions: true }] }, "
                 + "data: { description: \"d\", version: \"1.0\", script: { source: \"public class Step { }\" } }) { id } } } }");
             var id = (string)created.SelectToken("activities.cSharpCodeActivity.createTemplate.id");
+            await DataAsync($"mutation {{ activities {{ cSharpCodeActivity {{ updateTemplate(id: {id}, template: {{ displayName: \"tpl\" }}, data: {{ description: \"d\", version: \"1.1\", script: {{ source: \"public class Step {{ }}\" }} }}) {{ id }} }} }} }}");
             var list = await DataAsync("{ activities { cSharpCodeActivity { templateList { total } } } }");
             var data = (await DataAsync($"{{ activities {{ cSharpCodeActivity {{ template(id: {id}) {{ data {{ version script {{ source }} }} }} }} }} }}"))["activities"]["cSharpCodeActivity"]["template"]["data"];
             await DataAsync($"mutation {{ templates {{ template(id: {id}) {{ setUserGroupPermissions(userGroupPermissions: [{{ userGroupId: 1, canDelete: true, canModify: false, canManagePermissions: true }}]) {{ canModify }} }} }} }}");
@@ -280,7 +281,7 @@ namespace AlraLio.Host.Tests
             await DataAsync($"mutation {{ templates {{ template(id: {id}) {{ delete }} }} }}");
 
             Assert.Equal(1, (int)list["activities"]["cSharpCodeActivity"]["templateList"]["total"]);
-            Assert.Equal("1.0", (string)data["version"]);
+            Assert.Equal("1.1", (string)data["version"]);
             Assert.Equal(0, (int)(await DataAsync("{ activities { cSharpCodeActivity { templateList { total } } } }"))["activities"]["cSharpCodeActivity"]["templateList"]["total"]);
         }
 

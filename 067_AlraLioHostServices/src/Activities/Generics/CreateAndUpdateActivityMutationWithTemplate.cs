@@ -110,6 +110,7 @@ namespace AlraLio.Host.Services.Activities.Generics
                       (TBuilder activity) =>
                       {
                           BuildActivityBase(context, activity);
+                          activity.WithVersion(context.GetArgument<ActivityDto>(ACTIVITY_ARG).Version);
                           BuildActivity(context, activity);
                       },
                       template =>
