@@ -13,6 +13,7 @@ using AlraLio.Domain.Agents.Entities;
 using AlraLio.Domain.Agents.Services;
 using AlraLio.Domain.Playback.Builders;
 using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Dtos.Playback;
 
 namespace AlraLio.Agent.Core.Tests
@@ -80,6 +81,19 @@ namespace AlraLio.Agent.Core.Tests
             Assert.Equal(1, _created);
             Assert.Equal(new[] { ("job-2", EnqueuedState.StateName) }, _jobs.StateChanges);
             Assert.Equal(1, _saves);
+        }
+
+        [Fact]
+        public void SyncQueue_DoesNotRequeueARequestThisAgentIsRunningOrHasFinished()
+        {
+            CurrentAgent = new AgentInstance { Id = 7, ServerName = "srv01" };
+            _api.Queue.AddRange(new[] { 1L, 2L }.Select(id => new ExecutionRequestDto { Id = id }));
+            _stored[1] = new ExecutionRequest { Id = 1, BackgroundJobId = "job-1", Status = ExecutionRequestStatus.Running };
+            _stored[2] = new ExecutionRequest { Id = 2, BackgroundJobId = "job-2", Status = ExecutionRequestStatus.Done };
+
+            RunSyncQueueJob();
+
+            Assert.Empty(_jobs.StateChanges);
         }
     }
 }

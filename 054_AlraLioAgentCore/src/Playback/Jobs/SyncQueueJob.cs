@@ -5,6 +5,7 @@ using AlraLio.Core.UoW;
 using AlraLio.Domain.Agents.Services;
 using AlraLio.Domain.Playback.Builders;
 using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Abstractions.Patterns;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Dtos.Generics;
@@ -33,7 +34,7 @@ namespace AlraLio.Agent.Core.Playback.Jobs
 
         /// <summary>
         /// Pulls this agent's queue from the host, creates local requests for unknown ids, and
-        /// requeues runs that already have a Hangfire job. Does nothing until the agent has
+        /// requeues waiting runs that already have a Hangfire job. Does nothing until the agent has
         /// registered.
         /// </summary>
         public void Execute()
@@ -64,9 +65,9 @@ namespace AlraLio.Agent.Core.Playback.Jobs
                     });
                 }
 
-                // New entities have no job id yet, so only requests that already existed are
-                // requeued.
-                if (entity != null && !string.IsNullOrEmpty(entity.BackgroundJobId))
+                // New entities have no job id yet, so only requests that already existed, and that
+                // this agent is not running and has not finished, are requeued.
+                if (entity != null && !string.IsNullOrEmpty(entity.BackgroundJobId) && entity.Status < ExecutionRequestStatus.Running)
                     _client.Requeue(entity.BackgroundJobId);
             }
 
