@@ -1,15 +1,15 @@
 // Stand-in for the Hangfire.LiteDB package (not served here): only UseLiteDbStorage, which
-// 036_AlraLioProvidersHangfireLiteDB calls. Jobs are kept by Hangfire.InMemory's storage, so the
-// LiteDB connection string (a file path) is not opened and jobs do not outlive the process.
-using Hangfire.InMemory;
+// 036_AlraLioProvidersHangfireLiteDB calls. Hands on to Hangfire.Storage.SQLite: jobs are kept in the
+// file the connection string names (a path), so they outlive the process, and the workers poll it.
+using Hangfire.Storage.SQLite;
 
 namespace Hangfire.LiteDB
 {
     public static class LiteDbStorageExtensions
     {
-        public static IGlobalConfiguration<InMemoryStorage> UseLiteDbStorage(this IGlobalConfiguration configuration, string connectionString)
+        public static IGlobalConfiguration<SQLiteStorage> UseLiteDbStorage(this IGlobalConfiguration configuration, string connectionString)
         {
-            return configuration.UseInMemoryStorage();
+            return configuration.UseSQLiteStorage(connectionString);
         }
     }
 }

@@ -52,6 +52,7 @@ namespace AlraLio.Agent.Tests
             {
                 builder.UseSetting("HostAddress", _hostAddress)
                        .UseSetting("ConnectionStrings:Agent", "Data Source=" + Db)
+                       .UseSetting("ConnectionStrings:Hangfire", Db + ".hangfire")
                        .UseSetting("AgentInstance:HostToAgentToken", "host-token");
             }
 

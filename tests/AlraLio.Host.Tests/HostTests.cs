@@ -32,7 +32,7 @@ namespace AlraLio.Host.Tests
 
             protected override void ConfigureWebHost(IWebHostBuilder builder)
             {
-                builder.UseSetting("ConnectionStrings:Sqlite", "Data Source=" + DatabasePath);
+                builder.UseSetting("ConnectionStrings:Sqlite", "Data Source=" + DatabasePath).UseSetting("ConnectionStrings:Hangfire", DatabasePath + ".hangfire");
                 // The Host trusts the stand-in IdP's certificate, made here.
                 SamlIdp.IdpCertificate.LoadOrCreate(IdpDirectory);
                 builder.UseSetting("Saml2:SignatureValidationCertificateFile", Path.Combine(IdpDirectory, "idp.crt"));

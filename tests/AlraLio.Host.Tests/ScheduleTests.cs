@@ -61,7 +61,8 @@ namespace AlraLio.Host.Tests
             }
 
             protected override void ConfigureWebHost(IWebHostBuilder builder) =>
-                builder.UseSetting("ConnectionStrings:Sqlite", "Data Source=" + Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sqlite"));
+                builder.UseSetting("ConnectionStrings:Sqlite", "Data Source=" + Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sqlite"))
+                       .UseSetting("ConnectionStrings:Hangfire", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db"));
 
             protected override void Dispose(bool disposing)
             {

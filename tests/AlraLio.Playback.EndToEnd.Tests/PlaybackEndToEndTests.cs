@@ -38,7 +38,8 @@ namespace AlraLio.Playback.EndToEnd.Tests
             protected override void ConfigureWebHost(IWebHostBuilder builder)
             {
                 builder.UseSetting("Endpoint", Url)
-                       .UseSetting("ConnectionStrings:Sqlite", "Data Source=" + TempFile(".sqlite"));
+                       .UseSetting("ConnectionStrings:Sqlite", "Data Source=" + TempFile(".sqlite"))
+                       .UseSetting("ConnectionStrings:Hangfire", TempFile(".db"));
             }
         }
 
@@ -60,7 +61,7 @@ namespace AlraLio.Playback.EndToEnd.Tests
                 WorkingDirectory = agentBin,
                 ArgumentList = { "ValrelinAutomacaoAgent.dll", "--HostAddress", _host.Url, "--Urls", _agentUrl,
                     "--AgentInstance:Endpoints:0", _agentUrl, "--AgentInstance:HostToAgentToken", HostToAgentToken,
-                    "--ConnectionStrings:Agent", "Data Source=" + TempFile(".sqlite") },
+                    "--ConnectionStrings:Agent", "Data Source=" + TempFile(".sqlite"), "--ConnectionStrings:Hangfire", TempFile(".db") },
                 RedirectStandardOutput = true
             });
             _agent.BeginOutputReadLine();

@@ -46,6 +46,7 @@ public class Notify : ICSharpCodeAction
 
             protected override void ConfigureWebHost(IWebHostBuilder builder) => builder.UseSetting("Endpoint", Url)
                 .UseSetting("ConnectionStrings:Sqlite", "Data Source=" + Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sqlite"))
+                .UseSetting("ConnectionStrings:Hangfire", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db"))
                 .UseSetting("Smtp:Port", SmtpPort.ToString());
         }
 
@@ -67,7 +68,8 @@ public class Notify : ICSharpCodeAction
             {
                 WorkingDirectory = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../082_ValrelinAutomacaoAgent/bin", bin.Parent.Name, bin.Name)),
                 ArgumentList = { "ValrelinAutomacaoAgent.dll", "--HostAddress", _host.Url, "--Urls", agentUrl, "--AgentInstance:Endpoints:0", agentUrl,
-                    "--ConnectionStrings:Agent", "Data Source=" + Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sqlite") },
+                    "--ConnectionStrings:Agent", "Data Source=" + Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sqlite"),
+                    "--ConnectionStrings:Hangfire", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db") },
                 RedirectStandardOutput = true
             });
             _agent.BeginOutputReadLine();

@@ -38,7 +38,8 @@ namespace AlraLio.Report.Generator.Tests
             }
 
             protected override void ConfigureWebHost(IWebHostBuilder builder) =>
-                builder.UseSetting("Endpoint", Url).UseSetting("ConnectionStrings:Sqlite", "Data Source=" + _database);
+                builder.UseSetting("Endpoint", Url).UseSetting("ConnectionStrings:Sqlite", "Data Source=" + _database)
+                    .UseSetting("ConnectionStrings:Hangfire", _database + ".hangfire");
 
             public string Token => Services.GetRequiredService<ITokenGenerator>().GenerateToken(RootUser.UntrackedValue);
         }
@@ -103,7 +104,7 @@ namespace AlraLio.Report.Generator.Tests
                 {
                     WorkingDirectory = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../082_ValrelinAutomacaoAgent/bin", bin.Parent.Name, bin.Name)),
                     ArgumentList = { "ValrelinAutomacaoAgent.dll", "--HostAddress", host.Url, "--Urls", agentUrl, "--AgentInstance:Endpoints:0", agentUrl,
-                        "--ConnectionStrings:Agent", "Data Source=" + _database + ".agent" },
+                        "--ConnectionStrings:Agent", "Data Source=" + _database + ".agent", "--ConnectionStrings:Hangfire", _database + ".agent.hangfire" },
                     RedirectStandardOutput = true
                 });
                 _agent.BeginOutputReadLine();
