@@ -62,7 +62,7 @@ namespace AlraLio.Domain.Playback.Engine
 
             _cancellationTokenSourceManager.AddCancellationTokenSource(request.Id, cts);
 
-            // Removed also when the run throws, so the job's retry can register it again.
+            // Removed however the run ends, also when it throws, so the job's retry can register it again.
             try
             {
                 await ExecuteAsync(request, cts.Token);
@@ -108,9 +108,6 @@ namespace AlraLio.Domain.Playback.Engine
             // If ExecuteAsync throws, status stays Running, since these steps are skipped.
             req.Status = ExecutionRequestStatus.Done;
             _unitOfWork.SaveChanges();
-
-            _cancellationTokenSourceManager
-                .RemoveCancellationTokenSource(req.Id);
         }
     }
 }
