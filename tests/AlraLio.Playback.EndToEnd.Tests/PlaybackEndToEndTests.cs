@@ -73,7 +73,7 @@ namespace AlraLio.Playback.EndToEnd.Tests
             _host.Dispose();
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

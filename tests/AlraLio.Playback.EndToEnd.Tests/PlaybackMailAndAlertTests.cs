@@ -41,7 +41,7 @@ public class Notify : ICSharpCodeAction
 
         private class Host : WebApplicationFactory<Program>
         {
-            public readonly string Url = "http://127.0.0.1:" + FreePort();
+            public readonly string Url = "http://127.0.0.1:" + PlaybackEndToEndTests.FreePort();
             public int SmtpPort;
 
             protected override void ConfigureWebHost(IWebHostBuilder builder) => builder.UseSetting("Endpoint", Url)
@@ -63,7 +63,7 @@ public class Notify : ICSharpCodeAction
             _host.StartServer();
 
             var bin = new DirectoryInfo(AppContext.BaseDirectory);
-            var agentUrl = "http://127.0.0.1:" + FreePort();
+            var agentUrl = "http://127.0.0.1:" + PlaybackEndToEndTests.FreePort();
             _agent = Process.Start(new ProcessStartInfo("dotnet")
             {
                 WorkingDirectory = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../082_ValrelinAutomacaoAgent/bin", bin.Parent.Name, bin.Name)),
@@ -80,15 +80,6 @@ public class Notify : ICSharpCodeAction
             _agent.Kill(true);
             _host.Dispose();
             _smtp.Stop();
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         /// <summary>An SMTP server just wide enough for one message: returns what follows DATA.</summary>
@@ -141,7 +132,7 @@ public class Notify : ICSharpCodeAction
             var serverId = (await GraphQLAsync("mutation { servers { createServer(data: { name: \"" + serverName + "\", " + permissions + " }) { id } } }")).SelectToken("$..id");
             var environmentId = (await GraphQLAsync("mutation { environments { createEnvironment(data: { displayName: \"e2e\", workDirectory: \"/tmp\", custom: [], " + permissions + " }) { id } } }")).SelectToken("$..id");
             var mailId = (await GraphQLAsync("mutation ($source: String!) { activities { cSharpCodeActivity { create(" + header + ", data: { description: \"mail\", version: \"1\", script: { source: $source } }) { id } } } }", Action)).SelectToken("$..id");
-            var alertId = (await GraphQLAsync("mutation { activities { httpRequestsActivity { create(" + header + ", data: { description: \"alert\", version: \"1\", onRequestFail: ALERT, requests: [" + Request("down", "http://127.0.0.1:" + FreePort()) + ", " + Request("update", _host.Url + "/agent/should-update?agentVersion=1") + "] }) { id } } } }")).SelectToken("$..id");
+            var alertId = (await GraphQLAsync("mutation { activities { httpRequestsActivity { create(" + header + ", data: { description: \"alert\", version: \"1\", onRequestFail: ALERT, requests: [" + Request("down", "http://127.0.0.1:" + PlaybackEndToEndTests.FreePort()) + ", " + Request("update", _host.Url + "/agent/should-update?agentVersion=1") + "] }) { id } } } }")).SelectToken("$..id");
 
             var mail = ReceiveMailAsync();
             foreach (var activityId in new[] { mailId, alertId })
