@@ -34,6 +34,7 @@ namespace AlraLio.Business.Entities
                 // First parse as the base type only to read which action this is, then parse again
                 // as the matching type.
                 _winFormActionBase = JsonConvert.DeserializeObject<WinFormActionBaseData>(_winFormActionBaseData);
+                if (_winFormActionBase == null) return null;
                 // Actions with no case here stay as the base type from the first parse.
                 switch (_winFormActionBase.WinFormAction)
                 {
