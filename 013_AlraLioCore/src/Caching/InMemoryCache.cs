@@ -37,11 +37,9 @@ namespace AlraLio.Core.Caching
 
         public CacheEntry<T> GetEntry(object key)
         {
-            // Check and read are separate steps, so a key removed in between makes the indexer
-            // throw.
-            if (_dict.ContainsKey(key))
+            // Check and read are one step, so a key removed concurrently reads as missing.
+            if (_dict.TryGetValue(key, out CacheEntry<T> entry))
             {
-                CacheEntry<T> entry = _dict[key];
 
                 // Expired entries read as missing, and null is returned the same way as for an
                 // unknown key.
