@@ -77,7 +77,20 @@ namespace AlraLio.Core.Domain.Repositories
                     {
                         // Recurses only when deep is true; the shared list keeps the visited set
                         // across the whole graph.
-                        navigationEntry.EntityEntry.LoadAllNavigations(deep, loadedObjects);
+                        if (navigationEntry is CollectionEntry collectionEntry)
+                        {
+                            if (collectionEntry.CurrentValue != null)
+                            {
+                                foreach (var item in collectionEntry.CurrentValue.Cast<object>().ToList())
+                                {
+                                    entry.Context.Entry(item).LoadAllNavigations(deep, loadedObjects);
+                                }
+                            }
+                        }
+                        else if (navigationEntry.CurrentValue != null)
+                        {
+                            entry.Context.Entry(navigationEntry.CurrentValue).LoadAllNavigations(deep, loadedObjects);
+                        }
                     }
                 }
             }
