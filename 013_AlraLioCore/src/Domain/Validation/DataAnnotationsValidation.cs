@@ -19,9 +19,9 @@ namespace AlraLio.Core.Domain.Validation
                 var validationItems = new List<ValidationItem>();
 
                 foreach (var validationResult in validationResults) {
-                    // Uses the first member name only; a result with no member names makes First()
-                    // throw.
-                    validationItems.Add(new ValidationItem(validationResult.MemberNames.First(), false, validationResult.ErrorMessage));
+                    // Uses the first member name only; a result with no member names maps to an
+                    // empty name.
+                    validationItems.Add(new ValidationItem(validationResult.MemberNames.FirstOrDefault() ?? string.Empty, false, validationResult.ErrorMessage));
                 }
 
                 return new ValidationResult(validationItems);
