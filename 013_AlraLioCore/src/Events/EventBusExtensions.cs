@@ -35,7 +35,7 @@ namespace AlraLio.Core.Events
         /// </summary>
         public static void AutoSubscribeEventHandlers(this IEventBus bus, System.Reflection.Assembly assembly) {
             var types = assembly.GetTypes()
-                .Where(x => x.GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEventHandler<>)))
+                .Where(x => x.IsClass && !x.IsAbstract && x.GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEventHandler<>)))
                 .ToList();
 
             types.ForEach(t => {
