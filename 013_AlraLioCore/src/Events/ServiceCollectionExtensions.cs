@@ -20,7 +20,7 @@ namespace AlraLio.Core.Events
 
         public static IServiceCollection AutoAddEventHandlers(this IServiceCollection services, System.Reflection.Assembly assembly) {
             var types = assembly.GetTypes()
-                .Where(x => x.GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEventHandler<>)))
+                .Where(x => x.IsClass && !x.IsAbstract && x.GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEventHandler<>)))
                 .ToList();
 
             types.ForEach(type => {
