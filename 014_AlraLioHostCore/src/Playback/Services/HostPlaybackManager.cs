@@ -29,9 +29,11 @@ namespace AlraLio.Host.Core.Playback.Services
         {
             try
             {
-                // Matches the server name exactly, case-sensitive, unlike Enqueue, which also
-                // ignores case and accepts the IP address.
-                var agent = _agents.FirstOrDefault(x => x.ServerName == req.ServerName);
+                // Accepts either the server name, compared ignoring case, or the exact IP
+                // address, as Enqueue does.
+                var agent = _agents.Store.AsEnumerable().FirstOrDefault(x =>
+                        x.ServerName.Equals(req.ServerName, StringComparison.InvariantCultureIgnoreCase) ||
+                        x.IpAddress.Equals(req.ServerName));
 
                 var response = _agentConnectionStatusResolver.GetGraphQlOnlineConnection(agent)
                                           .Request(new GraphQLRequestInput()
