@@ -166,10 +166,10 @@ namespace DlhSoftControlsPlugins
             // routes to the Click case.
             switch (DictionaryControlClick.FirstOrDefault(x => x.Value.Exists(y => y == utilsControlsType)).Key)
             {
-                case UtilsMethodNameToClick.Click:
-                    // The cast assumes the data object passed for a TasksTreeGrid is a cell
-                    // record; any other data type throws here.
-                    return DlhSoftTaskTreeGridClick(controlParent, (TableCellControlData)autControlBase);
+                case UtilsMethodNameToClick.Click when autControlBase is TableCellControlData tableCell:
+                    // Only a cell record is passed to the grid click; any other data type
+                    // falls through to not found.
+                    return DlhSoftTaskTreeGridClick(controlParent, tableCell);
                 default:
                     break;
             }
