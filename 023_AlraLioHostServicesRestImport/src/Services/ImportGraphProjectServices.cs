@@ -26,8 +26,8 @@ namespace AlraLio.Host.Services.Rest.Import.Services
         }
 
         /// <summary>
-        /// Any failure is rewrapped with the original project id; only the inner exception of the
-        /// caught one is kept, so its own message is lost.
+        /// Any failure is rewrapped with the original project id; the caught exception is kept as
+        /// the inner exception.
         /// </summary>
         public async Task<GraphProjectActivity> ImportAsync(ExportProjectOutput exportedProject)
         {
@@ -37,7 +37,7 @@ namespace AlraLio.Host.Services.Rest.Import.Services
             }
             catch (Exception e)
             {
-                throw new Exception($"Falha ao importar o projeto Id Original {exportedProject.Project.Id}. Verifique se a estrutura do JSON corresponde ao esperado.", e.InnerException);
+                throw new Exception($"Falha ao importar o projeto Id Original {exportedProject.Project.Id}. Verifique se a estrutura do JSON corresponde ao esperado.", e);
             }
         }
 
