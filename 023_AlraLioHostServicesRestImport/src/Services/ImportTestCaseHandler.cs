@@ -63,8 +63,8 @@ namespace AlraLio.Host.Services.Rest.Import.Services
             }
             catch (Exception ex)
             {
-                // Only the inner exception is kept, so the caught exception's own message is lost.
-                throw new Exception("Falha ao importar o caso de teste com nome: " + testCaseInput.Name, ex.InnerException);
+                // The caught exception is kept as the inner exception.
+                throw new Exception("Falha ao importar o caso de teste com nome: " + testCaseInput.Name, ex);
             }
         }
 
