@@ -21,10 +21,12 @@ namespace PrjControlsPlugin
                  if (!b)
                      return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
                  // This takes the first method whose list holds the control type. When nothing
-                 // matches, the default pair has the key Focus, so an unlisted type would be
-                 // routed to Focus.
+                 // matches, the default pair has a null list, so an unlisted type is reported
+                 // as not implemented.
                  var dictionaryValues
                      = DictionaryControlClick.FirstOrDefault(x => x.Value.Exists(y => y == enumPrjControls));
+                 if (dictionaryValues.Value == null)
+                     return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorNotImplemented);
                  // PrjToolStripNumericUpDown appears under both Focus and OnCellClick, so which
                  // branch it reaches depends on which entry the lookup meets first.
                  switch (dictionaryValues.Key)
