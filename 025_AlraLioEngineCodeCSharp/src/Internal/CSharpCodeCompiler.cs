@@ -118,8 +118,9 @@ namespace AlraLio.Engine.Code.CSharp.Internal
                 return root;
 
             // Methods are collected from the original tree first; each ReplaceNode returns a new
-            // root, while the list keeps the old nodes.
+            // root, so the nodes are tracked to find their current version in it.
             var methodsPath = root.DescendantNodes().OfType<MethodDeclarationSyntax>().ToList();
+            root = root.TrackNodes(methodsPath);
             
             foreach (var method in methodsPath)
             {
@@ -138,7 +139,7 @@ namespace AlraLio.Engine.Code.CSharp.Internal
                         });
 
                     var methodNew = method.WithBody(body);
-                    root = root.ReplaceNode(method, methodNew);
+                    root = root.ReplaceNode(root.GetCurrentNode(method), methodNew);
                 }
             }
 
@@ -154,10 +155,10 @@ namespace AlraLio.Engine.Code.CSharp.Internal
 
             var embeddedTexts = new[] { EmbeddedText.FromSource(sourcePath, sourceText) };
 
-            // OpenOrCreate does not truncate, so a shorter output reusing a name leaves stale
-            // trailing bytes from an older file.
-            using (var peStream = new IO.FileStream(dllPath, IO.FileMode.OpenOrCreate))
-            using (var pdbStream = new IO.FileStream(pdbPath, IO.FileMode.OpenOrCreate))
+            // Create truncates an existing file, so a shorter output reusing a name leaves no
+            // stale trailing bytes.
+            using (var peStream = new IO.FileStream(dllPath, IO.FileMode.Create))
+            using (var pdbStream = new IO.FileStream(pdbPath, IO.FileMode.Create))
             {
                 var emitResult = compilation.Emit(peStream, pdbStream, options: emitOptions, embeddedTexts: embeddedTexts, cancellationToken: cancellationToken);
 
