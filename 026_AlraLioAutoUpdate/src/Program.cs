@@ -65,6 +65,7 @@ namespace AlraLio.AutoUpdate
             };
 
             var response = await httpClient.GetAsync(AGENT_API_ZIP_URL);
+            response.EnsureSuccessStatusCode();
             return await response.Content.ReadAsByteArrayAsync();
         }
 
@@ -113,7 +114,10 @@ namespace AlraLio.AutoUpdate
                     if (IsEntryDirectory(entry))
                         Directory.CreateDirectory(Path.GetDirectoryName(destinationFilePath));
                     else
+                    {
+                        Directory.CreateDirectory(Path.GetDirectoryName(destinationFilePath));
                         entry.ExtractToFile(destinationFilePath, true);
+                    }
                 }
         }
 
