@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -11,9 +12,9 @@ namespace AlraLio.Engine.Activities.Meta
     public class ActivityMetaResolver : Singleton<ActivityMetaResolver>, IActivityMetaResolver
     {
         /// <summary>
-        /// A plain Dictionary with no locking. Concurrent first calls for a type can race.
+        /// A concurrent dictionary. Concurrent first calls for a type may resolve it more than once.
         /// </summary>
-        private readonly IDictionary<Type, IActivityMeta> _resolved = new Dictionary<Type, IActivityMeta>();
+        private readonly IDictionary<Type, IActivityMeta> _resolved = new ConcurrentDictionary<Type, IActivityMeta>();
 
         public IActivityMeta GetMeta(Type activityType)
         {
@@ -33,7 +34,7 @@ namespace AlraLio.Engine.Activities.Meta
                 var resourceProvider = new List<IActivityResourceProvider>();
                 foreach (var aType in bases)
                 {
-                    var attributes = aType.GetCustomAttributes();
+                    var attributes = aType.GetCustomAttributes(false);
                     // Attributes are added in base order. Parameters with the same name from
                     // different levels are all kept, with no override.
                     parameters.AddRange(attributes.OfType<IActivityParameter>());
