@@ -94,6 +94,11 @@ namespace AlraLio.Engine.Activities.Parameters
                 int intVal = Convert.ToInt32(value);
                 return (T)(object)intVal;
             }                
+            if (value == null)
+                return default(T);
+            var targetType = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            if (value is IConvertible && (targetType.IsPrimitive || targetType == typeof(decimal)))
+                return (T)Convert.ChangeType(value, targetType);
             return (T)value;         
         }
 
