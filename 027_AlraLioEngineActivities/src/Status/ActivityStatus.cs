@@ -17,9 +17,9 @@ namespace AlraLio.Engine.Activities.Status
 
         /// <summary>
         /// Null while neither completed nor failed; otherwise the time of the last stage, so a
-        /// failure without any stage throws here.
+        /// failure without any stage reads as null here.
         /// </summary>
-        public DateTime? FinishedAt => IsCompleted || IsFailed ? _stages.Last().Timestamp : default(DateTime?);
+        public DateTime? FinishedAt => IsCompleted || IsFailed ? _stages.LastOrDefault()?.Timestamp : default(DateTime?);
 
         public int CurrentStep => _stages.LastOrDefault()?.Step ?? 0;
 
