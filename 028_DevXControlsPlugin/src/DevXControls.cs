@@ -1396,6 +1396,8 @@ namespace DevXControlsPlugin
 			if (value.Any())
 				return value.ToArray();
 
+			List<Control> found = new List<Control>();
+
 			foreach (Control control in controlParent.Controls)
 			{
 				#region Itera os Controlos
@@ -1403,12 +1405,12 @@ namespace DevXControlsPlugin
 				var layoutControl = GetLayoutControl(control);
 
 				if (layoutControl != null && layoutControl.Any())
-					return layoutControl;
+					found.AddRange(layoutControl);
 
 				#endregion
 			}
 
-			return null;
+			return found.Any() ? found : null;
 		}
 
 		#region LayoutControlGroupClick
@@ -1588,7 +1590,7 @@ namespace DevXControlsPlugin
 						// Regenerates the group + "_" + counter name for unnamed links and writes
 						// it to the item, so the Equals below can match. The counter advances only
 						// on this path.
-						if (autControlBase.IsFakeName && string.IsNullOrEmpty(itemLink.Item.Name))
+						if (autControlBase.IsFakeName && (string.IsNullOrEmpty(itemLink.Item.Name) || itemLink.Item.Name.Equals(group.Name + "_" + count)))
 						{
 							itemLink.Item.Name = group.Name + "_" + count++;
 						}
