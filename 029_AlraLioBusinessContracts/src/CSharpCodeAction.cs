@@ -151,7 +151,7 @@ namespace AlraLio.Business.Contracts
         private List<ReferenceAssemblyInput> ConvertReferenceAssemblies(ICollection<ReferenceAssemblyDto> references)
         {
             List<ReferenceAssemblyInput> referencesList = new List<ReferenceAssemblyInput>();
-            foreach (var reference in this.CSharpCode.ReferenceAssemblies)
+            foreach (var reference in references ?? Enumerable.Empty<ReferenceAssemblyDto>())
             {
                 referencesList.Add(new ReferenceAssemblyInput
                 {
