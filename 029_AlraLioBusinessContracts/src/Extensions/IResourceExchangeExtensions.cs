@@ -41,6 +41,7 @@ namespace AlraLio.Business.Contracts.Extensions
 
                     if (File.Exists(coverage.CodeCoverageFile))
                     {
+                        var copied = false;
                         try
                         {
                             string original;
@@ -50,15 +51,18 @@ namespace AlraLio.Business.Contracts.Extensions
                             // Renaming the finished "_copying" folder to its final name means
                             // readers of the share never see a half-copied file.
                             Directory.Move(newFolder, original);
+                            copied = true;
                         }
                         catch
                         {
+                            throw;
                         }
                         finally
                         {
-                            // Runs whether or not the copy succeeded, so a failed copy still loses
-                            // the local file.
-                            TryDeleteFile(coverage.CodeCoverageFile);
+                            // Deletes the local file only after a successful copy, so a failed
+                            // copy keeps it.
+                            if (copied)
+                                TryDeleteFile(coverage.CodeCoverageFile);
                         }
                     }
                 }
