@@ -119,6 +119,7 @@ namespace AlraLio.Business.Contracts
             process.StartInfo.StandardOutputEncoding = System.Text.Encoding.UTF8;
 
             process.Start();
+            process.BeginErrorReadLine();
             var outputStreamReader = process.StandardOutput;
             var output = outputStreamReader.ReadToEnd();
             outputStreamReader.Dispose();
