@@ -190,7 +190,7 @@ namespace AlraLio.Business.Contracts
 
         private string RemoveRMHostUrlTagOnSriptsEnvironmentFile(string scriptsEnvironmentFilePath, string scriptsEnvironmentFileData)
         {
-            var newData = _alraLioRmHostUrlEnvironmentTagRegex.Replace(scriptsEnvironmentFileData, string.Empty);
+            var newData = _alraLioRmHostUrlEnvironmentTagRegex.Replace(scriptsEnvironmentFileData, Environment.NewLine);
             File.WriteAllText(scriptsEnvironmentFilePath, newData);
             return newData;
         }
