@@ -26,10 +26,10 @@ namespace AlraLio.Common.Contracts.Dtos.WebAutomation
         public int WebAutomationCypressId { get; set; }
 
         /// <summary>
-        /// This points back to the parent, which lists its options, so serializing both sides loops
-        /// back.
+        /// This points back to the parent, which lists its options, so it is not serialized; the
+        /// parent is identified by WebAutomationCypressId.
         /// </summary>
-        [DataMember(Order = 3)]
+        [IgnoreDataMember]
         public WebAutomationCypressDto WebAutomationCypress { get; set; }
     }
 }
