@@ -2,7 +2,7 @@ using System.Runtime.Serialization;
 
 namespace AlraLio.Common.Contracts.Dtos
 {
-    [DataContract]
+    [DataContract(IsReference = true)]
     public  class WinFormRecordActionDto
     {
         /// <summary>
