@@ -5,6 +5,7 @@ namespace AlraLio.Common.Contracts
     /// <summary>
     /// Verbos HTTP
     /// </summary>
+    [System.Flags]
     [DataContract(Name= "HttpVerbsEnum")]
     public enum HttpVerbsEnum
     {
