@@ -195,8 +195,8 @@ namespace AlraLio.Engine.Rm
         }
         public IRdbConnectInput ParseToRdbInput(XElement dbConfigSection, XNamespace aliasNamespace)
         {
-            // Default connection timeout is 15000, passed as "Connect Timeout".
-            return ParseToRdbInput(dbConfigSection, aliasNamespace, 15000);
+            // Default connection timeout is 15 seconds, passed as "Connect Timeout".
+            return ParseToRdbInput(dbConfigSection, aliasNamespace, 15);
         }
 
         public IRdbConnectInput ParseToRdbInput(XElement dbConfigSection, XNamespace aliasNamespace, int connectionTimeout)

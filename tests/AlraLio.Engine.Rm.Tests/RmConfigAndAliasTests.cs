@@ -55,8 +55,8 @@ namespace AlraLio.Engine.Rm.Tests
         }
 
         [Theory]
-        [InlineData(true, RdbProvider.SqlServer, "Data Source=srv;User Id=u;Password=p;Connect Timeout=15000;Initial Catalog=CORPORE")]
-        [InlineData(false, RdbProvider.Oracle, "Data Source=srv:1521/CORPORE;User Id=u;Password=p;Connect Timeout=15000")]
+        [InlineData(true, RdbProvider.SqlServer, "Data Source=srv;User Id=u;Password=p;Connect Timeout=15;Initial Catalog=CORPORE")]
+        [InlineData(false, RdbProvider.Oracle, "Data Source=srv:1521/CORPORE;User Id=u;Password=p;Connect Timeout=15")]
         public void ParseToRdbInput_ReadsACreatedAlias_AsSqlServerOrOracle(bool sqlClient, RdbProvider provider, string connectionString)
         {
             var manager = Get<IAliasFileManager>();
