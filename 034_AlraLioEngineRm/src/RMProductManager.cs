@@ -52,16 +52,15 @@ namespace AlraLio.Engine.Rm
                 {
                     // This exception is thrown inside the try, so the catch below wraps it and the
                     // caller only sees it as the inner exception.
-                    throw new Exception($"Não foi encontrado nenhuma informação de versao de base na conexão: {connectionInput.ConnectionString}.");
+                    throw new Exception("Não foi encontrado nenhuma informação de versao de base na conexão informada.");
                 }
 
                 return dataTable.Rows[0]["VERSAOBASE"].ToString();
             }
             catch (Exception ex)
             {
-                // The connection string is put into the message and can carry credentials into
-                // logs.
-                throw new Exception($"Erro ao pesquisar a versão da base na conexão: {connectionInput.ConnectionString}.", ex);
+                // The original exception is kept as the inner exception.
+                throw new Exception("Erro ao pesquisar a versão da base na conexão informada.", ex);
             }
         }
 
