@@ -14,6 +14,7 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Services
     {
         public const string CacheKey = "Activities_winForms_request_cancellation_token_sources";
         private readonly IMemoryCache _cache;
+        private static readonly object SyncRoot = new object();
 
         public WinFormsRequestCancellationTokenSourceManager(IMemoryCache cache)
         {
@@ -28,12 +29,14 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Services
                 CancellationTokenSource = new CancellationTokenSource(),
             };
 
-            // Read, add, write back: two concurrent calls can each read the same dictionary, and
-            // no lock guards it.
-            var cancellationTokenSources = GetCancellationTokenSources();
-            // Add throws on a duplicate key, but a new Guid makes a clash practically impossible.
-            cancellationTokenSources.Add(request.WinFormsRequestId, request.CancellationTokenSource);
-            SetCancellationTokenSources(cancellationTokenSources);
+            // Read, add, write back under a lock so concurrent calls do not interleave.
+            lock (SyncRoot)
+            {
+                var cancellationTokenSources = GetCancellationTokenSources();
+                // Add throws on a duplicate key, but a new Guid makes a clash practically impossible.
+                cancellationTokenSources.Add(request.WinFormsRequestId, request.CancellationTokenSource);
+                SetCancellationTokenSources(cancellationTokenSources);
+            }
             
             return request;
         }
@@ -56,9 +59,12 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Services
         /// </summary>
         public void RemoveCancellationTokenSource(Guid winFormsRequestId)
         {
-            var cancellationTokenSources = GetCancellationTokenSources();
-            cancellationTokenSources.Remove(winFormsRequestId);
-            SetCancellationTokenSources(cancellationTokenSources);
+            lock (SyncRoot)
+            {
+                var cancellationTokenSources = GetCancellationTokenSources();
+                cancellationTokenSources.Remove(winFormsRequestId);
+                SetCancellationTokenSources(cancellationTokenSources);
+            }
         }
 
         public IDictionary<Guid, CancellationTokenSource> GetCancellationTokenSources()
