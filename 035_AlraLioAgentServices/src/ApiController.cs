@@ -28,14 +28,13 @@ public class ApiController : GraphQLController
     }
     
     /// <summary>
-    /// Only the request is forwarded, so the base handler runs with its own default middlewares and
-    /// success callbacks.
+    /// The request, middlewares and success callbacks are forwarded to the base handler.
     /// </summary>
     protected override async Task<IActionResult> HandleAsync(
         GraphQLRequest request,
         IEnumerable<Type> middlewares = default,
         IEnumerable<Func<Task>> onSuccess = default)
     {
-        return await base.HandleAsync(request);
+        return await base.HandleAsync(request, middlewares, onSuccess);
     }
 }
