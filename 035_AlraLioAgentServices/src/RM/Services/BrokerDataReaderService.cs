@@ -27,13 +27,14 @@ namespace AlraLio.Agent.Services.RM.Services
 			ThrowIfInvalidInput(input);
 
 			var data = await _brokerReader.GetServersFromApiAsync(input.RmHostUrl, input.ServiceDescriptor, input.Username, input.Password);
-			// The total is counted on the full server list, before the name filter is applied.
-			var totalCount = data.Count();
+			// The total is counted on the server list after the name filter is applied.
+			var filtered = FilterBrokerServersByRmDataServerName(input.RmDataServerName, data).ToList();
+			var totalCount = filtered.Count;
 			
 			// Zero-based paging: PageIndex 2 with PageSize 10 gives firstIndex 20, so items 20 to
 			// 29 are returned.
 			var firstIndex = input.PageIndex * input.PageSize;
-			var servers = FilterBrokerServersByRmDataServerName(input.RmDataServerName, data)
+			var servers = filtered
 				.Skip(firstIndex)
 				.Take(input.PageSize);
 
