@@ -30,9 +30,9 @@ namespace AlraLio.Engine.Rdb.Helpers
         {
             var serviceName = GetServiceName(connString);            
 
-            // String.Replace swaps every occurrence, so a service name that also appears in the
-            // host or port is replaced there too.
-            connString.DataSource = connString.DataSource.Replace(serviceName, newServiceName);
+            // The service name is the text after the single "/", so only that trailing part is
+            // swapped and the host and port are kept as they are.
+            connString.DataSource = connString.DataSource.Substring(0, connString.DataSource.Length - serviceName.Length) + newServiceName;
         }
 
         public static void ValidateDataSource(this OracleConnectionStringBuilder connString)
