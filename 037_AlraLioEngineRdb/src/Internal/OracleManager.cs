@@ -99,9 +99,6 @@ namespace AlraLio.Engine.Rdb.Internal
         public IRdbRestoredDatabaseResource Restore(IRdbRestoreInput input, CancellationToken cancellationToken)
         {
             CheckProvider(input.Provider);
-            var connection = new OracleConnection(input.ConnectionString);
-            connection.EnsureIsOpen();
-
             cancellationToken.ThrowIfCancellationRequested();
 
             // Names are checked by pattern before being concatenated into DDL, because identifiers
@@ -109,6 +106,9 @@ namespace AlraLio.Engine.Rdb.Internal
             string targetSafeName = NormalizeDatabaseName(input.DatabaseName);
 
             string sourceSafeName = NormalizeDatabaseName(input.SourcePdbName);
+
+            var connection = new OracleConnection(input.ConnectionString);
+            connection.EnsureIsOpen();
 
             try
             {
@@ -279,9 +279,13 @@ namespace AlraLio.Engine.Rdb.Internal
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = commandText;
+                if (command is OracleCommand oracleCommand)
+                {
+                    oracleCommand.BindByName = true;
+                }
                 var parameter = command.CreateParameter();
                 parameter.ParameterName = "pdbName";
-                parameter.Value = pdbName;
+                parameter.Value = pdbName.ToUpper();
                 command.Parameters.Add(parameter);
 
                 using (var reader = command.ExecuteReader())
