@@ -97,6 +97,7 @@ namespace AlraLio.Engine.Rdb.Internal
                 .Columns
                 .Cast<DataColumn>()
                 .Select(x => x.ColumnName)
+                .Where(x => fieldsToIgnore == null || !fieldsToIgnore.Contains(x))
                 .ToArray();
 
             foreach (var columnName in columns)
