@@ -26,17 +26,28 @@ namespace AlraLio.Engine.Rdb.Internal
             {
                 // Setting offline with rollback drops other sessions; bringing it back online
                 // before DROP lets the drop remove the database files.
-                this.ExecuteNonQuery($"ALTER DATABASE {Name} SET OFFLINE WITH ROLLBACK IMMEDIATE");
-                this.ExecuteNonQuery($"ALTER DATABASE {Name} SET ONLINE");
-                this.ExecuteNonQuery($"DROP DATABASE {Name}");
+                this.ExecuteNonQuery("USE master");
+                this.ExecuteNonQuery($"ALTER DATABASE {QuoteSqlServerName(Name)} SET OFFLINE WITH ROLLBACK IMMEDIATE");
+                this.ExecuteNonQuery($"ALTER DATABASE {QuoteSqlServerName(Name)} SET ONLINE");
+                this.ExecuteNonQuery($"DROP DATABASE {QuoteSqlServerName(Name)}");
             }
             else if (Provider == RdbProvider.Oracle)
             {
                 // A pluggable database can only be closed and dropped from the root container.
                 this.ExecuteNonQuery($"ALTER SESSION SET CONTAINER = CDB$ROOT");
-                this.ExecuteNonQuery($"ALTER PLUGGABLE DATABASE {Name} CLOSE IMMEDIATE");
-                this.ExecuteNonQuery($"DROP PLUGGABLE DATABASE {Name} INCLUDING DATAFILES");
+                this.ExecuteNonQuery($"ALTER PLUGGABLE DATABASE {QuoteOracleName(Name)} CLOSE IMMEDIATE");
+                this.ExecuteNonQuery($"DROP PLUGGABLE DATABASE {QuoteOracleName(Name)} INCLUDING DATAFILES");
             }
+        }
+
+        private static string QuoteSqlServerName(string name)
+        {
+            return "[" + name.Replace("]", "]]") + "]";
+        }
+
+        private static string QuoteOracleName(string name)
+        {
+            return "\"" + name.ToUpperInvariant().Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>
