@@ -15,8 +15,8 @@ namespace AlraLio.Engine.Rdb.Internal
     {
         public const string SERVER_DEFAULT_DATA_LOCATION_QUERY = @"select SERVERPROPERTY('InstanceDefaultDataPath')";
         /// <summary>
-        /// Placeholders are server, user, password and timeout seconds; values are inserted
-        /// verbatim, so a value containing a semicolon changes the parsed string.
+        /// Placeholders are server, user, password and timeout seconds; user and password are
+        /// inserted as double-quoted values, the others verbatim.
         /// </summary>
         public const string CONNECTION_STRING_TEMPLATE = "Data Source={0}; User ID={1}; Password={2}; Connect Timeout={3};";
 
@@ -95,10 +95,20 @@ namespace AlraLio.Engine.Rdb.Internal
             return string.Format(
                 CONNECTION_STRING_TEMPLATE,
                 input.Server,
-                input.Username,
-                input.Password,
+                QuoteConnectionStringValue(input.Username),
+                QuoteConnectionStringValue(input.Password),
                 connTimeoutSeconds
             );
+        }
+
+        private static string QuoteConnectionStringValue(string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>
