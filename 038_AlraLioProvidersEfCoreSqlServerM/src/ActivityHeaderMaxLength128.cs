@@ -1287,8 +1287,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                 b.HasIndex("TemplateId");
 
-                // Unlike its sibling subtypes, this one maps to its own table name.
-                b.ToTable("Templates_UserGroupPermissions");
+                // Like its sibling subtypes, this one shares the base table.
+                b.ToTable("Identity_UserGroupPermissions");
 
                 b.HasDiscriminator().HasValue("Template");
             });
