@@ -1311,10 +1311,9 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This subtype names its own table, while the rest of the
-                    // EntityUserGroupPermissions hierarchy sits in Identity_UserGroupPermissions.
-                    // Keep this in mind when querying permissions across subtypes.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Like the rest of the EntityUserGroupPermissions hierarchy, this subtype
+                    // sits in Identity_UserGroupPermissions.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
