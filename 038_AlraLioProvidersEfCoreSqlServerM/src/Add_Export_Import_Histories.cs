@@ -1886,10 +1886,10 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This subtype names a separate table while its base maps to
-                    // Identity_UserGroupPermissions. Queries and inserts for it must agree with
-                    // this split.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // This subtype names the same table as its base,
+                    // Identity_UserGroupPermissions, so it shares the hierarchy's single table
+                    // like its siblings.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
