@@ -1513,9 +1513,9 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // Sets its own table for a derived type of a TPH hierarchy. The shared table
-                    // for the hierarchy is Identity_UserGroupPermissions.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Maps to the shared table of the TPH hierarchy,
+                    // Identity_UserGroupPermissions.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
