@@ -1470,9 +1470,9 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // The snapshot places this subtype in its own table name, unlike the other
+                    // This subtype stays in the shared permissions table, like the other
                     // permission subtypes.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
