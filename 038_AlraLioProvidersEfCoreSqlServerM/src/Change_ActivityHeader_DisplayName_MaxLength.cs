@@ -1345,9 +1345,9 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // The mapping names a table of its own for template permissions, while the
-                    // other permission subtypes do not name one.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // The mapping names the shared permissions table explicitly, while the
+                    // other permission subtypes take it from the base type.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
