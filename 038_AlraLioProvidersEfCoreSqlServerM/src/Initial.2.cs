@@ -1235,9 +1235,9 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This subtype is given its own table name here. The other permission subtypes
-                    // stay in Identity_UserGroupPermissions.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // This subtype stays in Identity_UserGroupPermissions with the other permission
+                    // subtypes.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
