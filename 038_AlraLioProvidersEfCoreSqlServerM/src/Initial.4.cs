@@ -11,7 +11,7 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
     [DbContext(typeof(SqlServerAlraLioDbContext))]
     [ExcludeFromCodeCoverage]
     [Migration("20191004141318_Initial")]
-    public class Initial : Migration
+    public partial class Initial : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
