@@ -669,8 +669,7 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
                 });
 
             // Base of a table-per-hierarchy mapping for permissions. Each kind of permission adds
-            // its own foreign key column. All of them share Identity_UserGroupPermissions, except
-            // the template permissions, which the Template subtype maps to a different table.
+            // its own foreign key column. All of them share Identity_UserGroupPermissions.
             modelBuilder.Entity(
                 "AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions",
                 b =>
@@ -1697,9 +1696,9 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This subtype is mapped to its own table, apart from the shared permissions
-                    // table.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Like the other permission subtypes, this one is stored in the shared
+                    // permissions table.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
