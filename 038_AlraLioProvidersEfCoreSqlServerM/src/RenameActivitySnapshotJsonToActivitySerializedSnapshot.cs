@@ -1998,9 +1998,9 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // Template permissions name their own table here. Changing this mapping moves
-                    // where those rows are read from.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Template permissions name the shared permissions table here. Changing this
+                    // mapping moves where those rows are read from.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
