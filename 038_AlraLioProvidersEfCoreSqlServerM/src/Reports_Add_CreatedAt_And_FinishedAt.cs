@@ -1665,7 +1665,7 @@ public class Reports_Add_CreatedAt_And_FinishedAt : Migration
 
             b.HasIndex("TemplateId");
 
-            b.ToTable("Templates_UserGroupPermissions");
+            b.ToTable("Identity_UserGroupPermissions");
 
             b.HasDiscriminator().HasValue("Template");
         });
