@@ -1933,7 +1933,7 @@ public class ScriptCypressActivityDiscriminatorMigrator : Migration
             // The table name is inherited from the base type, so the same name is repeated here. A
             // subtype in a hierarchy mapped to one table cannot move to its own table this way
             // without changing the base mapping too.
-            b.ToTable("Templates_UserGroupPermissions");
+            b.ToTable("Identity_UserGroupPermissions");
 
             b.HasDiscriminator().HasValue("Template");
         });
