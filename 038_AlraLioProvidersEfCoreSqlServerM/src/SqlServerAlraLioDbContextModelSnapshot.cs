@@ -1975,9 +1975,9 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This subtype names its own table, while the other permission subtypes stay
-                    // in Identity_UserGroupPermissions.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // This subtype stays in Identity_UserGroupPermissions, like the other
+                    // permission subtypes.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
@@ -2629,17 +2629,17 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
             modelBuilder.Entity("AlraLio.Domain.Playback.Entities.ScheduleRequest", b =>
                 {
-                    // ScheduleRequest is declared with WithOne against both Schedule and User.
+                    // ScheduleRequest is declared with WithMany against both Schedule and User.
                     // Deleting the schedule or the user cascades to these requests, and from there
                     // to their execution requests.
                     b.HasOne("AlraLio.Domain.Schedules.Entities.Schedule", "Schedule")
-                        .WithOne()
-                        .HasForeignKey("AlraLio.Domain.Playback.Entities.ScheduleRequest", "ScheduleId")
+                        .WithMany()
+                        .HasForeignKey("ScheduleId")
                         .OnDelete(DeleteBehavior.Cascade);
 
                     b.HasOne("AlraLio.Domain.Identity.Entities.User", "User")
-                        .WithOne()
-                        .HasForeignKey("AlraLio.Domain.Playback.Entities.ScheduleRequest", "UserId")
+                        .WithMany()
+                        .HasForeignKey("UserId")
                         .OnDelete(DeleteBehavior.Cascade);
                 });
 
