@@ -1462,9 +1462,9 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This is the only permissions subtype that names its own table; the others
-                    // take the table of their base type.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // This is the only permissions subtype that names its table; like the others
+                    // it uses the table of its base type.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
