@@ -1933,10 +1933,10 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // The discriminator still separates permission kinds, but this mapping names
-                    // its own table, so the configuration of a TPH subtype must agree with the
-                    // base.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // The discriminator still separates permission kinds, and this mapping names
+                    // the base table, because the configuration of a TPH subtype must agree with
+                    // the base.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });
