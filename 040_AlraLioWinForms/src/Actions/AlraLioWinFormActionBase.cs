@@ -112,9 +112,9 @@ namespace AlraLio.WinForms.Actions
 
             compilerResults = compiler.Compile(new[]{"System.Windows.Forms.dll",
                                 typeof(IResourceExchange).Assembly.Location});
-            // Every entry in Errors is reported, one line each, so any entry fails the compile
-            // step.
-            if (compilerResults.Errors.Count > 0)
+            // Every entry in Errors is reported, one line each, but only real errors (not
+            // warnings) fail the compile step.
+            if (compilerResults.Errors.HasErrors)
             {
                 StringBuilder sb = new StringBuilder();
                 foreach (CompilerError error in compilerResults.Errors)
