@@ -244,9 +244,9 @@ namespace AlraLio.WinForms.Actions
             {
                 return toolStripMenuItem;
             }
-            // Each drop-down entry is cast to ToolStripMenuItem, so a separator or other item type
-            // throws.
-            foreach (ToolStripMenuItem item in toolStripMenuItem.DropDownItems)
+            // Only ToolStripMenuItem entries are searched; separators and other item types are
+            // skipped.
+            foreach (ToolStripMenuItem item in toolStripMenuItem.DropDownItems.OfType<ToolStripMenuItem>())
             {
                 if (item.Name.Equals(autControlBase.Name))
                 {
@@ -556,8 +556,8 @@ namespace AlraLio.WinForms.Actions
             while (!foundingItems.Any() && numTries > 0)
             {
                 System.Threading.Thread.Sleep(AlraLioTimers.ASecond);
-                // Retries do not filter by type, so any control with this name ends the wait.
-                foundingItems = formParent.Controls.Find(itemName, true);
+                // Retries filter by type as well, so only a control of type T ends the wait.
+                foundingItems = formParent.Controls.Find(itemName, true).Where(x => x.GetType() == typeof(T));
                 numTries--;
             }
 
@@ -567,8 +567,7 @@ namespace AlraLio.WinForms.Actions
 
             try
             {
-                // A control of another type found by a retry makes the cast fail, which returns
-                // null.
+                // A failed cast returns null.
                 return foundingItems.Cast<T>().ToList();
             }
             catch (InvalidCastException)
