@@ -49,10 +49,10 @@ namespace AlraLio.WinForms.Extensions
             {
                 // For other item types the DisplayMember property is read by reflection. If it is
                 // missing, string items are used as they are, and anything else falls back to an
-                // empty string. A property value of null makes the ToString below throw.
+                // empty string. A property value of null also falls back to an empty string.
                 PropertyInfo propertyInfo = obj.GetType().GetProperty(listBox.DisplayMember);
                 if (propertyInfo != null)
-                    itemValue = propertyInfo.GetValue(obj, null);
+                    itemValue = propertyInfo.GetValue(obj, null) ?? string.Empty;
                 else
                 {
                     if (obj is string)
@@ -289,10 +289,9 @@ namespace AlraLio.WinForms.Extensions
                     break;
                 case "System.Windows.Forms.MenuStrip":
                     {
-                        // MenuStrip.Items is cast to ToolStripMenuItem in the foreach, so a
-                        // separator or text box at top level throws an InvalidCastException.
-                        // Nested levels filter with OfType instead.
-                        foreach (ToolStripMenuItem item in ((MenuStrip)control).Items)
+                        // MenuStrip.Items is filtered with OfType, so a separator or text box
+                        // at top level is left out, as on nested levels.
+                        foreach (ToolStripMenuItem item in ((MenuStrip)control).Items.OfType<ToolStripMenuItem>())
                         {
                             WinFormControlBaseData autCtrlBase = GetNewAutomationControl(item);
                             autCtrlBase.OnFormName = onFormName;
