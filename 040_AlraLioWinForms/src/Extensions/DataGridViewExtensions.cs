@@ -175,8 +175,8 @@ namespace AlraLio.WinForms.Extensions
                 // above.
                 if (IsCheckBoxCell(dataGridView, cell, out winFormActionResultBase))
                 {
-                    // Unlike the other calls into the grid, CellDefaultClick is not marshalled to
-                    // the UI thread; it runs on the caller's thread.
+                    // CellDefaultClick is queued on the UI thread, after the selection queued
+                    // above.
                     CellDefaultClick(dataGridView, autControlTableCell);
                     return winFormActionResultBase;
                 }
@@ -203,13 +203,16 @@ namespace AlraLio.WinForms.Extensions
 
         /// <summary>
         /// Raises the protected OnCellClick through reflection with the test data's column and row,
-        /// on the calling thread.
+        /// queued on the UI thread.
         /// </summary>
         private static void CellDefaultClick(DataGridView dataGridView, TableCellControlData autControlTableCell)
         {
             DataGridViewCellEventArgs dataGridViewCellEventArgs = new DataGridViewCellEventArgs(autControlTableCell.TableHeaderControl.Index, autControlTableCell.RowNumber);
             MethodInfo method = dataGridView.GetType().GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance);
-            method.Invoke(dataGridView, new object[] { dataGridViewCellEventArgs });
+            dataGridView.SafeInvokeAsync(c =>
+            {
+                method.Invoke(dataGridView, new object[] { dataGridViewCellEventArgs });
+            });
         }
 
         /// <summary>
@@ -308,7 +311,7 @@ namespace AlraLio.WinForms.Extensions
                             //Seta valor procurando pelo valor da lista dbo.Tabela.Coluna
                             if (displayMemberSplitted.Length > 0)
                             {
-                                value = dataRowItem.Row[displayMemberSplitted[displayMemberSplitted.Length - 1]].ToString();
+                                value = dataRowItem.Row[displayMemberSplitted[displayMemberSplitted.Length - 1]];
                             }
                             else //Se nao conseguir, seta pela primeira coluna
                             {
@@ -452,7 +455,7 @@ namespace AlraLio.WinForms.Extensions
         {
             try
             {
-                dataGridView.SafeInvokeAsync(c =>
+                dataGridView.SafeInvoke(c =>
                 {
                     dataGridView.Refresh();
                     dataGridView.Focus();
@@ -461,10 +464,12 @@ namespace AlraLio.WinForms.Extensions
                 // Row -1 addresses the column header, which makes OnCellClick behave like a header
                 // click.
                 DataGridViewCellEventArgs dataGridViewCellEventArgs = new DataGridViewCellEventArgs(autControlTableHeader.Index, -1);
-                // Unlike the cell actions, this is invoked on the calling thread rather than
-                // through SafeInvoke.
+                // Invoked on the UI thread through SafeInvoke, like the cell actions.
                 MethodInfo method = dataGridView.GetType().GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance);
-                method.Invoke(dataGridView, new object[] { dataGridViewCellEventArgs });
+                dataGridView.SafeInvoke(c =>
+                {
+                    method.Invoke(dataGridView, new object[] { dataGridViewCellEventArgs });
+                });
 
                 return new WinFormActionResultBaseData(WinFormActionResultEnum.SuccessLeftClick);
             }
@@ -562,7 +567,7 @@ namespace AlraLio.WinForms.Extensions
                                 var displayMemberSplitted = cell.DisplayMember.Split('.');
 
                                 //Seta valor procurando pelo valor da lista dbo.Tabela.Coluna
-                                if (displayMemberSplitted.Length > 0)
+                                if (displayMemberSplitted.Length > 0 && !string.IsNullOrEmpty(cell.DisplayMember))
                                 {
                                     comboValue = dataRowItem.Row[displayMemberSplitted[displayMemberSplitted.Length - 1]].ToString();
                                 }
