@@ -204,12 +204,16 @@ namespace AlraLio.WinForms.Extensions
             catch (Exception)
             {
                 // A retry restarts from the first segment, with a wait 1 s longer each time. After
-                // the retries are used up, failures are silently dropped.
+                // the retries are used up, the last failure is passed on to the caller.
                 if (tryTimes > 0)
                 {
                     tryTimes--;
                     timeToSleep += 1000;
                     NavigateFolders(pathSplitted, fileDialog, button, timeToSleep, tryTimes);
+                }
+                else
+                {
+                    throw;
                 }
             }
         }
