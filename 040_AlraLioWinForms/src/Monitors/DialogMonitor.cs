@@ -82,16 +82,18 @@ namespace AlraLio.WinForms.Monitors
         {
             AutomationElementCollection buttons = null;
             var loop = false;
-            // Busy-waits while the only invokable button is the cancel one, as happens on a partly
-            // built dialog; a dialog that really shows just a cancel button keeps this loop
-            // spinning forever.
+            var attempts = 0;
+            // Waits briefly while the only invokable button is the cancel one, as happens on a partly
+            // built dialog; a dialog that really shows just a cancel button is accepted after a
+            // bounded number of retries.
             while (!loop)
             {
                 //Quando da o defeito, o componente recupera um messagebox modal do outro sem que este esteja totalmente carregado.
                 //E acaba bugando
                 buttons = element.FindAll(TreeScope.Children, condition);
-                if (buttons.Count == 1 && buttons[0].Current.Name.ToLower().Contains("cancel"))
+                if (buttons.Count == 1 && buttons[0].Current.Name.ToLower().Contains("cancel") && ++attempts < 50)
                 {
+                    System.Threading.Thread.Sleep(20);
                 }
                 else
                     loop = true;
