@@ -25,6 +25,7 @@ namespace AlraLio.WinForms.Monitors
         /// the UI thread, concurrently with the form event handlers.
         /// </summary>
         private readonly Timer _formMonitorTimer;
+        private readonly object _allFormsLock = new object();
         private readonly AlraLioPlugins _alraLioPlugin;
         public AlraLioPlugins AlraLioPlugin { get { return _alraLioPlugin; } }
         private IPrincipal _currentPrincipal;
@@ -103,12 +104,12 @@ namespace AlraLio.WinForms.Monitors
             }
 
             FormManager formManagerToClose;
-            // When this is the only tracked form, the close is deferred by 5 seconds and the list
-            // is cleared at once rather than waiting for the Closed event.
+            // When this is the only tracked form, the close is deferred by 5 seconds and the form
+            // stays tracked until the Closed event removes it.
             if (AllForms.Count == 1 && (formManagerToClose = AllForms.FirstOrDefault(f => f.FormName.Equals(formName))) != null)
             {
                 CloseAsync(formManagerToClose.Form);
-                AllForms.Clear();
+                formManagerToClose.IsFormClosing = true;
             }
             else
             {
@@ -231,7 +232,10 @@ namespace AlraLio.WinForms.Monitors
                     _currentPrincipal = Thread.CurrentPrincipal;
 
                 IEnumerable<Form> openForms = GetOpenedForms();
+                var addedManagers = new List<FormManager>();
 
+                lock (_allFormsLock)
+                {
                 foreach (var openForm in openForms)
                 {
                     string formName = openForm.Name;
@@ -258,16 +262,7 @@ namespace AlraLio.WinForms.Monitors
                         };
 
                         AllForms.Add(manager);
-
-                        //Serão inscritos todos os forms do sistema que está sendo automado
-                        OnFormOpening(new FormMonitorEventArgs(manager));
-
-                        // Closed and Disposed both come here; the second call finds nothing
-                        // tracked and returns early.
-                        openForm.Closed += openForm_Closed;
-                        openForm.Disposed += openForm_Closed;
-                        openForm.VisibleChanged += OpenForm_VisibleChanged;
-                        openForm.Shown += OpenForm_Shown;
+                        addedManagers.Add(manager);
                     }
                 }
 
@@ -275,6 +270,22 @@ namespace AlraLio.WinForms.Monitors
                 //Remover os forms para nao ter problemas de recorrencia dentro do sistema
                 IEnumerable<Form> toRemove = AllForms.Select(x => x.Form).Except(openForms);
                 AllForms.RemoveAll(f => toRemove.Any(r => ReferenceEquals(r, f.Form)));
+                }
+
+                foreach (var manager in addedManagers)
+                {
+                    var openForm = manager.Form;
+
+                    //Serão inscritos todos os forms do sistema que está sendo automado
+                    OnFormOpening(new FormMonitorEventArgs(manager));
+
+                    // Closed and Disposed both come here; the second call finds nothing
+                    // tracked and returns early.
+                    openForm.Closed += openForm_Closed;
+                    openForm.Disposed += openForm_Closed;
+                    openForm.VisibleChanged += OpenForm_VisibleChanged;
+                    openForm.Shown += OpenForm_Shown;
+                }
             }
             catch (Exception)
             {
@@ -326,9 +337,12 @@ namespace AlraLio.WinForms.Monitors
         private void UpdateFormStatus(Form form, bool isFullyLoaded)
         {
             // This matches by name, so with duplicate names the first tracked form is updated.
+            lock (_allFormsLock)
+            {
             var formToUpdate = AllForms.FirstOrDefault(x => x.FormName.Equals(form.Name));
             if (formToUpdate != null)
                 formToUpdate.IsFullyLoaded = isFullyLoaded;
+            }
         }
 
         private void openForm_Closed(object sender, EventArgs e)
@@ -341,7 +355,11 @@ namespace AlraLio.WinForms.Monitors
                 _formMonitorTimer.Stop();
                 var formName = ((Form)sender).Name;
 
-                var formToRemove = AllForms.ToArray().FirstOrDefault(f => f.FormName.Equals(formName));
+                FormManager formToRemove;
+                FormManager[] formsToRemove;
+                lock (_allFormsLock)
+                {
+                formToRemove = AllForms.FirstOrDefault(f => f.FormName.Equals(formName));
                 if (formToRemove == null)
                     return;
 
@@ -349,16 +367,19 @@ namespace AlraLio.WinForms.Monitors
 
                 // Modal forms opened after the closing one go with it, and their FormClosing
                 // events are raised before the parent's.
-                var formsToRemove = AllForms.ToArray().Where(f => f.FormIndex > formToRemove.FormIndex && f.Form.Modal);
+                formsToRemove = AllForms.Where(f => f.FormIndex > formToRemove.FormIndex && f.Form.Modal).ToArray();
                 foreach (var formManager in formsToRemove)
                 {
                     formManager.IsFormClosing = true;
 
                     AllForms.Remove(formManager);
-                    OnFormClosing(new FormMonitorEventArgs(formManager));
                 }
 
                 AllForms.Remove(formToRemove);
+                }
+
+                foreach (var formManager in formsToRemove)
+                    OnFormClosing(new FormMonitorEventArgs(formManager));
                 OnFormClosing(new FormMonitorEventArgs(formToRemove));
             }
             catch (Exception)
