@@ -121,8 +121,26 @@ namespace AlraLio.WinForms.Playback
             // faulted.
             if ((_winFormClientProxy) !=null)
             {
-                ((IDisposable)_winFormClientProxy).Dispose();
-                _winFormClientProxy = null;
+                var channel = (ICommunicationObject)_winFormClientProxy;
+                try
+                {
+                    if (channel.State == CommunicationState.Faulted)
+                        channel.Abort();
+                    else
+                        ((IDisposable)_winFormClientProxy).Dispose();
+                }
+                catch (CommunicationException)
+                {
+                    channel.Abort();
+                }
+                catch (TimeoutException)
+                {
+                    channel.Abort();
+                }
+                finally
+                {
+                    _winFormClientProxy = null;
+                }
             }
         }
 
