@@ -58,12 +58,13 @@ namespace AlraLio.WinForms.Plugins
         /// drops the plugins found by the first and GetPlugin sees only the newest set.
         /// </summary>
         private static List<object> _loadedPlugins;
+        private static readonly object _pluginsLock = new object();
         private readonly Type[] _types;
         private readonly StringBuilder _loadedErrors;
         public static readonly string PluginsDefaultFolder = Path.Combine("AlraLio", "AutomationPlugins");
 
 
-        public string LoadedErrors { get { return _loadedErrors.ToString(); } }
+        public string LoadedErrors { get { lock (_loadedErrors) return _loadedErrors.ToString(); } }
         public static List<object> LoadedPlugins { get { return _loadedPlugins; } }
 
         public AlraLioPlugins(string path, Type[] types)
@@ -134,8 +135,9 @@ namespace AlraLio.WinForms.Plugins
                 {
                     // Only type-load failures are reported; any other failure for a file is
                     // swallowed and that file contributes no plugins.
-                    foreach (var loaderException in typeLoadException.LoaderExceptions)
-                        _loadedErrors.AppendLine(loaderException.Message);
+                    lock (_loadedErrors)
+                        foreach (var loaderException in typeLoadException.LoaderExceptions)
+                            _loadedErrors.AppendLine(loaderException.Message);
                 }
                 catch (Exception)
                 {
@@ -169,7 +171,8 @@ namespace AlraLio.WinForms.Plugins
             if (construtor != null)
             {
                 var genericAlraLioControlInfo = Activator.CreateInstance(type);
-                LoadedPlugins.Add(genericAlraLioControlInfo);
+                lock (_pluginsLock)
+                    LoadedPlugins.Add(genericAlraLioControlInfo);
             }
         }
 
@@ -183,11 +186,12 @@ namespace AlraLio.WinForms.Plugins
             if (string.IsNullOrEmpty(controlNamespace))
                 return default(T);
 
-            if (LoadedPlugins != null && LoadedPlugins.Any())
+            var loadedPlugins = SnapshotLoadedPlugins();
+            if (loadedPlugins != null && loadedPlugins.Any())
             {
                 // The scan follows load order, so when two plugins match, the one loaded first
                 // wins.
-                foreach (var loadedPlugin in LoadedPlugins)
+                foreach (var loadedPlugin in loadedPlugins)
                 {
                     try
                     {
@@ -208,6 +212,12 @@ namespace AlraLio.WinForms.Plugins
                 }
             }
             return default(T);
+        }
+
+        private static List<object> SnapshotLoadedPlugins()
+        {
+            lock (_pluginsLock)
+                return _loadedPlugins?.ToList();
         }
 
 
