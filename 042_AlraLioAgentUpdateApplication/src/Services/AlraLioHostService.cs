@@ -33,6 +33,7 @@ public class AlraLioHostService : IAlraLioHostService
     public async Task<byte[]> DownloadAgentAutoUpdateAsync()
     {
         var downloadResponse = await _client.GetAsync($"agent/auto-update");
+        downloadResponse.EnsureSuccessStatusCode();
         byte[] responseMessage = await downloadResponse.Content.ReadAsByteArrayAsync();
 
         return responseMessage;
