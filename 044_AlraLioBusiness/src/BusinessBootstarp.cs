@@ -106,9 +106,13 @@ namespace AlraLio.Business
         {
             // The agent is updated only while idle, with no unsent results, no queued or parallel
             // managers and no tracked tasks, so an update never interrupts a run.
+            bool hasManagers;
+            lock (_activityManagerList)
+                hasManagers = _activityManagerList.Any();
+
             if (_pendingTestsResultsList.Any() ||
                 GetServerActivitiesStatus().Any() ||
-                _activityManagerList.Any())
+                hasManagers)
                 return;
 
             try
@@ -215,19 +219,22 @@ namespace AlraLio.Business
             }
             else
             {
-                task = Task.Factory.StartNew(() => DoWork(activityData, token), token, TaskCreationOptions.None, _alraLioTaskScheduler);
+                task = Task.Factory.StartNew(() => DoWork(activityData, token), CancellationToken.None, TaskCreationOptions.None, _alraLioTaskScheduler);
             }
 
             // The continuation is bound to the same token, so it is cancelled rather than run
             // after Cancel, and the source is not disposed in that case.
             task.ContinueWith(arg => tokenSource.Dispose(), token);
 
-            _activityManagerList.Add(new ActivityManagerInfo()
+            lock (_activityManagerList)
             {
-                ActivityId = activityData.Id,
-                Task = task,
-                CancellationTokenSource = tokenSource
-            });
+                _activityManagerList.Add(new ActivityManagerInfo()
+                {
+                    ActivityId = activityData.Id,
+                    Task = task,
+                    CancellationTokenSource = tokenSource
+                });
+            }
         }
 
         /// <summary>
@@ -340,7 +347,8 @@ namespace AlraLio.Business
 
                 var activityInfo = GetActivityManager(activityManager.Id);
                 if (activityInfo != null)
-                    _activityManagerList.Remove(activityInfo);
+                    lock (_activityManagerList)
+                        _activityManagerList.Remove(activityInfo);
 
                 var testExecutionInfo = GetExecutionInfo(activityManager, testResults);
 
@@ -471,7 +479,8 @@ namespace AlraLio.Business
                     if (!activityInfo.Task.IsCompleted)
                         activityInfo.CancellationTokenSource.Cancel();
 
-                    _activityManagerList.Remove(activityInfo);
+                    lock (_activityManagerList)
+                        _activityManagerList.Remove(activityInfo);
                     // Only the queued managers are searched, so removing a parallel manager makes
                     // this throw; the exception is caught below and false is returned.
                     ChangeActivityStatus(activityInfo.ActivityId, ActivityStatusEnum.Removed);
@@ -489,7 +498,8 @@ namespace AlraLio.Business
 
         private ActivityManagerInfo GetActivityManager(string activityId)
         {
-            return _activityManagerList.FirstOrDefault(a => a.ActivityId == activityId);
+            lock (_activityManagerList)
+                return _activityManagerList.FirstOrDefault(a => a.ActivityId == activityId);
         }
 
         private void WriteActionLog(string id, string action)
