@@ -62,7 +62,7 @@ namespace AlraLio.Report.Generator.Reports.Fetchers
         /// The query fetches the latest run per scenario plus its step tree. GraphQL has no
         /// recursive fragments, so depth is spelled out: the root, one childrenFragment level, then
         /// four nested childrenChildren levels. Deeper steps are never fetched. childrenChildren
-        /// has no result field. Adding DTO fields requires adding them here too.
+        /// also fetches result. Adding DTO fields requires adding them here too.
         /// </summary>
         private static string GetQuery() => @"
                 query($graphProjectsIdsIn: [ID]){
@@ -149,6 +149,7 @@ namespace AlraLio.Report.Generator.Reports.Fetchers
                       tests{
                         result
                       }
+                      result
                     }";
     }
 }
