@@ -48,7 +48,7 @@ namespace AlraLio.Providers.EfCore
             {
                 (e.Entry.Entity as ISoftDelete).DeletedAt = DateTime.UtcNow;
                 // Turning Deleted into Modified keeps the row; this raises StateChanged again, so
-                // the general handler publishes a modified event after this deleted event.
+                // the general handler publishes a modified event for this entry.
                 e.Entry.State = EntityState.Modified;
                 var eventData = GetEntityEvent(e.Entry, typeof(EntityDeleted<>));
                 _events.PublishObject(eventData);
@@ -62,7 +62,7 @@ namespace AlraLio.Providers.EfCore
         private void ChangeTrackerStateChangedEventsHandler(object sender, EntityStateChangedEventArgs e)
         {
             // Only Entity types produce events; other tracked types are ignored.
-            if (e.Entry.Entity is Entity)
+            if (e.Entry.Entity is Entity && e.NewState == e.Entry.State)
             {
                 var entityEvent = GetEntityEvent(e.Entry);
                 if (entityEvent != null)
