@@ -86,7 +86,7 @@ namespace AlraLio.Engine.Http.Internal
                 AlraLio.Engine.Http.HttpMethod.Get => System.Net.Http.HttpMethod.Get,
                 AlraLio.Engine.Http.HttpMethod.Head => System.Net.Http.HttpMethod.Head,
                 AlraLio.Engine.Http.HttpMethod.Options => System.Net.Http.HttpMethod.Options,
-                AlraLio.Engine.Http.HttpMethod.Patch => new System.Net.Http.HttpMethod("Patch"),
+                AlraLio.Engine.Http.HttpMethod.Patch => new System.Net.Http.HttpMethod("PATCH"),
                 AlraLio.Engine.Http.HttpMethod.Post => System.Net.Http.HttpMethod.Post,
                 AlraLio.Engine.Http.HttpMethod.Put => System.Net.Http.HttpMethod.Put,
                 _ => throw new InvalidOperationException("HttpMethod not mapped")
