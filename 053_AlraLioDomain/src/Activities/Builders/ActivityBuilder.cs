@@ -411,13 +411,13 @@ namespace AlraLio.Domain.Activities.Builders
 
         /// <summary>
         /// A provider counts as existing only when both the resource id and the alias match, and a
-        /// null alias matches only null. The list is used without a null check.
+        /// null alias matches only null. A missing list counts as having no providers.
         /// </summary>
         public IActivityBuilder<T> AddCustomResourceProviderIfNotExists(long activityResourceId, string alias = null)
         {
             this._services.Repository.LoadCustomResources(Instance);
 
-            if(!Instance.CustomResources.OfType<ActivityResourceProvider>().Any(x => x.ActivityResourceId == activityResourceId && x.Alias == alias))
+            if(Instance.CustomResources == null || !Instance.CustomResources.OfType<ActivityResourceProvider>().Any(x => x.ActivityResourceId == activityResourceId && x.Alias == alias))
             {
                 AddCustomResourceProvider(res =>
                 {
