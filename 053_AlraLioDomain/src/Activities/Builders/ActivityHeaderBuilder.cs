@@ -130,7 +130,7 @@ namespace AlraLio.Domain.Activities.Builders
 
         /// <summary>
         /// Resources are matched by name; SingleOrDefault throws when two resources share the name.
-        /// A new resource gets its name only from the setter.
+        /// A new resource is given the requested name before the setter runs.
         /// </summary>
         public ActivityHeaderBuilder AddOrUpdateResource(string resourceName, Action<ActivityResource> setter)
         {
@@ -143,7 +143,8 @@ namespace AlraLio.Domain.Activities.Builders
                 resource = new ActivityResource(this._services.IdentityGen.Next())
                 {
                     ActivityHeader = Instance,
-                    ActivityHeaderId = Instance.Id
+                    ActivityHeaderId = Instance.Id,
+                    Name = resourceName
                 };
 
                 Instance.Resources.Add(resource);
