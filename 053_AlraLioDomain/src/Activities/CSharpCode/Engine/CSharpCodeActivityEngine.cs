@@ -32,7 +32,7 @@ namespace AlraLio.Domain.Activities.CSharpCode.Engine
         /// <summary>
         /// Stages are reported in order: compile, publish the assembly, find the action, run it.
         /// Compile errors mark the step failed instead of throwing; an AggregateException is turned
-        /// into a cancellation.
+        /// caused only by cancellation is turned into a cancellation; any other one propagates.
         /// </summary>
         public void Execute(IActivityContext<CSharpCodeActivity> context)
         {
@@ -58,7 +58,7 @@ namespace AlraLio.Domain.Activities.CSharpCode.Engine
             {
                 context.Status.SetFailed(cscce.Message);
             }
-            catch (AggregateException)
+            catch (AggregateException ae) when (ae.Flatten().InnerExceptions.All(e => e is OperationCanceledException))
             {
                 throw new OperationCanceledException();
             }
