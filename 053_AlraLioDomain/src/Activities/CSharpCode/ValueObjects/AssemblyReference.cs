@@ -24,7 +24,7 @@ namespace AlraLio.Domain.Activities.CSharpCode.ValueObjects
         /// <summary>
         /// Equality compares both Path and FullName with ordinal string equality.
         /// </summary>
-        public override bool Equals(object obj) => obj is AssemblyReference && (obj as AssemblyReference).Path.Equals(Path) && (obj as AssemblyReference).FullName.Equals(FullName);
+        public override bool Equals(object obj) => obj is AssemblyReference && string.Equals((obj as AssemblyReference).Path, Path) && string.Equals((obj as AssemblyReference).FullName, FullName);
 
         /// <summary>
         /// The hash is built from the same two fields as Equals, so equal references hash alike.
