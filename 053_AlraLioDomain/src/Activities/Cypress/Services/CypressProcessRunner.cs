@@ -20,8 +20,7 @@ public class CypressProcessRunner : ICypressProcessRunner
     }
 
     /// <summary>
-    /// Blocks until the process exits. Cancellation is only seen after each wait interval, so a
-    /// cancel can take up to an hour to take effect.
+    /// Blocks until the process exits. Cancellation stops the process and ends the wait at once.
     /// </summary>
     public CypressCommandExecutionResultDto Run(CypressCommandDto command, CancellationToken cancellationToken)
     {
@@ -78,10 +77,14 @@ public class CypressProcessRunner : ICypressProcessRunner
     private static void WaitForCompletion(IProcessResource resource, CancellationToken cancellationToken)
     {
         // Loops with no upper bound while the process runs and no cancellation is requested.
-        while (!resource.WaitForExit(CYPRESS_TIMEOUT_IN_MILLISECONDS))
+        using (cancellationToken.Register(() => StopProcess(resource)))
         {
-            cancellationToken.ThrowIfCancellationRequested();
+            while (!resource.WaitForExit(CYPRESS_TIMEOUT_IN_MILLISECONDS))
+            {
+                cancellationToken.ThrowIfCancellationRequested();
+            }
         }
+        cancellationToken.ThrowIfCancellationRequested();
     }
 
     private static void StopProcess(IProcessResource resource)
