@@ -73,12 +73,14 @@ namespace AlraLio.Domain.Activities.Project.Engine
 
             int stepCounter = 0;
             GraphProjectEdge currentEdge;
+            try
+            {
             while ((currentEdge = iterator.Next(condition)) != null)
             {
                 stepCounter++;
 
                 // Obtém o nó de origem para obter sua interface de resultado e selecionar o caminho a partir do mesmo
-                var sourceNodeContext = projectContext.Nodes.FirstOrDefault(x => x.Node.Uid == currentEdge.SourceNodeUid);
+                var sourceNodeContext = projectContext.Nodes.LastOrDefault(x => x.Node.Uid == currentEdge.SourceNodeUid);
                 // There is no source context for entry edges or sources that have not run. In that
                 // case the delay and interruption code are skipped and the target runs directly.
                 if (sourceNodeContext != null)
@@ -121,8 +123,12 @@ namespace AlraLio.Domain.Activities.Project.Engine
             // Define o estado final que indica se os testes da atividade foram executados com êxito ou não
             SetFinalTestResult(projectContext);
 
-            //Finaliza os recursos utilizados durante a execução do projeto
-            DisposeResources(projectContext);
+            }
+            finally
+            {
+                //Finaliza os recursos utilizados durante a execução do projeto
+                DisposeResources(projectContext);
+            }
 
             // Define o estado de conclusão
             projectContext.ActivityContext.Status.SetCompleted("Projeto finalizado.");
