@@ -128,6 +128,30 @@ namespace AlraLio.Domain.Tests
         }
 
         [Fact]
+        public async Task GraphProject_WithAnEdgeBackToTheRoot_RunsUntilThatEdgesInterruptionStopsIt()
+        {
+            var (root, next, rootUid, nextUid) = (NewCode("raiz", Passes), NewCode("seguinte", Passes), Guid.NewGuid(), Guid.NewGuid());
+            var project = _domain.InScope(sp => Get<IActivityManager<GraphProjectActivity, GraphProjectActivityBuilder>>(sp).Create(p =>
+            {
+                p.WithNewHeader(h => h.SetDisplayName("laco").AddoOwnerUserGroupPermissions(AllUserGroup.Id));
+                p.WithVersion("1").WithDescription("laco");
+                p.WithNewNodes().WithNewNode(n => n.WithUid(rootUid).WithActivityId(root)).WithNewNode(n => n.WithUid(nextUid).WithActivityId(next)).WithNewEdges();
+                p.WithNewEdge(e => e.WithUid(Guid.NewGuid()).WithSourceNodeUid(rootUid).WithTargetNodeUid(nextUid));
+                p.WithNewEdge(e =>
+                {
+                    e.WithUid(Guid.NewGuid()).WithSourceNodeUid(nextUid).WithTargetNodeUid(rootUid);
+                    e.WithCSharpInterruptionCode(c => c.Source = "using AlraLio.Engine.Activities; using AlraLio.Domain.Activities.Project.Contracts; "
+                        + "public class Gate : IGraphProjectInteruption { public bool Continue(IActivityContext context) { return false; } }");
+                });
+                p.WithNewResources().WithNewGarbageCollectorResources();
+            }).Id);
+
+            var logs = await RunAsync(project);
+
+            Assert.Equal(new[] { root, next }, logs.Skip(1).Select(x => x.ActivityId));
+        }
+
+        [Fact]
         public async Task Collection_InAGraphProject_RunsEveryItem_AndAnItemsErrorTakesTheErrorEdge()
         {
             var (passes, errs, onError) = (NewCode("passa", Passes), NewCode("falha", Errs), NewCode("erro", Passes));

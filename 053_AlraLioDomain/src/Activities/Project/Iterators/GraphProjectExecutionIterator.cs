@@ -114,6 +114,9 @@ namespace AlraLio.Domain.Activities.Project.Iterators
             if (!edge.TargetNode.TargetEdges.IsNullOrEmpty())
             {
                 var maxDepth = 0;
+                // While its branches are walked, the node counts as reached at every depth, so a
+                // loop back to it stops there.
+                visitedNode[edge.TargetNodeUid] = int.MaxValue;
                 foreach (var innerEdge in edge.TargetNode.TargetEdges)
                 {
                     var innerEdgeDepth = GetMaxExpectedIterationsRecursively(innerEdge, currentDepth + 1, visitedNode);
