@@ -15,7 +15,7 @@ namespace AlraLio.Domain.Activities.Project.Validations
             return new ValidationResult(new[]
             {
                 new ValidationItem(nameof(GraphProjectActivity.RootNodeUid), instance.RootNodeUid != default, "O identificador do nodo inicial é obrigatório"),
-                new ValidationItem(nameof(GraphProjectActivity.RootNodeUid), instance.Nodes.Any(x => x.Uid == instance.RootNodeUid), "Não há nenhuma Atividade no Projeto indicada como Atividade Inicial.")
+                new ValidationItem(nameof(GraphProjectActivity.RootNodeUid), instance.Nodes != null && instance.Nodes.Any(x => x.Uid == instance.RootNodeUid), "Não há nenhuma Atividade no Projeto indicada como Atividade Inicial.")
             });
         }
     }
