@@ -104,9 +104,8 @@ namespace AlraLio.Domain.Activities.Services
                     continue;
                 }
 
-                // MethodInfo.ToString already includes the parameter list, so the signature
-                // carries the parameters twice.
-                var signature = $"{method.ToString()}({string.Join(", ", method.GetParameters().Select(x => x.ParameterType.FullName))})";
+                // MethodInfo.ToString already includes the return type, name and parameter list.
+                var signature = method.ToString();
 
                 if (!method.TryGetSummary(out var description))
                 {
