@@ -36,7 +36,7 @@ namespace AlraLio.Domain.Activities.Soap.Engine
             // success, failure, success gives stages 1, 2 and 3.
             var stage = 1;
 
-            foreach (var item in context.Activity.Requests.DefaultIfEmpty())
+            foreach (var item in context.Activity.Requests)
             {
                 // Cancellation is checked before each request, so a cancel takes effect between
                 // requests rather than during one.
