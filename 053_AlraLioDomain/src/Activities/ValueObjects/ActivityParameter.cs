@@ -22,11 +22,13 @@ namespace AlraLio.Domain.Activities.ValueObjects
         public object DefaultValue { 
             get { 
                 // With no JSON, value types get their default and reference types without a
-                // parameterless constructor throw.
+                // parameterless constructor get null.
                 Type type = ActivityParameterTypeConvert.ToSystemType(Type); 
                 if (string.IsNullOrEmpty(DefaultValueJson))
                 {
-                    return Activator.CreateInstance(type);
+                    return type.IsValueType || type.GetConstructor(System.Type.EmptyTypes) != null
+                        ? Activator.CreateInstance(type)
+                        : null;
                 }
                 return JsonConvert.DeserializeObject(DefaultValueJson, type); 
             }
