@@ -32,7 +32,8 @@ namespace AlraLio.Domain.Agents.Services
         }
         /// <summary>
         /// Opens the packaged agent zip, writes the host Endpoint into its appsettings.json as
-        /// HostAddress, and packs it again; any failure is swallowed and leaves no sign.
+        /// HostAddress, and packs it again; any failure is swallowed, so the Host starts without an Agent
+        /// package (no AgentFiles) as with one.
         /// </summary>
         public void Sync()
         {
@@ -143,10 +144,12 @@ namespace AlraLio.Domain.Agents.Services
 
         private void ReplaceOldAgentZip(string agentTempDirectoryPath)
         {
-            // The old zip is deleted before the new one is written; if creating the new zip fails,
-            // no package is left.
-            File.Delete(AgentFiles.AgentZipFilePath);
-            ZipFile.CreateFromDirectory(agentTempDirectoryPath, AgentFiles.AgentZipFilePath);
+            // The new zip is written to a separate file first; the old one is replaced only once
+            // the new zip exists.
+            var newZipFilePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            ZipFile.CreateFromDirectory(agentTempDirectoryPath, newZipFilePath);
+            File.Copy(newZipFilePath, AgentFiles.AgentZipFilePath, true);
+            File.Delete(newZipFilePath);
         }
         private void ClearTempDirectory(string agentTempDirectoryPath)
         {
