@@ -31,6 +31,8 @@ namespace AlraLio.Domain.Credentials.GitRepository.Services
 
             // Monta a URL preservando o caminho original
             var pathAndQuery = repositoryUrl.Substring(repositoryUrl.IndexOf("://", StringComparison.Ordinal) + 3);
+            if (!string.IsNullOrEmpty(uri.UserInfo))
+                pathAndQuery = pathAndQuery.Substring(pathAndQuery.IndexOf('@') + 1);
 
             // The text after "://" is kept as typed instead of being rebuilt from the Uri, so the
             // path and query keep their original form.
