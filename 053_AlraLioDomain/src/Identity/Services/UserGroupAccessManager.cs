@@ -89,7 +89,7 @@ namespace AlraLio.Domain.Identity.Services
         /// <returns>Dictionary</returns>
         public IDictionary<long, IEnumerable<UserGroupAccess>> GetByUserId(params long[] ids)
         {
-            return ids.ToDictionary(key => key, value => GetByUserId(value));
+            return ids.Distinct().ToDictionary(key => key, value => GetByUserId(value));
         }
 
         /// <summary>
