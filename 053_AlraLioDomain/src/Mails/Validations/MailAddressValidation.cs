@@ -9,13 +9,13 @@ namespace AlraLio.Domain.Mails.Validations
         {
             try
             {
-                // Parsing with System.Net.Mail is the format check; only FormatException is turned
+                // Parsing with System.Net.Mail is the format check; FormatException and an empty address are turned
                 // into a failed item, so a null address fails differently.
                 new System.Net.Mail.MailAddress(address.Address);
 
                 return new ValidationItem(nameof(address.Address), true);
             }
-            catch (System.FormatException)
+            catch (System.Exception ex) when (ex is System.FormatException || (ex is System.ArgumentException && !(ex is System.ArgumentNullException)))
             {
                 // Message (Portuguese): the e-mail address format is invalid.
                 return new ValidationItem(nameof(address.Address), false, "O formato do endereço de email esta inválido");
