@@ -19,9 +19,9 @@ namespace AlraLio.Domain.Mails.ValueObjects
 
         public MailAttachment(String dataUri, String fileName)
         {
-            // Takes everything after the first comma as data, so the type group still holds
-            // markers such as ";base64"; non-Base64 data throws FormatException.
-            var match = Regex.Match(dataUri, "data:(?<type>.+?),(?<data>.+)");
+            // Takes everything after the first comma as data; a ";base64" marker is kept out of
+            // the type group, and non-Base64 data throws FormatException.
+            var match = Regex.Match(dataUri, "data:(?<type>.+?)(?:;base64)?,(?<data>.+)");
             Stream = new MemoryStream(Convert.FromBase64String(match.Groups["data"].Value));
             MediaType = match.Groups["type"].Value;
             FileName = fileName;
