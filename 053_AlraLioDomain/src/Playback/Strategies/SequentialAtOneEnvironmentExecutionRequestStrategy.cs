@@ -39,6 +39,10 @@ namespace AlraLio.Domain.Playback.Strategies
             long userId)
         {
             var requests = new List<ExecutionRequest>();
+            if (!scheduleActivities.Any())
+            {
+                return requests;
+            }
             // The agent is picked once before the loop, so every request goes to the same server.
             var executionEnvironment = GetMostAvailableExecutionEnvironment(onlineExecutionEnvironments);
             foreach (var scheduleActivity in scheduleActivities.OrderBy(x => x.SortKey))
