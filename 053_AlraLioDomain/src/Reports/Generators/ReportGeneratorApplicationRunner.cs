@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text.Json;
+using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using AlraLio.Domain.Reports.Builders;
 using AlraLio.Domain.Reports.Dtos;
@@ -41,6 +42,7 @@ namespace AlraLio.Domain.Reports.Generators
         {
             var procesStartInfo = GetProcessStartInfo(request, reportFilePath, graphProjectsIds, filtersDisplayName);
             _applicationManager.Start(procesStartInfo);
+            var errorReadTask = Task.Run(() => _applicationManager.GetProcessStandartError());
             // If the generator is still running after the timeout, execution goes on; the later
             // output read waits for it regardless.
             _applicationManager.WaitForExit(REPORT_GENERATION_TIMEOUT);
@@ -51,7 +53,7 @@ namespace AlraLio.Domain.Reports.Generators
             // as well.
             if (_applicationManager.GetExitCode() != 0)
             {
-                var errorMessage = _applicationManager.GetProcessStandartError();
+                var errorMessage = errorReadTask.Result;
 
                 return new ReportOutputDto
                 {
