@@ -51,8 +51,14 @@ namespace AlraLio.Domain.Reports.Generators
             }
             catch (Exception ex)
             {
-                // If this mail fails, MarkAsErrorAsync is not reached and the exception escapes.
-                await _reportGeneratorMailDispatcher.SendFailedMailMessage(request.SendTo, ex.Message);
+                // A failure to send this mail is ignored so the error is still recorded.
+                try
+                {
+                    await _reportGeneratorMailDispatcher.SendFailedMailMessage(request.SendTo, ex.Message);
+                }
+                catch (Exception)
+                {
+                }
                 await _versionAndUserGroupsGeneratingContext.MarkAsErrorAsync(ex.Message);
             }
         }
