@@ -244,7 +244,7 @@ namespace AlraLio.Domain.Tests
 
         private static readonly string[] ReportArguments =
         {
-            "--fetch-graph-projects-api-url=http://host/graphql", "--playback-log-url-template=http://host/playback/{playbackLogId}",
+            "--fetch-graph-projects-api-url=http://host/graphql?tenant=1", "--playback-log-url-template=http://host/playback/{playbackLogId}",
             "--auth-token=abc.def.ghi", "--report-file-path=/tmp/report.pdf", "--graph-projects-ids=3,7",
             "--requested-by-user-display-name=Ana", "--filters-display-name=Grupos: QA"
         };
@@ -252,7 +252,7 @@ namespace AlraLio.Domain.Tests
         [Theory]
         [InlineData(null, null, null)]
         [InlineData("--auth-token", null, "Token de autenticação não foi encontrado.")]
-        [InlineData("--auth-token", "--auth-token=abc=", "Token de autenticação não está no formato correto.")]
+        [InlineData("--auth-token", "--auth-token", "Token de autenticação não está no formato correto.")]
         public void ReportParameters_AreParsed_AndAMissingOrMalformedOneIsRefused(string replaced, string with, string error)
         {
             var args = ReportArguments.Where(x => replaced == null || !x.StartsWith(replaced)).Concat(with == null ? new string[0] : new[] { with }).ToArray();
@@ -263,7 +263,7 @@ namespace AlraLio.Domain.Tests
                 return;
             }
             var parameters = ReportGeneratorParametersParser.Parse(args);
-            Assert.Equal(("http://host/graphql", "abc.def.ghi", "/tmp/report.pdf", "Grupos: QA"), (parameters.FetchGraphProjectsApiUrl, parameters.AuthToken, parameters.ReportFilePath, parameters.FiltersDisplayName));
+            Assert.Equal(("http://host/graphql?tenant=1", "abc.def.ghi", "/tmp/report.pdf", "Grupos: QA"), (parameters.FetchGraphProjectsApiUrl, parameters.AuthToken, parameters.ReportFilePath, parameters.FiltersDisplayName));
             Assert.Equal(new long[] { 3, 7 }, parameters.GraphProjectsIds);
         }
     }

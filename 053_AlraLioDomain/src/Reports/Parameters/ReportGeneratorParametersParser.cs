@@ -61,9 +61,9 @@ namespace AlraLio.Domain.Reports.Parameters
                 throw new InvalidOperationException($"{parameterDisplayName} não foi encontrado.");
             }
 
-            // Any extra '=' in the value gives more than two parts, which is rejected as a bad
-            // format, e.g. a URL with a query string.
-            var value = parameter.Split(ReportGeneratorParameters.PARAMETERS_SPLIT_CHARACTER);
+            // Only the first '=' separates key from value, so the value may itself contain '=',
+            // e.g. a URL with a query string.
+            var value = parameter.Split(new[] { ReportGeneratorParameters.PARAMETERS_SPLIT_CHARACTER }, 2, StringSplitOptions.None);
 
             if (value.Length != 2)
             {
