@@ -15,6 +15,7 @@ namespace AlraLio.Agent.Core.Playback.Services
     {
         public const string CacheKey = "Execution_request_cancellation_token_sources";
         private readonly IMemoryCache _cache;
+        private static readonly object _sync = new object();
 
         public CancellationTokenSourceManager(IMemoryCache cache)
         {
@@ -26,18 +27,24 @@ namespace AlraLio.Agent.Core.Playback.Services
         /// </summary>
         public void AddCancellationTokenSource(long requestId, CancellationTokenSource cancellationTokenSource)
         {
-            // Read, modify, write back. Two callers doing this at the same time can overwrite each
+            // Read, modify, write back, under a lock so concurrent callers do not overwrite each
             // other's change.
-            var tokenSources = GetCancellationTokenSources();
-            tokenSources.Add(requestId, cancellationTokenSource);
-            SetCancellationTokenSources(tokenSources);
+            lock (_sync)
+            {
+                var tokenSources = GetCancellationTokenSources();
+                tokenSources.Add(requestId, cancellationTokenSource);
+                SetCancellationTokenSources(tokenSources);
+            }
         }
 
         public CancellationTokenSource GetCancellationTokenSource(long requestId)
         {
-            if (GetCancellationTokenSources().TryGetValue(requestId, out CancellationTokenSource tokenSource))
+            lock (_sync)
             {
-                return tokenSource;
+                if (GetCancellationTokenSources().TryGetValue(requestId, out CancellationTokenSource tokenSource))
+                {
+                    return tokenSource;
+                }
             }
 
             return null;
@@ -48,9 +55,12 @@ namespace AlraLio.Agent.Core.Playback.Services
         /// </summary>
         public void RemoveCancellationTokenSource(long requestId)
         {
-            var tokenSources = GetCancellationTokenSources();
-            tokenSources.Remove(requestId);
-            SetCancellationTokenSources(tokenSources);
+            lock (_sync)
+            {
+                var tokenSources = GetCancellationTokenSources();
+                tokenSources.Remove(requestId);
+                SetCancellationTokenSources(tokenSources);
+            }
         }
 
         private IDictionary<long, CancellationTokenSource> GetCancellationTokenSources()
