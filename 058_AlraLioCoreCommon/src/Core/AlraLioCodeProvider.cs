@@ -151,7 +151,7 @@ namespace AlraLio.Core.Common.Core
                 _compilerParameters.GenerateInMemory = false;
                 // The options are appended, so calling this a second time adds a second /pdb
                 // switch.
-                _compilerParameters.CompilerOptions += string.Format(" /debug /pdb:{0}", pdbFile);
+                _compilerParameters.CompilerOptions += string.Format(" /debug /pdb:\"{0}\"", pdbFile);
 
                 cSharpCodeFile = Path.ChangeExtension(outputFilename, "cs");
                 File.WriteAllText(cSharpCodeFile, string.Join(Environment.NewLine, _cSharpCode));
