@@ -70,8 +70,8 @@ namespace AlraLio.Core.Common.Extensions
         /// <returns></returns>
         public static IEnumerable<object> GetExportedValuesByType(this CompositionContainer container, Type type)
         {
-            // Returns the exports for the first matching definition. The results are Export
-            // objects, not their values, and are empty when nothing matches.
+            // Returns the exported values for the first matching definition, and is empty when
+            // nothing matches.
             foreach (var part in container.Catalog.Parts)
             {
                 foreach (var definition in part.ExportDefinitions)
@@ -80,15 +80,14 @@ namespace AlraLio.Core.Common.Extensions
                     {
                         var contractName = AttributedModelServices.GetContractName(type);
 
-                        // ExactlyOne cardinality means several matching exports make GetExports
-                        // throw here, and that exception is not caught.
+                        // ZeroOrMore cardinality lets several matching exports be returned together.
                         var pInportDefinition = new ContractBasedImportDefinition(contractName, contractName, null,
-                            ImportCardinality.ExactlyOne,
+                            ImportCardinality.ZeroOrMore,
                             false, false, CreationPolicy.Any);
 
                         var exports = container.GetExports(pInportDefinition);
 
-                        return exports;
+                        return exports.Select(e => e.Value).ToList();
                     }
                 }
             }
@@ -116,7 +115,7 @@ namespace AlraLio.Core.Common.Extensions
                     if (definition.ContractName == typeof(T).FullName)
                     {
                         if (predicate(definition.Metadata))
-                            return (T)part.CreatePart().GetExportedValue(definition);
+                            return (T)container.GetExports(new ImportDefinition(ed => ed.ContractName == definition.ContractName && predicate(ed.Metadata), definition.ContractName, ImportCardinality.ZeroOrMore, false, false)).First().Value;
                     }
                 }
             }
