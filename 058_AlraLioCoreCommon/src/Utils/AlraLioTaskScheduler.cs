@@ -16,6 +16,7 @@ namespace AlraLio.Core.Common.Utils
             _tasksCollection = new BlockingCollection<Task>();
 
             var thread = new Thread(Execute);
+            _thread = thread;
 
             // A newly created thread is never alive, so it always starts here.
             if (!thread.IsAlive)
@@ -30,6 +31,8 @@ namespace AlraLio.Core.Common.Utils
         }
 
         private readonly BlockingCollection<Task> _tasksCollection;
+
+        private readonly Thread _thread;
 
         protected override void QueueTask(Task task)
         {
@@ -55,6 +58,9 @@ namespace AlraLio.Core.Common.Utils
                 return;
 
             _tasksCollection.CompleteAdding();
+            if (Thread.CurrentThread == _thread)
+                return;
+            _thread.Join();
             _tasksCollection.Dispose();
         }
 
