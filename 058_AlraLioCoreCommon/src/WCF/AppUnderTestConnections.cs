@@ -27,12 +27,15 @@ namespace AlraLio.Core.Common.WCF
             {
                 // Lazily creates the list so the property returns an empty list instead of failing
                 // before any instance has been constructed.
-                if (_confirmEndPointAdresses == null)
+                lock (_syncRoot)
                 {
-                    _confirmEndPointAdresses = new List<ConfirmEndPointAdress>();
-                }
+                    if (_confirmEndPointAdresses == null)
+                    {
+                        _confirmEndPointAdresses = new List<ConfirmEndPointAdress>();
+                    }
 
-                return _confirmEndPointAdresses.Select(x => x.endpointAddressesConfirm).ToList();
+                    return _confirmEndPointAdresses.Select(x => x.endpointAddressesConfirm).ToList();
+                }
             }
         }
 
@@ -44,6 +47,11 @@ namespace AlraLio.Core.Common.WCF
         /// Lista de endpoints de serviço confirmados
         /// </summary>
         private static List<ConfirmEndPointAdress> _confirmEndPointAdresses;
+
+        /// <summary>
+        /// Guards every read and change of the shared list across timer and announcement threads.
+        /// </summary>
+        private static readonly object _syncRoot = new object();
 
         /// <summary>
         /// Fires every 30000 ms, that is every 30 seconds, to prune entries whose process is gone.
@@ -71,7 +79,10 @@ namespace AlraLio.Core.Common.WCF
             _announcementServiceHost.Open();
             // The list is static, so constructing a second instance clears the entries gathered by
             // the first.
-            _confirmEndPointAdresses = new List<ConfirmEndPointAdress>();
+            lock (_syncRoot)
+            {
+                _confirmEndPointAdresses = new List<ConfirmEndPointAdress>();
+            }
 
             _connectionsMonitor = new Timer(30000);
             _connectionsMonitor.Elapsed += _connectionsMonitor_Elapsed;
@@ -88,25 +99,27 @@ namespace AlraLio.Core.Common.WCF
             {
                 _connectionsMonitor.Stop();
 
-                // Iterates over a copy because entries are removed from the underlying list inside
-                // the loop.
-                _confirmEndPointAdresses.ToList().ForEach(p =>
+                lock (_syncRoot)
                 {
-                    // Segments[0] is "/", so Segments[1] is the first path segment, such as
-                    // "WinFormManager1234/".
-                    var pidToFind = p.endpointAddressesConfirm.Uri.Segments[1];
-
-                    // Convert.ToInt32 accepts the trailing slash left on the segment, so
-                    // "WinFormManager1234/" yields 1234 only if the segment has no slash; a path
-                    // segment with a slash makes this throw FormatException.
-                    var pid = Convert.ToInt32(pidToFind.Substring(WinFormServiceName.Length));
-
-                    if (!ProcessExists(pid, _confirmEndPointAdresses))
+                    // Iterates over a copy because entries are removed from the underlying list inside
+                    // the loop.
+                    _confirmEndPointAdresses.ToList().ForEach(p =>
                     {
-                        var itemToRomove = _confirmEndPointAdresses.Where(x => x.pid == pid).First();
-                        _confirmEndPointAdresses.Remove(itemToRomove);
-                    }
-                });
+                        // Segments[0] is "/", so Segments[1] is the first path segment, such as
+                        // "WinFormManager1234/".
+                        var pidToFind = p.endpointAddressesConfirm.Uri.Segments[1];
+
+                        // The trailing slash left on the segment is trimmed, so "WinFormManager1234/"
+                        // yields 1234.
+                        var pid = Convert.ToInt32(pidToFind.Substring(WinFormServiceName.Length).TrimEnd('/'));
+
+                        if (!ProcessExists(pid, _confirmEndPointAdresses))
+                        {
+                            var itemToRomove = _confirmEndPointAdresses.Where(x => x.pid == pid).First();
+                            _confirmEndPointAdresses.Remove(itemToRomove);
+                        }
+                    });
+                }
             }
             finally
             {
@@ -142,11 +155,15 @@ namespace AlraLio.Core.Common.WCF
         {
             if (IsTheSameHost(e))
             {
-                // First() throws if no entry with that pid was recorded, for example an offline
-                // message for an instance never seen online.
-                var item = _confirmEndPointAdresses.Where(x =>
-                        x.pid == Convert.ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1].Substring(WinFormServiceName.Length))).First();
-                _confirmEndPointAdresses.Remove(item);
+                lock (_syncRoot)
+                {
+                    // Nothing is removed if no entry with that pid was recorded, for example an offline
+                    // message for an instance never seen online.
+                    var index = _confirmEndPointAdresses.FindIndex(x =>
+                            x.pid == Convert.ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1].Substring(WinFormServiceName.Length).TrimEnd('/')));
+                    if (index >= 0)
+                        _confirmEndPointAdresses.RemoveAt(index);
+                }
             }
         }
 
@@ -162,17 +179,20 @@ namespace AlraLio.Core.Common.WCF
             {
                 // Duplicate announcements for an address already held are skipped, so each
                 // endpoint appears once.
-                if (!_confirmEndPointAdresses.Where(x => x.endpointAddressesConfirm.Equals(e.EndpointDiscoveryMetadata.Address)).Any())
+                lock (_syncRoot)
                 {
-                    _confirmEndPointAdresses.Add(new ConfirmEndPointAdress
+                    if (!_confirmEndPointAdresses.Where(x => x.endpointAddressesConfirm.Equals(e.EndpointDiscoveryMetadata.Address)).Any())
                     {
-                        endpointAddressesConfirm = e.EndpointDiscoveryMetadata.Address,
-                        pid = Convert.ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1].Substring(WinFormServiceName.Length)),
-                        processName = Process.GetProcessById(Convert
-                                                                 .ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1]
-                                                                           .Substring(WinFormServiceName.Length)))
-                                             .ProcessName
-                    });
+                        _confirmEndPointAdresses.Add(new ConfirmEndPointAdress
+                        {
+                            endpointAddressesConfirm = e.EndpointDiscoveryMetadata.Address,
+                            pid = Convert.ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1].Substring(WinFormServiceName.Length).TrimEnd('/')),
+                            processName = Process.GetProcessById(Convert
+                                                                     .ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1]
+                                                                               .Substring(WinFormServiceName.Length).TrimEnd('/')))
+                                                 .ProcessName
+                        });
+                    }
                 }
             }
         }
