@@ -145,6 +145,8 @@ namespace AlraLio.Engine.WinForms.Extensions
                 {
                     Index = (input as WinFormsApi.ComboBoxItemData).Index1
                 };
+
+                input.Index = (input as WinFormsApi.ComboBoxItemData).Index1;
             }
             else if (input is WinFormsApi.TableControlData)
             {
