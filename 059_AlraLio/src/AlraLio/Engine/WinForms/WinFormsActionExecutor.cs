@@ -27,6 +27,14 @@ namespace AlraLio.Engine.WinForms
         /// </summary>
         public void StartNew()
         {
+            try
+            {
+                (_winformApi as IDisposable)?.Dispose();
+            }
+            catch (Exception)
+            {
+                // A client that can no longer close cleanly is simply replaced.
+            }
             _winformApi = new WinFormManagerServiceClient();
         }
 
