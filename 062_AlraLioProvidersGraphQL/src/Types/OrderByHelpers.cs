@@ -29,9 +29,11 @@ namespace AlraLio.Providers.GraphQL.Types
             where TQuery : class
         {
             var orderBy = context.GetOrderByParam<TContext>();
+            var first = true;
             foreach (var field in orderBy)
             {
-                query = OrderByPropertyOrField(query, field);
+                query = OrderByPropertyOrField(query, field, !first);
+                first = false;
             }
 
             return query;
@@ -43,9 +45,19 @@ namespace AlraLio.Providers.GraphQL.Types
         )
             where TQuery : class
         {
+            return OrderByPropertyOrField(query, propertyOrFieldName, false);
+        }
+
+        private static IQueryable<TQuery> OrderByPropertyOrField<TQuery>(
+            IQueryable<TQuery> query,
+            string propertyOrFieldName,
+            bool thenBy
+        )
+            where TQuery : class
+        {
             var elementType = typeof(TQuery);
             var (name, desc) = GetSortingParams(propertyOrFieldName);
-            var orderByName = desc ? "OrderBy" : "OrderByDescending";
+            var orderByName = desc ? (thenBy ? "ThenBy" : "OrderBy") : (thenBy ? "ThenByDescending" : "OrderByDescending");
 
             var parameter = System.Linq.Expressions.Expression.Parameter(elementType);
             var propertyOrField = System.Linq.Expressions.Expression.PropertyOrField(parameter, name);
