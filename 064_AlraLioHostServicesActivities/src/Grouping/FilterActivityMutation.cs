@@ -30,8 +30,8 @@ namespace AlraLio.Host.Services.Activities.Grouping
         protected override void BuildActivity( IResolveFieldContext<object> context, FilterActivityBuilder builder )
         {
             var dto = context.GetArgument<FilterActivityDto>( "data" );
-            // Parameters is dereferenced without a check, so the input has to include it.
-            builder.SetIdInParameter( dto.Parameters.IdIn ).SetTypeInParameter( dto.Parameters.TypeIn ).SetDisplayNameInParameter( dto.Parameters.DisplayNameIn ).SetIdNotInParameter( dto.Parameters.IdNotIn ).SetTagIdInParameter( dto.Parameters.TagIdIn );
+            // When Parameters is left out of the input, every criterion is set to null.
+            builder.SetIdInParameter( dto.Parameters?.IdIn ).SetTypeInParameter( dto.Parameters?.TypeIn ).SetDisplayNameInParameter( dto.Parameters?.DisplayNameIn ).SetIdNotInParameter( dto.Parameters?.IdNotIn ).SetTagIdInParameter( dto.Parameters?.TagIdIn );
         }
 
     }
