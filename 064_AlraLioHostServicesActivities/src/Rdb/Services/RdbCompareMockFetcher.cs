@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using AlraLio.Core.Domain.Repositories;
 using AlraLio.Core.Exceptions;
@@ -30,6 +31,7 @@ namespace AlraLio.Host.Services.Activities.Rdb.Services
         private readonly Domain.Credentials.DatabaseCredentials.Contracts.IDatabaseCredentialConnectionManager _databaseCredentialConnectionManager;
         private readonly IAgentConnectionStatusResolver _agentStatusResolver;
         private readonly IGraphQLRequestHandler _requestHandler;
+        private readonly SemaphoreSlim _requestLock = new SemaphoreSlim(1, 1);
 
         public RdbCompareMockFetcher(AlraLio.Core.Domain.Repositories.IRepository<AgentInstance> agents, AlraLio.Core.Domain.Repositories.IRepository<Domain.Credentials.DatabaseCredentials.Entities.DatabaseCredential> databaseCredentials, IEntityAccessControl<Credential, CredentialUserGroupPermissions> accessControl, AlraLio.Domain.Credentials.DatabaseCredentials.Contracts.IDatabaseCredentialConnectionManager databaseCredentialConnectionManager, IAgentConnectionStatusResolver agentStatusResolver, IGraphQLRequestHandler requestHandler)
         {
@@ -47,6 +49,7 @@ namespace AlraLio.Host.Services.Activities.Rdb.Services
         /// </summary>
         public async Task<RdbCompareMockDto> GetMockAsync(RdbCompareGetMockInput input)
         {
+            await _requestLock.WaitAsync();
             try
             {
                 // The agent is resolved before the credential, so an unknown or offline server is
@@ -102,6 +105,10 @@ namespace AlraLio.Host.Services.Activities.Rdb.Services
             catch (Exception ex)
             {
                 throw new ValidationException($"Não foi possível buscar o mock no servidor informado, verifique se o SQL informado é válido para a credencial de banco selecionada. Mensagem original: {ex.Message} {ex.InnerException?.Message ?? string.Empty}");
+            }
+            finally
+            {
+                _requestLock.Release();
             }
         }
 
