@@ -56,7 +56,6 @@ namespace AlraLio.Host.Services.Activities.Generics
                     var id = context.GetArgument<long>(ID_ARG);
 
                     _services.AcessControl.CheckCurrentUserHasAccessByActivityAsync(id).Wait();
-                    _services.AcessControl.CheckCurrentUserCanModifyByActivityAsync(id).Wait();
 
                     return _services.Loader.LoadByIdAsync(id);
                 });
