@@ -38,8 +38,7 @@ namespace AlraLio.Host.Services.Activities.Resources
                 .Resolve(GetAllHeadersFromFixedActivitiesTypes);
         }
         /// <summary>
-        /// Take runs before OrderBy, so the 50 rows kept are not chosen by display name; only those
-        /// kept are then sorted.
+        /// OrderBy runs before Take, so the 50 rows kept are the first ones by display name.
         /// </summary>
         private object GetAllHeadersFromFixedActivitiesTypes(IResolveFieldContext<object> context)
         {
@@ -50,8 +49,8 @@ namespace AlraLio.Host.Services.Activities.Resources
 
             var result = _headers.Store
                 .WithActivityType(types)
-                .Take(MAX_FIXED_ACTIVITIES_HEADERS_COUNT)
-                .OrderBy(x => x.DisplayName);
+                .OrderBy(x => x.DisplayName)
+                .Take(MAX_FIXED_ACTIVITIES_HEADERS_COUNT);
 
             return result;
         }
