@@ -34,8 +34,7 @@ namespace AlraLio.Host.Services.AgentProxy.Services
 
             if (!response.IsSuccess)
             {
-                // Only the single-call path checks IsSuccess; the batch path reads every
-                // response's Data as is.
+                // Both the single-call and batch paths check IsSuccess before reading Data.
                 throw new InvalidOperationException("Não foi possível executar a requisição SOAP no Agent. " + response.Message);
             }
 
@@ -78,6 +77,11 @@ namespace AlraLio.Host.Services.AgentProxy.Services
             var results = new System.Collections.Generic.List<SoapProxyResponseDto>();
             foreach (var response in responses)
             {
+                if (!response.IsSuccess)
+                {
+                    throw new InvalidOperationException("Não foi possível executar a requisição SOAP no Agent. " + response.Message);
+                }
+
                 results.Add(JsonConvert.DeserializeObject<SoapProxyResponseDto>(response.Data.ToString()));
             }
 
