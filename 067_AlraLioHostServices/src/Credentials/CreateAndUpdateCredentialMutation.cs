@@ -114,13 +114,16 @@ namespace AlraLio.Host.Services.Credentials
                     var userGroupIds = input.UserGroupPermissions?.Select(x => x.UserGroupId).ToArray() ?? new long[0];
 
                     await _accessControl.CheckCurrentUserCanModifyAsync(id);
+                    // Without the right to manage permissions, the permission entries in the input
+                    // are ignored, as for servers.
+                    var canManagePermissions = await _accessControl.UserCanManagePermissionsAsync(_authAccessor.Context.CurrentUser, id);
                     _authAccessor.Context.CheckUserGroupAccess(userGroupIds);
 
                     return await _manager.EditAsync(id, builder =>
                     {                        
                         builder.WithDisplayName(input.DisplayName);
 
-                        if (input.UserGroupPermissions.IsNullOrEmpty() == false)
+                        if (canManagePermissions && input.UserGroupPermissions.IsNullOrEmpty() == false)
                         {
                             var toKeepUserGroups = input.UserGroupPermissions.Select(x => x.UserGroupId);
                             builder.RemoveUserGroupPermissions(x => toKeepUserGroups.Contains(x.UserGroupId) == false);
