@@ -24,6 +24,7 @@ namespace AlraLio.Host.Services.Dashboards.Services
     public class QualityDashboardMemoryCache: IQualityDashboardMemoryCache
     {
         public const string CacheKey = "QualityDashboard";
+        private static readonly object _executionsLock = new object();
         private readonly IMemoryCache _memoryCache;
         private readonly IRepository<PlaybackLog> _playbackLogRepository;
         private readonly IRepository<GraphProjectActivity> _graphProjectRepository;
@@ -228,12 +229,15 @@ namespace AlraLio.Host.Services.Dashboards.Services
             var graphProject = _graphProjectRepository.Find(playbackLog.ActivityId);
             var execution = CreateExecution(graphProject, playbackLog);
 
-            var executions = GetExecutions();
-            // The newest finished run always overwrites the entry. StartedAt is not compared here
-            // as it is in Load.
-            executions[graphProject.Id] = execution;
+            lock (_executionsLock)
+            {
+                var executions = new Dictionary<long, GraphProjectExecution>(GetExecutions());
+                // The newest finished run always overwrites the entry. StartedAt is not compared here
+                // as it is in Load.
+                executions[graphProject.Id] = execution;
 
-            AddExecutionsToCache(executions);
+                AddExecutionsToCache(executions);
+            }
         }
 
         private IDictionary<long, GraphProjectExecution> GetExecutions()
