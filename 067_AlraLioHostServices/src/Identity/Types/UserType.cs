@@ -147,8 +147,8 @@ namespace AlraLio.Host.Services.Identity.Types
             var q = _environmentsAccessControl.Value
                 .GetAllPermissionsQuery(context.Source)
                 .Select(x => x.Environment)
-                .OrderBy(x => x.Id)
-                .Distinct();
+                .Distinct()
+                .OrderBy(x => x.Id);
             
             // The warning is added before the result is built, so it is reported even when the
             // page is empty.
