@@ -80,6 +80,11 @@ namespace AlraLio.Host.Services.Playback
                     var id = context.GetArgument<long>("id");
                     var request = await requestManager.Repository.FindAsync(id);
 
+                    if (request == null)
+                    {
+                        throw new ExecutionError("O identificador do pedido de execução é inválido");
+                    }
+
                     if (request.UserId != userContext.CurrentUser.Id)
                     {
                         throw new ExecutionError("O usuário não tem permisão para essa operação");
