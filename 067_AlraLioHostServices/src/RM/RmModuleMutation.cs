@@ -72,6 +72,7 @@ namespace AlraLio.Host.Services.RM
                         request.WithTimeout(data.Timeout);
                         request.WithUsername(data.Username);
                         request.WithPassword(data.Password);
+                        request.WithDomain(data.Domain);
                         request.WithPlainSoapMessage(message =>
                         {
                             // A missing Message leaves Action and Envelope null instead of

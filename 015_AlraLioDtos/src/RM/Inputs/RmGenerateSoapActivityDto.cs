@@ -14,6 +14,7 @@ namespace AlraLio.Dtos.RM.Inputs
         public SoapRequestMessageDto Message { get; set; }
         public string Username { get; set; }
         public string Password { get; set; }
+        public string Domain { get; set; }
         public string ActivityName { get; set; }
         public string ActivityDescription { get; set; }
         public string Version { get; set; }

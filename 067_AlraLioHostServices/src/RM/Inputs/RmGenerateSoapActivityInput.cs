@@ -33,10 +33,8 @@ namespace AlraLio.Host.Services.RM.Inputs
             Field<StringGraphType>("password")
                 .Description("Senha para autenticação (opcional)");
 
-            // Accepted but not read: the DTO has no Domain.
             Field<StringGraphType>("domain")
-                .Description("Domínio para autenticação (opcional)")
-                .NoClrMapping();
+                .Description("Domínio para autenticação (opcional)");
 
             // Endpoint, message and activityName are the only required fields.
             Field<NonNullGraphType<StringGraphType>>("activityName")
