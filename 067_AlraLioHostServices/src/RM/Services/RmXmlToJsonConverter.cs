@@ -117,8 +117,8 @@ namespace AlraLio.Host.Services.RM.Services
             // Só escapa conteúdo textual dentro de tags
             xml = TagContentRegex.Replace(xml, match =>
             {
-                return match.Value
-                    .Replace("&", "&amp;")
+                return Regex.Replace(match.Value,
+                        @"&(?!(?:amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "&amp;")
                     .Replace("<", "&lt;")
                     .Replace(">", "&gt;");
             });
