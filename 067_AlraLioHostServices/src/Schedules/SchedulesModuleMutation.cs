@@ -195,6 +195,8 @@ namespace AlraLio.Host.Services.Schedules
                 throw new EntityNotFoundException("O Agendamento não existe");
             }
 
+            _accessControl.CheckCurrentUserHasAccessAsync(scheduleId).GetAwaiter().GetResult();
+
             _backgroundJobManager.Enqueue<IScheduleRequestManager>(manager => manager.CreateScheduleRequestFromSchedule(scheduleId, currentUserId));
 
             return true;
