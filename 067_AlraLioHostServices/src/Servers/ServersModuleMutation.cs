@@ -95,6 +95,11 @@ namespace AlraLio.Host.Services.Servers
             // the input are ignored.
             var canManagePermissions = await _accessControl.UserCanManagePermissionsAsync(_authAccessor.Context.CurrentUser, id);
 
+            // The caller must have access to every group named in the input before permissions
+            // are changed.
+            if (canManagePermissions && !data.UserGroupPermissions.IsNullOrEmpty())
+                _authAccessor.Context.CheckUserGroupAccess(data.UserGroupPermissions.Select(x => x.UserGroupId).ToArray());
+
             return await _manager.EditAsync(x => x.Id == id, builder =>
             {
                 builder.SetName(data.Name);
