@@ -62,8 +62,8 @@ namespace AlraLio.Host.Services.Servers
                 .Select(x => x.Server)
                 .Where(x => x.Name.Contains(queryString.ToLowerInvariant()))
                 .Select(x => x.Name)
-                .OrderBy(x => x)
-                .Distinct();
+                .Distinct()
+                .OrderBy(x => x);
 
             return context.GetPaginationResult(queryable);
         }
@@ -74,8 +74,8 @@ namespace AlraLio.Host.Services.Servers
             // Distinct.
             var queryable = _accessControl.GetAllPermissionsQuery(context.Source.CurrentUser)
                 .Select(x => x.Server)
-                .OrderBy(x => x.Id)
-                .Distinct();
+                .Distinct()
+                .OrderBy(x => x.Id);
 
             return context.GetPaginationResult(queryable);
         }
