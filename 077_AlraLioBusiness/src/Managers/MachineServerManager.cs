@@ -12,17 +12,21 @@ using AlraLio.Core.Contracts;
 namespace AlraLio.Business.Managers
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
-    public class MachineServerManager : ManagerBase, IMachineServerManagerService
+    public class MachineServerManager : ManagerBase, IMachineServerManagerService, IPartImportsSatisfiedNotification
     {
         [Import]
         private IBusinessEngineFactory _businessEngineFactory;
-        private readonly IMachineServerEngine _machineServerEngine;
+        private IMachineServerEngine _machineServerEngine;
 
         /// <summary>
-        /// The factory is read inside the constructor, so it has to be set before construction. A
-        /// field import is filled only after the constructor runs.
+        /// The factory is read once the imports are satisfied, because a field import is filled
+        /// only after the constructor runs.
         /// </summary>
         public MachineServerManager()
+        {
+        }
+
+        void IPartImportsSatisfiedNotification.OnImportsSatisfied()
         {
             _machineServerEngine = _businessEngineFactory.GetBusinessEngine<IMachineServerEngine>();
         }
