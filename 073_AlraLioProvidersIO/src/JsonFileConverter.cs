@@ -62,11 +62,11 @@ namespace AlraLio.Providers.IO
                 }
                 catch (JsonReaderException ex)
                 {
-                    throw new InvalidDataException($"Falha ao interpretar o conteúdo JSON do arquivo '{fileName}'. Verifique se o JSON está bem formado.", ex.InnerException);
+                    throw new InvalidDataException($"Falha ao interpretar o conteúdo JSON do arquivo '{fileName}'. Verifique se o JSON está bem formado.", ex);
                 }
                 catch (JsonSerializationException ex)
                 {
-                    throw new InvalidDataException($"Falha ao desserializar o arquivo '{fileName}' para o tipo esperado.", ex.InnerException);
+                    throw new InvalidDataException($"Falha ao desserializar o arquivo '{fileName}' para o tipo esperado.", ex);
                 }
                 // A document that is just the literal null parses without error but yields null,
                 // so it is rejected here.
@@ -77,7 +77,7 @@ namespace AlraLio.Providers.IO
             }
             catch (System.Exception e) when (e is not System.ArgumentException && e is not InvalidDataException)
             {
-                throw new System.Exception($"Erro inesperado ao processar o arquivo '{file.FileName}'", e.InnerException);
+                throw new System.Exception($"Erro inesperado ao processar o arquivo '{file.FileName}'", e);
             }
         }
 

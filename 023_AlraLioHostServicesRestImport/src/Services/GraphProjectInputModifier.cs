@@ -84,9 +84,8 @@ namespace AlraLio.Host.Services.Rest.Import.Services
             }
             catch (Exception ex)
             {
-                // Only the inner exception is passed on, so an exception thrown directly without
-                // an inner one loses its details.
-                throw new Domain.Identity.Services.NotAllowedException($"Falha ao configurar permissões do projeto Id Original {projectToImport.Project.Id}.", ex.InnerException);
+                // The caught exception is kept as the inner exception.
+                throw new Domain.Identity.Services.NotAllowedException($"Falha ao configurar permissões do projeto Id Original {projectToImport.Project.Id}.", ex);
             }
         }
 
