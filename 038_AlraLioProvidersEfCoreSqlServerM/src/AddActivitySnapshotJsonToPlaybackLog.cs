@@ -1971,9 +1971,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                 b.HasIndex("TemplateId");
 
-                // This subtype is explicitly given its own table name, unlike its siblings, which
-                // use the base mapping.
-                b.ToTable("Templates_UserGroupPermissions");
+                // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                b.ToTable("Identity_UserGroupPermissions");
 
                 b.HasDiscriminator().HasValue("Template");
             });

@@ -2001,9 +2001,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This one permissions subtype is mapped to its own table instead of the
-                    // shared table.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });

@@ -1465,7 +1465,7 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    b.ToTable("Templates_UserGroupPermissions");
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });

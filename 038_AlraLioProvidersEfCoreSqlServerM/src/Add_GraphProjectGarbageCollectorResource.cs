@@ -1672,9 +1672,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This subtype names its own table, unlike the other permission subtypes,
-                    // which stay in Identity_UserGroupPermissions.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });

@@ -1608,8 +1608,8 @@ public class Add_SchedulePlaybackLog_UserGroupPermissions : Migration
 
                 b.HasIndex("TemplateId");
 
-                // This subtype names its own table, apart from the rest of the hierarchy.
-                b.ToTable("Templates_UserGroupPermissions");
+                // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                b.ToTable("Identity_UserGroupPermissions");
 
                 b.HasDiscriminator().HasValue("Template");
             });

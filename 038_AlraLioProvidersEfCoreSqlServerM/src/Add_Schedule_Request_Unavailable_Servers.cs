@@ -1478,9 +1478,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This subtype's mapping names its own table, while the other permission
-                    // subtypes have no table call of their own.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });

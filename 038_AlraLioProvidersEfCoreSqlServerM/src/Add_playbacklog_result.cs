@@ -1005,7 +1005,7 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
                     b.Property<long>("TemplateId")
                         .HasColumnName("TemplateId");
                     b.HasIndex("TemplateId");
-                    b.ToTable("Templates_UserGroupPermissions");
+                    b.ToTable("Identity_UserGroupPermissions");
                     b.HasDiscriminator().HasValue("Template");
                 });
             modelBuilder.Entity("AlraLio.Domain.Schedules.Entities.ScheduleMailAddressNotification", b =>

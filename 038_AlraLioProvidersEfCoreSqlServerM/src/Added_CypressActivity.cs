@@ -1978,9 +1978,8 @@ public class Added_CypressActivity : Migration
 
                 b.HasIndex( "TemplateId" );
 
-                // ToTable on a derived type is declared in this snapshot. Keep it in line with the
-                // entity configuration so the next diff stays empty.
-                b.ToTable( "Templates_UserGroupPermissions" );
+                // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                b.ToTable( "Identity_UserGroupPermissions" );
 
                 b.HasDiscriminator().HasValue( "Template" );
             } );

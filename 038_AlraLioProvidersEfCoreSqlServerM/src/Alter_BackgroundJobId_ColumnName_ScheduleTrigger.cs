@@ -647,8 +647,7 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
                 });
 
             // Permissions root. Every entity-specific subtype below stores its own foreign key
-            // column in Identity_UserGroupPermissions, except the template subtype, which names
-            // Templates_UserGroupPermissions.
+            // column in Identity_UserGroupPermissions.
             modelBuilder.Entity("AlraLio.Domain.Identity.Entities.EntityUserGroupPermissions", b =>
                 {
                     b.Property<long>("Id");
@@ -1577,9 +1576,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This is the only permissions subtype that names a table. All the other
-                    // subtypes stay in Identity_UserGroupPermissions.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });

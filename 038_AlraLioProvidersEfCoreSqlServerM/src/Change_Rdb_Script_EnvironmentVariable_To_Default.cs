@@ -1642,9 +1642,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                 b.HasIndex("TemplateId");
 
-                // This subtype is the only one given its own table name here. Its rows are not
-                // stored with the other permissions in Identity_UserGroupPermissions.
-                b.ToTable("Templates_UserGroupPermissions");
+                // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                b.ToTable("Identity_UserGroupPermissions");
 
                 b.HasDiscriminator().HasValue("Template");
             });

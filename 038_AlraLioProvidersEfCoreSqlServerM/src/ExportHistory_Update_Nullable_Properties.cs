@@ -1956,10 +1956,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // A derived type naming its own table, while the other permission subtypes
-                    // stay in Identity_UserGroupPermissions. The exact mapping comes from the
-                    // model classes; the snapshot only records it.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });

@@ -1369,11 +1369,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                     b.HasIndex("TemplateId");
 
-                    // This subtype has ToTable set to Templates_UserGroupPermissions, which
-                    // differs from the base table. In EF Core 2.2, derived types in a TPH
-                    // hierarchy cannot be mapped to a different table, so that name does not
-                    // decide where the rows are stored.
-                    b.ToTable("Templates_UserGroupPermissions");
+                    // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                    b.ToTable("Identity_UserGroupPermissions");
 
                     b.HasDiscriminator().HasValue("Template");
                 });

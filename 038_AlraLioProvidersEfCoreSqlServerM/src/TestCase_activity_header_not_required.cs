@@ -1612,9 +1612,8 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
 
                 b.HasIndex("TemplateId");
 
-                // This subtype is given its own table name, unlike the other permission subtypes,
-                // which stay in the base table.
-                b.ToTable("Templates_UserGroupPermissions");
+                // Like the other permission subtypes, this one is stored in Identity_UserGroupPermissions.
+                b.ToTable("Identity_UserGroupPermissions");
 
                 b.HasDiscriminator().HasValue("Template");
             });
