@@ -10,7 +10,7 @@ namespace AlraLio.Providers.EfCore.SqlServer.Migrations
     public partial class Initial : Migration
     {
         /// <summary>
-        /// Creates the model of Initial.2.cs: each table after the tables its foreign keys point
+        /// Creates the model of Initial.Designer.cs: each table after the tables its foreign keys point
         /// at, then the seeded rows, then the indexes.
         /// </summary>
         protected override void Up(MigrationBuilder migrationBuilder)
