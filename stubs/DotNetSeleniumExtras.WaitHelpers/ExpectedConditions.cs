@@ -1,5 +1,5 @@
 // Stand-in for DotNetSeleniumExtras.WaitHelpers (not served here): only the conditions that
-// 009_AlraLioEngineSelenium calls, written from its callers.
+// AlraLio.Engine.Selenium calls, written from its callers.
 using System;
 using OpenQA.Selenium;
 

@@ -1,5 +1,5 @@
 // Stand-in for the Hangfire.LiteDB package (not served here): only UseLiteDbStorage, which
-// 036_AlraLioProvidersHangfireLiteDB calls. Hands on to Hangfire.Storage.SQLite: jobs are kept in the
+// AlraLio.Providers.Hangfire.LiteDB calls. Hands on to Hangfire.Storage.SQLite: jobs are kept in the
 // file the connection string names (a path), so they outlive the process, and the workers poll it.
 using Hangfire.Storage.SQLite;
 

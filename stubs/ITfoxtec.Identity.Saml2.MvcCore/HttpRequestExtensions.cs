@@ -1,5 +1,5 @@
 // Stand-in for the ITfoxtec.Identity.Saml2.MvcCore package (not served here): the one member
-// 068_AlraLioHost calls (Auth/Saml2AuthResolver, Auth/Saml2Extensions), turning ASP.NET Core's
+// AlraLio.Host calls (Auth/Saml2AuthResolver, Auth/Saml2Extensions), turning ASP.NET Core's
 // request into ITfoxtec's generic request so Saml2PostBinding/Saml2RedirectBinding can read it.
 using System.Collections.Generic;
 using System.Collections.Specialized;

@@ -1,5 +1,5 @@
 // Stand-in for the IdGen package (not served here): a snowflake id generator with the members
-// 013_AlraLioCore calls. Layout: 41 bits of milliseconds since 2015-01-01 UTC, 10 bits of
+// AlraLio.Core calls. Layout: 41 bits of milliseconds since 2015-01-01 UTC, 10 bits of
 // generator id, 12 bits of sequence within the same millisecond.
 using System;
 

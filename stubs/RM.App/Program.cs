@@ -1,5 +1,5 @@
 // Stand-in for the vendor desktop application under test (RM.exe): it starts the AlraLio runtime
-// (019's AlraLioApi) in its own process, as the real application does, then runs its main form.
+// (AlraLio.App.Lib's AlraLioApi) in its own process, as the real application does, then runs its main form.
 // Under Mono it first names its process "RM", the name the real RM.exe runs under on Windows.
 using System;
 using System.IO;

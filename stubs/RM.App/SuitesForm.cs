@@ -17,7 +17,7 @@ namespace RM.App
 {
     public class SuitesForm : Form
     {
-        // A field, as the designer keeps it: 028 finds a form's ribbon among its fields.
+        // A field, as the designer keeps it: DevXControlsPlugin finds a form's ribbon among its fields.
         private readonly RibbonControl rbnPrincipal;
 
         public SuitesForm()

@@ -1,5 +1,5 @@
-// Stand-in for the vendor application's time-clock form: the vendor's toolbar (read by 033, its
-// links clicked through 028) on a form without a ribbon, and a label telling what was clicked.
+// Stand-in for the vendor application's time-clock form: the vendor's toolbar (read by PtoControlsPlugin, its
+// links clicked through DevXControlsPlugin) on a form without a ribbon, and a label telling what was clicked.
 using System.Windows.Forms;
 using RM.Pto.Batida.Grid;
 

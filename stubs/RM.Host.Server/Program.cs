@@ -1,5 +1,5 @@
-// Stand-in for the vendor's application server (RM.Host, not to be had here), answering what 034
-// and 035 send, with Basic authentication (--user, --password; both "mestre" unless given):
+// Stand-in for the vendor's application server (RM.Host, not to be had here), answering what AlraLio.Engine.Rm
+// and AlraLio.Agent.Services send, with Basic authentication (--user, --password; both "mestre" unless given):
 //   SOAP  POST wsDataServer/IwsDataServer: GetSchema, ReadView, ReadRecord, SaveRecord, DeleteRecordByKey
 //   SOAP  POST wsProcess/IwsProcess: GetJobParams, ExecuteWithXmlParams
 //   REST  GET RMSRestDataServer/getAvailableServices, GET RMSRestDataServer/service/{descriptor} (WADL)

@@ -1,6 +1,6 @@
 // Stand-in for OpenQA.Selenium.PhantomJS.PhantomJSDriverService of Selenium.WebDriver 3.13 (not in the
 // served 3.141.0): starts phantomjs as a WebDriver server (--webdriver=<port>) with the proxy settings
-// and extra arguments 029's ScriptWebBase sets.
+// and extra arguments AlraLio.Business.Contracts's ScriptWebBase sets.
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;

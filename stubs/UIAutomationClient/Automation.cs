@@ -1,5 +1,5 @@
-// Stand-in for Windows' UIAutomationClient (not in Mono): the members that 032's DialogBoxData,
-// 040's DialogMonitor/MessageBoxExtensions and the TestStack.White stand-in name. Under Mono/X11
+// Stand-in for Windows' UIAutomationClient (not in Mono): the members that AlraLio.Common.Contracts's DialogBoxData,
+// AlraLio.WinForms's DialogMonitor/MessageBoxExtensions and the TestStack.White stand-in name. Under Mono/X11
 // there is no UI Automation provider: the desktop root has no descendants, and handlers are kept
 // but never raised, so native dialogs are not reported.
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in for Windows' UIAutomationTypes (not in Mono): the identifier, event and exception types
-// that 040, 032 and the TestStack.White stand-in name. There is no UI Automation provider under
+// that AlraLio.WinForms, AlraLio.Common.Contracts and the TestStack.White stand-in name. There is no UI Automation provider under
 // Mono/X11, so no event is ever raised.
 namespace System.Windows.Automation
 {

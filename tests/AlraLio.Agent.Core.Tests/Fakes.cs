@@ -13,7 +13,7 @@ using AlraLio.HostApi.Playback;
 
 namespace AlraLio.Agent.Core.Tests
 {
-    /// <summary>The Host as the Agent sees it through 071's interfaces.</summary>
+    /// <summary>The Host as the Agent sees it through AlraLio.HostApi's interfaces.</summary>
     public class FakeHostApi : IAlraLioHostApi, IAgentsApi, IPlaybackApi
     {
         public PublishAgentInstanceDto Published;

@@ -44,8 +44,8 @@ using AlraLio.Providers.EfCore.SQLite;
 namespace AlraLio.Agent.Services.Tests
 {
     /// <summary>
-    /// The Agent's composition (082: AddAlraLioCore, AddAgentServices, SQLite) with the Host's playback log API
-    /// recorded; the queue, the job backend and the cancellation sources (054) do nothing here.
+    /// The Agent's composition (ValrelinAutomacaoAgent: AddAlraLioCore, AddAgentServices, SQLite) with the Host's playback log API
+    /// recorded; the queue, the job backend and the cancellation sources (AlraLio.Agent.Core) do nothing here.
     /// </summary>
     public sealed class AgentDomainFixture : IDisposable, IPlaybackApi
     {
@@ -60,7 +60,7 @@ namespace AlraLio.Agent.Services.Tests
                 .AddSingleton<IPlaybackApi>(this)
                 .AddSingleton(DispatchProxy.Create<IPlaybackManager, Nothing>()).AddSingleton(DispatchProxy.Create<IBackgroundJobManager, Nothing>())
                 .AddSingleton(DispatchProxy.Create<ICancellationTokenSourceManager, Nothing>())
-                // The Host's dashboard cache (067): its handlers do nothing here.
+                // The Host's dashboard cache (AlraLio.Host.Services): its handlers do nothing here.
                 .AddSingleton(DispatchProxy.Create<IQualityDashboardMemoryCache, Nothing>())
                 .BuildServiceProvider();
             Services.GetRequiredService<IEventBus>().AutoSubscribeEventHandlers();

@@ -33,7 +33,7 @@ using RM.Host.Server;
 namespace AlraLio.AgentApi.Tests
 {
     /// <summary>
-    /// The RM.Host stand-in and an Agent (035's services and controllers behind 045's token check,
+    /// The RM.Host stand-in and an Agent (AlraLio.Agent.Services's services and controllers behind AlraLio.Agent.Instance.Authorization's token check,
     /// its SQLite store on a temp file), both on 127.0.0.1 in this process.
     /// </summary>
     public sealed class AgentFixture : IAsyncLifetime

@@ -25,7 +25,7 @@ using Xunit;
 namespace AlraLio.Domain.Activities.Tests
 {
     /// <summary>
-    /// The Domain as the Host composes it (053 over 069 SQLite on a temp file, its event handlers
+    /// The Domain as the Host composes it (AlraLio.Domain over AlraLio.Providers.EfCore.SQLite SQLite on a temp file, its event handlers
     /// subscribed, the activities' shared resources synchronized), with the seeded root user signed
     /// in; one scope per request.
     /// </summary>
@@ -38,7 +38,7 @@ namespace AlraLio.Domain.Activities.Tests
             public User GetCurrentUser() => _users.Find(RootUser.Id);
         }
 
-        /// <summary>Stands in for the Host's dashboard cache (067, registered only with all the Host services); records the projects it is told of.</summary>
+        /// <summary>Stands in for the Host's dashboard cache (AlraLio.Host.Services, registered only with all the Host services); records the projects it is told of.</summary>
         public class DashboardCache : IQualityDashboardMemoryCache
         {
             public List<long> Added { get; } = new List<long>();
@@ -64,7 +64,7 @@ namespace AlraLio.Domain.Activities.Tests
             _services = new ServiceCollection()
                 .AddScoped<ICurrentUserResolver, RootUserResolver>()
                 .AddDomainAll()
-                .AddEngineRdb() // as the Host's activity services (064) add it
+                .AddEngineRdb() // as the Host's activity services (AlraLio.Host.Services.Activities) add it
                 .AddSingleton<IQualityDashboardMemoryCache>(Dashboard)
                 .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-{Guid.NewGuid():N}.sqlite")}")
                 .BuildServiceProvider();
@@ -100,7 +100,7 @@ namespace AlraLio.Domain.Activities.Tests
         /// <summary>
         /// With no error expected, the activity is saved and, through the created event, logged in its
         /// history (both read back in a new scope, the activity returned); then edited and deleted as the
-        /// Host's update and delete mutations do (067, 064), each change read back and logged in a new scope.
+        /// Host's update and delete mutations do (AlraLio.Host.Services, AlraLio.Host.Services.Activities), each change read back and logged in a new scope.
         /// Otherwise the build fails with that message.
         /// </summary>
         public TActivity Check<TActivity, TBuilder>(Action<TBuilder> build, string error)

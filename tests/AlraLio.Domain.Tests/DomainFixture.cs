@@ -54,7 +54,7 @@ namespace AlraLio.Domain.Tests
             Services = new ServiceCollection()
                 .AddDomainAll()
                 .AddDomainAllEngines()
-                // What the Agent's 035 adds for RDB activities (037's engine, 016's error messages).
+                // What the Agent's AlraLio.Agent.Services adds for RDB activities (AlraLio.Engine.Rdb's engine, AlraLio.Providers.Rdb's error messages).
                 .AddEngineRdb()
                 .AddRdbServices()
                 .AddProvidersEfCoreSQLite($"Data Source={Path.Combine(Path.GetTempPath(), $"alralio-{Guid.NewGuid():N}.sqlite")}")
@@ -64,7 +64,7 @@ namespace AlraLio.Domain.Tests
                 .AddSingleton<IPlaybackApi>(Api)
                 .AddSingleton<IPlaybackManager>(Queue)
                 .AddSingleton<ICancellationTokenSourceManager, TokenSources>()
-                // 067's dashboard cache, which the Host adds, is left out: its handlers do nothing here.
+                // AlraLio.Host.Services's dashboard cache, which the Host adds, is left out: its handlers do nothing here.
                 .AddSingleton(DispatchProxy.Create<IQualityDashboardMemoryCache, Nothing>())
                 .BuildServiceProvider();
 
@@ -129,7 +129,7 @@ namespace AlraLio.Domain.Tests
         public void DeleteRecurringJobById(string recurrentJobId) => throw new NotSupportedException();
     }
 
-    /// <summary>The Host's playback endpoints as the Agent calls them through 071.</summary>
+    /// <summary>The Host's playback endpoints as the Agent calls them through AlraLio.HostApi.</summary>
     public class RecordingPlaybackApi : IPlaybackApi
     {
         private long _lastId;

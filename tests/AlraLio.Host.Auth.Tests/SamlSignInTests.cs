@@ -29,7 +29,7 @@ namespace AlraLio.Host.Auth.Tests
         private static X509Certificate2 NewCertificate() =>
             IdpCertificate.LoadOrCreate(Path.Combine(Path.GetTempPath(), "host-auth-tests-" + Guid.NewGuid().ToString("N")));
 
-        // The IdP's auto-posting form, posted to the Host's POST /auth and read by 068's resolver.
+        // The IdP's auto-posting form, posted to the Host's POST /auth and read by AlraLio.Host's resolver.
         private static AuthResponse SignIn(X509Certificate2 trusted, string audience)
         {
             var idpRequest = new ITfoxtec.Identity.Saml2.Http.HttpRequest { Method = "GET", Query = new NameValueCollection() };

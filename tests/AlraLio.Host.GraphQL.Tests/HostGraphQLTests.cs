@@ -47,7 +47,7 @@ using Xunit;
 namespace AlraLio.Host.GraphQL.Tests
 {
     /// <summary>
-    /// The Host's composition (068 Program.cs) over a fresh SQLite file. The schema is left to the first request to
+    /// The Host's composition (AlraLio.Host Program.cs) over a fresh SQLite file. The schema is left to the first request to
     /// initialize, as in the Host, so the field middlewares given through the execution options reach it.
     /// </summary>
     public class Host : IDisposable
@@ -91,7 +91,7 @@ namespace AlraLio.Host.GraphQL.Tests
             Token = Services.GetRequiredService<ITokenGenerator>().GenerateToken(RootUser.UntrackedValue);
         }
 
-        /// <summary>Posts a document to 067's ApiController as the route /graphql gets it.</summary>
+        /// <summary>Posts a document to AlraLio.Host.Services's ApiController as the route /graphql gets it.</summary>
         public async Task<(int Status, JObject Body)> SendAsync(string query, bool withToken = true, JObject variables = null, string agentToken = null)
         {
             using var scope = Services.CreateScope();
@@ -257,7 +257,7 @@ namespace AlraLio.Host.GraphQL.Tests
             return (endpoint, received);
         }
 
-        /// <summary>A user queues a run on the Agent's server; the Agent logs it with its own documents and variables (006 PlaybackApi), signed with its agent token.</summary>
+        /// <summary>A user queues a run on the Agent's server; the Agent logs it with its own documents and variables (AlraLio.HostApi.Client PlaybackApi), signed with its agent token.</summary>
         [Fact]
         public async Task Playback_log_is_created_and_updated_by_the_agent_and_read_back()
         {

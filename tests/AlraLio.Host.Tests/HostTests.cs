@@ -78,7 +78,7 @@ namespace AlraLio.Host.Tests
         {
             var (status, body) = await GraphQLAsync("{ servers { serverList { total } } }", withToken: false);
 
-            // 062's controller answers 401 only for token exceptions; the authentication
+            // AlraLio.Providers.GraphQL's controller answers 401 only for token exceptions; the authentication
             // middleware's refusal is an ordinary GraphQL error (400).
             Assert.Equal(HttpStatusCode.BadRequest, status);
             Assert.Equal("Usuário não autenticado ou sem permissões.", (string)body["errors"][0]["message"]);

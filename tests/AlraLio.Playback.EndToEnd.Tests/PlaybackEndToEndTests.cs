@@ -53,9 +53,9 @@ namespace AlraLio.Playback.EndToEnd.Tests
             _host.UseKestrel(new Uri(_host.Url).Port);
             _host.StartServer();
 
-            // tests/<this>/bin/<Configuration>/<tfm>/ -> 082's bin/<Configuration>/<tfm>/
+            // tests/<this>/bin/<Configuration>/<tfm>/ -> ValrelinAutomacaoAgent's bin/<Configuration>/<tfm>/
             var bin = new DirectoryInfo(AppContext.BaseDirectory);
-            var agentBin = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../082_ValrelinAutomacaoAgent/bin", bin.Parent.Name, bin.Name));
+            var agentBin = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../ValrelinAutomacaoAgent/bin", bin.Parent.Name, bin.Name));
             _agent = Process.Start(new ProcessStartInfo("dotnet")
             {
                 WorkingDirectory = agentBin,

@@ -19,7 +19,7 @@ namespace AlraLio.Playback.EndToEnd.Tests
 {
     /// <summary>
     /// Runs pushed from the Host to the Agent program whose results travel back through the Host's
-    /// GraphQL: a C# code action's mail (007 -> mails.sendMail -> SMTP) and an HTTP request's alert.
+    /// GraphQL: a C# code action's mail (AlraLio.Engine.Mails -> mails.sendMail -> SMTP) and an HTTP request's alert.
     /// </summary>
     public class PlaybackMailAndAlertTests : IDisposable
     {
@@ -66,7 +66,7 @@ public class Notify : ICSharpCodeAction
             var agentUrl = "http://127.0.0.1:" + PlaybackEndToEndTests.FreePort();
             _agent = Process.Start(new ProcessStartInfo("dotnet")
             {
-                WorkingDirectory = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../082_ValrelinAutomacaoAgent/bin", bin.Parent.Name, bin.Name)),
+                WorkingDirectory = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../ValrelinAutomacaoAgent/bin", bin.Parent.Name, bin.Name)),
                 ArgumentList = { "ValrelinAutomacaoAgent.dll", "--HostAddress", _host.Url, "--Urls", agentUrl, "--AgentInstance:Endpoints:0", agentUrl,
                     "--ConnectionStrings:Agent", "Data Source=" + Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sqlite"),
                     "--ConnectionStrings:Hangfire", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db") },

@@ -102,7 +102,7 @@ namespace AlraLio.Report.Generator.Tests
                 var bin = new DirectoryInfo(AppContext.BaseDirectory);
                 _agent = Process.Start(new ProcessStartInfo("dotnet")
                 {
-                    WorkingDirectory = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../082_ValrelinAutomacaoAgent/bin", bin.Parent.Name, bin.Name)),
+                    WorkingDirectory = Path.GetFullPath(Path.Combine(bin.FullName, "../../../../../ValrelinAutomacaoAgent/bin", bin.Parent.Name, bin.Name)),
                     ArgumentList = { "ValrelinAutomacaoAgent.dll", "--HostAddress", host.Url, "--Urls", agentUrl, "--AgentInstance:Endpoints:0", agentUrl,
                         "--ConnectionStrings:Agent", "Data Source=" + _database + ".agent", "--ConnectionStrings:Hangfire", _database + ".agent.hangfire" },
                     RedirectStandardOutput = true

@@ -120,7 +120,7 @@ namespace AlraLio.WinForms.Runtime.Tests
             Assert.Contains(Cells(await Read(), "gridFuncionarios"), c => c.Value == "Beatriz" && c.RowNumber == 1);
 
             // Clicks go to the plug-ins by the item's type: a DevExpress grid cell and the ribbon's
-            // Novo to 028 (the cell on to 008), an UltraGrid cell to 051. Novo names the focused product.
+            // Novo to DevXControlsPlugin (the cell on to CommonControlsPlugin), an UltraGrid cell to InfragisticsControlsPlugin. Novo names the focused product.
             async Task<WinFormActionResult> Act(WinFormAction action, WinFormControlBaseData control) =>
                 (await client.ExecuteActionWinFormAsync(new WinFormActionParams
                 {
@@ -159,7 +159,7 @@ namespace AlraLio.WinForms.Runtime.Tests
             var links = (await Read()).Single(c => c.Name == "ucBarra").AutomationControls;
             Assert.Equal(new[] { "btnIncluir", "mnuArquivo" }, links.Select(c => c.Name));
 
-            // 033 records the links with DevExpress types: the click goes to 028, which finds the toolbar's bar.
+            // PtoControlsPlugin records the links with DevExpress types: the click goes to DevXControlsPlugin, which finds the toolbar's bar.
             var clicked = await client.ExecuteActionWinFormAsync(new WinFormActionParams
             {
                 Action = new WinFormActionData { WinFormAction = WinFormAction.LeftClick, WinFormControlBase = links[0] },

@@ -1,4 +1,0 @@
-using System.Runtime.Serialization;
-
-// The data contracts of this namespace travel under the namespace the WinForms client (059 WinFormsApi) expects.
-[assembly: ContractNamespace("http://www.valrelin.com/AlraLio", ClrNamespace = "AlraLio.Common.Contracts")]
