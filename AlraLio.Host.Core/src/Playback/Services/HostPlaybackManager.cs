@@ -25,15 +25,21 @@ namespace AlraLio.Host.Core.Playback.Services
             _agentConnectionStatusResolver = agentConnectionStatusResolver ?? throw new ArgumentNullException(nameof(agentConnectionStatusResolver));
         }
 
+        /// <summary>
+        /// Accepts either the server name, compared ignoring case, or the exact IP address.
+        /// </summary>
+        private AgentInstance FindAgent(string serverName)
+        {
+            return _agents.Store.AsEnumerable().FirstOrDefault(x =>
+                    x.ServerName.Equals(serverName, StringComparison.InvariantCultureIgnoreCase) ||
+                    x.IpAddress.Equals(serverName));
+        }
+
         public void Dequeue(ExecutionRequest req)
         {
             try
             {
-                // Accepts either the server name, compared ignoring case, or the exact IP
-                // address, as Enqueue does.
-                var agent = _agents.Store.AsEnumerable().FirstOrDefault(x =>
-                        x.ServerName.Equals(req.ServerName, StringComparison.InvariantCultureIgnoreCase) ||
-                        x.IpAddress.Equals(req.ServerName));
+                var agent = FindAgent(req.ServerName);
 
                 var response = _agentConnectionStatusResolver.GetGraphQlOnlineConnection(agent)
                                           .Request(new GraphQLRequestInput()
@@ -63,10 +69,7 @@ namespace AlraLio.Host.Core.Playback.Services
         /// </summary>
         public void Enqueue(ExecutionRequest req)
         {
-            // Accepts either the server name, compared ignoring case, or the exact IP address.
-            var agent = _agents.Store.AsEnumerable().FirstOrDefault(x =>
-                    x.ServerName.Equals(req.ServerName, StringComparison.InvariantCultureIgnoreCase) ||
-                    x.IpAddress.Equals(req.ServerName));
+            var agent = FindAgent(req.ServerName);
 
             var response = _agentConnectionStatusResolver.GetGraphQlOnlineConnection(agent)
                                       .Request(new GraphQLRequestInput()

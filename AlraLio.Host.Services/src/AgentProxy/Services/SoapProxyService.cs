@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
+using AlraLio.Core.Api;
 using AlraLio.AgentApi.Proxy;
 using AlraLio.Domain.Agents.Services;
 using AlraLio.Dtos.AgentProxy.Inputs;
@@ -30,11 +31,16 @@ namespace AlraLio.Host.Services.AgentProxy.Services
 
             var connection = await _agentConnectionStatusResolver.GetGraphQlOnlineConnection(input.ServerName);
 
-            var response = await _proxyApi.SoapRequestAsync(connection, input);
+            return ReadResponse(await _proxyApi.SoapRequestAsync(connection, input));
+        }
 
+        /// <summary>
+        /// Both the single-call and batch paths check IsSuccess before reading Data.
+        /// </summary>
+        private static SoapProxyResponseDto ReadResponse(DefaultResponse response)
+        {
             if (!response.IsSuccess)
             {
-                // Both the single-call and batch paths check IsSuccess before reading Data.
                 throw new InvalidOperationException("Não foi possível executar a requisição SOAP no Agent. " + response.Message);
             }
 
@@ -77,12 +83,7 @@ namespace AlraLio.Host.Services.AgentProxy.Services
             var results = new System.Collections.Generic.List<SoapProxyResponseDto>();
             foreach (var response in responses)
             {
-                if (!response.IsSuccess)
-                {
-                    throw new InvalidOperationException("Não foi possível executar a requisição SOAP no Agent. " + response.Message);
-                }
-
-                results.Add(JsonConvert.DeserializeObject<SoapProxyResponseDto>(response.Data.ToString()));
+                results.Add(ReadResponse(response));
             }
 
             return new SoapBatchProxyResponseDto
