@@ -105,13 +105,7 @@ namespace AlraLio.Core.Common.WCF
                     // the loop.
                     _confirmEndPointAdresses.ToList().ForEach(p =>
                     {
-                        // Segments[0] is "/", so Segments[1] is the first path segment, such as
-                        // "WinFormManager1234/".
-                        var pidToFind = p.endpointAddressesConfirm.Uri.Segments[1];
-
-                        // The trailing slash left on the segment is trimmed, so "WinFormManager1234/"
-                        // yields 1234.
-                        var pid = Convert.ToInt32(pidToFind.Substring(WinFormServiceName.Length).TrimEnd('/'));
+                        var pid = GetPid(p.endpointAddressesConfirm);
 
                         if (!ProcessExists(pid, _confirmEndPointAdresses))
                         {
@@ -159,8 +153,8 @@ namespace AlraLio.Core.Common.WCF
                 {
                     // Nothing is removed if no entry with that pid was recorded, for example an offline
                     // message for an instance never seen online.
-                    var index = _confirmEndPointAdresses.FindIndex(x =>
-                            x.pid == Convert.ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1].Substring(WinFormServiceName.Length).TrimEnd('/')));
+                    var pid = GetPid(e.EndpointDiscoveryMetadata.Address);
+                    var index = _confirmEndPointAdresses.FindIndex(x => x.pid == pid);
                     if (index >= 0)
                         _confirmEndPointAdresses.RemoveAt(index);
                 }
@@ -183,18 +177,25 @@ namespace AlraLio.Core.Common.WCF
                 {
                     if (!_confirmEndPointAdresses.Where(x => x.endpointAddressesConfirm.Equals(e.EndpointDiscoveryMetadata.Address)).Any())
                     {
+                        var pid = GetPid(e.EndpointDiscoveryMetadata.Address);
                         _confirmEndPointAdresses.Add(new ConfirmEndPointAdress
                         {
                             endpointAddressesConfirm = e.EndpointDiscoveryMetadata.Address,
-                            pid = Convert.ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1].Substring(WinFormServiceName.Length).TrimEnd('/')),
-                            processName = Process.GetProcessById(Convert
-                                                                     .ToInt32(e.EndpointDiscoveryMetadata.Address.Uri.Segments[1]
-                                                                               .Substring(WinFormServiceName.Length).TrimEnd('/')))
-                                                 .ProcessName
+                            pid = pid,
+                            processName = Process.GetProcessById(pid).ProcessName
                         });
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Segments[0] is "/", so Segments[1] is the first path segment, such as "WinFormManager1234/";
+        /// the trailing slash is trimmed, so it yields 1234.
+        /// </summary>
+        private static int GetPid(EndpointAddress address)
+        {
+            return Convert.ToInt32(address.Uri.Segments[1].Substring(WinFormServiceName.Length).TrimEnd('/'));
         }
 
         private bool IsTheSameHost(AnnouncementEventArgs e)
