@@ -111,13 +111,9 @@ namespace AlraLio.AutoUpdate
                 {
                     var destinationFilePath = GetEntryDestinationPath(localAgentDirectoryPath, entry);
 
-                    if (IsEntryDirectory(entry))
-                        Directory.CreateDirectory(Path.GetDirectoryName(destinationFilePath));
-                    else
-                    {
-                        Directory.CreateDirectory(Path.GetDirectoryName(destinationFilePath));
+                    Directory.CreateDirectory(Path.GetDirectoryName(destinationFilePath));
+                    if (!IsEntryDirectory(entry))
                         entry.ExtractToFile(destinationFilePath, true);
-                    }
                 }
         }
 

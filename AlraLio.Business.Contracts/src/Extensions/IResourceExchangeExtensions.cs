@@ -41,29 +41,16 @@ namespace AlraLio.Business.Contracts.Extensions
 
                     if (File.Exists(coverage.CodeCoverageFile))
                     {
-                        var copied = false;
-                        try
-                        {
-                            string original;
-                            var newFolder = GenerateFolder("\\\\coverage-server.example\\publico$", out original);
+                        string original;
+                        var newFolder = GenerateFolder("\\\\coverage-server.example\\publico$", out original);
 
-                            File.Copy(coverage.CodeCoverageFile, Path.Combine(newFolder, codeCoverageFileName));
-                            // Renaming the finished "_copying" folder to its final name means
-                            // readers of the share never see a half-copied file.
-                            Directory.Move(newFolder, original);
-                            copied = true;
-                        }
-                        catch
-                        {
-                            throw;
-                        }
-                        finally
-                        {
-                            // Deletes the local file only after a successful copy, so a failed
-                            // copy keeps it.
-                            if (copied)
-                                TryDeleteFile(coverage.CodeCoverageFile);
-                        }
+                        File.Copy(coverage.CodeCoverageFile, Path.Combine(newFolder, codeCoverageFileName));
+                        // Renaming the finished "_copying" folder to its final name means
+                        // readers of the share never see a half-copied file.
+                        Directory.Move(newFolder, original);
+                        // Deletes the local file only after a successful copy, so a failed
+                        // copy keeps it.
+                        TryDeleteFile(coverage.CodeCoverageFile);
                     }
                 }
             }

@@ -15,12 +15,11 @@ namespace AlraLio.Core.Common.Utils
         {
             _tasksCollection = new BlockingCollection<Task>();
 
-            var thread = new Thread(Execute);
-            _thread = thread;
+            _thread = new Thread(Execute);
 
             // A newly created thread is never alive, so it always starts here.
-            if (!thread.IsAlive)
-                thread.Start();
+            if (!_thread.IsAlive)
+                _thread.Start();
         }
 
         private void Execute()

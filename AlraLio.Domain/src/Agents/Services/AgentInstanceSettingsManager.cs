@@ -148,8 +148,7 @@ namespace AlraLio.Domain.Agents.Services
             // the new zip exists.
             var newZipFilePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             ZipFile.CreateFromDirectory(agentTempDirectoryPath, newZipFilePath);
-            File.Copy(newZipFilePath, AgentFiles.AgentZipFilePath, true);
-            File.Delete(newZipFilePath);
+            File.Move(newZipFilePath, AgentFiles.AgentZipFilePath, true);
         }
         private void ClearTempDirectory(string agentTempDirectoryPath)
         {
