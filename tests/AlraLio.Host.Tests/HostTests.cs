@@ -140,19 +140,24 @@ namespace AlraLio.Host.Tests
 
         private const string Permissions = "userGroupPermissions: [{ userGroupId: 1, canClone: true, canDuplicate: true, canDelete: true, canManagePermissions: true, canModify: true }]";
 
-        private async Task<JToken> CreateActivityAsync(string kind, string displayName, string data) =>
-            (await DataAsync($@"mutation {{ activities {{ {kind} {{ create(header: {{ displayName: ""{displayName}"", {Permissions} }},
+        private async Task<JToken> CreateActivityAsync(string kind, string displayName, string data, string permissions = Permissions) =>
+            (await DataAsync($@"mutation {{ activities {{ {kind} {{ create(header: {{ displayName: ""{displayName}"", {permissions} }},
                 data: {{ description: ""d"", version: ""1.0"", {data} }}) {{ id header {{ id }} }} }} }} }}"))["activities"][kind]["create"];
+
+        private async Task<HttpResponseMessage> SignInAsync(string email, string firstName, string lastName)
+        {
+            var idpRequest = new ITfoxtec.Identity.Saml2.Http.HttpRequest { Method = "GET", Query = new NameValueCollection() };
+            string postContent = new SamlIdp.SamlResponseIssuer("urn:saml-idp-stand-in", SamlIdp.IdpCertificate.LoadOrCreate(_host.IdpDirectory), "http://127.0.0.1:5080/auth", "urn:alralio:host")
+                .Issue(idpRequest, email, firstName, lastName).PostContent;
+            var form = Regex.Matches(postContent, "name=\"(\\w+)\" value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+
+            return await Client(withToken: false).PostAsync("auth", new FormUrlEncodedContent(form));
+        }
 
         [Fact]
         public async Task Signing_in_through_the_IdP_gives_a_token_that_graphql_takes()
         {
-            var idpRequest = new ITfoxtec.Identity.Saml2.Http.HttpRequest { Method = "GET", Query = new NameValueCollection() };
-            string postContent = new SamlIdp.SamlResponseIssuer("urn:saml-idp-stand-in", SamlIdp.IdpCertificate.LoadOrCreate(_host.IdpDirectory), "http://127.0.0.1:5080/auth", "urn:alralio:host")
-                .Issue(idpRequest, "ana@example.com", "Ana", "Silva").PostContent;
-            var form = Regex.Matches(postContent, "name=\"(\\w+)\" value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
-
-            var response = await Client(withToken: false).PostAsync("auth", new FormUrlEncodedContent(form));
+            var response = await SignInAsync("ana@example.com", "Ana", "Silva");
             Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             Assert.Equal("/callback-auth", response.Headers.Location.AbsolutePath);
             var (status, body) = await GraphQLAsync("{ currentUser { displayName } }", token: HttpUtility.ParseQueryString(response.Headers.Location.Query)["access_token"]);
@@ -205,6 +210,33 @@ namespace AlraLio.Host.Tests
 
             Assert.Equal("NOT_ALLOWED", (string)body.SelectToken("errors[0].extensions.code"));
             Assert.Equal(1, (int)(await DataAsync("{ environments { environmentList(displayName: \"env-modify-only\") { total } } }")).SelectToken("environments.environmentList.total"));
+        }
+
+        [Fact]
+        public async Task An_activity_is_not_read_cloned_or_changed_by_a_user_without_the_groups_right_for_it()
+        {
+            await SignInAsync("ana@example.com", "Ana", "Silva"); // the first user to sign in becomes an administrator
+            var bia = HttpUtility.ParseQueryString((await SignInAsync("bia@example.com", "Bia", "Souza")).Headers.Location.Query)["access_token"];
+            var biaId = (string)(await GraphQLAsync("{ currentUser { id } }", token: bia)).Item2.SelectToken("data.currentUser.id");
+            async Task<string> GroupAsync(string name, string members) => (string)(await DataAsync($"mutation {{ identity {{ createUserGroup(data: {{ displayName: \"{name}\", description: \"d\", parentId: 1, members: [{members}], mailAddresses: [] }}) {{ id }} }} }}")).SelectToken("identity.createUserGroup.id");
+            var owners = await GroupAsync("owners", "");
+            var editors = await GroupAsync("editors", $"{{ userId: {biaId}, roles: NONE }}");
+            // Every user is a member of group 1 (all users), so these activities give it no row.
+            var ownerRights = $"{{ userGroupId: {owners}, canClone: true, canDuplicate: true, canDelete: true, canManagePermissions: true, canModify: true }}";
+            string Rights(bool modify) => $"userGroupPermissions: [{ownerRights}, {{ userGroupId: {editors}, canClone: false, canDuplicate: false, canDelete: false, canManagePermissions: false, canModify: {modify.ToString().ToLower()} }}]";
+            var hidden = await CreateActivityAsync("fileCompareActivity", "rights-hidden", "leftFilePath: \"/a\", rightFilePath: \"/b\"", $"userGroupPermissions: [{ownerRights}]");
+            var locked = await CreateActivityAsync("fileCompareActivity", "rights-locked", "leftFilePath: \"/a\", rightFilePath: \"/b\"", Rights(modify: false));
+            var modifyOnly = (string)(await CreateActivityAsync("fileCompareActivity", "rights-modify", "leftFilePath: \"/a\", rightFilePath: \"/b\"", Rights(modify: true)))["header"]["id"];
+            async Task<string> RefusalAsync(string query) => (string)(await GraphQLAsync(query, token: bia)).Item2.SelectToken("errors[0].extensions.code");
+
+            Assert.Equal("NOT_ALLOWED", await RefusalAsync($"{{ activities {{ activity(id: {hidden["id"]}) {{ id }} }} }}"));
+            Assert.Equal("NOT_ALLOWED", await RefusalAsync($"{{ activities {{ header(id: {hidden["header"]["id"]}) {{ id }} }} }}"));
+            Assert.Equal("NOT_ALLOWED", await RefusalAsync($"mutation {{ activities {{ activity(id: {locked["id"]}) {{ clone(targetVersion: \"2.0\") {{ id }} }} }} }}"));
+            Assert.Equal("NOT_ALLOWED", await RefusalAsync($"mutation {{ activities {{ header(id: {locked["header"]["id"]}) {{ resources {{ createOrUpdate(name: \"r\", data: {{ name: \"r\", displayName: \"r\" }}) {{ name }} }} }} }} }}"));
+            Assert.Equal("NOT_ALLOWED", await RefusalAsync($"mutation {{ activities {{ header(id: {locked["header"]["id"]}) {{ resources {{ delete(name: \"r\") }} }} }} }}"));
+            await GraphQLAsync($"mutation {{ activities {{ header(id: {modifyOnly}) {{ update(data: {{ displayName: \"rights-modify\", userGroupPermissions: [{{ userGroupId: {editors}, canClone: true, canDuplicate: true, canDelete: true, canManagePermissions: true, canModify: true }}] }}) {{ id }} }} }} }}", token: bia);
+            var permissions = await DataAsync($"{{ activities {{ header(id: {modifyOnly}) {{ userGroupPermissions {{ canManagePermissions }} }} }} }}");
+            Assert.Equal(new[] { true, false }, permissions.SelectToken("activities.header.userGroupPermissions").Select(x => (bool)x["canManagePermissions"]).OrderByDescending(x => x));
         }
 
         // The export's zip holds one .json per exported entity; the import takes those files.

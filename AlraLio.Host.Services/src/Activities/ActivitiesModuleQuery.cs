@@ -267,17 +267,19 @@ namespace AlraLio.Host.Services.Activities
             return ctx.GetPaginationResult(result);
         }
 
-        private Task<ActivityHeader> GetActivityHeader(IResolveFieldContext<object> context)
+        private async Task<ActivityHeader> GetActivityHeader(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id", 0);
-            return _headersLoader.LoadByIdAsync(id);
+            await _accessControl.CheckCurrentUserHasAccessAsync(id);
+            return await _headersLoader.LoadByIdAsync(id);
         }
 
-        private Task<Activity> GetActivity(IResolveFieldContext<object> context)
+        private async Task<Activity> GetActivity(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument<long>("id", 0);
+            await _accessControl.CheckCurrentUserHasAccessByActivityAsync(id);
 
-            return _activitiesLoader.LoadByIdAsync(id);
+            return await _activitiesLoader.LoadByIdAsync(id);
         }
     }
 }

@@ -34,6 +34,7 @@ namespace AlraLio.Host.Services.Activities.Generics
                 .Argument<StringGraphType>("targetVersion", "Versão destino")
                 .ResolveAsync(async context => 
                 {
+                    await accessControl.CheckCurrentUserCanCloneByActivityAsync(context.Source);
                     var targetVersion = context.GetArgument<string>("targetVersion");
 
                     var source = await repository.FindAsync(context.Source);

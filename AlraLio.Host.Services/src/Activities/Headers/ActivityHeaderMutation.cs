@@ -94,6 +94,7 @@ namespace AlraLio.Host.Services.Activities.Headers
             var userGroupIds = data.UserGroupPermissions?.Select(x => x.UserGroupId).ToArray() ?? Array.Empty<long>();
 
             await _accessControl.CheckCurrentUserCanModifyAsync(context.Source);
+            var canManagePermissions = await _accessControl.UserCanManagePermissionsAsync(_authAccessor.Context.CurrentUser, context.Source);
 
             // The caller must have access to every group named in the input, or they could grant
             // rights to groups outside their own.
@@ -131,8 +132,9 @@ namespace AlraLio.Host.Services.Activities.Headers
                 }
 
                 // Same rule as resources, keyed by user group id: null keeps the current
-                // permissions, empty removes all of them.
-                if (data.UserGroupPermissions != null)
+                // permissions, empty removes all of them. Only a caller who may manage the
+                // permissions changes them.
+                if (canManagePermissions && data.UserGroupPermissions != null)
                 {
                     var toKeepUserGroups = data.UserGroupPermissions.Select(x => x.UserGroupId);
                     header.RemoveUserGroupPermissions(x => !toKeepUserGroups.Contains(x.UserGroupId));

@@ -5,6 +5,7 @@ using System.Linq;
 using AlraLio.Core.Domain.Services;
 using AlraLio.Domain.Activities.Builders;
 using AlraLio.Domain.Activities.Entities;
+using AlraLio.Domain.Activities.Services;
 using AlraLio.Dtos.Activities.Resources;
 using AlraLio.Host.Services.Activities.Resources.Inputs;
 using AlraLio.Host.Services.Activities.Resources.Types;
@@ -16,7 +17,7 @@ namespace AlraLio.Host.Services.Activities.Headers.Collections
     /// </summary>
     internal class ActivityHeaderResourcesMutation : ObjectGraphType<long>
     {
-        public ActivityHeaderResourcesMutation(IManager<ActivityResource, ActivityResourceBuilder> resources)
+        public ActivityHeaderResourcesMutation(IManager<ActivityResource, ActivityResourceBuilder> resources, IActivityAccessControl accessControl)
         {
             Field<ActivityResourceType, ActivityResource>()
                 .Name("createOrUpdate")
@@ -26,6 +27,7 @@ namespace AlraLio.Host.Services.Activities.Headers.Collections
                 .Argument<NonNullGraphType<ActivityResourceInput>>("data", "Informações do recurso")
                 .ResolveAsync(async (ctx) =>
                 {
+                    await accessControl.CheckCurrentUserCanModifyAsync(ctx.Source);
                     var name = ctx.GetArgument<string>("name");
                     var input = ctx.GetArgument<ActivityResourceDto>("data");
 
@@ -57,8 +59,9 @@ namespace AlraLio.Host.Services.Activities.Headers.Collections
                 .Name("delete")
                 .Description("Apagar um recurso que pertence a esse header de atividade")
                 .Argument<NonNullGraphType<StringGraphType>>("name", "Nome lógico do recurso")
-                .Resolve(ctx =>
+                .ResolveAsync(async ctx =>
                 {
+                    await accessControl.CheckCurrentUserCanModifyAsync(ctx.Source);
                     var name = ctx.GetArgument<string>("name");
                     var resource = resources.Repository
                     .FirstOrDefault(x => (x.ActivityHeaderId == ctx.Source)
