@@ -10,7 +10,9 @@ namespace AlraLio.Engine.Activities
     {
         public static IServiceCollection AddEngineActivities(this IServiceCollection services)
         {
-            services.AddSingleton<IActivityExecutor, ActivityExecutor>();
+            // Scoped, so the executor an execution plan resolves in its own scope takes the engines
+            // from that scope.
+            services.AddScoped<IActivityExecutor, ActivityExecutor>();
             // Both resolvers resolve to one shared Singleton instance, not one built by the
             // container, so their constructors get no injected dependencies.
             services.AddSingleton<IActivityMetaResolver>(sp => Singleton<ActivityMetaResolver>.Instance);

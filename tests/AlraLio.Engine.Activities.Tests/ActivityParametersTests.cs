@@ -1,10 +1,13 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
 using AlraLio.Engine.Activities.Context;
 using AlraLio.Engine.Activities.Environments;
 using AlraLio.Engine.Activities.Meta;
 using AlraLio.Engine.Activities.Parameters;
 using AlraLio.Engine.Activities.Servers;
+using AlraLio.Engine.Activities.Services;
 using Xunit;
 
 namespace AlraLio.Engine.Activities.Tests
@@ -24,6 +27,11 @@ namespace AlraLio.Engine.Activities.Tests
     [ActivityBooleanParameter(name: "TF.DebugMode", alias: "Depurar", defaultValue: false, canEdit: false)]
     [ActivityStringParameter("Alias", "Nome do alias", Required = true)]
     public class StartActivity : BaseActivity { }
+
+    public class StartActivityEngine : IActivityEngine<StartActivity>
+    {
+        public void Execute(IActivityContext<StartActivity> context) => context.Status.SetCompleted("iniciada");
+    }
 
     public class ActivityParametersTests
     {
@@ -56,6 +64,28 @@ namespace AlraLio.Engine.Activities.Tests
 
             Assert.Throws<IndexOutOfRangeException>(() => Context().Parameters.Get<string>("Alias"));
             Assert.DoesNotContain(ParametersResolver.Instance.GetDefaults(typeof(StartActivity)), x => x.Name == "Alias");
+        }
+
+        [Fact]
+        public void A_nodes_parameters_json_with_arrays_is_read_as_dotted_paths()
+        {
+            var parsed = JsonParameters.Parse("{\"db\":{\"hosts\":[\"h1\",{\"port\":1}]},\"tags\":[\"t\"]}").ToDictionary(x => x.Name, x => x.ValueString);
+
+            Assert.Equal("h1", parsed["db.hosts[0]"]);
+            Assert.Equal("t", parsed["tags[0]"]);
+            Assert.Equal("{\"port\":1}", parsed["db.hosts[1]"].Replace(" ", "").Replace("\n", "").Replace("\r", ""));
+        }
+
+        [Fact]
+        public async Task A_plan_runs_an_engine_registered_as_scoped_in_its_own_scope()
+        {
+            using var services = new ServiceCollection().AddEngineActivities().AddScoped<StartActivityEngine>().BuildServiceProvider(validateScopes: true);
+            using var scope = services.CreateScope();
+            var plan = scope.ServiceProvider.GetRequiredService<IActivityExecutor>().Prepare(new StartActivity(), new EnvironmentSettingsInput(), new ServerInput("srv"));
+
+            await plan.ExecuteAsync();
+
+            Assert.True(plan.Context.Status.IsCompleted);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace AlraLio.Engine.Activities.Parameters
@@ -58,11 +59,11 @@ namespace AlraLio.Engine.Activities.Parameters
                         // into the catch below.
                         ParseToDictionary(childToken.ToObject<JProperty>(), key, dict);
                     }
-                    catch (InvalidCastException)
+                    catch (JsonSerializationException)
                     {
-                        // JToken.Path is already the full path from the root, e.g. "a[0]", so the
-                        // parent path is only prefixed at top level; deeper it repeats the prefix,
-                        // as in "x.x.y[0]".
+                        // Below top level the property is a detached copy made by ToObject, so
+                        // JToken.Path starts at that property, e.g. "y[0]", and the parent path
+                        // is prefixed: "x.y[0]". At top level Path is already "a[0]".
                         var childKey = string.IsNullOrEmpty(parentPath) ? childToken.Path : $"{parentPath}.{childToken.Path}";
                         dict.Add(childKey, childToken.ToString());
                     }
