@@ -380,7 +380,7 @@ namespace CommonControlsPlugin
             }
             finally
             {
-                gridView.EndDataUpdate();
+                gridView.EndUpdate();
             }
         }
 

@@ -100,11 +100,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (_updateLocks > 0 && --_updateLocks == 0)
                 GridControl?.Invalidate();
         }
-
-        public void EndDataUpdate()
-        {
-            EndUpdate();
-        }
     }
 
     public abstract class BaseViewInfo
