@@ -95,9 +95,9 @@ namespace AlraLio.Engine.Rm
             CheckRMVersion(appVersion, "Aplicação RM");
             CheckRMVersion(dbVersion, "Banco de Dados");
 
-            // Only the first 7 characters are compared, so builds after that prefix are accepted
-            // as compatible; "12.1.2506.100" and "12.1.2506.5" match.
-            return appVersion.Substring(0, MainRMVersionCharCount).Equals(dbVersion.Substring(0, MainRMVersionCharCount));
+            // Only the first three numbers are compared, so builds after them are accepted as
+            // compatible; "12.1.2506.100" and "12.1.2506.5" match, "12.1.2510.1" does not.
+            return string.Join(".", appVersion.Split('.').Take(3)).Equals(string.Join(".", dbVersion.Split('.').Take(3)));
         }
 
         /// <summary>

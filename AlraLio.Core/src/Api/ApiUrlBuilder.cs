@@ -11,9 +11,9 @@ namespace AlraLio.Core.Api
             string baseUrl,
             IDictionary<string, string> queryStringParams)
         {
-            // With no parameters the result is empty, not baseUrl.
+            // With no parameters the result is baseUrl alone.
             if (queryStringParams.IsNullOrEmpty())
-                return string.Empty;
+                return baseUrl;
 
             StringBuilder url = new StringBuilder(baseUrl);
             url.Append("?");

@@ -27,7 +27,7 @@ namespace AlraLio.Core.Domain.Builders
         /// Overrides the generated Id, allowed only while the entity is not tracked by the
         /// repository.
         /// </summary>
-        public EntityBuilder<T> SetId(long id)
+        public virtual EntityBuilder<T> SetId(long id)
         {
             // A tracked entity keeps its Id because it is the key both in memory and in the store.
             if (_services.Repository.Entry(Instance).IsAttached())

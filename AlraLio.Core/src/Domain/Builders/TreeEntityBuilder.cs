@@ -29,5 +29,19 @@ namespace AlraLio.Core.Domain.Builders
 
             return this;
         }
+
+        /// <summary>
+        /// A root's RootId and every node's path end in its own Id, so both follow the new Id.
+        /// </summary>
+        public override EntityBuilder<T> SetId(long id)
+        {
+            var oldId = Instance.Id;
+            base.SetId(id);
+            if (Instance.RootId == oldId)
+                Instance.RootId = id;
+            Instance.Hid = HierarchyId.Parse(Instance.Hid.Path.Substring(0, Instance.Hid.Path.LastIndexOf('/'))).Child(id);
+
+            return this;
+        }
     }
 }
