@@ -231,6 +231,7 @@ namespace AlraLio.Host.Tests
 
             Assert.Equal("NOT_ALLOWED", await RefusalAsync($"{{ activities {{ activity(id: {hidden["id"]}) {{ id }} }} }}"));
             Assert.Equal("NOT_ALLOWED", await RefusalAsync($"{{ activities {{ header(id: {hidden["header"]["id"]}) {{ id }} }} }}"));
+            Assert.Equal("NOT_ALLOWED", await RefusalAsync($"{{ activities {{ usedByProjects(id: {hidden["id"]}) }} }}"));
             Assert.Equal("NOT_ALLOWED", await RefusalAsync($"mutation {{ activities {{ activity(id: {locked["id"]}) {{ clone(targetVersion: \"2.0\") {{ id }} }} }} }}"));
             Assert.Equal("NOT_ALLOWED", await RefusalAsync($"mutation {{ activities {{ header(id: {locked["header"]["id"]}) {{ resources {{ createOrUpdate(name: \"r\", data: {{ name: \"r\", displayName: \"r\" }}) {{ name }} }} }} }} }}"));
             Assert.Equal("NOT_ALLOWED", await RefusalAsync($"mutation {{ activities {{ header(id: {locked["header"]["id"]}) {{ resources {{ delete(name: \"r\") }} }} }} }}"));

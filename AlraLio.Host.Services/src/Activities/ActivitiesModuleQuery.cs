@@ -149,6 +149,7 @@ namespace AlraLio.Host.Services.Activities
         private IEnumerable<string> GetUsedByProjects(IResolveFieldContext<object> context)
         {
             var id = context.GetArgument("id", 0L);
+            _accessControl.CheckCurrentUserHasAccessByActivityAsync(id).GetAwaiter().GetResult();
 
             var result = _nodes.Store.Where(x => x.ActivityId == id)
                 .Include(x => x.Project)
