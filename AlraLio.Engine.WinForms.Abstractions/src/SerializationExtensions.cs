@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
 using AlraLio.Engine.WinForms.Abstractions.Controls;
 
 namespace AlraLio.Engine.WinForms.Abstractions
@@ -79,6 +80,20 @@ namespace AlraLio.Engine.WinForms.Abstractions
             // A comma or bracket in the remainder would mean generic arguments or a further
             // assembly reference, so either one rejects the name.
             return name.IndexOfAny(new[] { ',', '[' }) < 0 && assembly.GetType(name, false) != null;
+        }
+
+        /// <summary>
+        /// Refuses, while reading, every type IsKnownType refuses; for readers that honour "$type"
+        /// without going through Deserialize.
+        /// </summary>
+        public static ISerializationBinder KnownTypesBinder { get; } = new KnownTypes();
+
+        private class KnownTypes : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName) =>
+                IsKnownType(new JValue($"{typeName}, {assemblyName}"))
+                    ? base.BindToType(assemblyName, typeName)
+                    : throw new JsonSerializationException($"Type '{typeName}, {assemblyName}' is not allowed.");
         }
 
         public static string Serialize<T>(this T typeObject)

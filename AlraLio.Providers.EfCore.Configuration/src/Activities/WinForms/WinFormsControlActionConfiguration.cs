@@ -1,7 +1,6 @@
-using System;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Serialization;
 using AlraLio.Domain.Activities.WinForms.Entities;
+using AlraLio.Engine.WinForms.Abstractions;
 using AlraLio.Engine.WinForms.Abstractions.Controls;
 using AlraLio.Providers.EfCore.ValueConversions;
 using Microsoft.EntityFrameworkCore;
@@ -20,22 +19,9 @@ namespace AlraLio.Providers.EfCore.Configuration.Activities.WinForms
         {
           TypeNameHandling = TypeNameHandling.Objects,
           TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple,
-          SerializationBinder = new ControlTypesBinder()
+          SerializationBinder = SerializationExtensions.KnownTypesBinder
         })
       ;
-    }
-
-    /// <summary>
-    /// Binds only non-generic types of the controls' own assembly, as SerializationExtensions.Deserialize allows.
-    /// </summary>
-    private class ControlTypesBinder : DefaultSerializationBinder
-    {
-      public override Type BindToType(string assemblyName, string typeName)
-      {
-        if (assemblyName != typeof(WinFormsControl).Assembly.GetName().Name || typeName.IndexOfAny(new[] { ',', '[' }) >= 0)
-          throw new JsonSerializationException($"Type '{typeName}, {assemblyName}' is not allowed.");
-        return base.BindToType(assemblyName, typeName);
-      }
     }
   }
 }
