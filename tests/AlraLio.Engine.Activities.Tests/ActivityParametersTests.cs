@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
 using AlraLio.Engine.Activities.Context;
 using AlraLio.Engine.Activities.Environments;
 using AlraLio.Engine.Activities.Meta;
@@ -73,7 +74,7 @@ namespace AlraLio.Engine.Activities.Tests
 
             Assert.Equal("h1", parsed["db.hosts[0]"]);
             Assert.Equal("t", parsed["tags[0]"]);
-            Assert.Equal("{\"port\":1}", parsed["db.hosts[1]"].Replace(" ", "").Replace("\n", "").Replace("\r", ""));
+            Assert.Equal(1, (int)JObject.Parse(parsed["db.hosts[1]"])["port"]);
         }
 
         [Fact]

@@ -13,14 +13,9 @@ namespace AlraLio.Engine.Activities.Services
     {
         private readonly IServiceProvider _services;
 
-        private readonly Lazy<IDictionary<Type, Type>> _engines;
-
-        public ActivityExecutor(IServiceProvider services)
-        {
-            _services = services ?? throw new ArgumentNullException(nameof(services));
-            // The scan runs once, on first use, over loaded assemblies whose name starts with
-            // "AlraLio"; assemblies loaded later are not seen.
-            _engines = new Lazy<IDictionary<Type, Type>>(() =>
+        // The scan runs once per process, on first use, over loaded assemblies whose name starts
+        // with "AlraLio"; assemblies loaded later are not seen. Static, as the executor is scoped.
+        private static readonly Lazy<IDictionary<Type, Type>> _engines = new Lazy<IDictionary<Type, Type>>(() =>
             {
                 var types = AppDomain.CurrentDomain.GetAssemblies()
                     .Where(x => x.FullName.StartsWith("AlraLio"))
@@ -41,6 +36,10 @@ namespace AlraLio.Engine.Activities.Services
 
                 return extracted;
             });
+
+        public ActivityExecutor(IServiceProvider services)
+        {
+            _services = services ?? throw new ArgumentNullException(nameof(services));
         }
 
         public void Execute<T>(IActivityContext<T> context)
