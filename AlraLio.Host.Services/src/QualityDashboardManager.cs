@@ -227,35 +227,32 @@ namespace AlraLio.Host.Services
 
             var queryResult = new List<GraphProjectExecution>();
 
-            // When NotExecuted is requested, only not-run projects are returned and any Success or
-            // Error flags in the same list are left unused.
+            // Not-run projects come first, then the requested successes and failures.
             if (resultStatusIn.Any(x => x == GraphProjectExecutionResultFlag.NotExecuted))
             {
                 var notExecuted = executions.Where(x => x is NotExecutedGraphProject);
 
                 queryResult.AddRange(notExecuted);
             }
-            else
+
+            // Success and Error results are added one after the other, so the output lists all
+            // successes before all failures.
+            var executedMaster = executions
+                .Where(x => x is ExecutedGraphProject)
+                .Cast<ExecutedGraphProject>();
+
+            if (resultStatusIn.Any(x => x == GraphProjectExecutionResultFlag.Success))
             {
-                // Success and Error results are added one after the other, so the output lists all
-                // successes before all failures.
-                var executedMaster = executions
-                    .Where(x => x is ExecutedGraphProject)
-                    .Cast<ExecutedGraphProject>();
+                var successfullyExecuted = executedMaster.Where(x => x.PlaybackLogResult == PlaybackLogResultFlag.Success);
 
-                if (resultStatusIn.Any(x => x == GraphProjectExecutionResultFlag.Success))
-                {
-                    var successfullyExecuted = executedMaster.Where(x => x.PlaybackLogResult == PlaybackLogResultFlag.Success);
+                queryResult.AddRange(successfullyExecuted);
+            }
 
-                    queryResult.AddRange(successfullyExecuted);
-                }
+            if (resultStatusIn.Any(x => x == GraphProjectExecutionResultFlag.Failed))
+            {
+                var errorExecuted = executedMaster.Where(x => x.PlaybackLogResult == PlaybackLogResultFlag.Failed);
 
-                if (resultStatusIn.Any(x => x == GraphProjectExecutionResultFlag.Failed))
-                {
-                    var errorExecuted = executedMaster.Where(x => x.PlaybackLogResult == PlaybackLogResultFlag.Failed);
-
-                    queryResult.AddRange(errorExecuted);
-                }
+                queryResult.AddRange(errorExecuted);
             }
 
             // The result is an in-memory list, so later query operators run as LINQ to Objects.

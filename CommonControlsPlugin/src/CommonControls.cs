@@ -370,11 +370,8 @@ namespace CommonControlsPlugin
                     var detailView = gridView.GetDetailView(rowHandle, relIndex) as GridView;
                     if (detailView != null)
                     {
+                        // FillGridControl walks the detail rows' own relations in turn.
                         FillGridControl(detailView, autTable, formName, controlTypeName);
-
-                        int count = detailView.DataRowCount;
-                        for (int i = 0; i < count; i++)
-                            GetGridControlRelation(detailView, i, autTable, formName, controlTypeName);
                     }
                 }
             }

@@ -546,9 +546,9 @@ namespace RMControlsPlugin
             {
                 radioButton.SafeInvoke(r =>
                 {
-                    // Inside the synchronous invoke the toggle is posted again asynchronously. The
-                    // DataBindings write below may therefore run before Checked changes.
-                    radioButton.SafeInvokeAsync(radio => radio.Checked = !radio.Checked);
+                    // Already on the control's thread here, so the check runs at once, before the
+                    // DataBindings write below. A click checks the radio button, as a user's does.
+                    radioButton.SafeInvokeAsync(radio => radio.Checked = true);
 
                     // The parent is cast to RMSRadioGroup. A radio button with any other parent
                     // throws here, and the catch below reports that as ErrorLeftClick.

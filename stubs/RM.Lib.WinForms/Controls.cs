@@ -29,6 +29,10 @@ namespace RM.Lib.WinForms
         public bool Checked { get; set; }
     }
 
+    public class RMSRadioButton : RadioButton
+    {
+    }
+
     /// <summary>A group of radio buttons bound as one value.</summary>
     public class RMSRadioGroup : Panel
     {

@@ -104,5 +104,20 @@ namespace AlraLio.ControlsPlugins.Tests
             Assert.Equal(WinFormActionResultEnum.SuccessLeftClick, Runtime.Click(form, Runtime.Read(checkButton)).WinFormActionResult);
             Assert.True(checkButton.Checked);
         }
+
+        [Fact]
+        public void RM_radio_click_checks_the_button_and_a_click_on_the_checked_one_leaves_it_checked()
+        {
+            var feminino = new RMSRadioButton { Name = "rbFeminino" };
+            var masculino = new RMSRadioButton { Name = "rbMasculino" };
+            var group = new RMSRadioGroup { Name = "grpSexo" };
+            group.Controls.AddRange(new System.Windows.Forms.Control[] { feminino, masculino });
+            var form = Runtime.FormWith(group);
+
+            Assert.Equal(WinFormActionResultEnum.SuccessLeftClick, Runtime.Click(form, Runtime.Read(feminino)).WinFormActionResult);
+            Assert.True(feminino.Checked);
+            Assert.Equal(WinFormActionResultEnum.SuccessLeftClick, Runtime.Click(form, Runtime.Read(feminino)).WinFormActionResult);
+            Assert.True(feminino.Checked);
+        }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using Xunit;
 using AlraLio.Core.Caching;
 using AlraLio.Core.Domain.Entities;
+using AlraLio.Core.Domain.Identity;
 using AlraLio.Core.Domain.Repositories;
 
 namespace AlraLio.Core.Tests
@@ -34,6 +35,15 @@ namespace AlraLio.Core.Tests
             var query = new List<Item> { new Item(1), new Item(2), new Item(3) }.AsQueryable();
 
             Assert.Equal(expected, string.Join(",", query.WithIdIn(ids).Select(x => x.Id)));
+        }
+
+        [Theory]
+        [InlineData("/1", true)]
+        [InlineData("/1/12", true)]
+        [InlineData("/12", false)]
+        public void IsLeaf_IsTrueForTheNodeAndItsDescendants_NotForASiblingWhoseIdStartsTheSame(string path, bool expected)
+        {
+            Assert.Equal(expected, HierarchyId.Parse(path).IsLeaf(HierarchyId.Root(1)));
         }
     }
 }

@@ -224,6 +224,29 @@ namespace AlraLio.Domain.Tests
             Assert.Equal(PlaybackLogTestResultFlagDto.Success, api.Recorded.Updates.Last(x => x.Tests.Result.HasValue).Tests.Result);
         }
 
+        /// <summary>The Host takes the log but refuses every update.</summary>
+        private class RefusingPlaybackApi : IPlaybackApi
+        {
+            private readonly RecordingPlaybackApi _recorded = new RecordingPlaybackApi();
+            public Task<PlaybackLogDto> CreatePlaybackLogAsync(CreatePlaybackLogDto input) => _recorded.CreatePlaybackLogAsync(input);
+            public Task<PlaybackLogDto> UpdatePlaybackLogAsync(long id, UpdatePlaybackLogBag input) => throw new System.Net.Http.HttpRequestException("503");
+            public Task UpdateExecutionStatusAsync(long id, ExecutionRequestStatusDto status) => Task.CompletedTask;
+            public Task<List<ExecutionRequestDto>> SyncQueueAsync(string serverName) => throw new NotSupportedException();
+        }
+
+        [Fact]
+        public async Task PlaybackLogContext_IsDisposed_WhenTheHostKeepsRefusingTheLastUpdate()
+        {
+            var context = new AlraLio.Engine.Activities.Context.ActivityContext<OneStep>(new OneStep(),
+                new AlraLio.Engine.Activities.Environments.EnvironmentSettingsInput(), new AlraLio.Engine.Activities.Servers.ServerInput("SRV01"));
+            var log = new PlaybackLogContext(new RefusingPlaybackApi(), context, System.Reflection.DispatchProxy.Create<IActivitySerializer, Nothing>());
+            context.Status.AddStage(1, "running");
+
+            var disposing = Task.Run(log.Dispose);
+
+            Assert.Same(disposing, await Task.WhenAny(disposing, Task.Delay(TimeSpan.FromSeconds(30))));
+        }
+
         [Fact]
         public async Task Export_OfAGraphProject_ZipsItWithItsTwoActivities()
         {

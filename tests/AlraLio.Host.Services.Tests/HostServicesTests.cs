@@ -8,9 +8,13 @@ using AlraLio.Core.Domain.Repositories;
 using AlraLio.Core.UoW;
 using AlraLio.Domain.Activities.Cypress.Entities;
 using AlraLio.Domain.Activities.Cypress.Enums;
+using AlraLio.Domain.Dashboards.Services;
+using AlraLio.Domain.Dashboards.ValueObjects;
 using AlraLio.Domain.Identity.Entities;
 using AlraLio.Domain.Identity.Services;
 using AlraLio.Domain.Identity.ValueObjects;
+using AlraLio.Domain.Playback.Entities;
+using AlraLio.Domain.Playback.ValueObjects;
 using AlraLio.Dtos.Activities.Cypress;
 using AlraLio.Dtos.Activities.Headers;
 using AlraLio.Dtos.Activities.Projects;
@@ -77,6 +81,40 @@ namespace AlraLio.Host.Services.Tests
             Assert.Equal(WebBrowserEnum.Firefox, activity.Parameters.Browser);
             Assert.Equal("a.cy.js", activity.Parameters.SpecFiles.Single());
             Assert.Equal(("baseUrl", "http://app"), activity.EnvironmentParams.Select(x => (x.Key, x.Value)).Single());
+        }
+
+        /// <summary>The dashboard cache holding the given last executions of every project.</summary>
+        private class LastExecutions : IQualityDashboardMemoryCache
+        {
+            private readonly GraphProjectExecution[] _executions;
+            public LastExecutions(params GraphProjectExecution[] executions) => _executions = executions;
+            public IEnumerable<GraphProjectExecution> GetLastGraphProjectExecutions(string version, IEnumerable<long> groupIdIn) => _executions;
+            public void Load() => throw new NotSupportedException();
+            public void CreateOrUpdateGraphProjectExecution(PlaybackLog playbackLog) => throw new NotSupportedException();
+            public void AddGraphProjectIdToMemoryCache(long id) => throw new NotSupportedException();
+            public void UpdateGraphProjectInfoInMemoryCache(long id) => throw new NotSupportedException();
+            public void RemoveGraphProjectFromMemoryCache(long id) => throw new NotSupportedException();
+            public IEnumerable<GraphProjectExecution> GetLastGraphProjectExecutions(string version) => throw new NotSupportedException();
+            public IEnumerable<GraphProjectExecution> GetLastGraphProjectExecutions(string version, IEnumerable<long> groupIdIn, string graphProjectName, IEnumerable<GraphProjectExecutionResultFlag> resultStatusIn) => throw new NotSupportedException();
+            public IEnumerable<GraphProjectExecution> GetLastGraphProjectExecutions(IEnumerable<long> graphProjectsIds) => throw new NotSupportedException();
+        }
+
+        [Fact]
+        public void QualityDashboardDetailed_ListsEveryRequestedStatus_NotExecutedWithTheExecutedOnes()
+        {
+            var groups = new long[] { AllUserGroup.Id };
+            var cache = new LastExecutions(
+                new NotExecutedGraphProject(1, "login", "12.1", groups),
+                new ExecutedGraphProject(2, "cadastro", "12.1", groups, 20, DateTime.UtcNow, PlaybackLogResultFlag.Success),
+                new ExecutedGraphProject(3, "folha", "12.1", groups, 30, DateTime.UtcNow, PlaybackLogResultFlag.Failed));
+            using var services = Start();
+            using var scope = services.CreateScope();
+            var manager = ActivatorUtilities.CreateInstance<AlraLio.Host.Services.QualityDashboardManager>(scope.ServiceProvider, (IQualityDashboardMemoryCache)cache);
+
+            var detailed = manager.GetQualityDashboardDetailed("12.1", groups, null,
+                new[] { GraphProjectExecutionResultFlag.NotExecuted, GraphProjectExecutionResultFlag.Success });
+
+            Assert.Equal(new long[] { 1, 2 }, detailed.Select(x => x.GraphProjectId).OrderBy(x => x));
         }
 
         private static ExportProjectOutput Project(long id, string displayName) =>

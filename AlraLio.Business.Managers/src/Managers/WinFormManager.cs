@@ -108,12 +108,12 @@ namespace AlraLio.Business.Managers
 
         /// <summary>
         /// Refreshes the callback so the caller receives the following form events, and returns the
-        /// last known form.
+        /// last known form, or null before any form has opened.
         /// </summary>
         public WinFormControlBaseData StartRecording()
         {
             StoreCallback();
-            return FormMonitor.GetLast().WinFormControlBase;
+            return FormMonitor.GetLast()?.WinFormControlBase;
         }
 
         /// <summary>

@@ -90,12 +90,12 @@ namespace AlraLio.Core.Domain.Identity
         }
 
         /// <summary>
-        /// True when this path starts with hid's path, i.e. this is hid or below it; a plain prefix
-        /// test, so "/12" also matches "/1".
+        /// True when this path starts with hid's path, i.e. this is hid or below it; whole ids are
+        /// compared, so "/12" does not match "/1".
         /// </summary>
         public bool IsLeaf(HierarchyId hid)
         {
-            return Path.StartsWith(hid.Path);
+            return (Path + "/").StartsWith(hid.Path + "/");
         }
 
         public bool IsLeaf(IEnumerable<HierarchyId> hids)

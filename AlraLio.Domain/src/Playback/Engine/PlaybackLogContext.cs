@@ -244,10 +244,14 @@ namespace AlraLio.Domain.Playback.Engine
 
                 StopLoggin();
 
-                // Retries until the bag is empty; if the host keeps failing, this loop never ends.
+                // Tries up to three times, a second apart, until the bag is empty; if the host keeps
+                // failing, the last changes are dropped rather than holding the run.
                 lock (UpdateBag)
-                while (!UpdateBag.IsEmpty())
+                for (var attempt = 0; attempt < 3 && !UpdateBag.IsEmpty(); attempt++)
                 {
+                    if (attempt > 0)
+                        System.Threading.Thread.Sleep(1000);
+
                     PushLog();
                 }
 

@@ -4,7 +4,8 @@ using AlraLio.Host.Services.Activities.Generics.Inputs;
 namespace AlraLio.Host.Services.Activities.Rdb.Inputs
 {
     /// <summary>
-    /// Input for saving a compare activity: the context flag, query, mock value and credential id.
+    /// Input for saving a compare activity: the context flag, query, mock value, credential id and
+    /// the fields left out of the comparison.
     /// </summary>
     internal class RdbCompareActivityInput : ActivityInput<RdbCompareActivityDto>
     {
@@ -14,6 +15,7 @@ namespace AlraLio.Host.Services.Activities.Rdb.Inputs
             Field<GraphQL.Types.StringGraphType>(nameof(RdbCompareActivityDto.Query));
             Field<GraphQL.Types.StringGraphType>(nameof(RdbCompareActivityDto.MockValue));
             Field<GraphQL.Types.IdGraphType>(nameof(RdbCompareActivityDto.DatabaseCredentialId));
+            Field<GraphQL.Types.ListGraphType<GraphQL.Types.StringGraphType>>(nameof(RdbCompareActivityDto.FieldsToIgnore));
         }
     }
 }

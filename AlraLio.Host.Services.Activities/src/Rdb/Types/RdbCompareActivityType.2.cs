@@ -12,7 +12,8 @@ namespace AlraLio.Host.Services.Activities.Rdb.Types
 {
     /// <summary>
     /// GraphQL output type for a compare activity: exposes the query, the stored mock and a tabular
-    /// view of it, plus the database credential it runs against.
+    /// view of it, the fields left out of the comparison, plus the database credential it runs
+    /// against.
     /// </summary>
     internal class RdbCompareActivityType : ActivityType<RdbCompareActivity>
     {
@@ -40,6 +41,7 @@ namespace AlraLio.Host.Services.Activities.Rdb.Types
                 return null;
             });
             Field<BooleanGraphType>().Name(nameof(RdbCompareActivity.UseContext)).Resolve(x => x.Source.UseContext);
+            Field<ListGraphType<StringGraphType>>().Name(nameof(RdbCompareActivity.FieldsToIgnore)).Resolve(x => x.Source.FieldsToIgnore);
         }
     }
 }

@@ -42,9 +42,9 @@ namespace AlraLio.Domain.Activities.WinForms.Engine
             };
             var steps = 0;
 
-            // The handlers are added on every call and never removed, so running twice on one
-            // engine reports each action twice.
-            _actionCollectionExecutor.OnBeforeExecuteAction += (_, args) =>
+            // The handlers are removed when the run ends, so a later run on the same engine
+            // reports only its own actions.
+            EventHandler<WinFormsActionExecutingEventArgs> onBefore = (_, args) =>
             {
                 var additionalInfo = string.Empty;
                 if (args.Action is WinFormsControlAction)
@@ -56,11 +56,21 @@ namespace AlraLio.Domain.Activities.WinForms.Engine
                 // the same number so a result sits with its action.
                 context.Status.AddStage(++steps, $"Executando ação {args.Action.SortKey} - {args.Name} {additionalInfo}");
             };
-            _actionCollectionExecutor.OnAfterExecuteAction += (_, args) =>
+            EventHandler<WinFormsActionExecutedEventArgs> onAfter = (_, args) =>
             {
                 context.Status.AddStage(steps, "Resultado da execução: " + (args.ActionResult.IsError ? "Falha" : "Sucesso"));
             };
-            _actionCollectionExecutor.Execute(winFormsExecutionPlan, context.CancellationToken);
+            _actionCollectionExecutor.OnBeforeExecuteAction += onBefore;
+            _actionCollectionExecutor.OnAfterExecuteAction += onAfter;
+            try
+            {
+                _actionCollectionExecutor.Execute(winFormsExecutionPlan, context.CancellationToken);
+            }
+            finally
+            {
+                _actionCollectionExecutor.OnBeforeExecuteAction -= onBefore;
+                _actionCollectionExecutor.OnAfterExecuteAction -= onAfter;
+            }
 
             context.Status.SetCompleted("Script WinForms finalizado.");
         }
