@@ -94,7 +94,9 @@ namespace AlraLio.Host.Services.Activities.Headers
             var userGroupIds = data.UserGroupPermissions?.Select(x => x.UserGroupId).ToArray() ?? Array.Empty<long>();
 
             await _accessControl.CheckCurrentUserCanModifyAsync(context.Source);
-            var canManagePermissions = await _accessControl.UserCanManagePermissionsAsync(_authAccessor.Context.CurrentUser, context.Source);
+            // Asked only when a permission list is sent, the one case that needs it.
+            var canManagePermissions = data.UserGroupPermissions != null
+                && await _accessControl.UserCanManagePermissionsAsync(_authAccessor.Context.CurrentUser, context.Source);
 
             // The caller must have access to every group named in the input, or they could grant
             // rights to groups outside their own.
