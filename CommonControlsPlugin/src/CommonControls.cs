@@ -399,7 +399,7 @@ namespace CommonControlsPlugin
                     tryForHandle--;
                 }
 
-                GridCellInfo cell = gridControl.SafeInvoke(x => GetGridControlCell(gridControl, autControlTableCell));
+                GridCellInfo cell = GetGridControlCell(gridControl, autControlTableCell);
 
                 if (cell == null)
                     return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);
@@ -463,8 +463,8 @@ namespace CommonControlsPlugin
         /// <summary>
         /// Tries up to five times, one second apart, to focus the row and column, open the editor
         /// and read the cell layout. It tries the recorded row number first, then the visible row
-        /// handle, then GetRowHandle. It returns null if all attempts fail; this waiting runs
-        /// inside the caller's SafeInvoke.
+        /// handle, then GetRowHandle. It returns null if all attempts fail; each attempt runs on
+        /// the control's thread and the wait between them off it, so the layout can update.
         /// </summary>
         private static GridCellInfo GetGridControlCell(GridControl gridControl, TableCellControlData autControlTableCell)
         {
@@ -625,7 +625,7 @@ namespace CommonControlsPlugin
                     tryForHandle--;
                 }
 
-                GridCellInfo cell = gridControl.SafeInvoke(x => GetGridControlCell(gridControl, autControlTableCell));
+                GridCellInfo cell = GetGridControlCell(gridControl, autControlTableCell);
 
                 if (cell == null)
                     return new WinFormActionResultBaseData(WinFormActionResultEnum.ErrorControlNotFound);

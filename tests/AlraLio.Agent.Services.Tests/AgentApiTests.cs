@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using AlraLio.Core;
 using AlraLio.Domain.Activities.WinForms.Contracts;
 using AlraLio.Domain.Activities.WinForms.Entities;
+using AlraLio.Engine.WinForms.Abstractions;
 using AlraLio.Providers.EfCore.SQLite;
 using AlraLio.Providers.GraphQL;
 using Microsoft.AspNetCore.Http;
@@ -62,13 +63,14 @@ namespace AlraLio.Agent.Services.Tests
         }
 
         [Fact]
-        public async Task The_current_winForms_execution_answers_its_error_flag_as_errorMessage()
+        public async Task The_current_winForms_execution_answers_the_failed_step_log_as_errorMessage()
         {
-            Agent.GetRequiredService<IWinFormsRequestManager>().AddNewRequest(new WinFormsRequestExecution());
+            var failed = new WinFormsActionResult { IsError = true, Log = "Controle não encontrado" };
+            Agent.GetRequiredService<IWinFormsRequestManager>().AddNewRequest(new WinFormsRequestExecution { ExecutedActions = { failed } });
 
             var body = await PostAsync("{ activities { winForms { currentExecution { hasError errorMessage } } } }");
 
-            Assert.Equal("False", (string)body.SelectToken("data.activities.winForms.currentExecution.errorMessage"));
+            Assert.Equal("Controle não encontrado", (string)body.SelectToken("data.activities.winForms.currentExecution.errorMessage"));
         }
 
         [Fact]

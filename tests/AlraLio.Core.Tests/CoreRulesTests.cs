@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using AlraLio.Core.Caching;
 using AlraLio.Core.Domain.Entities;
@@ -24,6 +26,25 @@ namespace AlraLio.Core.Tests
                 cache.Set("k", "stored");
 
             Assert.Equal(expected, cache.GetOrCreate("k", () => "created", o => o.TimeToLive = TimeSpan.FromSeconds(ttlSeconds)));
+        }
+
+        [Fact]
+        public void A_scoped_cache_is_released_with_its_scope()
+        {
+            var cache = CacheOfADisposedScope(new ServiceCollection().AddAlraLioCore().BuildServiceProvider());
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+
+            Assert.False(cache.IsAlive);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static WeakReference CacheOfADisposedScope(IServiceProvider services)
+        {
+            using var scope = services.CreateScope();
+            return new WeakReference(scope.ServiceProvider.GetRequiredService<IScopedCache<string>>());
         }
 
         [Theory]

@@ -7,9 +7,9 @@ namespace AlraLio.Core.Caching
 {
     /// <summary>
     /// One class serves every cache lifetime interface; the lifetime comes from how it is
-    /// registered.
+    /// registered. The container that made it disposes it, which stops its sweep timer.
     /// </summary>
-    public class InMemoryCache<T> : ITransientCache<T>, ICache<T>, IScopedCache<T>, ISingletonCache<T>
+    public class InMemoryCache<T> : ITransientCache<T>, ICache<T>, IScopedCache<T>, ISingletonCache<T>, IDisposable
     {
         private readonly IDictionary<object, CacheEntry<T>> _dict;
         private readonly Timer _timer;
@@ -82,5 +82,8 @@ namespace AlraLio.Core.Caching
 
             expiredKeys.ForEach(key => _dict.Remove(key));
         }
+
+        public void Dispose() =>
+            _timer.Dispose();
     }
 }

@@ -4,7 +4,7 @@ using AlraLio.Domain.Activities.WinForms.Entities;
 namespace AlraLio.Agent.Services.Activities.WinForms.Type
 {
     /// <summary>
-    /// Exposes run progress; errorMessage is resolved from HasError, not from a message property.
+    /// Exposes run progress; errorMessage is the log of the last step once a step has failed.
     /// </summary>
     public class WinFormsRequestExecutionType : ObjectGraphType<WinFormsRequestExecution>
     {
@@ -21,7 +21,7 @@ namespace AlraLio.Agent.Services.Activities.WinForms.Type
 
             Field<StringGraphType>()
               .Name("errorMessage")
-              .Resolve(x => x.Source.HasError.ToString());
+              .Resolve(x => x.Source.ErrorMessage);
 
 
             Field<WinFormsRequestActionResultType>()

@@ -14,7 +14,7 @@ namespace AlraLio.Host.Services.Credentials.DatabaseCredentials.Inputs
                 ("Server", "Nome do servidor/host no formato {Servidor}:{Porta}");
 
             this.Field<NonNullGraphType<StringGraphType>>
-                ("Database", "Nome da base de dados");
+                ("DatabaseName", "Nome da base de dados");
 
             this.Field<StringGraphType>
                 ("Username", "Nome do usuário da base de dados");
